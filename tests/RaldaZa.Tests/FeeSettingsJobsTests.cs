@@ -697,21 +697,26 @@ namespace RaldaZa.Tests
                 Assert.Same(zhdj, page.ZhfyTreeList.Nodes[0].Tag);
 
                 step(labour, "下移", () => Assert.Equal(new[] { material, labour }, zhdj.Take(2)), () => Assert.Equal(new[] { labour, material }, zhdj.Take(2)));
-                // 复制 copies the focused fee and changes nothing; 粘帖 puts the copy after the focused fee.
-                Focus(page, labour);
-                Assert.Empty(MainMenu.ClickItem(Button(page, "复制")));
-                Assert.Equal(4, zhdj.Count);
+                // 复制 gives the fee a copy of the first list's fees.
+                string[] listed = Names(zhdj);
+                step(labour, "复制", () =>
+                {
+                    Assert.Equal(listed, labour.FyItems.Select(f => f.MC));
+                    Assert.DoesNotContain(labour.FyItems, f => zhdj.Contains(f));
+                }, () => Assert.Empty(labour.FyItems));
+                // 粘帖 puts the clipboard's fee after the focused fee.
+                Clipboard.SetText("AQF\t安全费\tRGF\t2");
                 step(machine, "粘帖", () =>
                 {
-                    Assert.Equal(new[] { "材料费", "人工费", "机械费", "人工费", "综合单价" }, Names(zhdj));
-                    Assert.Equal(new[] { labour.BL, labour.Jsjg }, new[] { zhdj[3].BL, zhdj[3].Jsjg });
+                    Assert.Equal(new[] { "材料费", "人工费", "机械费", "安全费", "综合单价" }, Names(zhdj));
+                    Assert.Equal(new object[] { "AQF", "RGF", 2.0 }, new object[] { zhdj[3].BL, zhdj[3].Jsjg, zhdj[3].FL });
                 }, () => Assert.Equal(new[] { "材料费", "人工费", "机械费", "综合单价" }, Names(zhdj)));
                 step(machine, "删除", () => Assert.DoesNotContain("机械费", Names(zhdj)), () => Assert.Contains("机械费", Names(zhdj)));
                 step(material, "重置", () =>
                 {
                     Assert.Equal(template, Names(zhdj));
                     Assert.Equal("RGF", zhdj[0].Jsjg);
-                }, () => Assert.Equal(new[] { "材料费", "人工费", "人工费", "综合单价" }, Names(zhdj)));
+                }, () => Assert.Equal(new[] { "材料费", "人工费", "安全费", "综合单价" }, Names(zhdj)));
                 Assert.Equal(template, page.ZhfyTreeList.Nodes[0].Nodes.Cast<TreeListNode>().Select(n => ((FyItem)n.Tag).MC));
             }
             finally

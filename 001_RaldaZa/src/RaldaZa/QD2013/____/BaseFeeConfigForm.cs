@@ -243,6 +243,31 @@ namespace RaldaZa.QD2013.取费设置
         }
 
         /// <summary>
+        /// 把元素（费用；费用表时为其各费用）各复制一份，加为节点所示列表（或费用的子费用）的末项并示出
+        /// </summary>
+        public TreeListNode NodeAddChild(Element element, TreeListNode node, string kind)
+        {
+            var list = node == null ? null : (node.Tag as FyList ?? (node.Tag is FyItem ? ((FyItem)node.Tag).FyItems : null));
+            var table = element as FyTable;
+            var sources = element is FyItem ? new List<FyItem> { (FyItem)element }
+                : table != null && table.FyItems != null ? table.FyItems.ToList() : new List<FyItem>();
+            TreeListNode added = null;
+            if (list == null)
+                return null;
+            foreach (var source in sources)
+            {
+                var copy = new FyItem();
+                copy.AssignValue(source);
+                copy.BL = source.BL;
+                copy.MC = source.MC;
+                copy.Jsjc = source.Jsjc;
+                list.Add(copy);
+                added = AddElement(copy, list, node);
+            }
+            return added;
+        }
+
+        /// <summary>
         /// 重示一行的单元格
         /// </summary>
         public void RefreshRowCellValue(RaldaZa.UIControl.cxTreeList tree, TreeListNode node, string column)

@@ -13,8 +13,7 @@ namespace RaldaZa.QD2013.取费设置.Actions.Derived_Actions.综合单价
     public class 复制  : FeeConfigViewAction
     {
         /// <summary>
-        /// 执行：焦点费用（有子费用的也是）以粘帖所读的一行（费用代码、名称、计算基础、费率，以制表符分开）放到剪贴板上；
-        /// 工程不变（无历史）。焦点不是费用（为费用列表）时不做什么
+        /// 执行
         /// </summary>
         /// <param name="workspace">当前工作空间</param>
         /// <returns>历史备忘</returns>
@@ -22,12 +21,49 @@ namespace RaldaZa.QD2013.取费设置.Actions.Derived_Actions.综合单价
         {
             return workspace.DoAction(work =>
             {
-                Element focused;
-                FyItem item = ZhfyTreeList.FocusedNode != null && Store.ElementMap.TryGetValue(ZhfyTreeList.FocusedNode.GetDisplayValue(ZhfyTreeList.Columns["column_6"]).ToStr(), out focused) ? focused as FyItem : null;
-                if (item != null)
-                    Clipboard.SetText(string.Join("\t", item.费用代码, item.MC, item.Jsjg, item.FL.ToString(System.Globalization.CultureInfo.InvariantCulture)));
+                // The target is the first root, or child of the focused node, whose column_0 is
+                // false and whose last child (or the node itself) is also false. Otherwise the
+                // next visible node is used. column_0 must hold a bool.
+                TreeListNode SelectedNode = ZhfyTreeList.Nodes.Concat(ZhfyTreeList.FocusedNode.Nodes)
+                                            .Where(x => !(bool)x.GetValue(ZhfyTreeList.Columns["column_0"]))
+                                            .FirstOrDefault(x => IsUncheckedNode(x)) ?? ZhfyTreeList.FocusedNode.NextVisibleNode;
+                if (SelectedNode != null)
+                {
+                    // The key is read from the target before OperNode reassigns SelectedNode.
+                    string key = Store.GetID(SelectedNode.GetDisplayValue(ZhfyTreeList.Columns["column_6"]).ToStr(),SelectedNode.GetDisplayValue(ZhfyTreeList.Columns["column_3"]).ToStr());
+                    ZhfyTreeList.OperNode(ZhfyTreeList.FocusedNode, (selectedNode) =>
+                    {
+                        SelectedNode = selectedNode;
+                        // Every operated node must show an FyItem. Items other than code "1" get
+                        // their name and rate column labels blanked before they are added.
+                        if ((SelectedNode.GetDisplayElement() as FyItem).费用代码 != "1")
+                        {
+                            FyItem temp = SelectedNode.GetDisplayElement() as FyItem;
+
+
+                            temp.sName = "";
+                            temp.sRateYj.ForEach(y => { y.DataList.ForEach(z => { z.sName = ""; z.RateColum = ""; }); });
+                        }
+                        this.DocumentView.NodeAddChild(Store.ElementMap[key], SelectedNode, "fy");
+                    });
+                    // One step: undo takes the copies out again.
+                    return Store.CreateMemento();
+                }
                 return null;
             });
+        }
+
+        /// <summary>
+        /// True when the node, or its last child if it has children, has column_0 false.
+        /// </summary>
+        private bool IsUncheckedNode(TreeListNode x)
+        {
+            if (x.HasChildren)
+                x = x.Nodes.Last();
+            if (!(bool)x.GetValue(ZhfyTreeList.Columns["column_0"]))
+                return true;
+            else
+                return false;
         }
     }
 }
