@@ -440,8 +440,7 @@ namespace RaldaZa.QD2013
             this.MdiChildActivate += (sender, e) =>
             {
                 this.ActiveDocumentWorkspace = this.GetActiveDocumentWorkspace();
-                // The dock panel makes the activated window its pane's shown one without laying the pane out (Mono
-                // raises no layout after the activation): laid out, the window takes the pane's place.
+                // The activated window's pane is laid out again, so that the window takes the pane's place.
                 DockContent content = this.ActiveMdiChild as DockContent;
                 if (content != null && content.Pane != null)
                     content.Pane.PerformLayout();

@@ -24,8 +24,8 @@ namespace RaldaZa.QD2013
             }
             if (this._workspace.IsDisposed && this._workspace.App != null)
             {
-                // The closed window gives its place to the new one; the frame it stood in closes first, so that
-                // the main window no longer reads the closed window as the one in front.
+                // The closed window gives its place to the new one: it is taken out of the main window and the
+                // frame it stood in closes before the new one opens, which is then the one in front.
                 System.Windows.Forms.Form frame = this._workspace.WorkForm as System.Windows.Forms.Form;
                 this._workspace.App.RemoveDocumentWorkspace(this._workspace);
                 if (frame != null)
