@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -180,7 +181,7 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void RateAndBaseTypedOnTheFeeSettings_ReachEveryItemAtOnce_TheBaseShownAsTyped()
+        public void RateAndBaseTypedOnTheFeeSettings_ReachEveryItemAtOnce_TheBaseShownAsTyped_TheRateUndoneAndRedone()
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
             DocumentWorkspace workspace = ProjectWithTwoItems(app, out XmItem dig, out XmItem wall);
@@ -199,7 +200,19 @@ namespace RaldaZa.Tests
                 Assert.Equal(new[] { "55.2/552", "288/1152" }, Bill(workspace));
                 Assert.Equal("1704", Total(workspace));
 
+                // 撤销 puts back the rate the row had (0) with its amounts, 重做 the typed rate.
+                Func<string> rate = () => ProjectPagesTests.ClickTab<FeeConfigForm>(workspace, "取费设置").ZhfyTreeList.GetNodeByElement(total).GetDisplayText("FL");
+                Assert.True(app.InvokeAction("工程.撤销"));
+                Assert.Equal("0", rate());
+                Assert.Equal(new[] { "46/460", "240/960" }, Bill(workspace));
+                Assert.Equal("1420", Total(workspace));
+                Assert.True(app.InvokeAction("工程.重做"));
+                Assert.Equal("120", rate());
+                Assert.Equal(new[] { "55.2/552", "288/1152" }, Bill(workspace));
+                Assert.Equal("1704", Total(workspace));
+
                 ProjectPagesTests.ClickTab<FeeConfigForm>(workspace, "取费设置");
+                row = page.ZhfyTreeList.GetNodeByElement(total);
                 ConsumptionJobsTests.Type(page.ZhfyTreeList, row, "Jsjg", "RGF+CLF");
 
                 Assert.Equal("RGF+CLF", row.GetDisplayText("Jsjg"));

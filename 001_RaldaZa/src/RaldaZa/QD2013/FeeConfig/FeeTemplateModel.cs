@@ -277,13 +277,14 @@ namespace RaldaZa.QD2013.Model
     }
 
     /// <summary>
-    /// 一个费用记下的值（撤销时放回）：其各值与子费用；金额（HJ）由计算得出，不放回
+    /// 一个费用记下的值（撤销时放回）：其各值与子费用；金额（HJ）由计算得出，不放回；费率放回其存下的值（FLBL，
+    /// 不经 FL 的设置，它把 0 当作保留现有费率，也不经 FLBL 的设置，定额费率 OriFl 不变）
     /// </summary>
     public class FyItemState
     {
         public FyItem Item;
         public string BL, MC, Jsjc, Jsjg, bFl;
-        public double FL;
+        public object FLBL;
         public bool Visible, NeedDelete;
         public List<FyItemState> Children;
 
@@ -291,7 +292,7 @@ namespace RaldaZa.QD2013.Model
         {
             return list.ToList().Select(p => new FyItemState
             {
-                Item = p, BL = p.BL, MC = p.MC, Jsjc = p.Jsjc, Jsjg = p.Jsjg, bFl = p.bFl, FL = p.FL,
+                Item = p, BL = p.BL, MC = p.MC, Jsjc = p.Jsjc, Jsjg = p.Jsjg, bFl = p.bFl, FLBL = p.GetExtPropValue("FLBL"),
                 Visible = p.Visible, NeedDelete = p.NeedDelete,
                 Children = p.HasFyItems() ? Of(p.FyItems) : new List<FyItemState>(),
             }).ToList();
@@ -304,7 +305,7 @@ namespace RaldaZa.QD2013.Model
             {
                 list.Add(state.Item);
                 var p = state.Item;
-                p.BL = state.BL; p.MC = state.MC; p.Jsjc = state.Jsjc; p.Jsjg = state.Jsjg; p.bFl = state.bFl; p.FL = state.FL;
+                p.BL = state.BL; p.MC = state.MC; p.Jsjc = state.Jsjc; p.Jsjg = state.Jsjg; p.bFl = state.bFl; p.SetField("FLBL", state.FLBL);
                 p.Visible = state.Visible; p.NeedDelete = state.NeedDelete;
                 if (state.Children.Count > 0 || p.HasFyItems())
                     Restore(p.FyItems, state.Children);

@@ -3,7 +3,7 @@ using System;
 namespace RaldaZa.QD2013.Model
 {
     /// <summary>
-    /// 一个元素的一项值（属性或子对象）的撤销记录：UndoIt 把记下的值写回元素的同名属性（元素没有该属性时不动）
+    /// 一个元素的一项值（属性或子对象）的撤销记录：UndoIt 把记下的值写回元素的同名属性（元素没有该属性时不动；费用的费率写回其存下的值 FLBL）
     /// </summary>
     public class ElementFieldMemento : BaseMemento
     {
@@ -14,7 +14,15 @@ namespace RaldaZa.QD2013.Model
             _element = element;
             Key = key;
             PropertyName = propertyName;
-            Value = value;
+            Value = IsFeeRate ? element.GetExtPropValue("FLBL") : value;
+        }
+
+        /// <summary>
+        /// 费用的费率（FL）记下并放回其存下的值（FLBL）：FL 的设置把 0 当作保留现有费率
+        /// </summary>
+        private bool IsFeeRate
+        {
+            get { return _element is FyItem && PropertyName == "FL"; }
         }
 
         /// <summary>
@@ -34,7 +42,9 @@ namespace RaldaZa.QD2013.Model
         public override void UndoIt()
         {
             var property = _element.GetType().GetProperty(PropertyName);
-            if (property != null && property.CanWrite)
+            if (IsFeeRate)
+                _element.SetField("FLBL", Value);
+            else if (property != null && property.CanWrite)
                 property.SetValue(_element, Value, null);
         }
 
