@@ -1,8 +1,10 @@
+using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using DevExpress.XtraTreeList.Nodes;
 using RaldaZa.Framework.Common;
 using RaldaZa.QD2013;
+using RaldaZa.QD2013.CalculateDetail;
 using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.QDCommon;
 using RaldaZa.QD2013.装材汇总;
@@ -320,6 +322,48 @@ namespace RaldaZa.Tests
             finally
             {
                 ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
+        public void ApplyRationCommand_OnALineOfARationAddedOnTheBillPage_PutsTheTypedRationWithItsLinesUnderTheItem_AsOneStep()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace;
+            GcCatalog work;
+            CalculateDetailView bill = ProjectWindowJobsTests.BillPageOfNewWork(app, out workspace, out work);
+            try
+            {
+                XmItem wall = ProjectWindowJobsTests.TypedBill(bill, "010401003001", "实心砖墙", "12", "A4-1");
+                XmItem typed = wall.XmItems.Single();
+                ProjectWindowJobsTests.PricedLine(bill, new XXJMaterial { BH = "0109001", MC = "钢筋网片", DW = "kg", LB = "主" }, "2", "200");
+                HLItem mesh = typed.HLItems.Single();
+                装材汇总Form page = ProjectPagesTests.ClickTab<装材汇总Form>(workspace, "装材汇总");
+                page.Tree.FocusedNode = RowOf(page, "0109001");
+                ToolStrip strip = (ToolStrip)page.Controls.Find("toolStrip1", true).Single();
+                int steps = workspace.History.UndoStack.Count;
+
+                List<string> shown = MainMenu.ClickItem(strip.Items.Cast<ToolStripItem>().Single(i => i.Text == "套定额"), box =>
+                {
+                    box.Controls.OfType<TextBox>().Single().Text = "A4-2";
+                    box.Controls.OfType<Button>().Single(b => b.Name == "btnOK").PerformClick();
+                });
+
+                Assert.Empty(shown);
+                XmItem ration = wall.XmItems.Last();
+                Assert.Equal(new object[] { "A4-2", "", 12.0 }, new object[] { ration.BH, ration.MC, ration.SL });
+                Assert.Same(mesh, ration.HLItems.Single());
+                // 2 kg at 200 a unit of the ration, 12 units: 400 a unit and 4800, the wall's as before.
+                Assert.Equal(new[] { 400.0, 4800.0, 400.0, 4800.0 }, new[] { ration.DJ, ration.HJ, wall.DJ, wall.HJ });
+                Assert.Equal(steps + 1, workspace.History.UndoStack.Count);
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Equal(new[] { typed }, wall.XmItems.Cast<XmItem>());
+                Assert.Same(mesh, typed.HLItems.Single());
+                Assert.Equal(new[] { 400.0, 4800.0 }, new[] { wall.DJ, wall.HJ });
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
 

@@ -52,7 +52,7 @@ namespace RaldaZa.QD2013.CalculateDetail
             this.cmsItems.Items.AddRange(new ToolStripItem[]
             {
                 new ToolStripMenuItem("增加清单", null, (sender, e) => this.AddItem(new XmItem(), false)) { Name = "tsmiAddBill" },
-                new ToolStripMenuItem("增加定额", null, (sender, e) => { if (this.ActiveXmItem != null) this.AddItem(new XmItem(), true); }) { Name = "tsmiAddRation" },
+                new ToolStripMenuItem("增加定额", null, (sender, e) => { if (this.ActiveXmItem != null) this.AddItem(new XmItem { MC = string.Empty }, true); }) { Name = "tsmiAddRation" },
                 new ToolStripMenuItem("删除", null, this.tsmiDelete_Click) { Name = "tsmiDelete" },
                 new ToolStripSeparator(),
             });

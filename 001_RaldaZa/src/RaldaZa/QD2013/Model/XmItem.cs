@@ -4276,8 +4276,8 @@ namespace RaldaZa.QD2013.Model
         /// <summary>
         /// 生成计价分析: sets a ration on an item that holds its main-material lines itself. The ration's
         /// code is asked for (offered: the ration cached for the main material's code); the ration library
-        /// gives its name and unit; the ration is made under the item and takes the item's lines, with the
-        /// item's quantity.
+        /// gives its name and unit; the ration is made under the item (beside it when the item is a ration) and
+        /// takes the item's lines, with the item's quantity.
         /// </summary>
         public void SetJJfxQdMs()
         {

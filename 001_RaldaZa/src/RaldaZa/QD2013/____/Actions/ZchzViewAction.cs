@@ -218,43 +218,51 @@ namespace RaldaZa.QD2013.装材汇总.Actions
         }
 
         /// <summary>
-        /// The lines of the page's items as they were when the command first saved them.
+        /// The lines and rations of the page's items as they were when the command first saved them.
         /// </summary>
-        private List<System.Tuple<XmItem, List<HLItem>>> _savedLines;
+        private List<System.Tuple<XmItem, List<HLItem>, List<XmItem>>> _savedLines;
 
         /// <summary>
-        /// 保存当前台账: the first call keeps the lines of the page's items (and their rations); each
-        /// call gives the step that puts those lines back (redone, the lines as they are at the call).
+        /// 保存当前台账: the first call keeps the lines and rations of the page's items (and the lines of
+        /// their rations); each call gives the step that puts those back (redone, as they are at the call).
         /// </summary>
         protected IHistoryMemento SaveCurTz()
         {
             装材汇总Form page = Page;
             if (_savedLines == null)
-            {
-                _savedLines = new List<System.Tuple<XmItem, List<HLItem>>>();
-                foreach (ZpsClItem row in page.Tree.Nodes.Cast<TreeListNode>().Select(ZpsClItem.FromNode).Where(p => p != null && p.Xm != null))
-                    SaveLines(row.Xm);
-            }
+                _savedLines = SaveLines(page);
             var saved = _savedLines.ToList();
-            var now = saved.Select(p => System.Tuple.Create(p.Item1, p.Item1.HLItems.Cast<HLItem>().ToList())).ToList();
+            var now = SaveLines(page);
             return new Memento(page.Workspace, () => PutLines(page, saved), () => PutLines(page, now), true);
         }
 
-        private static void PutLines(装材汇总Form page, List<System.Tuple<XmItem, List<HLItem>>> kept)
+        private static void PutLines(装材汇总Form page, List<System.Tuple<XmItem, List<HLItem>, List<XmItem>>> kept)
         {
             foreach (var lines in kept)
             {
                 lines.Item1.HLItems.Clear();
                 lines.Item2.ForEach(p => lines.Item1.HLItems.Add(p));
+                if (lines.Item1.XmItems.Cast<XmItem>().SequenceEqual(lines.Item3))
+                    continue;
+                lines.Item1.XmItems.Clear();
+                lines.Item3.ForEach(p => lines.Item1.XmItems.Add(p));
             }
             page.RefreshData();
         }
 
-        private void SaveLines(XmItem xm)
+        private static List<System.Tuple<XmItem, List<HLItem>, List<XmItem>>> SaveLines(装材汇总Form page)
         {
-            _savedLines.Add(System.Tuple.Create(xm, xm.HLItems.Cast<HLItem>().ToList()));
+            var kept = new List<System.Tuple<XmItem, List<HLItem>, List<XmItem>>>();
+            foreach (ZpsClItem row in page.Tree.Nodes.Cast<TreeListNode>().Select(ZpsClItem.FromNode).Where(p => p != null && p.Xm != null))
+                SaveLines(kept, row.Xm);
+            return kept;
+        }
+
+        private static void SaveLines(List<System.Tuple<XmItem, List<HLItem>, List<XmItem>>> kept, XmItem xm)
+        {
+            kept.Add(System.Tuple.Create(xm, xm.HLItems.Cast<HLItem>().ToList(), xm.XmItems.Cast<XmItem>().ToList()));
             foreach (XmItem child in xm.XmItems)
-                SaveLines(child);
+                SaveLines(kept, child);
         }
 
         /// <summary>

@@ -107,9 +107,10 @@ namespace RaldaZa.QD2013.Model
         }
 
         /// <summary>
-        /// Makes the ration line of that code under an item that holds its main material itself: name and
-        /// unit from the ration library (the code when the library holds none), the item's quantity, and
-        /// the item's resource lines moved under it.
+        /// Makes the ration line of that code for an item that holds its main material itself: name and
+        /// unit from the ration library (an empty name and the item's unit when the library holds none), the
+        /// item's quantity, and the item's resource lines moved under it. It stands under the item, or beside
+        /// it when the item is a ration (rations stand under bill items).
         /// </summary>
         public static XmItem CreateDeItem(XmItem item, string bh)
         {
@@ -117,14 +118,14 @@ namespace RaldaZa.QD2013.Model
             XmItem ration = new XmItem
             {
                 BH = bh,
-                MC = data == null || string.IsNullOrEmpty(data.RationMc) ? bh : data.RationMc,
+                MC = data == null || string.IsNullOrEmpty(data.RationMc) ? string.Empty : data.RationMc,
                 DW = data == null || string.IsNullOrEmpty(data.DW) ? item.DW : data.DW,
                 SL = item.SL
             };
             List<HLItem> lines = item.HLItems.Cast<HLItem>().ToList();
             item.HLItems.Clear();
             lines.ForEach(p => ration.HLItems.Add(p));
-            item.XmItems.Add(ration);
+            item.ParentXmitem.XmItems.Add(ration);
             return ration;
         }
     }

@@ -237,7 +237,7 @@ namespace RaldaZa.QD2013.装材汇总.Actions.Derived_Actions
             Treet.Refresh();
             mt2.AddMonitorCore2(fxgcs.关联当前分析工程(fxgcs.当前工程), 165);
 
-            return new CompositeMemento(workspace.CurrentTabPage, mt2.genMemento(), mt2.setMemento());
+            return new CompositeMemento(workspace.CurrentTabPage, SaveCurTz(), mt2.genMemento(), mt2.setMemento());
         }
 
         /// <summary>
