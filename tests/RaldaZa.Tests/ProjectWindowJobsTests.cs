@@ -582,14 +582,14 @@ namespace RaldaZa.Tests
                 bill.tlItems.FocusedNode = bill.tlItems.FindNodeByTag(wall);
                 var features = ItemPage<WorkFeaturesFrm>(bill, "工作特征");
                 cxTreeList rows = features.TreeList;
-                rows.FocusedNode = rows.AllNodes().Last();
+                rows.FocusedNode = rows.Nodes[0].Nodes[0];
                 rows.FocusedColumn = rows.Columns["Value"];
                 rows.ShowEditor();
                 Assert.False(rows.IsEditing);
                 rows.SetSelectNodes(true);
 
                 MenuItem(rows.ContextMenuStrip.Items, "工作特征.增加").PerformClick();
-                TreeListNode feature = rows.AllNodes().Single(n => n.Tag is XmTzItem);
+                TreeListNode feature = rows.FindNodeByTag(wall.XmTzs.Single());
                 ConsumptionJobsTests.Type(rows, feature, "MC", "砂浆");
                 ConsumptionJobsTests.Type(rows, feature, "Value", "M5");
 

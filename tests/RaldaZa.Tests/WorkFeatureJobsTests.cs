@@ -257,7 +257,7 @@ namespace RaldaZa.Tests
                     // A value typed into the 特征值 cell of another feature.
                     view.Show();
                     Application.DoEvents();
-                    view.TreeList.FocusedNode = view.TreeList.AllNodes().Last();
+                    view.TreeList.FocusedNode = view.TreeList.FindNodeByTag(item.XmTz.XmTzItems.Last());
                     view.TreeList.FocusedColumn = view.TreeList.Columns.ColumnByFieldName("Value");
                     view.TreeList.ShowEditor();
                     Assert.True(view.TreeList.IsEditing);
@@ -363,7 +363,38 @@ namespace RaldaZa.Tests
                 });
 
                 Assert.Equal(new[] { "乙", "甲", "乙" }, wall.XmTz.XmTzItems.Select(f => f.Value));
-                Assert.Equal(new object[] { "乙", "甲", "乙" }, features.TreeList.AllNodes().Where(node => node.Tag is XmTzItem).Select(node => node.GetValue("Value")));
+                Assert.Equal(new object[] { "乙", "甲", "乙", null }, features.TreeList.AllNodes().Where(node => node.Tag is XmTzItem).Select(node => node.GetValue("Value")));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+
+        [Fact]
+        public void WorkFeaturePage_DeleteOnAClickedFeature_TakesItOutOfTheItem_AsOneStepUndoPutsItBack()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            XmItem wall;
+            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "单位1", out wall);
+            try
+            {
+                Features(wall, "土壤类别", "弃土运距");
+                CalculateDetailView bill;
+                WorkFeaturesFrm features = FeaturePage(workspace, CatalogCommandsTests.Find(workspace, "单位1"), out bill);
+                bill.tlItems.FocusedNode = bill.tlItems.FindNodeByTag(wall);
+                RowSelectionTests.Pump();
+                RowSelectionTests.Click(features.TreeList.FindNodeByTag(wall.XmTz.XmTzItems[0]));
+                int steps = workspace.History.UndoStack.Count;
+
+                List<string> shown = MainMenu.ClickItem(ProjectWindowJobsTests.MenuItem(features.TreeList.ContextMenuStrip.Items, "工作特征.删除"), null, DialogResult.OK);
+
+                Assert.Equal(new[] { "系统提示: 确定要删除此节点吗？" }, shown);
+                Assert.Equal(new[] { "弃土运距" }, wall.XmTz.XmTzItems.Select(f => f.MC));
+                Assert.Equal(new[] { "弃土运距", "待分配工作特征" }, Shown(features));
+                Assert.Equal(steps + 1, workspace.History.UndoStack.Count);
+                Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
+                Assert.Equal(new[] { "土壤类别", "弃土运距" }, wall.XmTz.XmTzItems.Select(f => f.MC));
             }
             finally
             {
@@ -415,9 +446,9 @@ namespace RaldaZa.Tests
                 WorkFeaturesFrm features = FeaturePage(workspace, unit, out bill);
 
                 // The page shows the features of the focused item and follows another item focused in the bill page.
-                Assert.Equal(new[] { "砖品种", "砂浆" }, Shown(features));
+                Assert.Equal(new[] { "砖品种", "砂浆", "待分配工作特征" }, Shown(features));
                 bill.tlItems.FocusedNode = bill.tlItems.FindNodeByTag(floor);
-                Assert.Equal(new[] { "厚度" }, Shown(features));
+                Assert.Equal(new[] { "厚度", "待分配工作特征" }, Shown(features));
 
                 // A command of the page acts on the item it shows.
                 bill.tlItems.FocusedNode = bill.tlItems.FindNodeByTag(wall);
@@ -425,7 +456,7 @@ namespace RaldaZa.Tests
                 features.TreeList.SetSelectNodes(true);
                 Assert.True(features.InvokeAction("工作特征.上移"));
                 Assert.Equal(new[] { "砂浆", "砖品种" }, wall.XmTz.XmTzItems.Select(f => f.MC));
-                Assert.Equal(new[] { "砂浆", "砖品种" }, Shown(features));
+                Assert.Equal(new[] { "砂浆", "砖品种", "待分配工作特征" }, Shown(features));
             }
             finally
             {
@@ -552,7 +583,7 @@ namespace RaldaZa.Tests
                     Assert.True(view.InvokeAction("工作特征.粘贴"));
 
                     Assert.Equal(new[] { "墙厚", "砖品种", "砂浆" }, other.XmTz.XmTzItems.Select(f => f.MC));
-                    Assert.Equal(3, view.TreeList.AllNodes().Count(n => n.Tag is XmTzItem));
+                    Assert.Equal(new[] { "墙厚", "砖品种", "砂浆", "待分配工作特征" }, view.TreeList.AllNodes().Where(n => n.Tag is XmTzItem).Select(n => ((XmTzItem)n.Tag).MC));
                 }
                 ((DataProvider)Global.AppWorkspace.DataProvider).CheckAndSaveDocument(workspace.Document);
                 XmItem opened = CatalogCommandsTests.Find(new DocumentWorkspace { Document = DocumentUtils.Load(path) }, "单位1").XmItems.OfType<XmItem>().Last();
@@ -759,7 +790,7 @@ namespace RaldaZa.Tests
                 Assert.Equal("砂浆:M5\n墙厚:240", wall.ContentFeatrues);
                 XmTzItem added = wall.XmTz.XmTzItems.Last();
                 Assert.Equal("砂浆:M5\n墙厚:240", added.Ms);
-                Assert.Equal(new[] { "砖品种", "砂浆:M5\n墙厚:240" }, Shown(features));
+                Assert.Equal(new[] { "砖品种", "砂浆:M5\n墙厚:240", "待分配工作特征" }, Shown(features));
                 Assert.Equal(XmTzShowType.全部显示, wall.Showxmtz);
 
                 Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));

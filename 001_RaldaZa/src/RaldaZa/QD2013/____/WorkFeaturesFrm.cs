@@ -26,8 +26,8 @@ namespace RaldaZa.QD2013.WorkFeatures.Forms
             this._treeList.Dock = DockStyle.Fill;
             // 批量替换 (and 清单特征.显示规则) act on every selected feature.
             this._treeList.OptionsSelection.MultiSelect = true;
-            // Only a feature's row takes what is typed (the branch and item rows hold no feature).
-            this._treeList.GetIsReadOnly = (sender, e) => e.Value = e.Node.Tag is XmTzItem;
+            // Only a feature's row takes what is typed (the branch, item and the page's 待分配工作特征 rows hold no feature).
+            this._treeList.GetIsReadOnly = (sender, e) => e.Value = e.Node.Tag is XmTzItem && e.Node.Tag != this._treeList.ToBeAllocated;
             this._treeList.DoSetNodeValue = this.TreeList_SetNodeValue;
             this.Controls.Add(this._treeList);
             // The right-click menu: the work-feature commands, on the selected (focused) features.

@@ -8,7 +8,8 @@ namespace RaldaZa.QD2013.工作特征
     /// <summary>
     /// 工作特征树: one top-level branch node per kind of content, under it the item's feature group, then the
     /// features, each under the row of the feature its ParentGC names (branch and group rows have a TzKey in Tag); the rows carry the work item in their XMBH cell,
-    /// and each feature row carries its XmTzItem in Tag.
+    /// and each feature row carries its XmTzItem in Tag. The group ends with the page's 待分配工作特征 row (工作特征.删除 looks
+    /// for it there) unless the item has a feature of that type of its own.
     /// </summary>
     public class WorkfeaturesTreelst : cxTreeList
     {
@@ -40,7 +41,7 @@ namespace RaldaZa.QD2013.工作特征
         }
 
         /// <summary>
-        /// 显示项目的工作特征; a null item leaves no row, an item without features only the branch and group rows
+        /// 显示项目的工作特征; a null item leaves no row, an item without features only the branch, group and 待分配工作特征 rows
         /// </summary>
         public void ShowXmItem(XmItem xmItem)
         {
@@ -48,6 +49,7 @@ namespace RaldaZa.QD2013.工作特征
             try
             {
                 this.Nodes.Clear();
+                this.ToBeAllocated = null;
                 if (xmItem == null)
                     return;
                 TreeListNode branch = this.AppendNode(new object[] { xmItem, TreeBranch.工作特征.ToString(), null }, null, new TzKey(TreeBranch.工作特征, xmItem));
@@ -61,6 +63,12 @@ namespace RaldaZa.QD2013.工作特征
                         this.AppendNode(new object[] { xmItem, item.MC, item.Value }, this.FindNodeByTag(parent) ?? group, item);
                     }
                 }
+                if (!group.Nodes.Cast<TreeListNode>().Any(node => node.Tag is XmTzItem && ((XmTzItem)node.Tag).Type == XmTzItemType.待分配工作特征.ToString()))
+                {
+                    // The page's own row holds no feature of the item; its data value (数据值) is what 工作特征.增加 allocates into.
+                    this.ToBeAllocated = new XmTzItem { MC = XmTzItemType.待分配工作特征.ToString(), Type = XmTzItemType.待分配工作特征.ToString(), Text = XmTzItemType.数据值.ToString() };
+                    this.AppendNode(new object[] { xmItem, this.ToBeAllocated.MC, null }, group, this.ToBeAllocated);
+                }
                 branch.Expanded = group.Expanded = true;
             }
             finally
@@ -68,6 +76,11 @@ namespace RaldaZa.QD2013.工作特征
                 this.EndUpdate();
             }
         }
+
+        /// <summary>
+        /// The page's own 待分配工作特征 row's feature (of no item) last laid out
+        /// </summary>
+        public XmTzItem ToBeAllocated { get; private set; }
 
         /// <summary>
         /// 分支的节点, null when the branch is not shown
