@@ -8,6 +8,7 @@ using RaldaZa.QD2013.CalculateDetail;
 using RaldaZa.QD2013.CostSummary.Forms;
 using RaldaZa.QD2013.FeeConfig;
 using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.QDCommon;
 using RaldaZa.QD2013.WorkSpace.Forms;
 using RaldaZa.QD2013.材料汇总;
 using RaldaZa.UIControl;
@@ -205,6 +206,41 @@ namespace RaldaZa.Tests
                 Assert.Equal("RGF+CLF", row.GetDisplayText("Jsjg"));
                 Assert.Equal(new[] { "36/360", "228/912" }, Bill(workspace));
                 Assert.Equal("1272", Total(workspace));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+
+        [Fact]
+        public void OnlyRationOfABillItemDeletedOnTheBillPage_LeavesTheItemItsWorkAndTheTotalWithoutItsAmount_UndoBringsItBack()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            CalculateDetailView bill = ProjectWindowJobsTests.BillPageOfNewWork(app, out DocumentWorkspace workspace, out GcCatalog work);
+            try
+            {
+                ProjectWindowJobsTests.TypedBill(bill, "010101001001", "平整场地", "200", "A1-4");
+                ProjectWindowJobsTests.PricedLine(bill, new XXJMaterial { BH = "0001001", MC = "综合工日", DW = "工日", LB = "人" }, "0.05", "120");
+                XmItem wall = ProjectWindowJobsTests.TypedBill(bill, "010401003001", "实心砖墙", "10", "A4-1");
+                ProjectWindowJobsTests.PricedLine(bill, new XXJMaterial { BH = "0401031", MC = "水泥", DW = "t", LB = "材" }, "0.25", "460");
+                Assert.Equal(new[] { "6/1200", "115/1150" }, Bill(workspace));
+                Assert.Equal("2350", Total(workspace));
+
+                ProjectPagesTests.ClickTab<CalculateDetailView>(workspace, "分部分项");
+                bill.tlItems.FocusedNode = bill.tlItems.FindNodeByTag(wall.XmItems[0]);
+                ProjectWindowJobsTests.MenuItem(bill.tlItems.ContextMenuStrip.Items, "删除").PerformClick();
+
+                Assert.Empty(wall.XmItems.Cast<XmItem>());
+                Assert.Equal(new[] { "6/1200", "0/0" }, Bill(workspace));
+                Assert.Equal(1200, work.HJ);
+                Assert.Equal("1200", Total(workspace));
+
+                Assert.True(app.InvokeAction("工程.撤销"));
+
+                Assert.Equal(new[] { "6/1200", "115/1150" }, Bill(workspace));
+                Assert.Equal(2350, work.HJ);
+                Assert.Equal("2350", Total(workspace));
             }
             finally
             {

@@ -17,7 +17,7 @@ namespace RaldaZa.Tests
     public class CostSummaryPageTests
     {
         /// <summary>
-        /// A 新建工程 project with a sub-project (分项1) holding one bill item of 1000, worked out and active in its document window of the main window.
+        /// A 新建工程 project with a sub-project (分项1) holding one bill item of 1000 (its ration's material line), worked out and active in its document window of the main window.
         /// </summary>
         private static DocumentWorkspace NewProjectOnASubProject(out Fxgc fxgc)
         {
@@ -28,7 +28,7 @@ namespace RaldaZa.Tests
             fxgc.Name = "分项1";
             // A sub-project's bill items are worked out with their unit's lists; its amount (FBFXGCZJ) is what the
             // summary reads.
-            fxgc.XmItems.Add(new XmItem { BH = "010401003001", MC = "实心砖墙", SL = 10, DJ = 100, HJ = 1000 });
+            ProjectCalculationTests.Item(fxgc, "010401003001", 10, 10, "材料", 1.0, 100.0);
             workspace.ActiveCatalog = fxgc;
             workspace.CalcElement(document);
             return workspace;
@@ -251,7 +251,7 @@ namespace RaldaZa.Tests
                 Assert.Contains(fxgc, unit.Catalogs);
                 var other = (Fxgc)unit.Add();
                 other.Name = "分项2";
-                other.XmItems.Add(new XmItem { BH = "011101001001", MC = "水泥砂浆楼地面", SL = 80, DJ = 5, HJ = 400 });
+                ProjectCalculationTests.Item(other, "011101001001", 80, 80, "材料", 1.0, 5.0);
                 workspace.CalcElement(workspace.Document);
 
                 workspace.ActiveCatalog = other;

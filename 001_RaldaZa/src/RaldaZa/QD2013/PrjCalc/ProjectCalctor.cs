@@ -1407,6 +1407,9 @@ namespace RaldaZa.QD2013.PrjCalc
                     deCalcInfo.ClearZerosInItem();
                     xmItem.DeCalcInfo = deCalcInfo;
                     xmItem.CsfHj = 0.0;
+                    // An item without a ration takes the unit price and amount its unit-price table gives over these
+                    // zero values, as an item whose rations are all deleted does.
+                    this.DoCalcQdFyTable(xmItem, aCalcInfoStack, sl);
                 }
                 (from x in xmItem.XmListList
                  where x.Type == XmListType.None
