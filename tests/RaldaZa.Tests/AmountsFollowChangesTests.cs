@@ -214,6 +214,51 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
+        public void FeeAddedOnTheFeeSettings_ChangesNoAmount_AndTypedAndNamedInTheUnitPrice_PricesEveryItem_WhereverItStands()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = ProjectWithTwoItems(app, out XmItem dig, out XmItem wall);
+            try
+            {
+                app.DataProvider.DoCalcDocumentEx(workspace.Document);
+                var page = ProjectPagesTests.ClickTab<FeeConfigForm>(workspace, "取费设置");
+                FyList zhdj = workspace.Document.FyTables.Single(t => t.IsZhdjTable()).FyItems;
+                FyItem total = zhdj.Last();
+                page.ZhfyTreeList.FocusedNode = page.ZhfyTreeList.GetNodeByElement(zhdj[2]);
+
+                MainMenu.ClickItem(FeeSettingsJobsTests.Button(page, "增加"));
+
+                // The new fee stands last, after 综合单价 (the row whose amount is the unit price).
+                FyItem fee = zhdj.Last();
+                Assert.Equal(new[] { total, fee }, zhdj.Skip(3));
+                Assert.Equal(new[] { "46/460", "240/960" }, Bill(workspace));
+                Assert.Equal("1420", Total(workspace));
+
+                ProjectPagesTests.ClickTab<FeeConfigForm>(workspace, "取费设置");
+                ConsumptionJobsTests.Type(page.ZhfyTreeList, page.ZhfyTreeList.GetNodeByElement(fee), "MC", "管理费");
+                ConsumptionJobsTests.Type(page.ZhfyTreeList, page.ZhfyTreeList.GetNodeByElement(fee), "Jsjg", "RGF+JXF");
+                ConsumptionJobsTests.Type(page.ZhfyTreeList, page.ZhfyTreeList.GetNodeByElement(fee), "FL", "20");
+                ConsumptionJobsTests.Type(page.ZhfyTreeList, page.ZhfyTreeList.GetNodeByElement(total), "Jsjg", "RGF+CLF+JXF+" + fee.BL);
+
+                // 46 + (10 + 16) x 20 % = 51.2 and 240 + (120 + 50) x 20 % = 274 a unit.
+                Assert.Equal(new[] { "51.2/512", "274/1096" }, Bill(workspace));
+                Assert.Equal("1608", Total(workspace));
+
+                ProjectPagesTests.ClickTab<FeeConfigForm>(workspace, "取费设置");
+                page.ZhfyTreeList.FocusedNode = page.ZhfyTreeList.GetNodeByElement(fee);
+                MainMenu.ClickItem(FeeSettingsJobsTests.Button(page, "上移"));
+
+                Assert.Same(fee, zhdj[3]);
+                Assert.Equal(new[] { "51.2/512", "274/1096" }, Bill(workspace));
+                Assert.Equal("1608", Total(workspace));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+
+        [Fact]
         public void OnlyRationOfABillItemDeletedOnTheBillPage_LeavesTheItemItsWorkAndTheTotalWithoutItsAmount_UndoBringsItBack()
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();

@@ -625,7 +625,7 @@ namespace RaldaZa.Tests
             return ProjectPagesTests.ClickTab<FeeConfigForm>(workspace, "取费设置");
         }
 
-        private static ToolStripItem Button(FeeConfigForm page, string text)
+        internal static ToolStripItem Button(FeeConfigForm page, string text)
         {
             return ((ToolStrip)page.Controls.Find("toolStrip1", true).Single()).Items.Cast<ToolStripItem>().Single(i => i.Text == text);
         }
@@ -644,8 +644,7 @@ namespace RaldaZa.Tests
                 int count = zhdj.Count;
                 foreach (string text in new[] { "增加", "插入", "增加子项" })
                 {
-                    // A fee added last (no base yet) is the row the items' unit price is read from: each undo gives back
-                    // the amounts of before its step.
+                    // Each undo gives back the amounts of before its step.
                     double amount = total.HJ;
                     page.ZhfyTreeList.FocusedNode = page.ZhfyTreeList.Nodes[0];
                     Assert.Same(zhdj, page.ZhfyTreeList.FocusedNode.Tag);

@@ -26,9 +26,10 @@ namespace RaldaZa.QD2013.Model
         }
 
         /// <summary>
-        /// Works the fee table out with the values the calculation gathered (ProjectCalctor): row by row, each row
-        /// before its children, the row's base (Jsjg) is a formula whose names are the code (BL) of a row worked out
-        /// before, else a value of stack, and in which "$n" is the amount of the row numbered n (Xh) worked out before; JS is its value and HJ (and Value) is JS × FL % (JS when FL is 0). A base the parser can
+        /// Works the fee table out with the values the calculation gathered (ProjectCalctor): row by row, in order but
+        /// after any row below it that it names (FyListExtension.InCalcOrder), each row before its children, the row's
+        /// base (Jsjg) is a formula whose names are the code (BL) of a row worked out before, else a value of stack,
+        /// and in which "$n" is the amount of the row numbered n (Xh) worked out before; JS is its value and HJ (and Value) is JS × FL % (JS when FL is 0). A base the parser can
         /// not work out leaves its row as it was. Returns the table.
         /// </summary>
         public FyTable Calc(RaldaZa.QD2013.PrjCalc.CalcInfoStack stack, FyTable table)
@@ -51,7 +52,7 @@ namespace RaldaZa.QD2013.Model
             };
             void calc(FyList list)
             {
-                foreach (FyItem p in list.ToList())
+                foreach (FyItem p in list.InCalcOrder())
                 {
                     if (!string.IsNullOrWhiteSpace(p.Jsjg))
                     {

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Text.RegularExpressions;
 
 namespace RaldaZa.QD2013.Model
 {
@@ -93,6 +94,35 @@ namespace RaldaZa.QD2013.Model
         {
             var find = FindFyItemBy(fyItems, x => x.MC == code, true);
             return find;
+        }
+
+        /// <summary>
+        /// The rows in the order a fee table works them out: in their order, except that a row whose base (Jsjg) names
+        /// a row after it (by its code BL, or its number as "$n") that no row before it carries comes after that row.
+        /// </summary>
+        public static List<FyItem> InCalcOrder(this IEnumerable<FyItem> fyItems)
+        {
+            List<FyItem> rows = fyItems.ToList();
+            List<FyItem> order = new List<FyItem>();
+            HashSet<FyItem> placed = new HashSet<FyItem>();
+            void place(FyItem row)
+            {
+                if (!placed.Add(row))
+                {
+                    return;
+                }
+                foreach (Match name in Regex.Matches(row.Jsjg ?? "", @"\$\d+|[A-Za-z_\u4e00-\u9fa5][A-Za-z0-9_\.\u4e00-\u9fa5]*"))
+                {
+                    FyItem named = rows.FirstOrDefault(p => string.Equals(p.BL, name.Value, StringComparison.OrdinalIgnoreCase) || (!string.IsNullOrEmpty(p.Xh) && "$" + p.Xh == name.Value));
+                    if (named != null && rows.IndexOf(named) > rows.IndexOf(row))
+                    {
+                        place(named);
+                    }
+                }
+                order.Add(row);
+            }
+            rows.ForEach(place);
+            return order;
         }
 
         public static FyItem FindFyItemBy(this IEnumerable<FyItem> fyItems, Predicate<FyItem> match, bool isFindChild = false)

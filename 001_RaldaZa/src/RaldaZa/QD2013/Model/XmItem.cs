@@ -3420,7 +3420,8 @@ namespace RaldaZa.QD2013.Model
 
         /// <summary>
         /// Takes the unit price worked out with the unit-price fee table: the table becomes the item's, ZHDJ and DJ
-        /// are the table's total (ZhDjCxCalcedHj when set, else the amount of its last top row), HJ is SL × DJ.
+        /// are the table's total (ZhDjCxCalcedHj when set, else the amount of its top row named as the table's kind,
+        /// 综合单价, wherever it stands, else of its last top row), HJ is SL × DJ.
         /// </summary>
         public void UpdateZhdjCalcedValue(FyTable fyTable)
         {
@@ -3432,7 +3433,7 @@ namespace RaldaZa.QD2013.Model
             double zhdj = fyTable.ZhDjCxCalcedHj;
             if (zhdj == 0.0 && fyTable.FyItems != null && fyTable.FyItems.Count > 0)
             {
-                zhdj = fyTable.FyItems[fyTable.FyItems.Count - 1].HJ;
+                zhdj = (fyTable.FyItems.FirstOrDefault(f => f.MC == FyTableType.FyZhdj.GetDescription()) ?? fyTable.FyItems[fyTable.FyItems.Count - 1]).HJ;
             }
             this.ZHDJ = zhdj;
             this.DJ = zhdj;

@@ -391,7 +391,8 @@ namespace RaldaZa.QD2013.PrjCalc
 		/// name, code, base and rate, in order) it takes that table's rows again, so a change of the unit's table (a rate,
 		/// a base, a fee added, deleted or moved) reaches the items already priced. With isFill each
 		/// row with a base (Jsjg) gets the formula it is worked out by (FValue: its base, in which each row named by its
-		/// number "$n" or its code stands as that row's formula, times its rate % when it has one) and the names that
+		/// number "$n" or its code stands as that row's formula, a row below it so named being filled first
+		/// (FyListExtension.InCalcOrder), times its rate % when it has one) and the names that
 		/// formula reads (ReferenceObjs); a row without a base, or whose formula reads no name, keeps a value of its own
 		/// (FValue "1", the value as its value text).
 		/// </summary>
@@ -427,7 +428,7 @@ namespace RaldaZa.QD2013.PrjCalc
 			}
 			Dictionary<string, string> formulas = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 			Regex nameRegex = new Regex(@"\$\d+|[A-Za-z_\u4e00-\u9fa5][A-Za-z0-9_\.\u4e00-\u9fa5]*");
-			foreach (FyItem row in table.FyItems)
+			foreach (FyItem row in table.FyItems.InCalcOrder())
 			{
 				string formula = null;
 				if (!string.IsNullOrWhiteSpace(row.Jsjg))
