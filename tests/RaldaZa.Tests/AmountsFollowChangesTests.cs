@@ -9,6 +9,7 @@ using RaldaZa.QD2013.CalculateDetail;
 using RaldaZa.QD2013.CostSummary.Forms;
 using RaldaZa.QD2013.FeeConfig;
 using RaldaZa.QD2013.Model;
+using RaldaZa.QD2013.QDCommon;
 using RaldaZa.QD2013.WorkSpace.Forms;
 using RaldaZa.QD2013.材料汇总;
 using RaldaZa.UIControl;
@@ -218,6 +219,86 @@ namespace RaldaZa.Tests
                 Assert.Equal("RGF+CLF", row.GetDisplayText("Jsjg"));
                 Assert.Equal(new[] { "36/360", "228/912" }, Bill(workspace));
                 Assert.Equal("1272", Total(workspace));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+
+        [Fact]
+        public void FeeAddedOnTheFeeSettings_ChangesNoAmount_AndTypedAndNamedInTheUnitPrice_PricesEveryItem_WhereverItStands()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace = ProjectWithTwoItems(app, out XmItem dig, out XmItem wall);
+            try
+            {
+                app.DataProvider.DoCalcDocumentEx(workspace.Document);
+                var page = ProjectPagesTests.ClickTab<FeeConfigForm>(workspace, "取费设置");
+                FyList zhdj = workspace.Document.FyTables.Single(t => t.IsZhdjTable()).FyItems;
+                FyItem total = zhdj.Last();
+                page.ZhfyTreeList.FocusedNode = page.ZhfyTreeList.GetNodeByElement(zhdj[2]);
+
+                MainMenu.ClickItem(FeeSettingsJobsTests.Button(page, "增加"));
+
+                // The new fee stands last, after 综合单价 (the row whose amount is the unit price).
+                FyItem fee = zhdj.Last();
+                Assert.Equal(new[] { total, fee }, zhdj.Skip(3));
+                Assert.Equal(new[] { "46/460", "240/960" }, Bill(workspace));
+                Assert.Equal("1420", Total(workspace));
+
+                ProjectPagesTests.ClickTab<FeeConfigForm>(workspace, "取费设置");
+                ConsumptionJobsTests.Type(page.ZhfyTreeList, page.ZhfyTreeList.GetNodeByElement(fee), "MC", "管理费");
+                ConsumptionJobsTests.Type(page.ZhfyTreeList, page.ZhfyTreeList.GetNodeByElement(fee), "Jsjg", "RGF+JXF");
+                ConsumptionJobsTests.Type(page.ZhfyTreeList, page.ZhfyTreeList.GetNodeByElement(fee), "FL", "20");
+                ConsumptionJobsTests.Type(page.ZhfyTreeList, page.ZhfyTreeList.GetNodeByElement(total), "Jsjg", "RGF+CLF+JXF+" + fee.BL);
+
+                // 46 + (10 + 16) x 20 % = 51.2 and 240 + (120 + 50) x 20 % = 274 a unit.
+                Assert.Equal(new[] { "51.2/512", "274/1096" }, Bill(workspace));
+                Assert.Equal("1608", Total(workspace));
+
+                ProjectPagesTests.ClickTab<FeeConfigForm>(workspace, "取费设置");
+                page.ZhfyTreeList.FocusedNode = page.ZhfyTreeList.GetNodeByElement(fee);
+                MainMenu.ClickItem(FeeSettingsJobsTests.Button(page, "上移"));
+
+                Assert.Same(fee, zhdj[3]);
+                Assert.Equal(new[] { "51.2/512", "274/1096" }, Bill(workspace));
+                Assert.Equal("1608", Total(workspace));
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+
+        [Fact]
+        public void OnlyRationOfABillItemDeletedOnTheBillPage_LeavesTheItemItsWorkAndTheTotalWithoutItsAmount_UndoBringsItBack()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            CalculateDetailView bill = ProjectWindowJobsTests.BillPageOfNewWork(app, out DocumentWorkspace workspace, out GcCatalog work);
+            try
+            {
+                ProjectWindowJobsTests.TypedBill(bill, "010101001001", "平整场地", "200", "A1-4");
+                ProjectWindowJobsTests.PricedLine(bill, new XXJMaterial { BH = "0001001", MC = "综合工日", DW = "工日", LB = "人" }, "0.05", "120");
+                XmItem wall = ProjectWindowJobsTests.TypedBill(bill, "010401003001", "实心砖墙", "10", "A4-1");
+                ProjectWindowJobsTests.PricedLine(bill, new XXJMaterial { BH = "0401031", MC = "水泥", DW = "t", LB = "材" }, "0.25", "460");
+                Assert.Equal(new[] { "6/1200", "115/1150" }, Bill(workspace));
+                Assert.Equal("2350", Total(workspace));
+
+                ProjectPagesTests.ClickTab<CalculateDetailView>(workspace, "分部分项");
+                bill.tlItems.FocusedNode = bill.tlItems.FindNodeByTag(wall.XmItems[0]);
+                ProjectWindowJobsTests.MenuItem(bill.tlItems.ContextMenuStrip.Items, "删除").PerformClick();
+
+                Assert.Empty(wall.XmItems.Cast<XmItem>());
+                Assert.Equal(new[] { "6/1200", "0/0" }, Bill(workspace));
+                Assert.Equal(1200, work.HJ);
+                Assert.Equal("1200", Total(workspace));
+
+                Assert.True(app.InvokeAction("工程.撤销"));
+
+                Assert.Equal(new[] { "6/1200", "115/1150" }, Bill(workspace));
+                Assert.Equal(2350, work.HJ);
+                Assert.Equal("2350", Total(workspace));
             }
             finally
             {
