@@ -140,8 +140,20 @@ namespace RaldaZa.Tests
             return workspace;
         }
 
+        /// <summary>
+        /// The user clicks the project's tab among the main window's project tabs.
+        /// </summary>
+        private static void ClickProjectTab(AppWorkspace app, IDocumentWorkspace dw)
+        {
+            var form = (WeifenLuo.WinFormsUI.Docking.DockContent)dw.WorkForm;
+            Control tabs = form.Pane.TabStripControl;
+            System.Drawing.Rectangle tab = tabs.AccessibilityObject.GetChild(form.Pane.DisplayingContents.IndexOf(form)).Bounds;
+            var middle = new System.Drawing.Point(tab.X + tab.Width / 2, tab.Y + tab.Height / 2);
+            RowSelectionTests.Click(tabs, tabs.PointToClient(middle), () => app.ActiveDocumentWorkspace == dw);
+        }
+
         [Fact]
-        public void SwitchingBetweenTwoProjects_ShowsTheWindowAndThePagesOfTheOneActivated()
+        public void ClickingAProjectsTab_WithTwoOpen_ShowsItsWindowAndPages_AndTheMenusCommandsRunOnIt()
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
             DocumentWorkspace first = NewProjectWithAUnit(app), second = NewProjectWithAUnit(app);
@@ -151,12 +163,14 @@ namespace RaldaZa.Tests
                 var middle = new System.Drawing.Point(client.ClientSize.Width / 2, client.ClientSize.Height / 2);
                 foreach (DocumentWorkspace workspace in new[] { first, second, first })
                 {
-                    ((Form)workspace.WorkForm).Activate();
-                    Application.DoEvents();
+                    ClickProjectTab(app, workspace);
                     Assert.Same(workspace, app.ActiveDocumentWorkspace);
                     Assert.Same(workspace.WorkForm, client.GetChildAtPoint(middle));
                     var bill = ProjectPagesTests.ClickTab<RaldaZa.QD2013.CalculateDetail.CalculateDetailView>(workspace, "分部分项");
                     Assert.Same(workspace, bill.Workspace);
+                    object analysed = null;
+                    MainMenu.Click(app, "tsmiWTFX", form => { analysed = Field<object>(form, "_workSpace"); form.Close(); });
+                    Assert.Same(workspace, analysed);
                 }
             }
             finally

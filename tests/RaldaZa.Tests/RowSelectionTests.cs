@@ -105,13 +105,22 @@ namespace RaldaZa.Tests
                 if (tree.CalcHitInfo(new Point(tree.ClientSize.Width / 2, y)).Node == node)
                     point = new Point(tree.ClientSize.Width / 2, y + 2);
             Assert.False(point.IsEmpty, "the row is not shown");
-            // A window another test left open may lie over the tree: its own window comes to the top first.
-            tree.FindForm().BringToFront();
-            tree.FindForm().Activate();
-            Cursor.Position = tree.PointToScreen(point);
-            PumpUntil(() => Cursor.Position == tree.PointToScreen(point));
-            Send(held, () => tree.FocusedNode == node, 0);
+            Click(tree, point, () => tree.FocusedNode == node, held);
             Assert.True(tree.FocusedNode == node, "the click did not reach the row: a window left open may lie over it");
+        }
+
+        /// <summary>
+        /// The user clicks the point of the control with the left button, holding the given keys (keysyms), until
+        /// done tells that the window shows the click.
+        /// </summary>
+        internal static void Click(Control control, Point point, Func<bool> done, params int[] held)
+        {
+            // A window another test left open may lie over the control: its own window comes to the top first.
+            control.FindForm().BringToFront();
+            control.FindForm().Activate();
+            Cursor.Position = control.PointToScreen(point);
+            PumpUntil(() => Cursor.Position == control.PointToScreen(point));
+            Send(held, done, 0);
         }
 
         private static object[] Shown(cxTreeList tree)

@@ -92,6 +92,19 @@ namespace WeifenLuo.WinFormsUI.Docking
             public PlainStrip(DockPane pane) : base(pane) { }
             protected override int MeasureHeight() { return Font.Height + 6; }
             protected override void EnsureTabVisible(IDockContent content) { }
+            /// <summary>A content added, taken out or brought in front: the tabs are drawn again.</summary>
+            protected override void OnRefreshChanges() { Invalidate(); }
+            /// <summary>
+            /// A tab clicked makes its content the pane's active one, which brings a document's MDI child form in
+            /// front; Windows activates the MDI child brought in front, Mono does not, so the form is activated here.
+            /// </summary>
+            protected override void OnMouseDown(MouseEventArgs e)
+            {
+                base.OnMouseDown(e);
+                Form form = DockPane.ActiveContent == null ? null : DockPane.ActiveContent.DockHandler.Form;
+                if (form != null && form.IsMdiChild)
+                    form.Activate();
+            }
             protected override int HitTest(Point point)
             {
                 for (int i = 0; i < Tabs.Count; i++)

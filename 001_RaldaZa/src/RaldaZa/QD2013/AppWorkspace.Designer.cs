@@ -1,4 +1,6 @@
 using System;
+using System.Drawing;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using RaldaZa.Framework.Core.Common;
@@ -291,7 +293,8 @@ ssrMain tsSysState=";
             this.MainMenuStrip = this.msrMain;
             this.IsMdiContainer = true;
             // The document forms are MDI children: their MDI client goes in front of the dock panel,
-            // whose cut-out over it (a child window region) Mono does not make.
+            // whose cut-out over it (a child window region) Mono does not make; OnLayout lays it below
+            // the document pane's tabs.
             foreach (Control control in this.Controls)
                 if (control is MdiClient) { control.BringToFront(); break; }
             this.Name = "AppWorkspace";
@@ -299,6 +302,29 @@ ssrMain tsSysState=";
             this.ClientSize = new System.Drawing.Size(1024, 700);
             this.StartPosition = FormStartPosition.CenterScreen;
             this.FormClosing += new FormClosingEventHandler(this.AppWorkspace_FormClosing);
+        }
+
+        /// <summary>
+        /// Lays the MDI client over the dock panel's document pane below its tabs, its client area where the
+        /// pane shows its content, so that the tabs stay shown and take the user's clicks; the pane then lays
+        /// its document forms out again in the MDI client moved.
+        /// </summary>
+        protected override void OnLayout(LayoutEventArgs levent)
+        {
+            base.OnLayout(levent);
+            MdiClient client = this.Controls.OfType<MdiClient>().FirstOrDefault();
+            DockPane pane = this.pnlClient.Panes.FirstOrDefault(p => p.DockState == DockState.Document);
+            if (client == null || pane == null)
+                return;
+            Control tabs = pane.TabStripControl;
+            int border = client.PointToScreen(Point.Empty).Y - this.PointToScreen(client.Location).Y;
+            int top = this.PointToClient(tabs.PointToScreen(new Point(0, tabs.Height))).Y - border;
+            Rectangle bounds = Rectangle.FromLTRB(this.pnlClient.Left, top, this.pnlClient.Right, this.pnlClient.Bottom);
+            if (client.Dock == DockStyle.None && client.Bounds == bounds)
+                return;
+            client.Bounds = bounds;
+            client.Dock = DockStyle.None;
+            pane.PerformLayout();
         }
     }
 }
