@@ -593,6 +593,37 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
+        public void CloseMenuItem_AnsweredYes_ClosesAChangedProjectWhoseBillItemsAreNamedAndPriced_ItsRationsNoBills_AndLeavesItsFile()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            string path = NewPath("close-rations");
+            DocumentWorkspace workspace;
+            GcCatalog work;
+            var bill = ProjectWindowJobsTests.BillPageOfNewWork(app, out workspace, out work);
+            try
+            {
+                ProjectWindowJobsTests.TypedBill(bill, "010401003001", "实心砖墙", "12", "A4-1");
+                using (AnswerFileDialog(path))
+                    MainMenu.Click(app, "miSave");
+                byte[] saved = File.ReadAllBytes(path);
+                ProjectWindowJobsTests.TypedBill(bill, "010501001001", "垫层", "2", "A5-1");
+
+                MainMenu.Click(app, "miClose", box: DialogResult.Yes);
+
+                Assert.Null(CheckErrorsShown());
+                Assert.Null(workspace.Document);
+                Assert.Equal(saved, File.ReadAllBytes(path));
+            }
+            finally
+            {
+                RaldaZa.QD2013.QdViewShare.Check.QPF.CheckFinished();
+                if (workspace.Document != null)
+                    ProjectFileJobsTests.CloseView(app, workspace);
+                File.Delete(path);
+            }
+        }
+
+        [Fact]
         public void CloseMenuItem_AsksAboutTheActiveChangedProject_ChecksIt_AndKeepsItOpenWhileItsCheckFails()
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();

@@ -152,6 +152,33 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
+        public void CheckProject_OnTwoBillItemsAndTheirRationsTypedOnTheBillPage_TakesNoRationForABill_AndFindsTheRationAtMinusOne()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            DocumentWorkspace workspace;
+            GcCatalog work;
+            var bill = ProjectWindowJobsTests.BillPageOfNewWork(app, out workspace, out work);
+            IDocumentWorkspace shown = null;
+            try
+            {
+                ProjectWindowJobsTests.TypedBill(bill, "010401003001", "实心砖墙", "12", "A4-1");
+                XmItem floor = ProjectWindowJobsTests.TypedBill(bill, "011101001001", "水泥砂浆楼地面", "80", "A9-1");
+                ConsumptionJobsTests.Type(bill.tlItems, bill.tlItems.FindNodeByTag(floor.XmItems.Single()), "SL", "-1");
+
+                List<string> said = MainMenu.Click(app, "一键检查ToolStripMenuItem", form => ((Button)form.Controls["btnOK"]).PerformClick());
+                shown = app.GetActiveDocumentWorkspace();
+
+                Assert.Equal(new[] { "检查结果: A9-1 : 定额工程量为负" }, said);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+                if (shown != null && shown != workspace)
+                    ProjectFileJobsTests.CloseView(app, shown);
+            }
+        }
+
+        [Fact]
         public void AutoAdjust_MovesEveryItem_AndListsNothingAsNotAdjusted_WhereTheLinesSitUnderARation()
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();

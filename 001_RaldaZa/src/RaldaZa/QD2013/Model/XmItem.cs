@@ -41,13 +41,14 @@ namespace RaldaZa.QD2013.Model
         public XmItem()
         {
             // Child containers and the quantity store SQ (read by OriJSSES and UseSQ) always exist
-            // after construction. KZJ is not created here.
+            // after construction. KZJ is not created here. The items under an item are its rations
+            // (an item takes its list's XmType, which IsDe reads).
             _sq = new XmValueStoreInfo(this);
             _deHs = new DeHs();
             ZhdjFy = new FyTable();
             _fyTable = new FyTable();
             _hlItems = new HLList(this);
-            _xmItems = new XmList(this);
+            _xmItems = new XmList(this) { XmType = XmElementType.Dex };
             _xmTz = new XmTz();
         }
 

@@ -18,11 +18,11 @@ namespace RaldaZa.QD2013.QdViewShare.Check
         /// </summary>
         public static readonly KeyValuePair<string, Func<XmItem, bool>>[] Items =
         {
-            new KeyValuePair<string, Func<XmItem, bool>>("清单名称为空", item => !(item is DeItem) && string.IsNullOrWhiteSpace(item.MC)),
+            new KeyValuePair<string, Func<XmItem, bool>>("清单名称为空", item => !item.IsDe() && string.IsNullOrWhiteSpace(item.MC)),
             // The limit is in bytes of Encoding.Default, so a double-byte character counts as two.
-            new KeyValuePair<string, Func<XmItem, bool>>("清单编码超出12位", item => !(item is DeItem) && Encoding.Default.GetByteCount(item.BH ?? string.Empty) > 12),
-            new KeyValuePair<string, Func<XmItem, bool>>("数量为零", item => !(item is DeItem) && item.SL == 0),
-            new KeyValuePair<string, Func<XmItem, bool>>("定额工程量为负", item => item is DeItem && ((DeItem)item).Sl < 0),
+            new KeyValuePair<string, Func<XmItem, bool>>("清单编码超出12位", item => !item.IsDe() && Encoding.Default.GetByteCount(item.BH ?? string.Empty) > 12),
+            new KeyValuePair<string, Func<XmItem, bool>>("数量为零", item => !item.IsDe() && item.SL == 0),
+            new KeyValuePair<string, Func<XmItem, bool>>("定额工程量为负", item => item.IsDe() && (item is DeItem ? ((DeItem)item).Sl : item.SL) < 0),
         };
 
         private static List<string> _checkItems = Items.Select(p => p.Key).ToList();
