@@ -473,7 +473,7 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void UnitPriceBackCalculation_ByOnePointOneTyped_OnLabourMaterialAndMachine_ScalesTheCheckedItemsLinesByIt_AsOneStep()
+        public void UnitPriceBackCalculation_ByOnePointOneFiveTyped_OnLabourMaterialAndMachine_ScalesTheCheckedItemsLinesByIt_AsOneStep()
         {
             DocumentWorkspace workspace = ProjectCalculationTests.NewProjectWithItems(out GcCatalog unit);
             try
@@ -484,19 +484,19 @@ namespace RaldaZa.Tests
                 MainMenu.ClickItem(ProjectWindowJobsTests.MenuItem(bill.tlItems.ContextMenuStrip.Items, "工程.清单综合单价反算"), form =>
                 {
                     // On the bill page's right-click 清单综合单价反算 the user checks the second item, ticks 人工, 材料 and 机械,
-                    // types 1.1, presses OK.
+                    // types 1.15, presses OK.
                     var items = (ListView)form.Controls.Find("lstQds", true).Single();
                     Assert.Equal(new[] { "010101001001", "010101002001" }, items.Items.Cast<ListViewItem>().Select(row => row.SubItems[1].Text));
                     items.Items[1].Checked = true;
                     foreach (string kind in new[] { "ckbRG", "ckbCL", "ckbJX" })
                         ((CheckBox)form.Controls.Find(kind, true).Single()).Checked = true;
-                    form.Controls.Find("nudKzjdjRate", true).Single().Text = "1.1";
+                    form.Controls.Find("nudKzjdjRate", true).Single().Text = "1.15";
                     ((Button)form.Controls.Find("btnOK", true).Single()).PerformClick();
                 });
 
-                // 190 a unit (labour 120, material 70) becomes 209: each line × 1.1.
-                Assert.Equal(new[] { 1.1, 2.2 }, second.XmItems[0].HLItems.Select(line => System.Math.Round(line.SL, 6)));
-                Assert.Equal(209, second.ZHDJ, 6);
+                // 190 a unit (labour 120, material 70) becomes 218.5: each line × 1.15.
+                Assert.Equal(new[] { 1.15, 2.3 }, second.XmItems[0].HLItems.Select(line => System.Math.Round(line.SL, 6)));
+                Assert.Equal(218.5, second.ZHDJ, 6);
                 Assert.Equal(new[] { 0.5, 0.1 }, first.XmItems[0].HLItems.Select(line => line.SL));
                 Assert.Equal(26, first.ZHDJ, 6);
 

@@ -251,9 +251,10 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
             if (ckbZC.Checked)
             {
                 // The box holds a coefficient (as Init and btnOK_Click read it), cut to two
-                // decimals: a sum of 0.456 becomes 0.45. Setting a different Value raises
+                // decimals once a double's rounding error is taken off: a sum of 0.456 becomes
+                // 0.45, 1.15 (114.99999… × 0.01) stays 1.15. Setting a different Value raises
                 // ValueChanged, which calls this method again.
-                nudKzjdjRate.Value = (int)((zcValues) * 100) * 0.01M;
+                nudKzjdjRate.Value = (int)Math.Round(zcValues * 100, 6) * 0.01M;
                 return;
             }
             var targetValue = Calc.GetJzfXmlAttributeValue(nudKzjdjRate.Value);
@@ -261,7 +262,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
             // With no checked row holding an amount the sum is 0: the ratio stays as it is.
             if (double.IsInfinity(zjzbzrgfs) || double.IsNaN(zjzbzrgfs))
                 return;
-            nudKzjdjRate.Value = (int)((zjzbzrgfs + zcValues) * 100) * 0.01M;
+            nudKzjdjRate.Value = (int)Math.Round((zjzbzrgfs + zcValues) * 100, 6) * 0.01M;
         }
         private void btnCancel_Click(object sender, EventArgs e)
         {
