@@ -97,6 +97,11 @@ namespace RaldaZa.QD2013.Model
         }
 
         /// <summary>
+        /// A name in a fee row's base (Jsjg): a row's number as "$n", or a code (a row's BL or a calculated value's name).
+        /// </summary>
+        public const string FormulaNamePattern = @"\$\d+|[A-Za-z_\u4e00-\u9fa5][A-Za-z0-9_\.\u4e00-\u9fa5]*";
+
+        /// <summary>
         /// The rows in the order a fee table works them out: in their order, except that a row whose base (Jsjg) names
         /// a row after it (by its code BL, or its number as "$n") that no row before it carries comes after that row.
         /// </summary>
@@ -111,7 +116,7 @@ namespace RaldaZa.QD2013.Model
                 {
                     return;
                 }
-                foreach (Match name in Regex.Matches(row.Jsjg ?? "", @"\$\d+|[A-Za-z_\u4e00-\u9fa5][A-Za-z0-9_\.\u4e00-\u9fa5]*"))
+                foreach (Match name in Regex.Matches(row.Jsjg ?? "", FormulaNamePattern))
                 {
                     FyItem named = rows.FirstOrDefault(p => string.Equals(p.BL, name.Value, StringComparison.OrdinalIgnoreCase) || (!string.IsNullOrEmpty(p.Xh) && "$" + p.Xh == name.Value));
                     if (named != null && rows.IndexOf(named) > rows.IndexOf(row))

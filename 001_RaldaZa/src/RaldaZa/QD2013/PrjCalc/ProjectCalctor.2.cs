@@ -427,7 +427,7 @@ namespace RaldaZa.QD2013.PrjCalc
 				return;
 			}
 			Dictionary<string, string> formulas = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-			Regex nameRegex = new Regex(@"\$\d+|[A-Za-z_\u4e00-\u9fa5][A-Za-z0-9_\.\u4e00-\u9fa5]*");
+			Regex nameRegex = new Regex(FyListExtension.FormulaNamePattern);
 			foreach (FyItem row in table.FyItems.InCalcOrder())
 			{
 				string formula = null;
