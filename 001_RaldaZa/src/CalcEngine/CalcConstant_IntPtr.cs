@@ -58,15 +58,15 @@ namespace CalcEngine
 		/// <returns>Calculated type code.</returns>
 		public override System.TypeCode CalcTypeCode()
 		{
-			// Follows process bitness: 4-byte pointers give UInt32, otherwise UInt64. The code is
-			// unsigned in both cases.
+			// Follows process bitness: 4-byte pointers give Int32, otherwise Int64. The code is
+			// signed in both cases.
 			if (System.IntPtr.Size ==4 )
 			{
-				return System.TypeCode.UInt32;
+				return System.TypeCode.Int32;
 			}
 			else
 			{
-				return System.TypeCode.UInt64;
+				return System.TypeCode.Int64;
 			}
 		}
 
