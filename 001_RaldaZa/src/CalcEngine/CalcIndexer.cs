@@ -59,8 +59,13 @@ namespace CalcEngine
 		/// <returns>Value.</returns>
 		public override System.Object Value()
 		{
-			// Returns the wrapped variable's whole value. The index is not applied here.
+			// Returns the element at index of the wrapped variable's value.
 			System.Object value = this.variable.Value();
+			System.Array array = value as System.Array;
+			if (array != null)
+			{
+				value = array.GetValue(this.index);
+			}
 
 			return value;
 		}
