@@ -59,8 +59,8 @@ namespace CalcEngine
 		/// <returns>Computed boolean value.</returns>
 		public override System.Boolean ToBoolean()
 		{
-			// True whenever a wrapped object exists, regardless of the value it holds.
-			return this.variable != null;
+			// False when no wrapped object exists; otherwise the boolean value of the wrapped object.
+			return this.variable != null && this.variable.ToBoolean();
 		}
 		#endregion
 	}
