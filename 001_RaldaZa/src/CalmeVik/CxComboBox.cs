@@ -202,10 +202,11 @@ namespace CalmeVik
 
         protected override void WndProc(ref Message m)
         {
-            // Message 0xF is handled entirely here and returns without calling base.WndProc, so
-            // the default handling of that message never runs for this control.
+            // Message 0xF first goes through base.WndProc, which validates the paint region, and
+            // the closed combo is then drawn over it before returning.
             if (m.Msg == 0xF)
             {
+                base.WndProc(ref m);
                 if (this.DroppedDown)
                 {
                     this.DrawClosedComboBuffered();
@@ -232,9 +233,9 @@ namespace CalmeVik
         private void DrawClosedCombo(Graphics graphics)
         {
             Rectangle bounds = new Rectangle(0, 0, this.Width , this.Height);
-            // Insets the top-left by the border width. For example, Width 120, Height 24 and
-            // BorderWidth 2 give r = (2, 2, 118, 22), so Right is 120 and Bottom is 24.
-            Rectangle r = new Rectangle(this._borderWidth, this._borderWidth, this.Width - this._borderWidth, this.Height - this._borderWidth);
+            // Insets every side by the border width. For example, Width 120, Height 24 and
+            // BorderWidth 2 give r = (2, 2, 116, 20), so Right is 118 and Bottom is 22.
+            Rectangle r = new Rectangle(this._borderWidth, this._borderWidth, this.Width - this._borderWidth * 2, this.Height - this._borderWidth * 2);
             //继续细分绘制内部区域
             using (GraphicsPath path = RoundedPath(r, this._cornerRadius))
             using (SolidBrush brush = new SolidBrush(this._itemBackColor))
@@ -244,6 +245,23 @@ namespace CalmeVik
                 graphics.FillPath(brush, path);
                 graphics.DrawPath(pen, path);
             }
+
+            if (this.SelectedIndex >= 0)
+            {
+                Rectangle textRect = new Rectangle(r.X + 5, r.Y, r.Width - 10 - 22, r.Height);
+                using (SolidBrush textBrush = new SolidBrush(this.ForeColor))
+                using (StringFormat sf = new StringFormat()
+                {
+                    LineAlignment = StringAlignment.Center,
+                    Alignment = StringAlignment.Near,
+                    Trimming = StringTrimming.EllipsisCharacter
+                })
+                {
+                    graphics.DrawString(this.GetItemText(this.SelectedItem), this.Font, textBrush, textRect, sf);
+                }
+            }
+
+            this.DrawArrow(graphics, bounds);
 
             //绘制水印
             if (this.ShouldDrawWatermark())
