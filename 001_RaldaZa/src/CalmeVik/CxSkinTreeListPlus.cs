@@ -1208,7 +1208,7 @@ namespace CalmeVik
         }
 
         [Category("Appearance")]
-        [DefaultValue(true)]
+        [DefaultValue(false)]
         [Description("Use a 1px single-line table style; true enables flat borders and custom single-line cell drawing, false restores DevExpress default style.")]
         [Browsable(true)]
         [DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
