@@ -354,10 +354,9 @@ public class CxTabControl : TabControl
             return cxTabPage.ItemCornerRadius ?? new CornerRadius(0);
         }
         CornerRadius radius;
-        // When the page has no entry, TryGetValue leaves radius null, so the check below also
-        // yields a zero radius.
-        CornerRadius result = _itemCornerRadiusByPage.TryGetValue(page, out radius) ? radius : new CornerRadius(0);
-        if (radius == null)
+        // When the page has no entry, the control-level ItemCornerRadius is used.
+        CornerRadius result = _itemCornerRadiusByPage.TryGetValue(page, out radius) ? radius : _itemCornerRadius;
+        if (result == null)
         {
             return new CornerRadius(0);
         }
@@ -545,6 +544,24 @@ public class CxTabControl : TabControl
 
     private void PaintAll(Graphics g, Rectangle cr)
     {
+        int headerBottom = Math.Max(cr.Top, Math.Min(cr.Bottom, DisplayRectangle.Top));
+        using (SolidBrush headerBrush = new SolidBrush(HeaderBackColor))
+        {
+            g.FillRectangle(headerBrush, cr.Left, cr.Top, cr.Width, headerBottom - cr.Top);
+        }
+        using (SolidBrush baseBrush = new SolidBrush(BackColor))
+        {
+            g.FillRectangle(baseBrush, cr.Left, headerBottom, cr.Width, cr.Bottom - headerBottom);
+        }
+        using (SolidBrush contentBrush = new SolidBrush(ContentBackColor))
+        {
+            g.FillRectangle(contentBrush, cr.Left, headerBottom, cr.Width, cr.Bottom - headerBottom);
+        }
+        if (HeaderBottomVisible && headerBottom > cr.Top)
+        {
+            using Pen linePen = new Pen(HeaderBottomColor);
+            g.DrawLine(linePen, cr.Left, headerBottom - 1, cr.Right - 1, headerBottom - 1);
+        }
         for (int i = 0; i < base.TabPages.Count; i++)
         {
             DrawTab(g, i);
@@ -583,7 +600,7 @@ public class CxTabControl : TabControl
         // GetTabRect needs a valid index, hence the TabCount check.
         if (BorderWidth > 0 && base.TabCount != 0)
         {
-            Rectangle rectangle = new Rectangle(bounds.Left, bounds.Top, bounds.Width, bounds.Height);
+            Rectangle rectangle = new Rectangle(bounds.Left + BorderWidth / 2, bounds.Top + BorderWidth / 2, bounds.Width - BorderWidth, bounds.Height - BorderWidth);
             Rectangle clipRectangle = base.GetTabRect(base.SelectedIndex);
             GraphicsState state = g.Save();
             try
