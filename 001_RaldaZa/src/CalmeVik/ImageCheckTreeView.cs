@@ -408,9 +408,8 @@ protected override void OnDoubleClick(EventArgs e)
 // EventArgs has no location, so the current mouse position is used.
 var p = PointToClient(Control.MousePosition);
 var node = GetNodeAt(p);
-if (node != null)
-ToggleNode(node);
-else
+// Node double-clicks toggle in OnNodeMouseDoubleClick.
+if (node == null)
 base.OnDoubleClick(e);
 }
 protected override void OnNodeMouseDoubleClick(TreeNodeMouseClickEventArgs e)
@@ -716,6 +715,9 @@ ShowScrollBar(Handle, 0, false);
 ShowScrollBar(Handle, 1, false);
 try
 {
+var visibleNodes = GetVisibleNodes();
+_verticalScrollBar.UserMaximum = Math.Max(0, visibleNodes.Count - GetVisibleRowCount());
+_verticalScrollBar.Value = Math.Min(_verticalScrollBar.UserMaximum, GetTopNodeIndex(visibleNodes));
 SyncTopNodeIndex();
 }
 finally
@@ -810,10 +812,9 @@ private bool SetTopNodeByIndex(int index)
 var visibleNodes = GetVisibleNodes();
 if (visibleNodes.Count == 0)
 return false;
-// The last allowed top index is count - UserMaximum - 1. If that is negative, it becomes the last
-// node; with 10 nodes and UserMaximum 0 it is 9.
-var maxIndex = visibleNodes.Count - _verticalScrollBar.UserMaximum - 1;
-if (maxIndex < 0)
+// The last allowed top index is UserMaximum, capped at the last node.
+var maxIndex = _verticalScrollBar.UserMaximum;
+if (maxIndex > visibleNodes.Count - 1)
 maxIndex = visibleNodes.Count - 1;
 var clampedIndex = Math.Max(0, Math.Min(index, maxIndex));
 _topNodeIndex = clampedIndex;
