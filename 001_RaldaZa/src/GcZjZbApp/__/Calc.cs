@@ -431,10 +431,12 @@ namespace GcZjZbApp.计算
             var flag = !this._hlTotalRuleTable.GcFyDic.TryGetValue(name, out var value);
             if (flag)
             {
-                flag = !FindInFyLists(this._envItemList, name, out var d);
+                var d = 0.0;
+                flag = this._envItemList == null || !FindInFyLists(this._envItemList, name, out d);
                 if (flag)
                 {
-                    flag = !FindInFyLists(this._envItemList, name, out var d2, false);
+                    var d2 = 0.0;
+                    flag = this._envItemList == null || !FindInFyLists(this._envItemList, name, out d2, false);
                     if (flag)
                     {
                         result = null;
@@ -547,7 +549,7 @@ namespace GcZjZbApp.计算
         [System.Xml.Serialization.XmlAttribute("Calculate")]
         public string JSS { get; set; }
 
-        [System.Xml.Serialization.XmlAttribute("Caption")]
+        [System.Xml.Serialization.XmlAttribute]
         public string Name { get; set; }
 
         /// <summary>
