@@ -312,6 +312,9 @@ namespace GcZjZbApp.计算.Common
                 }
             }
 
+            foreach (var item in list2) envItems.Add(item);
+            foreach (var item in list4) envItems.Add(item);
+
             list = null;
             list2 = null;
             list3 = null;
