@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 
@@ -56,7 +57,11 @@ namespace IdentityModel.Client
             set
             {
                 var regex = new Regex("^[a-zA-Z0-9-._~]{43,128}$");
-                _codeVerifier = regex.Match(value).Success ? value : null;
+                if (value != null && !regex.Match(value).Success)
+                {
+                    throw new ArgumentException("The code verifier does not match the required format.", "value");
+                }
+                _codeVerifier = value;
             }
         }
     }
