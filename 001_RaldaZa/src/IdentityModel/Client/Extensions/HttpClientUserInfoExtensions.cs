@@ -17,7 +17,7 @@ namespace IdentityModel.Client.Extensions
 
 			var content = await response.Content.ReadAsStringAsync();
 
-			return PostResponse.ConvertJson(content, HttpStatusCode.OK, typeof(UserInfoResponse)) as UserInfoResponse;
+			return PostResponse.ConvertJson(content, response.StatusCode, typeof(UserInfoResponse)) as UserInfoResponse;
 		}
 	}
 }
