@@ -72,7 +72,7 @@ namespace ListViewSorting
             else
             {
                 // For the other columns, the Tag decides how to compare. When both Tags are
-                // strings, the item Text is compared ordinally, not the Tag.
+                // strings, the selected column's text is compared ordinally, not the Tag.
                 string pro_name_check = lviX.Tag as string;
                 string pro_name_check2 = lviY.Tag as string;
                 if (pro_name_check != null && pro_name_check2 != null)
@@ -80,9 +80,9 @@ namespace ListViewSorting
                     switch (this.sortOrder)
                     {
                         case SortOrder.Ascending:
-                            return string.CompareOrdinal(lviX.Text, lviY.Text);
+                            return string.CompareOrdinal(lviX.SubItems[sortColumn].Text, lviY.SubItems[sortColumn].Text);
                         case SortOrder.Descending:
-                            return -string.CompareOrdinal(lviX.Text, lviY.Text);
+                            return -string.CompareOrdinal(lviX.SubItems[sortColumn].Text, lviY.SubItems[sortColumn].Text);
                         default:    // 不排序
                             return 0;
                     }
