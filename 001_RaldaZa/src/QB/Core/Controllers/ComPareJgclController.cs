@@ -131,9 +131,10 @@ namespace QB.Core.Controllers
                             }
                         }
                     }
-                    // Appends to this catalog's own children. The count below includes any
-                    // children it already had.
-                    catalog.Catalogs.AddRange(catalogs);
+                    // Appends to this catalog's own children the clones whose name is not among
+                    // them yet, so a later refresh adds no duplicates. The count below includes
+                    // any children it already had.
+                    catalog.Catalogs.AddRange(catalogs.Where(n => !catalog.Catalogs.Any(c => c.MC == n.MC)).ToList());
                     return catalog.Catalogs.Count > 0;
                 }
                 else
@@ -185,7 +186,7 @@ namespace QB.Core.Controllers
             {
                 // Only the first result is shown. An empty list clears CatalogResult, and a null
                 // list leaves the previous result in place.
-                this.Results = _catalogTreeViewModel.CurrentCatalog.Results;
+                this.Results = _catalogTreeViewModel.CurrentCatalog != null ? _catalogTreeViewModel.CurrentCatalog.Results : null;
                 if (this.Results != null)
                 {
                     _qdListViewModel.CatalogResult = this.Results.FirstOrDefault();
@@ -255,7 +256,7 @@ namespace QB.Core.Controllers
             {
                 // A result from the selected catalog is shown as is. Otherwise that catalog's
                 // first result is shown instead of obj.
-                if (_catalogTreeViewModel.CurrentCatalog.Results.Contains(obj))
+                if (_catalogTreeViewModel.CurrentCatalog.Results != null && _catalogTreeViewModel.CurrentCatalog.Results.Contains(obj))
                 {
                     _qdListViewModel.CatalogResult = obj;
                 }
