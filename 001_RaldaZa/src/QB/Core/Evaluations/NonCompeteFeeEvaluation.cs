@@ -526,9 +526,13 @@ namespace QB.Core.Evaluations
                     {
                         if (doc.EngineeringPosition.Type == PathName)
                         {
-                            // First throws when no bidding document passes GetIsGrsmz, and
-                            // GetIsGrsmz is always false while References is set.
-                            var zbdoc = this.Xm.Biddings.Select(p => p.ZbDocument).OrderBy(p => p.EngineeringPosition.Position).First(p => GetIsGrsmz(p));
+                            // When no bidding document passes GetIsGrsmz, which is always the
+                            // case while References is set, this document is skipped.
+                            var zbdoc = this.Xm.Biddings.Select(p => p.ZbDocument).OrderBy(p => p.EngineeringPosition.Position).FirstOrDefault(p => GetIsGrsmz(p));
+                            if (zbdoc == null)
+                            {
+                                continue;
+                            }
                             var zbNonCompetes = (zbdoc.Catalogs.SelectMany(p => CompareFccsTree(true, "ReportData.非竞争性报价清单.{0}.{1}".Replace("{1}", this.PathName.ToGbqdtypeString()).Replace("{0}", this.Name), null))).ToList();
                             var tbZljezcItems = doc.QtfzcItems.ToList();
                             CompareCszljmcItems(zbNonCompetes, tbZljezcItems, new BidderResult { Bidder = bidder, Positions = new List<long>() }, BidderResults);
@@ -616,6 +620,7 @@ namespace QB.Core.Evaluations
             {
                 var list = new List<NonCompeteFeeCompareDataModel>();
                 var X = item.非竞争性报价清单1.Where(p => p.Path.StartsWith(prefix));
+                bool cleared = false;
 
                 foreach (var x in X)
                 {
@@ -747,16 +752,17 @@ namespace QB.Core.Evaluations
                                    return new[] { QtzjItem.GetNoCszljmcZljeZcModel(item2.Id, doc.ID.ToString(), doc.GetPath(), this, m, item2, Bills.QTZJZLJMC.ToDescriptionOrString(), doc.ParentDocument.ID.ToString() + doc.Id.ToString() + Bills.QTZJZLJMC.ToDescriptionOrString() + item2.Id.ToString(), leftItem.非竞争性报价清单1.First()) };
                                });
                             {
-                                // Every zb item, the current item included, gets a fresh empty
-                                // 非竞争性报价清单1 before the bidder rows are added. X keeps walking the
+                                // The current item gets a fresh empty 非竞争性报价清单1 once, before
+                                // its first bidder rows are added. X keeps walking the
                                 // list it captured before this reset. The cache key at the end of
                                 // the outer loop reads the rebuilt list.
-                                foreach (var u in zbNonCompetes)
-                                {
-                                    u.非竞争性报价清单1 = new List<ReportBaseDataModel>();
-                                }
                                 var tbno = tbNonCompetes1.ToList();
                                 var tbnoZ = tbNonCompetesZ.ToList();
+                                if (!cleared)
+                                {
+                                    item.非竞争性报价清单1 = new List<ReportBaseDataModel>();
+                                    cleared = true;
+                                }
                                 if (tbno.Count > 0)
                                 {
                                     foreach (var t in tbno)
@@ -995,7 +1001,7 @@ namespace QB.Core.Evaluations
 
                         var item1 = new NonCompeteFeeCompareDataModel
                         {
-                            非竞争性报价清单1 = zbZljezcItems.Select(item2 => QtzjItem.Getnoszljmc(item2.Id, "", "ReportData.非竞争性报价清单.{0}. {1}".Replace("{1}", this.PathName.ToGbqdtypeString()).Replace("{0}", this.Name), null, this, -1, item2.Values.First(), item2.Name, item2.ParentCatalog, item2.Parent)).ToList(),
+                            非竞争性报价清单1 = zbZljezcItems.Select(item2 => QtzjItem.Getnoszljmc(item2.Id, "", "ReportData.非竞争性报价清单.{0}.{1}".Replace("{1}", this.PathName.ToGbqdtypeString()).Replace("{0}", this.Name), null, this, -1, item2.Values.First(), item2.Name, item2.ParentCatalog, item2.Parent)).ToList(),
                         };
                         c.Add(item1);
                         item.非竞争性报价清单1.AddRange(c[0].非竞争性报价清单1);
@@ -1003,10 +1009,10 @@ namespace QB.Core.Evaluations
                         break;
                     }
                 }
-                // return ends the method for all remaining zb items, not just this one.
+                // continue skips only this zb item; the remaining ones are still compared.
                 if (!item.非竞争性报价清单1.Any())
                 {
-                    return;
+                    continue;
                 }
                 var result = item.非竞争性报价清单1.Last().Id;
 
@@ -1095,6 +1101,7 @@ namespace QB.Core.Evaluations
                         };
                         c.Add(item1);
                         item.非竞争性报价清单1.AddRange(c[0].非竞争性报价清单1);
+                        break;
                     }
 
                     var result = item.非竞争性报价清单1.Last().Id;
@@ -1869,16 +1876,15 @@ namespace QB.Core.Evaluations
                             if (cData2 != null)
                             {
                                 // Only the sums of the four values are compared. Values 1, 2, 3, 4
-                                // against 4, 3, 2, 1 both give 10 and add no result. Position
-                                // reads mcdm, so an item with such values must also be an
-                                // MViewModel.
+                                // against 4, 3, 2, 1 both give 10 and add no result. An item that
+                                // is not an MViewModel records its difference at item.Tag.
                                 if (cData2.Quantity1 + cData2.UnitPrice1 + cData2.总价1 + cData2.综合单价1 != cData2.Quantity2 + cData2.UnitPrice2 + cData2.总价2 + cData2.综合单价2)
                                 {
                                     var result1 = new QdItemCompareResult
                                     {
                                         所属类型 = ResultType.非竞争性费用有差异,
                                         Text = "其他非竞争性费用费用有差异",
-                                        Position = "DXGC-" + mcdm.ID,
+                                        Position = mcdm != null ? "DXGC-" + mcdm.ID : item.Tag,
                                     };
                                     list.Add(result1);
                                 }
@@ -1928,7 +1934,7 @@ namespace QB.Core.Evaluations
                                             {
                                                 所属类型 = ResultType.非竞争性费用有差异,
                                                 Text = "其他非竞争性费用费用有差异",
-                                                Position = "DXGC-" + mcdm.ID,
+                                                Position = mcdm != null ? "DXGC-" + mcdm.ID : item.Tag,
                                             };
                                             list.Add(result2);
                                         }
@@ -2065,10 +2071,10 @@ namespace QB.Core.Evaluations
                     //投标文件不存在为空返回
                     if (!item.Bidders.Any())
                     {
-                        // return ends the whole method. A section with no bidders, or with none
-                        // still present, skips every later section and the GetResult call at the
-                        // end.
-                        return;
+                        // A section with no bidders is skipped. A section with none still
+                        // present ends the whole method, skipping every later section and the
+                        // GetResult call at the end.
+                        continue;
                     }
                     //处理套打维正标段
                     if (item.Bidders.Count == 1)
