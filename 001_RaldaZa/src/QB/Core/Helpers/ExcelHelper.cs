@@ -65,8 +65,16 @@ namespace QB.Core.Helpers
             if (_configs != null)
                 return _configs.ContainsKey(name) ? _configs[name] : null;
             _configs = new Dictionary<string, SupplementDataConfig>();
-            Load_Zyxm();
-            Load_Zycl();
+            try
+            {
+                Load_Zyxm();
+                Load_Zycl();
+            }
+            catch
+            {
+                _configs = null;
+                throw;
+            }
             return _configs.ContainsKey(name) ? _configs[name] : null;
         }
 
@@ -292,7 +300,18 @@ namespace QB.Core.Helpers
         {
             if (obj == null) return null;
             if (obj is ICell cell)
+            {
+                if (cell.CellType == CellType.Formula)
+                {
+                    if (cell.CachedFormulaResultType == CellType.Numeric)
+                        return ToStr(cell.NumericCellValue.ToString());
+                    if (cell.CachedFormulaResultType == CellType.String)
+                        return ToStr(cell.StringCellValue);
+                    if (cell.CachedFormulaResultType == CellType.Boolean)
+                        return cell.BooleanCellValue ? "TRUE" : "FALSE";
+                }
                 return ToStr(cell.ToString().Trim());
+            }
             if (obj is string str)
                 return str.Trim();
             if (obj is DateTime time)
