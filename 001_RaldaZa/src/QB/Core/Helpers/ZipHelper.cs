@@ -36,8 +36,9 @@ namespace QB.Core.Helpers
             ZipEntry entry = null;
             FileStream fs = null;
             Crc32 crc = new Crc32();
+            string folderName = Path.GetFileName(folderToZip.TrimEnd('\\', '/'));
             // 创建当前文件夹
-            entry = new ZipEntry(Path.Combine(parentFolderName, folderToZip + "/"));
+            entry = new ZipEntry(Path.Combine(parentFolderName, folderName + "/"));
             // The trailing "/" makes this a directory entry, so empty folders survive in the
             // archive.
             zipStream.PutNextEntry(entry);  // 加载进去
@@ -54,7 +55,7 @@ namespace QB.Core.Helpers
                 // Only "\" is treated as a separator here. A path that uses "/" keeps its full
                 // text in the entry name.
                 string tempFile = file.Substring(file.LastIndexOf("\\") + 1);
-                entry = new ZipEntry(Path.Combine(parentFolderName, folderToZip + "/" + tempFile));
+                entry = new ZipEntry(Path.Combine(parentFolderName, folderName + "/" + tempFile));
                 entry.DateTime = DateTime.Now;
                 // Size and Crc are set before PutNextEntry so the entry header carries them.
                 entry.Size = fs.Length;
@@ -73,7 +74,7 @@ namespace QB.Core.Helpers
             {
              
                 // Subfolder entries are placed under this folder's entry path.
-                if (!ZipDirectory(folder, zipStream, Path.Combine(parentFolderName, folderToZip + "/")))//递归压缩
+                if (!ZipDirectory(folder, zipStream, Path.Combine(parentFolderName, folderName + "/")))//递归压缩
                     return false;
             }
             return result;
@@ -203,10 +204,10 @@ namespace QB.Core.Helpers
             // A directory is tested first. If the path is neither a directory nor a file, nothing
             // is written.
             if (System.IO.Directory.Exists(fileToZip))//压缩文件夹
-                ZipDirectory(fileToZip, zipedFile, password);
+                return ZipDirectory(fileToZip, zipedFile, password);
             else if (System.IO.File.Exists(fileToZip))//压缩单文件
-                ZipFile(fileToZip, zipedFile, password, level);
-            return true;
+                return ZipFile(fileToZip, zipedFile, password, level);
+            return false;
         }
 
 
@@ -220,10 +221,10 @@ namespace QB.Core.Helpers
         public bool Zip(string fileToZip, string zipedFile, int level)
         {
             if (System.IO.Directory.Exists(fileToZip))//压缩文件夹
-                ZipDirectory(fileToZip, zipedFile);
+                return ZipDirectory(fileToZip, zipedFile);
             else if (System.IO.File.Exists(fileToZip))//压缩单文件
-                ZipFile(fileToZip, zipedFile, level);
-            return true;
+                return ZipFile(fileToZip, zipedFile, level);
+            return false;
         }
 
         /// <summary>
@@ -403,11 +404,13 @@ namespace QB.Core.Helpers
                 s.Password = passWord;
                 while ((theEntry = s.GetNextEntry()) != null)
                 {
-                    string directoryName = Path.GetFileName(theEntry.Name);
+                    string directoryName = Path.GetDirectoryName(theEntry.Name);
                     string fileNa = Path.GetFileName(theEntry.Name);
                     if (directoryName.Length > 0)
                     {
-                        Directory.CreateDirectory(directoryName);
+                        string dirPath = GetEntryPath(unZipDir, directoryName);
+                        if (dirPath != null)
+                            Directory.CreateDirectory(dirPath);
                     }
 
                     if (fileNa != String.Empty)
@@ -553,8 +556,8 @@ namespace QB.Core.Helpers
                             = sFilesName.Substring(sFilesName.IndexOf(@"/") + 1);
                     ZipEntry ZipEn = new ZipEntry(
                             sFilesName);
-                    ZipStream.PutNextEntry(ZipEn);
                     ZipStream.Password = sPassWord;
+                    ZipStream.PutNextEntry(ZipEn);
                     ZipStream.Write(buffer, 0, buffer.Length);
                     fileStreamSource.Close();
                 }
