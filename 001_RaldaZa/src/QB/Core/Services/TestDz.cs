@@ -24,12 +24,19 @@ namespace QB.Core.Services
             XmlDocument doc = new XmlDocument();
             // A null resolver stops loading from fetching external DTDs or entities.
             doc.XmlResolver = null;
-            doc.Load(xmlFile);
+            try
+            {
+                doc.Load(xmlFile);
 
-            XmlSchemaSet sc = new XmlSchemaSet();
-            //绑定目标命名空间和架构文件
-            sc.Add(namespaceUrl, xsdFile);
-            doc.Schemas = sc;
+                XmlSchemaSet sc = new XmlSchemaSet();
+                //绑定目标命名空间和架构文件
+                sc.Add(namespaceUrl, xsdFile);
+                doc.Schemas = sc;
+            }
+            catch (Exception ex) when (ex is XmlException || ex is XmlSchemaException || ex is System.IO.IOException)
+            {
+                return ($"主XML文件验证失败!\r\n{ex.Message}");
+            }
             System.Text.StringBuilder sb = new System.Text.StringBuilder();
             ValidationEventHandler eventHandler = new ValidationEventHandler((x, y) =>
             {
