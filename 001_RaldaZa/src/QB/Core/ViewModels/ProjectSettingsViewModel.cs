@@ -73,8 +73,9 @@ namespace QB.Core.ViewModels
             QB.Main.ProjectService.Project.Setting.CalcTemplate = this.SelectedCalcTemplates;
             QB.Main.ProjectService.Project.Setting.EvalTemplate = this.SelectedEvalTemplate;
             // Must follow the assignment above so the unit lands on the newly selected template. A
-            // null SelectedEvalTemplate throws here.
-            QB.Main.ProjectService.Project.Setting.EvalTemplate.WorksheetQuantityUnit = (int)UnitTypeExtensionMethods.GetUnitType(QB.Main.ProjectService.Project.Setting.WorksheetQuantityUnit);
+            // null SelectedEvalTemplate leaves the unit unset.
+            if (QB.Main.ProjectService.Project.Setting.EvalTemplate != null)
+                QB.Main.ProjectService.Project.Setting.EvalTemplate.WorksheetQuantityUnit = (int)UnitTypeExtensionMethods.GetUnitType(QB.Main.ProjectService.Project.Setting.WorksheetQuantityUnit);
             // Serialized after all assignments so the file holds the new selections.
             QB.Main.Xml.Serialize(sFile, typeof(ProjectSettings), QB.Main.ProjectService.Project.Setting);
             this.Close();
