@@ -347,9 +347,9 @@ namespace QB.Core.ViewModels
                             ClDw = Row["计量单位"].ToString().Trim();
                         }
                     }
-                    if (Row["ClJe"] != null)
+                    if (Row["ClJe"] != null && !string.IsNullOrEmpty(Row["ClJe"].ToString().Trim()))
                     {
-                        // ClJe must hold a number, because an empty cell fails this conversion.
+                        // An empty cell leaves ClJe at 0; any other value must hold a number.
                         ClJe = Convert.ToDouble(Row["ClJe"].ToString().Trim());
                     }
 
@@ -757,10 +757,11 @@ namespace QB.Core.ViewModels
         private bool DJFilter(IClItem clItem, string DJText, string SymbolSelectItem)
         {
             // Only rows with RowType 1 are tested. Other rows, and an empty value or operator,
-            // pass. DJText must parse as a number or Convert throws, and the price comparisons are
-            // exact.
+            // pass. A DJText that does not parse as a number also passes, and the price
+            // comparisons are exact.
             if (clItem.RowType != 1) return true;
-            if (string.IsNullOrEmpty(DJText)||string.IsNullOrEmpty(SymbolSelectItem))
+            double djValue;
+            if (string.IsNullOrEmpty(DJText)||string.IsNullOrEmpty(SymbolSelectItem)||!double.TryParse(DJText, out djValue))
             {
                 return true;
             }
@@ -919,8 +920,8 @@ namespace QB.Core.ViewModels
             // order matters. The position of each table (0 to 4) decides which cost field is
             // filled below.
             List<XmlNode> kzjWsTemp = kXmlTemp.GetElementsByTagName("ReportTable").Cast<XmlNode>().Where(p => p.Attributes["FileName"].Value == "Detailstatement").ToList();
-            // This local list shadows the ClItems property. GetMatchCl below still reads the
-            // property, so header matches come from the list shown before the import.
+            // This local list shadows the ClItems property. Header matches below are taken from
+            // this list, not from the list shown before the import.
             List<IClItem> ClItems = new List<IClItem>();
             foreach (XmlNode kzjNode in kzjWsTemp)
             {
@@ -932,7 +933,7 @@ namespace QB.Core.ViewModels
                     // direct children.
                     XmlNodeList list = kItem.GetElementsByTagName("item");
                     ClItem newCl = SetZyitem(kItem);
-                    newCl.MatchZyItems = GetMatchCl(newCl);
+                    newCl.MatchZyItems = newCl.ClLB == "暂估材料" ? GetMatchCl(newCl) : ClItems.Where(p => p.XuHao == newCl.XuHao).ToList();
                     foreach (XmlNode node in list)
                     {
                         XmlElement kItemTemp = node as XmlElement;
@@ -1034,29 +1035,29 @@ namespace QB.Core.ViewModels
         private ClItem SetZyitem(XmlElement cs)
         {
             ClItem tempClItem = new ClItem(false, null);
-            // GetAttribute returns an empty string, not null, for a missing attribute. Number,
-            // Quantity, Totals and the fee attributes must therefore be present and numeric, or
-            // Convert throws. A Value of 暂估 reads as price 0.
-            tempClItem.XuHao = cs.GetAttribute("Number") != null ? Convert.ToInt32(cs.GetAttribute("Number")) : 0;
+            // GetAttribute returns an empty string, not null, for a missing attribute. A missing
+            // Number, Quantity, Totals or fee attribute reads as 0, and a present one must be
+            // numeric, or Convert throws. A Value of 暂估 reads as price 0.
+            tempClItem.XuHao = !string.IsNullOrEmpty(cs.GetAttribute("Number")) ? Convert.ToInt32(cs.GetAttribute("Number")) : 0;
             tempClItem.RowPriority = 3;
             tempClItem.ClBH = cs.GetAttribute("YSNumber");
             tempClItem.ClName = cs.GetAttribute("Name");
             tempClItem.ClSpec = cs.GetAttribute("CNorm");
 
             tempClItem.ClDW = cs.GetAttribute("Unit");
-            tempClItem.ClSL = cs.GetAttribute("Quantity") != null ? Convert.ToDouble(cs.GetAttribute("Quantity")) : 0;
-            if (cs.GetAttribute("Value")!=null)
+            tempClItem.ClSL = !string.IsNullOrEmpty(cs.GetAttribute("Quantity")) ? Convert.ToDouble(cs.GetAttribute("Quantity")) : 0;
+            if (!string.IsNullOrEmpty(cs.GetAttribute("Value")))
             {
                 tempClItem.ClJE = cs.GetAttribute("Value")=="暂估"?0:Convert.ToDouble(cs.GetAttribute("Value"));
             }
                 tempClItem.ClLB = cs.GetAttribute("ClassName");
-            tempClItem.XiaoJi = cs.GetAttribute("Totals") != null ? Convert.ToDouble(cs.GetAttribute("Totals")) : 0;
+            tempClItem.XiaoJi = !string.IsNullOrEmpty(cs.GetAttribute("Totals")) ? Convert.ToDouble(cs.GetAttribute("Totals")) : 0;
             tempClItem.ZYState = 3;
-            tempClItem.GRFJE = cs.GetAttribute("LaborFee") != null ? Convert.ToDouble(cs.GetAttribute("LaborFee")) : 0;
-            tempClItem.CLFJE = cs.GetAttribute("MaterialFee") != null ? Convert.ToDouble(cs.GetAttribute("MaterialFee")) : 0;
-            tempClItem.JXFJE = cs.GetAttribute("MachineFee") != null ? Convert.ToDouble(cs.GetAttribute("MachineFee")) : 0;
-            tempClItem.ZHGFJE = cs.GetAttribute("ApplyMaterial") != null ? Convert.ToDouble(cs.GetAttribute("ApplyMaterial")) : 0;
-            tempClItem.GLFJE = cs.GetAttribute("ManageFee") != null ? Convert.ToDouble(cs.GetAttribute("ManageFee")) : 0;
+            tempClItem.GRFJE = !string.IsNullOrEmpty(cs.GetAttribute("LaborFee")) ? Convert.ToDouble(cs.GetAttribute("LaborFee")) : 0;
+            tempClItem.CLFJE = !string.IsNullOrEmpty(cs.GetAttribute("MaterialFee")) ? Convert.ToDouble(cs.GetAttribute("MaterialFee")) : 0;
+            tempClItem.JXFJE = !string.IsNullOrEmpty(cs.GetAttribute("MachineFee")) ? Convert.ToDouble(cs.GetAttribute("MachineFee")) : 0;
+            tempClItem.ZHGFJE = !string.IsNullOrEmpty(cs.GetAttribute("ApplyMaterial")) ? Convert.ToDouble(cs.GetAttribute("ApplyMaterial")) : 0;
+            tempClItem.GLFJE = !string.IsNullOrEmpty(cs.GetAttribute("ManageFee")) ? Convert.ToDouble(cs.GetAttribute("ManageFee")) : 0;
             return tempClItem;
         }
 
@@ -1097,18 +1098,18 @@ namespace QB.Core.ViewModels
                 tempClItem.RowType = 3;
                 tempClItem.RowPriority = 3;
             }
-            tempClItem.XuHao = cs.GetAttribute("Number") != null ? Convert.ToInt32(cs.GetAttribute("Number")) : 0;
+            tempClItem.XuHao = !string.IsNullOrEmpty(cs.GetAttribute("Number")) ? Convert.ToInt32(cs.GetAttribute("Number")) : 0;
             tempClItem.ClBH = cs.GetAttribute("YSNumber");
             tempClItem.ClName = cs.GetAttribute("Name");
             tempClItem.ClSpec = cs.GetAttribute("CNorm");
             tempClItem.ClDW = cs.GetAttribute("Unit");
 
 
-            tempClItem.ClSL = cs.GetAttribute("Quantity") != null ? Convert.ToDouble(cs.GetAttribute("Quantity")) : 0;
+            tempClItem.ClSL = !string.IsNullOrEmpty(cs.GetAttribute("Quantity")) ? Convert.ToDouble(cs.GetAttribute("Quantity")) : 0;
 
             if (lb != "RGF")
             {
-                if (cs.GetAttribute("Value") != null)
+                if (!string.IsNullOrEmpty(cs.GetAttribute("Value")))
                 {
                     tempClItem.ClJE = cs.GetAttribute("Value") == "暂估" ? 0 : Convert.ToDouble(cs.GetAttribute("Value"));
                 }
@@ -1120,13 +1121,13 @@ namespace QB.Core.ViewModels
             }
 
             tempClItem.ClLB = cs.GetAttribute("ClassName");
-            tempClItem.XiaoJi = cs.GetAttribute("Totals") != null ? Convert.ToDouble(cs.GetAttribute("Totals")) : 0;
+            tempClItem.XiaoJi = !string.IsNullOrEmpty(cs.GetAttribute("Totals")) ? Convert.ToDouble(cs.GetAttribute("Totals")) : 0;
             tempClItem.ZYState = 3;
-            tempClItem.GRFJE = cs.GetAttribute("LaborFee") != null ? Convert.ToDouble(cs.GetAttribute("LaborFee")) : 0;
-            tempClItem.CLFJE = cs.GetAttribute("MaterialFee") != null ? Convert.ToDouble(cs.GetAttribute("MaterialFee")) : 0;
-            tempClItem.JXFJE = cs.GetAttribute("MachineFee") != null ? Convert.ToDouble(cs.GetAttribute("MachineFee")) : 0;
-            tempClItem.ZHGFJE = cs.GetAttribute("ApplyMaterial") != null ? Convert.ToDouble(cs.GetAttribute("ApplyMaterial")) : 0;
-            tempClItem.GLFJE = cs.GetAttribute("ManageFee") != null ? Convert.ToDouble(cs.GetAttribute("ManageFee")) : 0;
+            tempClItem.GRFJE = !string.IsNullOrEmpty(cs.GetAttribute("LaborFee")) ? Convert.ToDouble(cs.GetAttribute("LaborFee")) : 0;
+            tempClItem.CLFJE = !string.IsNullOrEmpty(cs.GetAttribute("MaterialFee")) ? Convert.ToDouble(cs.GetAttribute("MaterialFee")) : 0;
+            tempClItem.JXFJE = !string.IsNullOrEmpty(cs.GetAttribute("MachineFee")) ? Convert.ToDouble(cs.GetAttribute("MachineFee")) : 0;
+            tempClItem.ZHGFJE = !string.IsNullOrEmpty(cs.GetAttribute("ApplyMaterial")) ? Convert.ToDouble(cs.GetAttribute("ApplyMaterial")) : 0;
+            tempClItem.GLFJE = !string.IsNullOrEmpty(cs.GetAttribute("ManageFee")) ? Convert.ToDouble(cs.GetAttribute("ManageFee")) : 0;
 
             if (lb == "RGF")
             {
