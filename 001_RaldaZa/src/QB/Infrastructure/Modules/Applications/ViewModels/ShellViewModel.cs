@@ -25,7 +25,7 @@ namespace QB.Infrastructure.Modules.Applications.ViewModels
 
         public DateTime Created { get; set; }
 
-        public string VersionNumber { get { return Fx.About.GetAssemblyAttributes<AssemblyVersionAttribute>().ToString(); } }
+        public string VersionNumber { get { return Assembly.GetEntryAssembly().GetName().Version.ToString(); } }
 
         #endregion
 
