@@ -69,14 +69,16 @@ namespace QB.Main.Modules.Domain
         /// <returns></returns>
         public ProjectTemplate Clone()
         {
-            // CalcTemplate and the EvalItems list are the same instances in the copy, so adding or
-            // removing items on one also changes the other. EvalTemplate.Clone clones each item
-            // instead.
+            // The copy gets its own CalcTemplate (CalcTemplate.Clone, keeping Path) and a new
+            // EvalItems list, so adding or removing items on one does not change the other. Each
+            // EvalItem is still the same instance; EvalTemplate.Clone clones each item instead.
             ProjectTemplate projectTemplate = new ProjectTemplate();
             projectTemplate.Name = this.Name;
             projectTemplate.CalcDecimals = this.CalcDecimals;
-            projectTemplate.CalcTemplate = this.CalcTemplate;
-            projectTemplate.EvalItems = this.EvalItems;
+            projectTemplate.CalcTemplate = this.CalcTemplate == null ? null : this.CalcTemplate.Clone();
+            if (projectTemplate.CalcTemplate != null)
+                projectTemplate.CalcTemplate.Path = this.CalcTemplate.Path;
+            projectTemplate.EvalItems = this.EvalItems == null ? null : new List<EvalItem>(this.EvalItems);
 
             return projectTemplate;
         }
