@@ -58,7 +58,7 @@ namespace QB.Model.FJ
                     // With a handler attached, schema errors and warnings are passed here instead
                     // of being thrown, so validation problems are logged but never stop
                     // deserialization by themselves.
-                    settings.ValidationEventHandler += new ValidationEventHandler(ValidationCallBack);//验证回掉函数
+                    settings.ValidationEventHandler += (s, e) => ValidationCallBack(xmlpath, e);//验证回掉函数
                     var xmlReader = XmlReader.Create(stream, settings);//4.创建带检验方式的XmlReader
                     var ser = new System.Xml.Serialization.XmlSerializer(typeof(GCZJWJ));
                     try
