@@ -407,7 +407,7 @@ namespace QB.Presentation.Common
                 {
                     // Rows are compared by reference here, but by BH in the collection branch
                     // below.
-                    if (row.RefRow == selectData)
+                    if (row == selectData || row.RefRow == selectData)
                     {
                         SelectData = null;
                     }
@@ -446,7 +446,6 @@ namespace QB.Presentation.Common
             if (tmpRow == null)
                 return;
 
-            SelectData = null;
             var datasarr = SelectData as object[];
             List<CDataRow> matchedRows = SelectData as List<CDataRow>;
             var matchedselectdata = SelectData as CDataRow;
