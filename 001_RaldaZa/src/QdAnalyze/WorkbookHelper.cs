@@ -70,7 +70,7 @@ namespace QdAnalyze
             }
             MemoryStream memoryStream = new MemoryStream();
             Workbook.Write(memoryStream);
-            return memoryStream;
+            return new MemoryStream(memoryStream.ToArray());
         }
 
         public void LoadFile(string afilename)
