@@ -360,7 +360,7 @@ namespace QdAnalyze
         {
             var data = new List<ZbViewModelItem>();
             //获取所有Element汇总到一个List中
-            var singleElements = elements.First();
+            foreach (var singleElements in elements)
             if (singleElements.Count() != 0)
             {
                 switch (singleElements.FirstOrDefault().ElementType)
