@@ -274,6 +274,8 @@ namespace QdAnalyzeReport
         #region 刷新
         private void btnApply_Click(object sender, EventArgs e)
         {
+            if (this._cell == null)
+                return;
             // A blank expression is written as "0", so the cell is never set to empty text.
             if (this.tbExp.Text.Trim() == "")
             {
