@@ -51,6 +51,7 @@ namespace QdAnalyzeReport
             treeView1.Dock = DockStyle.Fill;
             this.popupContainerControl1.Controls.Add(treeView1);
             this.repositoryItemPopupContainerEdit1.PopupControl = popupContainerControl1;
+            this.repositoryItemPopupContainerEdit1.BeforePopup += (s, e) => this.popupContainerControl1.Controls.Add(treeView1);
 
             this.popupContainerControl2.Size = new System.Drawing.Size(300, 400);
             treeView1.Dock = DockStyle.Fill;
@@ -59,6 +60,8 @@ namespace QdAnalyzeReport
             // _checkedNodes state.
             this.popupContainerControl2.Controls.Add(treeView1);
             this.repositoryItemPopupContainerEdit2.PopupControl = popupContainerControl2;
+            // Before each popup opens, treeView1 is moved into that popup's container.
+            this.repositoryItemPopupContainerEdit2.BeforePopup += (s, e) => this.popupContainerControl2.Controls.Add(treeView1);
         }
 
         
@@ -256,11 +259,11 @@ namespace QdAnalyzeReport
                                   if (_checkedNodes.ContainsKey(k) == false)
                                       _checkedNodes[k] = n2;
 
-                                  if (_checkedNodes.ContainsKey(id) == false)
+                                  if (_checkedNodes.ContainsKey(id + 1) == false)
                                   {
                                       if (this._allNodes.ContainsKey("k_" + (id + 1)))
                                       {
-                                          _checkedNodes[id] = this._allNodes["k_" + (id + 1)];
+                                          _checkedNodes[id + 1] = this._allNodes["k_" + (id + 1)];
                                       }
                                   }
                                   continue;
@@ -387,16 +390,16 @@ namespace QdAnalyzeReport
                     }
                     break;
 
-                // LJSD is written only while mode 1 is active.
+                // LJSD is written only while mode 0 is active.
                 case "trbSl":
-                    if (setGsx == 1)
+                    if (setGsx == 0)
                     {
                         ZbPrjHelper.ZbModel.AnalyzeSet.DetailsLJSD = 0;
                         RefreshData();
                     }
                     break;
                 case "trbRcl":
-                    if (setGsx == 1)
+                    if (setGsx == 0)
                     {
                         ZbPrjHelper.ZbModel.AnalyzeSet.DetailsLJSD = 1;
                         RefreshData();
@@ -467,7 +470,7 @@ namespace QdAnalyzeReport
                     }
                     if (isCheck)
                         return;
-                    if (n.Checked == false)
+                    if (n.Checked)
                         n.Checked = false;
                     this._checkedNodes.Remove((n.Tag as QdAnalzeItem).DataId);
                 }
@@ -544,8 +547,8 @@ namespace QdAnalyzeReport
                         break;
                     case TreeViewAction.ByMouse:
                         // Unlike BeforeCheck, e.Node.Checked here already holds the new state, so
-                        // the same test reads the opposite situation.
-                        if (e.Node.Checked == false)
+                        // true means the user is checking the node.
+                        if (e.Node.Checked)
                             this.CheckParentNode(e.Node);
                         else
                             this.UncheckNode(e.Node);
@@ -603,6 +606,7 @@ namespace QdAnalyzeReport
         {
             this.treeView1.Tag = _refreshDataLock - 1;
             this.repositoryItemPopupContainerEdit2.CloseUp -= repositoryItemPopupContainerEdit2_CloseUp;
+            this.repositoryItemPopupContainerEdit2.CloseUp += repositoryItemPopupContainerEdit2_CloseUp;
         }
 
         /// <summary>
