@@ -195,7 +195,7 @@ namespace RaldaZa.BinarySerializer
 
 			decompressStream.Seek(0, 0);
 
-			Deserialize(decompressStream, this);
+			DeserializeCore(decompressStream);
 
 			return default(T);
 		}
