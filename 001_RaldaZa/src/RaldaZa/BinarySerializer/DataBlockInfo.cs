@@ -155,6 +155,8 @@ namespace RaldaZa.BinarySerializer
         {
             this._fileOperate = reader;
             this.StartPosition = reader.GetPosition();
+            this.DataStartPosition = this.StartPosition;
+            this.HasValue = true;
             this.TypeId = (ushort)Type.GetTypeCode(baseType);
             this.Value = reader.ReadBaseValue(Type.GetTypeCode(baseType));
             this.SetEndPosition(reader.GetPosition());
@@ -178,8 +180,7 @@ namespace RaldaZa.BinarySerializer
             this.TypeId = this._fileOperate.ReadUInt16();
             var type = this._fileOperate.GetTypeById(this.TypeId);
             this.ItemCount = this._fileOperate.ReadInt32();
-            if(this.ItemCount < 0)
-                 this.SetEndPosition(this.StartPosition + 1);
+            this.SetEndPosition(this._fileOperate.GetPosition());
         }
         /// <summary>
         /// 设置末尾位置
