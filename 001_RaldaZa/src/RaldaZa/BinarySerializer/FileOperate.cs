@@ -113,8 +113,8 @@ namespace RaldaZa.BinarySerializer
                 if (string.IsNullOrWhiteSpace(name) == true) return fileName;
                 if (name[0] == '\\') name = name.Substring(1);
                 string extensions = "";
-                if (name.IndexOf('.') != -1)
-                    extensions = name.Substring(name.IndexOf('.'));
+                if (name.LastIndexOf('.') != -1)
+                    extensions = name.Substring(name.LastIndexOf('.'));
                 int orderIndex = name.Length - extensions.Length;
                 int maxIndex = 0;
                 foreach (var subFile in new DirectoryInfo(directoryPath).GetFiles())
