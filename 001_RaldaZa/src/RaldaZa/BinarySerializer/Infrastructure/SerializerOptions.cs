@@ -20,7 +20,7 @@ namespace RaldaZa.BinarySerializer.Infrastructure
         private EncryptType _encryptType;
         private readonly EncryptContent _encryptContent;
         private string _fileFlag;
-        private readonly bool _compressIntValue2;
+        private bool _compressIntValue2;
         private DictionaryCompressMode _dictionaryCompressMode;
         private DictionaryCompressType _dictionaryCompressType;
         private readonly ExceptionConfig _exceptionConfig;
@@ -128,7 +128,7 @@ namespace RaldaZa.BinarySerializer.Infrastructure
         public bool CompressIntValue2
         {
             get { return _compressIntValue2; }
-            set { _compressDefaultValue = value; }
+            set { _compressIntValue2 = value; }
         }
 
 
