@@ -108,7 +108,7 @@ namespace RaldaZa.Framework.Common
                 { FactoryObject = new CxGcXmlFileType() };
             CxGcMb = new XmlJjFileType("晨曦造价工程模板文件",
                 FileTypeFlags.CanLoad | FileTypeFlags.CanSave | FileTypeFlags.CanView | FileTypeFlags.ForDownload | FileTypeFlags.CanCreate,
-                new string[] { ".xlsx", ".xltx", ".xls", ".xlt"},
+                new string[] { ".cxgcmb" },
                 "晨曦造价工程模板文件(*.cxgcmb)|*.cxgcmb")
             { allowSetDefault = false, zbkzjCacheFileRead = false };
             FileTypes = new FileType[] { Cxzj, CxTb, FjDz, Qd08, CxGc, CxGcMb };
