@@ -337,7 +337,7 @@ namespace RaldaZa.Framework.Core
             var sta = MyCopyToClipboard(info, _regName) == true;  // 保存清单格式
 
             object dataSer = null;
-            var data = (obj as IEnumerable).Cast2List();
+            var data = (obj as IEnumerable ?? new object[] { obj }).Cast2List();
 
             // Data is stored as a JSON string.
             dataSer = data.ToJson();
