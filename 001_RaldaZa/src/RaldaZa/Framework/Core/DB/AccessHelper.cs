@@ -69,9 +69,9 @@ namespace RaldaZa.Framework.Core.DB
         {
             foreach (OleDbParameter p in commandParameters)
             {
-                // An InputOutput parameter whose Value is null would carry no value, so DBNull is
-                // set to send a database NULL. Input parameters are left as given.
-                if (p.Direction == ParameterDirection.InputOutput && p.Value == null)
+                // An Input or InputOutput parameter whose Value is null would carry no value, so
+                // DBNull is set to send a database NULL.
+                if ((p.Direction == ParameterDirection.InputOutput || p.Direction == ParameterDirection.Input) && p.Value == null)
                 {
                     p.Value = DBNull.Value;
                 }
@@ -81,13 +81,15 @@ namespace RaldaZa.Framework.Core.DB
 
         public static int ExecuteNonQuery(string connectionstring, string commandText)
         {
-            OleDbConnection cn = new OleDbConnection(connectionstring);
-            cn.Open();
-            OleDbCommand cmd = cn.CreateCommand();
-            cmd.CommandText = commandText;
-            int val = cmd.ExecuteNonQuery();
-            cn.Close();
-            return val;
+            using (OleDbConnection cn = new OleDbConnection(connectionstring))
+            {
+                cn.Open();
+                OleDbCommand cmd = cn.CreateCommand();
+                cmd.CommandText = commandText;
+                int val = cmd.ExecuteNonQuery();
+                cn.Close();
+                return val;
+            }
         }
 
         public static int ExecuteNonQuery(string connectionString, string commandText, params OleDbParameter[] commandParameters)
@@ -288,8 +290,14 @@ namespace RaldaZa.Framework.Core.DB
             cn.Open();
             OleDbDataAdapter da = new OleDbDataAdapter(commandText, cn);
             DataSet ds = new DataSet();
-            da.Fill(ds);
-            cn.Close();
+            try
+            {
+                da.Fill(ds);
+            }
+            finally
+            {
+                cn.Close();
+            }
             return ds;
         }
 
@@ -301,9 +309,15 @@ namespace RaldaZa.Framework.Core.DB
             // A null parameter array is skipped, so the select command runs with no parameters.
             if (commandParameters != null) AttachParameters(da.SelectCommand, commandParameters);
             DataSet ds = new DataSet();
-            da.Fill(ds);
-            da.SelectCommand.Parameters.Clear();
-            cn.Close();
+            try
+            {
+                da.Fill(ds);
+            }
+            finally
+            {
+                da.SelectCommand.Parameters.Clear();
+                cn.Close();
+            }
             return ds;
         }
 
