@@ -97,7 +97,7 @@ namespace RaldaZa.Framework.Core.DB
                     {
                         break;
                     }
-                    if ((value != DBNull.Value) && (((DateTime) value) == DateTime.MinValue))
+                    if ((value is DateTime) && (((DateTime) value) == DateTime.MinValue))
                     {
                         value = DBNull.Value;
                     }
@@ -334,7 +334,7 @@ namespace RaldaZa.Framework.Core.DB
                 string name = inputs[i].ToString().Replace("@", "").ToLower();
                 if (this.argsCache.ContainsKey(name))
                 {
-                    this._setPra(dbPra, name, this.argsCache[name]);
+                    this._setPra(dbPra, name, ((DbParameter) this.argsCache[name]).Value);
                 }
                 yield return dbPra;
             }
@@ -351,7 +351,7 @@ namespace RaldaZa.Framework.Core.DB
                 DbParameter dbPra = this.factory.CreateParameter();
                 if (this.argsCache.ContainsKey(outs[i].ToString()))
                 {
-                    this._setPra(dbPra, outs[i].ToString(), this.argsCache[outs[i].ToString()]);
+                    this._setPra(dbPra, outs[i].ToString(), ((DbParameter) this.argsCache[outs[i].ToString()]).Value);
                 }
                 yield return dbPra;
             }
