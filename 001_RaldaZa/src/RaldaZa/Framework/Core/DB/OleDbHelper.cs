@@ -270,9 +270,10 @@ namespace RaldaZa.Framework.Core.DB
                         }
                         catch (OleDbException)
                         {
-                            // Only an OleDbException is caught here. After rollback the method
-                            // returns normally, so the caller gets no exception.
+                            // Only an OleDbException is caught here. After rollback it is
+                            // rethrown to the caller.
                             trans.Rollback();
+                            throw;
                         }
                     }
                 }
@@ -317,7 +318,7 @@ namespace RaldaZa.Framework.Core.DB
             try
             {
                 PrepareCommand(cmd, conn, null, sqlString, cmdParms);
-                OleDbDataReader myReader = cmd.ExecuteReader();
+                OleDbDataReader myReader = cmd.ExecuteReader(CommandBehavior.CloseConnection);
                 // The parameter values are already bound at execution, so clearing does not affect
                 // the reader.
                 cmd.Parameters.Clear();
@@ -325,6 +326,7 @@ namespace RaldaZa.Framework.Core.DB
             }
             catch (OleDbException e)
             {
+                conn.Close();
                 throw e;
             }
         }
