@@ -46,9 +46,9 @@ namespace RaldaZa.Framework.Core.Extension
 
         public static ushort GetBits(this ushort value, int position, int length)
         {
-            position += 16 - length;
+            position = 16 - length - position;
             Int16 t = (Int16)(value << position);
-            return (ushort)((Int16)t >> (16 - length)); // Arithmetic shifting propagates the sign bit
+            return (ushort)((ushort)t >> (16 - length)); // Logical shifting fills the upper bits with zeros
         }
 
         public static bool GetBit(this byte value, int position)
