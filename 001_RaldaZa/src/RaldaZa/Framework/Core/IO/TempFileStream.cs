@@ -176,7 +176,7 @@ namespace RaldaZa.Framework.Core.IO
 
         public override bool CanSeek
         {
-            get { return _stream.CanRead; }
+            get { return _stream.CanSeek; }
         }
 
         public override bool CanWrite

@@ -62,14 +62,14 @@ namespace RaldaZa.Framework.Core.IO
         }
         public override void Write(byte[] buffer, int offset, int count)
         {
-            // The caller's buffer is changed in place, so after Write it holds the encoded bytes
-            // rather than the original ones.
+            // The encoded bytes go into a separate array, so the caller's buffer keeps the original ones.
+            byte[] encoded = new byte[count];
             for (int i = 0; i < count; i++)
             {
-                buffer[offset + i] = (byte)(buffer[offset + i] ^ _xorbyte);
+                encoded[i] = (byte)(buffer[offset + i] ^ _xorbyte);
             }
 
-            _stream.Write(buffer, offset, count);
+            _stream.Write(encoded, 0, count);
         }
         #endregion
 
@@ -82,7 +82,7 @@ namespace RaldaZa.Framework.Core.IO
 
         public override bool CanSeek
         {
-            get { return _stream.CanRead; }
+            get { return _stream.CanSeek; }
         }
 
         public override bool CanWrite
