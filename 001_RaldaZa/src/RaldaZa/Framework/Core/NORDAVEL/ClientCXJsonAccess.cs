@@ -66,7 +66,7 @@ namespace RaldaZa.Framework.Core.NORDAVEL
 
                     if (NodeName==ParamName)
                     {
-                        string result = classItem.First.ToString();
+                        string result = classItem.ToString();
 
                         int pos = result.IndexOf(":");
                         result= result.Substring(pos+2);
