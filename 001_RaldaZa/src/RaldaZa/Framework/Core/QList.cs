@@ -228,8 +228,7 @@ namespace RaldaZa.Framework.Core
         /// <returns></returns>
         public virtual bool ReadFrom(System.IO.Stream stream)
         {
-                InternalReadFrom(stream);
-                return true;
+                return InternalReadFrom(stream);
         }
 
         /// <summary>
