@@ -4,7 +4,7 @@ using RaldaZa.Framework.Serialization;
 namespace RaldaZa.Framework.Core
 {
 	[Serializable]
-	public class QObject : ISetOwner, IGetOwner, ISerializerAop
+	public partial class QObject : ISetOwner, IGetOwner, ISerializerAop
 	{
 		/// <summary>
 		/// Because owner is NonSerialized, it is null after deserialization until set again, for
