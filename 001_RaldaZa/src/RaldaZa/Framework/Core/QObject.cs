@@ -325,6 +325,7 @@ namespace RaldaZa.Framework.Core
                         break;
                     }
                 }
+                obj = pobj;
                 pobj = pobj.ParentAsQObject();
             }
         }
@@ -363,6 +364,7 @@ namespace RaldaZa.Framework.Core
                     if (dest != null && func(dest))
                         return dest;
                 }
+                obj = pobj;
                 pobj = pobj.ParentAsQObject();
             }
             return null;
@@ -594,7 +596,7 @@ namespace RaldaZa.Framework.Core
                     else if (buff[i] == 0xfe && buff[i + 1] == 0xff)
                     {
                         byte3 = 2;//unicode (UCS-2 BE) ；unicode 中文部份二字节数
-                        code = Encoding.Unicode;
+                        code = Encoding.BigEndianUnicode;
                         break;
                     }
                     else if (buff[i] == 0xff && buff[i + 1] == 0xfe)
@@ -606,7 +608,7 @@ namespace RaldaZa.Framework.Core
                     else if (buff[i] == 0x00 && buff[i + 1] == 0x00 && buff[i + 2] == 0xfe && buff[i + 3] == 0xff)
                     {
                         byte3 = 4;//UTF32BE/UCS-4 Big-Endian；unicode 中文部份四字节数
-                        code = Encoding.UTF32;
+                        code = new UTF32Encoding(true, true);
                         break;
                     }
                     else
@@ -621,8 +623,8 @@ namespace RaldaZa.Framework.Core
                     i1 += byte3;
                 byte[] bchar = new byte[i1];
                 Array.Copy(buff, 0, bchar, 0, i1);
-                char[] ctest = code.GetChars(bchar);
-                if (ctest[0] == '<')
+                char[] ctest = code.GetString(buff).TrimStart('\uFEFF').ToCharArray();
+                if (ctest.Length > 0 && ctest[0] == '<')
                     return true;
                 return false;
             }
@@ -674,15 +676,14 @@ namespace RaldaZa.Framework.Core
             }
             catch (System.Xml.XmlException)
             {
-                if (!OldInternalReadFrom(stream))
+                if (!(flag = OldInternalReadFrom(stream)))
                     return false;
             }
             catch (ArgumentException)
             {
-                if (!OldInternalReadFrom(stream))
+                if (!(flag = OldInternalReadFrom(stream)))
                     return false;
             }
-            flag = false;
             if (!flag)
             {
                 flag = XDocSerializerUtils.XReadFrom(stream, objectType: GetType(), genericType: typeof(System.Xml.Serialization.XmlSerializer)) as QObject != null;
