@@ -71,21 +71,17 @@ namespace RaldaZa.Framework.Core
             {
                 StringBuilder str = new StringBuilder(info);
                 
-                int iPos = str.ToString().IndexOf(info_salt);
+                int iPos = str.ToString().LastIndexOf(info_salt);
                 rc_code = str.ToString().Substring(iPos + info_salt.Length);
-                if (rc_code.Length > 0)
-                    rc_code = rc_code.Remove(0, 1);
-                str.Remove(iPos, info_salt.Length);
+                str.Remove(iPos, str.Length - iPos);
 
-                iPos = str.ToString().IndexOf(info_salt);
-                rc_salt = str.ToString().Substring(iPos+info_salt.Length);
-                if (rc_salt.Length > 0)
-                    rc_salt = rc_salt.Remove(0, 1);
-                str.Remove(iPos, info_salt.Length);
+                iPos = str.ToString().LastIndexOf(info_salt);
+                rc_type = int.Parse(str.ToString().Substring(iPos + info_salt.Length));
+                str.Remove(iPos, str.Length - iPos);
 
-                iPos = str.ToString().IndexOf(info_salt);
-                rc_type = int.Parse(str.ToString().Substring(iPos+info_salt.Length));
-                str.Remove(iPos, info_salt.Length);
+                iPos = str.ToString().LastIndexOf(info_salt);
+                rc_salt = str.ToString().Substring(iPos + info_salt.Length);
+                str.Remove(iPos, str.Length - iPos);
 
                 rc_org = str.ToString();
 
