@@ -338,6 +338,7 @@ namespace RaldaZa.Framework.Core.Security
             Stream targetStream = destsStream;
             if (destsStream.Length >= 3){
                 var buffer = destsStream.ReadBytes(3);
+                destsStream.Position = 0;
 
                 if ((buffer[0] == 0x1f && buffer[1] == 0x8B && buffer[2] == 0x08)){
                     Stream localFile = IOUtil.CreateTempFile();
