@@ -14,7 +14,7 @@ namespace RaldaZa.Framework.Core
     {
         WaitForm2 _loadingForm2;
         CancellationTokenSource _cancellation = null;
-        bool _disposed = false;
+        volatile bool _disposed = false;
 
         public Wait2() : this("", "", null)
         {
@@ -63,6 +63,8 @@ namespace RaldaZa.Framework.Core
                 // The form receives the token source through Tag. GetIsCanceled reads the same
                 // source.
                 this._loadingForm2.Tag = _cancellation;
+                // A close requested before the form was shown is applied once it is shown.
+                this._loadingForm2.Shown += (s, e) => { if (this._disposed) this.Close(); };
                 this._loadingForm2.ShowDialog();
 
 
@@ -162,8 +164,8 @@ namespace RaldaZa.Framework.Core
             // After the first call, Dispose does not close again.
             if (!this._disposed)
             {
-                this.Close();
                 this._disposed = true;
+                this.Close();
             }
             // Suppress finalization.
             GC.SuppressFinalize(this);
