@@ -87,8 +87,8 @@ namespace RaldaZa.Framework.Core.WinForm.WaitForm
 
 		/// <summary>
 		/// Starts the worker once the form is visible. mAction runs on a pool thread through
-		/// BeginInvoke, and EndInvoke makes OnShown wait for it. With pWaitToClose set, that wait
-		/// covers the whole worker call.
+		/// BeginInvoke, and OnShown returns without waiting for it, so the UI thread stays free
+		/// to handle the worker's updates.
 		/// </summary>
 		protected override void OnShown(EventArgs e)
 		{
@@ -138,7 +138,7 @@ namespace RaldaZa.Framework.Core.WinForm.WaitForm
 					}
 				}
 			};
-			mAction.EndInvoke(mAction.BeginInvoke(null, null));
+			mAction.BeginInvoke(ar => mAction.EndInvoke(ar), null);
 		}
 
 		internal object DoWork() 
