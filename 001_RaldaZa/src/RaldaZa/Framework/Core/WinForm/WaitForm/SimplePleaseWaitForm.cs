@@ -26,7 +26,7 @@ namespace RaldaZa.Framework.Core.WinForm.WaitForm
 
 		/// <summary>
 		/// pWaitToClose has the same meaning as in PleaseWaitForm. False runs the worker on the
-		/// thread pool, and true runs it inside OnShown's waited action.
+		/// thread pool, and true runs it inside OnShown's action on its pool thread.
 		/// </summary>
 		public SimplePleaseWaitForm(PleaseWaitWindow pParent, bool pWaitToClose)
 		{
@@ -124,9 +124,9 @@ namespace RaldaZa.Framework.Core.WinForm.WaitForm
 					}
 				}
 			};
-			// EndInvoke makes OnShown wait until mAction finishes on its pool thread. With
-			// pWaitToClose set, that includes the worker call.
-			mAction.EndInvoke(mAction.BeginInvoke(null, null));
+			// mAction runs on a pool thread and OnShown returns without waiting for it, so the UI
+			// thread stays free for calls from the worker. With pWaitToClose set, mAction includes the worker call.
+			mAction.BeginInvoke(ar => mAction.EndInvoke(ar), null);
 		}
 
 		internal object DoWork() 
