@@ -58,10 +58,10 @@ namespace RaldaZa.Framework.Extension {
         /// <param name="fieldName">多个列名，返回第一个有效的</param>
         /// <returns></returns>
         public static T FieldAs<T>(this IDataReader dataRow, params string[] fieldName) {
-            // Names are tried in order, and the first column with a non-null value wins. Each name
-            // is read through the reader indexer before any existence check.
+            // Names are tried in order, and the first column with a non-null value wins. A name
+            // that is not a column is skipped.
             foreach (var field in fieldName) {
-                if (!OpResultUtils.IsNullOrDBNULL(dataRow[field]))
+                if (dataRow.ExistField(field) && !OpResultUtils.IsNullOrDBNULL(dataRow[field]))
                     return dataRow.FieldAs<T>(field);
             }
 
@@ -77,14 +77,14 @@ namespace RaldaZa.Framework.Extension {
         public static string FieldAsString(this IDataReader dataRow, string fieldName, string defValue = "") {
             // The whole string is tried first as one column name. After that, each comma-separated
             // part is tried in order. Parts are not trimmed, so "a, b" looks up " b".
-            var name = dataRow.FieldAsDefault<string>(fieldName, null);
+            var name = dataRow.ExistField(fieldName) ? dataRow.FieldAsDefault<string>(fieldName, null) : null;
             if (name.NotEmpty())
                 return name;
 
             var fv = fieldName.Trim().Split(',');
             if (fv.Length > 1)
                 foreach (var field in fv) {
-                    name = dataRow.FieldAsDefault<string>(field, null);
+                    name = dataRow.ExistField(field) ? dataRow.FieldAsDefault<string>(field, null) : null;
                     if (name.NotEmpty())
                         return name;
                 }
@@ -110,7 +110,7 @@ namespace RaldaZa.Framework.Extension {
 
             var list = new List<TResult>();
             // A non-public TResult returns an empty list before any row is read.
-            if (type.IsPublic == false)
+            if (type.IsPublic == false && type.IsNestedPublic == false)
                 return list;
 
             if (field2PropFunc == null)
@@ -143,6 +143,8 @@ namespace RaldaZa.Framework.Extension {
                     // 0001-01-01.
                     if (propType == typeof(DateTime) && value is long)
                         value = new DateTime((long)value);
+                    else if (propType.IsEnum && !propType.IsInstanceOfType(value))
+                        value = Enum.ToObject(propType, value);
                     else if (!propType.IsInstanceOfType(value) && value is IConvertible)
                         value = Convert.ChangeType(value, propType);
 
