@@ -114,9 +114,9 @@ namespace RaldaZa.Framework.Extension {
         /// <returns></returns>
         public static T FieldAs<T>(this DataReaderHelper dataRow, params string[] fieldName) {
             // Names are tried in order, and the first non-null value wins. A name that is not a
-            // column is read through Name2Col.
+            // column is skipped.
             foreach (var field in fieldName) {
-                if (!OpResultUtils.IsNullOrDBNULL(dataRow[field]))
+                if (dataRow.ExistField(field) && !OpResultUtils.IsNullOrDBNULL(dataRow[field]))
                     return dataRow.FieldAs<T>(field);
             }
 
@@ -132,14 +132,14 @@ namespace RaldaZa.Framework.Extension {
         public static string FieldAsString(this DataReaderHelper dataRow, string fieldName, string defValue = "") {
             // The whole string is tried as one column name, then each comma-separated part in
             // order, without trimming.
-            var name = dataRow.FieldAsDefault<string>(fieldName, null);
+            var name = dataRow.ExistField(fieldName) ? dataRow.FieldAsDefault<string>(fieldName, null) : null;
             if (name.NotEmpty())
                 return name;
 
             var fv = fieldName.Trim().Split(',');
             if (fv.Length > 1)
                 foreach (var field in fv) {
-                    name = dataRow.FieldAsDefault<string>(field, null);
+                    name = dataRow.ExistField(field) ? dataRow.FieldAsDefault<string>(field, null) : null;
                     if (name.NotEmpty())
                         return name;
                 }
