@@ -67,14 +67,14 @@ namespace RaldaZa.Framework.Extension {
         public static string FieldAsString(this DataRow dataRow, string fieldName, string defValue = "") {
             // The whole string is tried first as one column name, then each comma-separated part.
             // The parts are not trimmed.
-            var name = dataRow.FieldAsDefault<string>(fieldName, null);
+            var name = dataRow.Table.Columns.Contains(fieldName) ? dataRow.FieldAsDefault<string>(fieldName, null) : null;
             if (name.NotEmpty())
                 return name;
 
             var fv = fieldName.Trim().Split(',');
             if (fv.Length > 1)
                 foreach (var field in fv) {
-                    name = dataRow.FieldAsDefault<string>(field, null);
+                    name = dataRow.Table.Columns.Contains(field) ? dataRow.FieldAsDefault<string>(field, null) : null;
                     if (name.NotEmpty())
                         return name;
                 }
