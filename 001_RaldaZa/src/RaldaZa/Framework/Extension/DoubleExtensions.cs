@@ -32,7 +32,7 @@ namespace RaldaZa.Framework.Extension
             double i = dDecimal.ToString().DecimalPlace();
             if (i > 0)
                 i = decimals;
-            return Convert.ToDouble(string.Format("{0:F}", dDecimal));
+            return Convert.ToDouble(string.Format("{0:F" + decimals + "}", dDecimal));
         }
         /// <summary>
         /// 是否相等
