@@ -24,7 +24,7 @@ namespace RaldaZa.Framework.Extension
 
             if (i > 0)
                 i = decimals;
-            return Convert.ToDouble(string.Format("{0:F}", dDecimal));
+            return Convert.ToDouble(string.Format("{0:F" + decimals + "}", dDecimal));
         }
 
         /// <summary>
