@@ -33,32 +33,32 @@ namespace RaldaZa.Framework.Extension
         }
 
         /// <summary>
-        /// Returns total / position * 100, so position 4 with total 1 gives 25. A zero position
+        /// Returns position / total * 100, so position 1 with total 4 gives 25. A zero total
         /// throws DivideByZeroException.
         /// </summary>
         public static decimal PercentOf(this long position, int total)
         {
-            return ((decimal)total / (decimal)position) * 100;
+            return ((decimal)position / (decimal)total) * 100;
         }
 
         public static decimal PercentOf(this long position, float total)
         {
-            return ((decimal)total / (decimal)position) * 100;
+            return ((decimal)position / (decimal)total) * 100;
         }
 
         public static decimal PercentOf(this long position, double total)
         {
-            return ((decimal)total / (decimal)position) * 100;
+            return ((decimal)position / (decimal)total) * 100;
         }
 
         public static decimal PercentOf(this long position, decimal total)
         {
-            return ((decimal)total / (decimal)position) * 100;
+            return ((decimal)position / (decimal)total) * 100;
         }
 
         public static decimal PercentOf(this long position, long total)
         {
-            return ((decimal)total / (decimal)position) * 100;
+            return ((decimal)position / (decimal)total) * 100;
         }
     }
 }
