@@ -118,6 +118,10 @@ namespace RaldaZa.Framework.Extension
                 }
                 XmlDocument xd = new XmlDocument();
                 xd.LoadXml(strXml);//将字符串转成dom
+                if (xd.FirstChild is XmlDeclaration)
+                {
+                    xd.RemoveChild(xd.FirstChild);
+                }
                 xd.Save(path);
             }
             else
