@@ -660,9 +660,9 @@ namespace RaldaZa.Framework.Extension
             if (value.IsNotEmpty())
             {
                 DateTime result;
-                if (!DateTime.TryParse(value, out result) && defaultvalue != null)
+                if (!DateTime.TryParse(value, out result))
                 {
-                    result = defaultvalue.Value;
+                    return defaultvalue;
                 }
                 return result;
             }
@@ -1151,7 +1151,7 @@ namespace RaldaZa.Framework.Extension
             Encoding ascl = Encoding.ASCII;
 
             Byte[] utfB = utf.GetBytes(str);
-            Byte[] asclB = Encoding.Convert(utf, ascl, utfB);
+            Byte[] asclB = utfB;
             return BytesExtension.Base64ToStr(asclB);
         }
 
@@ -1165,7 +1165,7 @@ namespace RaldaZa.Framework.Extension
             Encoding utf = Encoding.GetEncoding("utf-8");
             Encoding ascl = Encoding.ASCII;
             Byte[] base64B = Convert.FromBase64String(str);
-            Byte[] asclB = Encoding.Convert(ascl, utf, base64B);
+            Byte[] asclB = base64B;
             return utf.GetString(asclB);
         }
 
@@ -1278,20 +1278,19 @@ namespace RaldaZa.Framework.Extension
             char[] chs = { '.', ',', '_', '-' };
             var v1 = ver1.Split(chs);
             var v2 = ver2.Split(chs);
-            if (v1.Length != v2.Length) return (v1.Length > v2.Length ? 1 : (v1.Length != v2.Length ? -1 : 0));
-
             var v1i = v1.Select(s => s.TryToInt()).ToArray();
             var v2i = v2.Select(s => s.TryToInt()).ToArray();
 
-            int vsum = 0;
-            for (var i = 0; i < v1i.Length; i++)
+            for (var i = 0; i < Math.Max(v1i.Length, v2i.Length); i++)
             {
-                if (v1i[i] != v2i[i])
+                int a = i < v1i.Length ? v1i[i] : 0;
+                int b = i < v2i.Length ? v2i[i] : 0;
+                if (a != b)
                 {
-                    vsum += (v1i[i] > v2i[i] ? (10 - i) : (10 - i) * -1);
+                    return a > b ? 1 : -1;
                 }
             }
-            return vsum > 0 ? 1 : (vsum < 0 ? -1 : 0);
+            return 0;
         }
 
         private class _Ver4
@@ -1365,6 +1364,7 @@ namespace RaldaZa.Framework.Extension
             using (ZipOutputStream zipStream = new ZipOutputStream(ms))
             {
                 zipStream.SetLevel(9);
+                zipStream.PutNextEntry(new ZipEntry("data"));
                 zipStream.Write(data, 0, data.Length);
                 zipStream.Finish();
 
@@ -1399,18 +1399,14 @@ namespace RaldaZa.Framework.Extension
 
             using (ZipInputStream zipStream = new ZipInputStream(ms))
             {
+                zipStream.GetNextEntry();
                 //解压结果存储到ms2中
                 int bufferSize = 128;
                 int readSize = 0;
                 byte[] data = new byte[bufferSize];
-                for (int i = 0; i < zipStream.Length; i += bufferSize)
+                while ((readSize = zipStream.Read(data, 0, bufferSize)) > 0)
                 {
-                    readSize = zipStream.Read(data, 0, bufferSize);
                     ms2.Write(data, 0, readSize);
-                    if (zipStream.Length - ms2.Length < bufferSize)
-                    {
-                        bufferSize = Convert.ToInt32(zipStream.Length - ms2.Length);
-                    }
                 }
                 //返回解压后的二进制文件
                 byte[] resultByte = new byte[ms2.Length];
