@@ -90,7 +90,7 @@ namespace RaldaZa.Framework.Extension
                     formatStr = "{0:R}"; // R - 往返格式
                 if (value is decimal)
                     formatStr = "{0}";
-                element.SetAttributeValue(name, String.Format(formatStr, value).ToUpper());
+                element.SetAttributeValue(name, String.Format(CultureInfo.InvariantCulture, formatStr, value));
                 return;
             }
         }
