@@ -33,8 +33,7 @@ namespace RaldaZa.Framework.FileRecycle.Common
   {
     /// <summary>
     /// Sizes are in units of 1024^3 with one decimal, e.g. 500,107,862,016 bytes gives "465.8GB".
-    /// The decimal separator follows the current culture. A drive that is not ready makes TotalSize
-    /// throw.
+    /// The decimal separator follows the current culture. A drive that is not ready is skipped.
     /// </summary>
     public static IList<DriveInfoModel> GetAllDrive()
     {
@@ -43,6 +42,10 @@ namespace RaldaZa.Framework.FileRecycle.Common
       foreach (var t in mydrive)
       {
         var driveInfo = new DriveInfo(t);
+        if (!driveInfo.IsReady)
+        {
+          continue;
+        }
         var model = new DriveInfoModel
         {
           DriveName = t,
