@@ -18,7 +18,7 @@ namespace RaldaZa.Framework.FileRecycle.Common
       var fileInfo =
         new FileInfo(filePath);
       // A directory gets a fixed text back instead of a checksum.
-      if (fileInfo.Attributes == FileAttributes.Directory)
+      if ((fileInfo.Attributes & FileAttributes.Directory) == FileAttributes.Directory)
       {
         return "文件夹无CRC";
       }
@@ -48,7 +48,7 @@ namespace RaldaZa.Framework.FileRecycle.Common
     public static string GetOldFileCRC32(string filePath)
     {
       FileInfo fileInfo = new FileInfo(filePath);
-      if (fileInfo.Attributes == FileAttributes.Directory)
+      if ((fileInfo.Attributes & FileAttributes.Directory) == FileAttributes.Directory)
       {
         // A folder gives its name followed by the old checksum of each top-level file, in GetFiles
         // order. Subfolders are not included, so the result is text of any length.
