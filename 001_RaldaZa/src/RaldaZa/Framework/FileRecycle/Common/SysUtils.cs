@@ -10,7 +10,7 @@ namespace RaldaZa.Framework.FileRecycle.Common
     {
 
         /// <summary>
-        /// Every dialog in this class ends up here, so the box type and owner handling are set in
+        /// Almost every dialog in this class ends up here, so the box type and owner handling are set in
         /// one place.
         /// </summary>
         public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
@@ -146,7 +146,7 @@ namespace RaldaZa.Framework.FileRecycle.Common
         /// <param name="text">消息</param>
         public static bool CxMsgYes(string text, string caption = "晨曦提示", MessageBoxDefaultButton defaultButton = MessageBoxDefaultButton.Button1)
         {
-            return ShowCxMsgYes(text, caption) == System.Windows.Forms.DialogResult.Yes;
+            return XtraMessageBox.Show(text, caption, MessageBoxButtons.YesNo, MessageBoxIcon.Question, defaultButton) == System.Windows.Forms.DialogResult.Yes;
         }
 
         public static DialogResult ShowCxMsgOk(string text, string caption = "晨曦提示")
