@@ -203,8 +203,8 @@ namespace RaldaZa.Framework.GcFindEngine
             //等待循环检查结束
             Task.Factory.StartNew(()=> {
                 // Only the top-level tasks are awaited. Subfolder tasks started deeper in the scan
-                // are not in this list, so Ready can be set while nested folders are still being
-                // processed. If any awaited task throws, WaitAll throws and Ready is never set.
+                // are attached to their parent tasks, so a top-level task completes only after its
+                // nested folders are processed. If any awaited task throws, WaitAll throws and Ready is never set.
                 Task.WaitAll(tasks.ToArray());
                 
                 //至此就可以说引擎的初始化工作完毕，引擎已经就绪
@@ -263,7 +263,7 @@ namespace RaldaZa.Framework.GcFindEngine
                         Task.Factory.StartNew(() =>
                         {
                             StartAnsyCheck(p, processFileAction);
-                        });
+                        }, TaskCreationOptions.AttachedToParent);
                     }
                 });
 
