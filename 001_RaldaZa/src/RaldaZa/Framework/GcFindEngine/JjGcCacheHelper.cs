@@ -10,16 +10,19 @@ namespace RaldaZa.Framework.GcFindEngine
         /// <summary>
         /// 投资分组
         /// </summary>
+        [Newtonsoft.Json.JsonProperty]
         internal HashCacheBase<TzGroup> QdTzGroups { get; set; }
 
         /// <summary>
         /// 单价分组
         /// </summary>
+        [Newtonsoft.Json.JsonProperty]
         internal HashCacheBase<DeGroup> DeGroups { get; set; }
 
         /// <summary>
         /// 项目-分部分项分组
         /// </summary>
+        [Newtonsoft.Json.JsonProperty]
         internal ZjFaGroups ZjFaGroups { get; set; }
 
         /// <summary>
