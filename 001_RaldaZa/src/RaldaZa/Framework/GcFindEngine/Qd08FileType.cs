@@ -91,9 +91,8 @@ namespace RaldaZa.Framework.GcFindEngine
             input.CopyTo(ms);
             // The caller's stream is closed here.
             input.Close();
-            // The bytes are decoded as UTF-16 and re-encoded as UTF-8 before parsing.
-            string unicode = Encoding.Unicode.GetString(ms.ToArray());
-            byte[] bytes = Encoding.UTF8.GetBytes(unicode);
+            // The bytes are parsed as read, and the parser detects their encoding.
+            byte[] bytes = ms.ToArray();
 
             MemoryStream bytesms = new MemoryStream(bytes);
 
