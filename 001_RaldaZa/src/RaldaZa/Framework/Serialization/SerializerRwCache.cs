@@ -22,8 +22,8 @@ namespace RaldaZa.Framework.Serialization
         /// <returns></returns>
         public static IEnumerable<FieldInfo> GetFieldInfos(Type type)
         {
-            // The indexer throws KeyNotFoundException for a type never stored.
-            return SerializerRwCache._cacheReadFields[type];
+            // Fills the cache on the first request for a type.
+            return SerializerRwCache._cacheReadFields.GetOrAdd(type, t => (from p in t.GetFields() where p.IsSerializable() select p).ToList());
         }
         /// <summary>
         /// 获取属性信息
@@ -33,8 +33,8 @@ namespace RaldaZa.Framework.Serialization
 
         public static IEnumerable<PropertyInfo> GetPropInfos(Type type)
         {
-            // The indexer throws KeyNotFoundException for a type never stored.
-            return SerializerRwCache._cacheReadProps[type];
+            // Fills the cache on the first request for a type.
+            return SerializerRwCache._cacheReadProps.GetOrAdd(type, t => (from p in t.GetProperties() where p.IsSerializable() select p).ToList());
         }
 
         /// <summary>
@@ -46,6 +46,7 @@ namespace RaldaZa.Framework.Serialization
                 // Members are cached only when some entry of geteffectiveTypes contains the type
                 // name as a substring; for GljgcxxZsBean any entry suffices, but an empty list
                 // adds nothing. TryAdd keeps the first stored set, fields before properties.
+                _cacheTypes.TryAdd(type.FullName ?? type.Name, type);
                 if (ProjectContext.Instance.geteffectiveTypes.Where(t => t.Contains(type.Name) || type.Name == "GljgcxxZsBean").FirstOrDefault() != null)
             _cachemembers.TryAdd(type, (from p in type.GetFields() where p.IsSerializable() select p).Concat<MemberInfo>(from p in type.GetProperties() where p.IsSerializable()  select p).ToMyDic());
         }
