@@ -49,7 +49,7 @@ namespace RaldaZa.Framework.UIBase
                     System.Reflection.PropertyInfo propertyInfo = type.GetProperty(fieldName);
                     // When the object has no property of that name, the fixed text "Fee" is used
                     // instead.
-                    result = ((propertyInfo == null) ? "Fee" : propertyInfo.GetValue(item, null).ToString());
+                    result = ((propertyInfo == null) ? "Fee" : Convert.ToString(propertyInfo.GetValue(item, null)));
                 }
             }
             return result;
@@ -99,12 +99,12 @@ namespace RaldaZa.Framework.UIBase
             string drawStringL;
             Rectangle l;
             SizeF size;
-            SolidBrush backgroundBrush =
-             new SolidBrush(e.BackColor);
-            SolidBrush foregroundBrush =
-             new SolidBrush(e.ForeColor);
-            SolidBrush selectedBrush =
-                 new SolidBrush(SystemColors.Highlight);
+            using (SolidBrush backgroundBrush =
+             new SolidBrush(e.BackColor))
+            using (SolidBrush foregroundBrush =
+             new SolidBrush(e.ForeColor))
+            using (SolidBrush selectedBrush =
+                 new SolidBrush(SystemColors.Highlight))
             {
 
                 // Draw the background of the ListBox control for each item.
