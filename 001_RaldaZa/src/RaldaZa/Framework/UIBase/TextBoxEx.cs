@@ -274,7 +274,18 @@ namespace RaldaZa.Framework.UIBase
         public TextBoxType TextBoxType
         {
             get => _textBoxType;
-            set => _textBoxType = value;
+            set
+            {
+                _textBoxType = value;
+                if (!_alreadyAddEvent)
+                {
+                    _alreadyAddEvent = true;
+                    KeyPress += TextBoxOnlyNum_KeyPress;
+                    TextChanged += TextBoxFormat_TextChanged;
+                    TextChanged += TextBoxTipHide_TextChanged;
+                    LostFocus += TextBoxTipHide_LostFocus;
+                }
+            }
         }
         private bool _isFormat;
         [Browsable(true), Category("行为"), Description("纯数字文本时，是否接收小数点")]
@@ -319,6 +330,7 @@ namespace RaldaZa.Framework.UIBase
                 if (e.KeyChar == (char)3)//拷贝
                 {
                     _KEY = true;
+                    _CLIP = false;
                 }
                 else if (e.KeyChar == (char)22)//粘贴
                 {
@@ -327,6 +339,7 @@ namespace RaldaZa.Framework.UIBase
                 else//按键
                 {
                     _KEY = true;
+                    _CLIP = false;
                 }
                 if (_textBoxType == TextBoxType.OnlyNumber)
                 {
@@ -351,7 +364,7 @@ namespace RaldaZa.Framework.UIBase
                     if (!(char.IsNumber(e.KeyChar) || e.KeyChar == (char)8 || e.KeyChar == '-' || (e.KeyChar == (char)22 && Clipboard.ContainsText() &&
                                                                                                    double.TryParse(
                                                                                                        Clipboard.GetText(),
-                                                                                                       out var xx))))
+                                                                                                       out var xx) && xx == Math.Truncate(xx))))
                     {
                         e.KeyChar = (char)0;
                     }
@@ -362,7 +375,7 @@ namespace RaldaZa.Framework.UIBase
                     if (!(char.IsNumber(e.KeyChar) || e.KeyChar == (char)8 || e.KeyChar == '.' || (e.KeyChar == (char)22 && Clipboard.ContainsText() &&
                                                                                                    double.TryParse(
                                                                                                        Clipboard.GetText(),
-                                                                                                       out var xx))))
+                                                                                                       out var xx) && xx >= 0)))
                     {
                         e.KeyChar = (char)0;
                     }
