@@ -58,7 +58,7 @@ namespace RaldaZa.Framework.UIBase
         /// <returns></returns>
         public IQueryable<T> GetItems<T>()
         {
-            return _treeNodes.Values.Select(x => (T)x.Tag).AsQueryable();
+            return _treeNodes.Where(x => x.Key != 0).Select(x => (T)x.Value.Tag).AsQueryable();
         }
 
         /// <summary>
@@ -100,7 +100,20 @@ namespace RaldaZa.Framework.UIBase
         public List<T> GetDescendants<T>(int id, int? deepLimit = null)
         {
             TreeNode node = _treeNodes.ContainsKey(id) ? _treeNodes[id] : null;
-            return node == null ? null : node.Nodes.OfType<TreeNode>().Select(x => (T)x.Tag).ToList();
+            if (node == null) return null;
+            var result = new List<T>();
+            CollectDescendants(node, result, deepLimit, 1);
+            return result;
+        }
+
+        private static void CollectDescendants<T>(TreeNode node, List<T> result, int? deepLimit, int depth)
+        {
+            if (deepLimit.HasValue && depth > deepLimit.Value) return;
+            foreach (TreeNode child in node.Nodes)
+            {
+                result.Add((T)child.Tag);
+                CollectDescendants(child, result, deepLimit, depth + 1);
+            }
         }
     }
 }
