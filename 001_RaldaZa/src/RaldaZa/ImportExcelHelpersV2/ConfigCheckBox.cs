@@ -56,6 +56,11 @@ namespace RaldaZa.ImportExcelHelpersV2
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing && (components != null))
+            {
+                components.Dispose();
+            }
+            base.Dispose(disposing);
         }
         private void InitializeComponent()
         {
