@@ -142,9 +142,9 @@ namespace RaldaZa.Tests
             Assert.Equal("清单编码", config.Others["ChangeCaption"]["Sbfb"]["分部分项"]);
             Assert.Equal("金额", config.Others["期初金额"]["Je"]["列"]);
 
-            // ChangeCaption gives a single string, which SetOptionValueByName does not store.
+            // ChangeCaption's caption for the list becomes the MathTitle.
             config.SetMatchValue("分部分项", "总价项目");
-            Assert.Equal("编码", config.GetOptionValueByName<string>("MathTitle"));
+            Assert.Equal("清单编码", config.GetOptionValueByName<string>("MathTitle"));
             config.SetOptionValueByName("MathTitle", new List<string> { "清单编码" });
             Assert.Equal("清单编码", config.GetOptionValueByName<string>("MathTitle"));
         }

@@ -144,7 +144,7 @@ namespace RaldaZa.ImportExcelHelpersV2
                         var mItem = fieldItem[lx];
                         if (mItem != null)
                         {
-                            ExcelFaConfigHelper._excelFaConfigHelper.SetOptionValueByName("MathTitle", mItem);
+                            ExcelFaConfigHelper._excelFaConfigHelper.SetOptionValueByName("MathTitle", new List<string> { mItem });
                         }
                     }
                 }
