@@ -126,10 +126,11 @@ namespace RaldaZa.ImportExcelHelpersV2
             }
             UseFaAndOption = useFaAndOption;
             this.IsBanIdent = isBanIdent;
-            InitView(configFile, defaultFa);
             this.skipConfirm = skipConfirm;
             this.PageText = pageText;
             InitTabControl();
+            InitView(configFile, defaultFa);
+            UpdateTabButtonStyles();
         }
         private void BuildPerfectSearchBox()
         {
@@ -212,6 +213,7 @@ namespace RaldaZa.ImportExcelHelpersV2
                     btn.ForeColor = _colorActiveText;
                     btn.FlatAppearance.BorderSize = 0;
                     _contentPanels[i].Visible = true;//选中时 显示
+                    _contentPanels[i].Controls.Add(this.spreadsheetControl1);
 
                     if (SheetNames.Count <= 6)
                     {
@@ -249,7 +251,7 @@ namespace RaldaZa.ImportExcelHelpersV2
                 UpdateTabButtonStyles();
                 LoadSheet(name);
             });
-            task.Start();
+            task.RunSynchronously();
         }
         //操作完成后，确定保存 每次操作完成后，都需要保存当前sheet，然后再载入操作的sheet
         public void SaveSheet(string name)
@@ -821,7 +823,7 @@ namespace RaldaZa.ImportExcelHelpersV2
                                  (!item.GCJLIII || gcJlProject == null ||
                                   string.IsNullOrEmpty(gcJlProject.GCMatchIII)))
                 {
-                    optionItem = new List<string>(item.ProjectGCInfo.Split(' '));
+                    optionItem = new List<string>((item.ProjectGCInfo ?? string.Empty).Split(' '));
                     for (var i = 0; i < optionItem.Count; i++)
                     {
                         cbBGCInfo.Items.Add(optionItem[i]);
@@ -829,7 +831,7 @@ namespace RaldaZa.ImportExcelHelpersV2
                 }
                 else
                 {
-                    optionItem = new List<string>(item.ProjectGCInfo.Split(' '));
+                    optionItem = new List<string>((item.ProjectGCInfo ?? string.Empty).Split(' '));
                     for (var i = 0; i < optionItem.Count; i++)
                     {
                         cbBGCInfo.Items.Add(optionItem[i]);
@@ -1137,6 +1139,7 @@ namespace RaldaZa.ImportExcelHelpersV2
                                     tag = matchModel.Tag.ToString();
                                 }
                             }
+                            radioDatas[rb.Text] = tag;
                         }
                     }
                 }
@@ -1366,7 +1369,7 @@ namespace RaldaZa.ImportExcelHelpersV2
                         {
                             return;
                         }
-                        Regex regex2 = new Regex(@"(.*)(\s+)?(.*)", RegexOptions.IgnoreCase);
+                        Regex regex2 = new Regex(@"(.*?)(\s+)(.*)", RegexOptions.IgnoreCase);
                         var value = result.Groups[result.Groups.Count - 1].Value;
                         string match = regex2.Match(value) == null ? value : regex2.Match(value).Groups[regex2.Match(value).Groups.Count - 1].Value;
                         ActiveSheet.Workbook.SuspendChangedEvent();
@@ -1387,7 +1390,7 @@ namespace RaldaZa.ImportExcelHelpersV2
                             ActiveSheet.ScrollTo(Math.Max(num, 0), 0);
                             ActiveSheet.Workbook.ResumeChangedEvent();
                         }));
-                    });
+                    }, System.Threading.CancellationToken.None, TaskCreationOptions.None, TaskScheduler.FromCurrentSynchronizationContext());
                 }
                 else
                 {
@@ -1886,12 +1889,12 @@ namespace RaldaZa.ImportExcelHelpersV2
                 unidentifiedRows.ForEach(o =>
                 {
                     msg.Append(string.Format("第{0}行   {1}\r\n\r\n", o.serialnum.ToString(), o.displayname));
+                    lbUnidentified.Items.Add(string.Format("第{0}行   {1}", o.serialnum.ToString(), o.displayname));
                 });
                 if (msg.Length > 1)
                 {
                     msg.Remove(msg.Length - 2, 2);
                 }
-                lbUnidentified.Items.Add(msg.ToString());
                 usdLabel.Visible = lbUnidentified.Items.Count > 0;
             }
         }
