@@ -141,7 +141,7 @@ namespace RaldaZa.QD2013.Actions
                         // so later selected files are not opened.
                         foreach (var item in appWorkspace.Cast<IDocumentWorkspace>().Select(dw => dw.Document))
                         {
-                            if (item.BackupFullPath != null &&
+                            if (item != null && item.BackupFullPath != null &&
                                 Path.GetFileNameWithoutExtension(item.BackupFullPath) == Path.GetFileNameWithoutExtension(path))
                             {
                                 MessageBox.Show("该文件已打开！");
@@ -151,8 +151,9 @@ namespace RaldaZa.QD2013.Actions
                         var cd = new CatalogData(path);
                         var loadResult = cd.Load();
 
-                        // Only the default case skips the file with continue. The named cases show
-                        // their message, leave the switch and go on to the conversion below.
+                        // The default, wrong-password and unknown-special cases skip the file with
+                        // continue. The other named cases show their message, leave the switch and
+                        // go on to the conversion below.
                         switch (loadResult)
                         {
                             case enLoadResult.Success:
@@ -167,13 +168,13 @@ namespace RaldaZa.QD2013.Actions
                                 MessageBox.Show(Lang._("C_WRONGPWD_OR_PROTECTED"), Lang._("C_TIP"), MessageBoxButtons.OK,
                                     MessageBoxIcon.Information,
                                     MessageBoxDefaultButton.Button1);
-                                break;
+                                continue;
                             case enLoadResult.UnknowSpecialFile:
                                 appWorkspace.SetAppStatus("打开工程[" + Path.GetFileName(path) + "]失败。原因：特异的文件");
                                 MessageBox.Show(Lang._("C_UNKNOWSPECALFILE"), Lang._("C_TIP"), MessageBoxButtons.OK,
                                     MessageBoxIcon.Information,
                                     MessageBoxDefaultButton.Button1);
-                                break;
+                                continue;
                             default:
                                 appWorkspace.SetAppStatus("打开工程[" + Path.GetFileName(path) + "]失败。原因：" + cd.Msg);
                                 MessageBox.Show("无法正确打开该文件:" + Environment.NewLine + cd.Msg);
