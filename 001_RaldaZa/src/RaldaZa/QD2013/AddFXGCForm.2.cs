@@ -13,14 +13,12 @@ namespace RaldaZa.QD2013
     /// Dialog from which the user picks one sub-project item to add, out of fxgcList, which is
     /// shown in listBox1.
     /// </summary>
-    public class AddFXGCForm : Form
+    public partial class AddFXGCForm : Form
     {
         private GcCatalog gcCatalog;
         private List<Fxgc> fxgcList;
         private string stringValue1;
         private string stringValue2;
-        private IContainer components;
-        private Label label1;
         private Button button1;
         private Button button2;
         private Button button3;
