@@ -1556,7 +1556,7 @@ namespace RaldaZa.QD2013
         private void 信息价升级ToolStripMenuItem_Click(object sender, System.EventArgs e)
         {
             SqlTran sqlTran = this.DataProvider.CreateTran();
-            foreach (KeyValuePair<string, IDocumentWorkspace> current in this._dataProvider.DocumentWorkspaces)
+            foreach (KeyValuePair<string, IDocumentWorkspace> current in this._dataProvider.DocumentWorkspaces.ToList<KeyValuePair<string, IDocumentWorkspace>>())
             {
                 DocumentWorkspace documentWorkspace = (DocumentWorkspace)current.Value;
                 Document document = documentWorkspace.Document;
