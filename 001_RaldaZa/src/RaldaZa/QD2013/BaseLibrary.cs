@@ -41,7 +41,7 @@ namespace RaldaZa.QD2013
         [XmlAttribute]
         public string Ver { get; set; }
 
-        [XmlAttribute]
+        [XmlElement]
         public DateTime? ReleDate { get; set; }
 
         [XmlAttribute]
