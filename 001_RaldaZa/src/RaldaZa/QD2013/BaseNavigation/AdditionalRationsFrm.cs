@@ -34,14 +34,14 @@ namespace RaldaZa.QD2013.BaseNavigation
 		private System.Data.DataTable dtAllData;
 
 		/// <summary>
-		/// Loaded on the first FillDetail and reused after that. UnInit doesn't reset it, so it
-		/// survives a later Init.
+		/// Loaded by FillDetail and reused while it holds the requested code. UnInit resets it, so
+		/// a later Init loads it again.
 		/// </summary>
 		private System.Collections.Generic.List<RaldaZa.QD2013.Data.Common.Utils.TreeNodeData> treeList;
 
 		/// <summary>
-		/// Null until Init finds a project that matches all four current codes. FillDetail and
-		/// InvokeDataAction use it without a null check.
+		/// Null until Init finds a project that matches all four current codes. InvokeDataAction
+		/// uses it without a null check.
 		/// </summary>
 		private RaldaZa.QD2013.DataProcess.RationNavigationManager operate;
 
@@ -130,7 +130,7 @@ namespace RaldaZa.QD2013.BaseNavigation
 		}
 
 		/// <summary>
-		/// Clears the tables and both trees and drops operate. It leaves treeList in place.
+		/// Clears the tables and both trees and drops operate and treeList.
 		/// </summary>
 		private void UnInit()
 		{
@@ -150,6 +150,7 @@ namespace RaldaZa.QD2013.BaseNavigation
 			this.tlRation.Appearance.SelectedRow.Options.UseBackColor = false;
 			this.tlRation.Appearance.SelectedRow.Options.UseBorderColor = false;
 			this.operate = null;
+			this.treeList = null;
 		}
 
 		/// <summary>
@@ -236,10 +237,14 @@ namespace RaldaZa.QD2013.BaseNavigation
 		private void FillDetail(System.Windows.Forms.TreeNode tn)
 		{
 			this.dtDeTail.Rows.Clear();
-			if (this.treeList == null)
+			if (this.treeList == null || !this.treeList.Any((RaldaZa.QD2013.Data.Common.Utils.TreeNodeData f) => f.OrderCode == tn.Tag.ToString()))
 			{
-				// The specialty type and the first node's order code shape the single load that
-				// every later call reuses.
+				if (this.operate == null)
+				{
+					return;
+				}
+				// The specialty type and the node's order code shape the load, which later calls
+				// reuse while it holds their code.
 				PmRationcl pmCls = taurus.plum.Reflection.EntitySingleFactory<PmRationcl>.Instance.CreateObject();
 				pmCls.Specialtytype = "ABCD";
 				PmRationDeatil pmrd = taurus.plum.Reflection.EntitySingleFactory<PmRationDeatil>.Instance.CreateObject();
