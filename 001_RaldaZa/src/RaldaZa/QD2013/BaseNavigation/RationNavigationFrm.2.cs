@@ -29,7 +29,7 @@ namespace RaldaZa.QD2013.BaseNavigation
     /// Norm catalogue browser; implements IRationNavigation and IBaseDataNavigation so other views
     /// can drive it through those interfaces.
     /// </summary>
-    public class RationNavigationFrm : BaseNavigationViewFrom, IRationNavigation, IBaseDataNavigation, IDisposable
+    public partial class RationNavigationFrm : BaseNavigationViewFrom, IRationNavigation, IBaseDataNavigation, IDisposable
     {
         /// <summary>
         /// Public and null until set; null means no specialty filter has been chosen.
