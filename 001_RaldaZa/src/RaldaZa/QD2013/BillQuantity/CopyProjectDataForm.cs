@@ -65,7 +65,7 @@ namespace RaldaZa.QD2013.BillQuantity
         {
             if (this.tlv.DataSource == null) return null;
             object nodeValue = node.GetNodeValue("1");
-            if (node.HasChildren && (nodeValue.ToString() != ""))
+            if (node.HasChildren && nodeValue != null && (nodeValue.ToString() != ""))
             {
                 return nodeValue.ToString();
             }
@@ -305,7 +305,7 @@ namespace RaldaZa.QD2013.BillQuantity
                         else
                             fun(node.Nodes[0], list);
                     }
-                    else if (node.HasChildren && (nodeValue == "单位工程" || this.tvCatalogs.SelectedNode.ImageIndex == 8))
+                    else if (node.HasChildren && (nodeValue == "单位工程" || (this.tvCatalogs.SelectedNode != null && this.tvCatalogs.SelectedNode.ImageIndex == 8)))
                     {
                         if (radioButtonInsert.Checked)
                             fun(node, list);
@@ -376,7 +376,7 @@ namespace RaldaZa.QD2013.BillQuantity
         private object GetNodeValueBase(Element element, string fieldname)
         {
             int num = -1;
-            int.TryParse(fieldname, out num);
+            if (!int.TryParse(fieldname, out num)) num = -1;
             switch (num)
             {
                 case 0:
