@@ -5,7 +5,7 @@ namespace RaldaZa.QD2013.Consumption.Forms
     /// <summary>
     /// Ordering rule used to sort material entries.
     /// </summary>
-    public class ComparisonClItem : Comparer<IMaterialData>
+    public partial class ComparisonClItem : Comparer<IMaterialData>
     {
     }
 }
