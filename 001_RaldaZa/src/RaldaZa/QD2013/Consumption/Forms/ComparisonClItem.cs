@@ -252,7 +252,7 @@ namespace RaldaZa.QD2013.Consumption.Forms
 						{
 							// When both sources contain a dash, the parts before the first dash
 							// are compared as numbers in ascending order. Both parts must parse in
-							// the current culture, or double.Parse throws.
+							// the current culture, or the later keys are used instead.
 							string[] time1 = source1.Split(new char[]
 							{
 								'-'
@@ -261,9 +261,11 @@ namespace RaldaZa.QD2013.Consumption.Forms
 							{
 								'-'
 							});
-							if (time1.Length >= 2 && time2.Length >= 2)
+							double dashValue1 = 0;
+							double dashValue2 = 0;
+							if (time1.Length >= 2 && time2.Length >= 2 && double.TryParse(time1[0], out dashValue1) && double.TryParse(time2[0], out dashValue2))
 							{
-								result = this.CompareValue(double.Parse(time1[0]), double.Parse(time2[0]));
+								result = this.CompareValue(dashValue1, dashValue2);
 							}
 							else
 							{
