@@ -479,12 +479,18 @@ namespace RaldaZa.QD2013.CostSummary.Forms
         /// <param name="e"></param>
         private void FymbItems_SelectedIndexChanged(object sender, EventArgs e)
         {
-            // A dialog result of 0 puts back OldSelectedItem and returns before the shared codes
+            // The empty choice, put back when the notice is cancelled before any template was
+            // chosen, changes nothing.
+            if (this.FymbItems.SelectedItem == null)
+            {
+                return;
+            }
+            // A dialog result other than OK puts back OldSelectedItem and returns before the shared codes
             // or the variables are touched.
             if (this.FymbItems.SelectedItem.ToString().Contains("服务等相关费用"))
             {
                 int result = ShowFwChangeOpr();
-                if (result == 0)
+                if (result != (int)DialogResult.OK)
                 {
                     this.FymbItems.SelectedItem = this.OldSelectedItem;
                     return;
@@ -584,7 +590,7 @@ namespace RaldaZa.QD2013.CostSummary.Forms
                 CommonOperations.RecalcUpdate();
             }
 
-            // The caller compares this cast value with 0.
+            // The caller compares this cast value with DialogResult.OK.
             return (int)f.DialogResult;
         }
 
