@@ -355,9 +355,10 @@ namespace RaldaZa.QD2013
                     if (jxtbItem == null && avail.Any(m => m.Year == yearNum))
                     {
                         // Unless yearNum is the current year, this takes the nearest later year up
-                        // to the current year, not yearNum's own entry. recent is newest first, so
-                        // LastOrDefault over the later years finds the closest one.
-                        jxtbIndex = yearNum == DateTime.Now.Year ? avail.FirstOrDefault(m => m.Year == yearNum).JXTBIndex : recent.LastOrDefault(m => m.Year > yearNum).JXTBIndex;
+                        // to the current year, and yearNum's own entry only when there is no later
+                        // one. recent is newest first, so LastOrDefault over the later years finds
+                        // the closest one.
+                        jxtbIndex = yearNum == DateTime.Now.Year ? avail.FirstOrDefault(m => m.Year == yearNum).JXTBIndex : (recent.LastOrDefault(m => m.Year > yearNum) ?? avail.FirstOrDefault(m => m.Year == yearNum)).JXTBIndex;
                     }
                     if (jxtbIndex == 0 && TextUtility.IsInt64(curDwgc.ProjectInfoItem("开标时间")) && TextUtility.GetDateTime(curDwgc.ProjectInfoItem("开标时间")).Year <= DateTime.Now.Year)
                     {
@@ -411,7 +412,7 @@ namespace RaldaZa.QD2013
                     int yearNumUpdate = Convert.ToInt32(this.curDwgc.JXTBBH.ToString().Remove(4));
                     if (FileUtils.xxjNoData(jxtbItem, avail, jxtbIndex) && FileUtils.xxjNoData(jxtbItem, avail, yearNumUpdate) && yearNumUpdate > recent.FirstOrDefault().Year && FileUtils.xxjNoData(jxtbItem, avail, recent.LastOrDefault().Year))
                     {
-                        jxtbIndex = recent.LastOrDefault(m => m.Year > yearNumUpdate).JXTBIndex;
+                        jxtbIndex = recent.FirstOrDefault().JXTBIndex;
                     }
                     //取物价水平报告书中的第一个区域取费系数
                     MaterialCostUtils materialCostUtils = new MaterialCostUtils();
