@@ -228,8 +228,8 @@ namespace RaldaZa.QD2013.Data
         }
         /// <summary>
         /// Inserts a placeholder row with TableName "Seq", then rewrites it with the object's type
-        /// name and the object as Model. ParentID is set to the row's own ID. Every exception is
-        /// swallowed, so a failed step goes unreported and may leave the placeholder behind.
+        /// name and the object as Model. ParentID is set to the row's own ID. An exception from any
+        /// step is passed on to the caller, and a failed step may leave the placeholder behind.
         /// </summary>
         public void InsertRationWork(object obj)
         {
@@ -241,12 +241,10 @@ namespace RaldaZa.QD2013.Data
                 var ob = Insert(tableName, new { ParentID = 0, TableName = sqlmax, Code = 0, Model = new { }, Name = "", Remark1 = 0, Remark2 = 0, Remark3 = 0, SortKey = 0 });
                 if (ob != null)
                 {
-                    // The casts need Insert to return a boxed long and Execute a boxed int. Any
-                    // other type throws and lands in the empty catch.
+                    // The cast needs Insert to return a boxed long. Any other type throws and
+                    // lands in the catch.
                     id = (long)ob;
-                    ob = this.Execute("select max(ID) as maxID from " + tableName);
-                    if (ob != null)
-                        id = (int)ob;
+                    id = Query<long>("select max(ID) as maxID from " + tableName).FirstOrDefault();
                 }
 
                 base.Query<int>("update RationWork set ParentID =@pid,TableName=@tableName,Code=@code,Name=@name,Remark1=@remark1,Remark2=@remark2,Remark3=@remark3,SortKey=@sortkey,Model=@Model where ID =@id",
@@ -266,6 +264,7 @@ namespace RaldaZa.QD2013.Data
             }
             catch (Exception)
             {
+                throw;
             }
         }
         /// <summary>
@@ -287,9 +286,7 @@ namespace RaldaZa.QD2013.Data
                 if (ob != null)
                 {
                     id = (long)ob;
-                    ob = this.Execute(strbuf.ToString());
-                    if (ob != null)
-                        id = (int)ob;
+                    id = Query<long>(strbuf.ToString()).FirstOrDefault();
                 }
             }
             catch (Exception)
