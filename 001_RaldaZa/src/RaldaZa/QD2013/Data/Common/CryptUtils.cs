@@ -341,7 +341,7 @@ namespace RaldaZa.QD2013.Data.Common
                     {
                         if ((length - i) == 0)
                         {
-                            myResult = System.Text.Encoding.Default.GetString(byteArr, 0, i + 1);
+                            myResult = System.Text.Encoding.Default.GetString(byteArr, 0, i);
                             myResult += tailString;
                             break;
                         }
@@ -716,7 +716,7 @@ namespace RaldaZa.QD2013.Data.Common
         public static string EncryptString(string input)
         {
             var pass = HttpUtility.UrlEncode(input, Encoding.UTF8);
-            pass = DesEncrypt(pass, GetMD5_32(Keys.ToString()));
+            pass = DesEncrypt(pass, GetMD5_8(Keys.ToString()));
             return HttpUtility.UrlEncode(pass, Encoding.UTF8);
         }
 
@@ -730,7 +730,7 @@ namespace RaldaZa.QD2013.Data.Common
 
             try
             {
-                var pass = DesDecrypt(input, GetMD5_32(Keys.ToString()));
+                var pass = DesDecrypt(input, GetMD5_8(Keys.ToString()));
                 return HttpUtility.UrlDecode(pass, Encoding.UTF8);
             }
             catch (Exception exp)
