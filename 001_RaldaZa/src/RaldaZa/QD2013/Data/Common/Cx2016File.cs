@@ -49,7 +49,7 @@ namespace RaldaZa.QD2013.Data.Common
             if (stream.Read(buffer, 0, 4) != 4)
                 return CxType.None;
 
-            var readCxHeader = CryptUtils.AesDecrypt(new MemoryStream(buffer), CryptUtils.DEFAULT_ENCRYPT_KEY);
+            var readCxHeader = CryptUtils.AesDecrypt(new MemoryStream(buffer), CxHeader.ToString());
             byte[] buffer2 = new byte[4];
             if (readCxHeader.Read(buffer2, 0, 4) != 4)
                 return CxType.None;
@@ -95,6 +95,7 @@ namespace RaldaZa.QD2013.Data.Common
                     case CxType.None:
                         fs.Position = 0;
                         fs.CopyTo(result);
+                        result.Position = 0;
                         return result;
                     case CxType.CxFormat1:
                         var bufferSize = 1024;
@@ -108,6 +109,7 @@ namespace RaldaZa.QD2013.Data.Common
                                 result.Write(readBuffer, 0, count);
                             deflateStream.Close();
                         }
+                        result.Position = 0;
                         return result;
             }
             }
