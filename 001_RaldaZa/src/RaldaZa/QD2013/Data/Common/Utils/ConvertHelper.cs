@@ -8,8 +8,14 @@ namespace RaldaZa.QD2013.Data.Common.Utils
         public static string DataTableToString(DataTable dt)
         {
             // The whole owning DataSet is packed, including any sibling tables. A table that
-            // belongs to no DataSet has a null DataSet here.
-            var ret = ZipHelper.CompressGZip(dt.DataSet.ToBinary());
+            // belongs to no DataSet is packed alone, as a copy inside a new DataSet.
+            var ds = dt.DataSet;
+            if (ds == null)
+            {
+                ds = new DataSet();
+                ds.Tables.Add(dt.Copy());
+            }
+            var ret = ZipHelper.CompressGZip(ds.ToBinary());
             return ret;
         }
 
