@@ -4,8 +4,8 @@ namespace RaldaZa.QD2013.Data.Common.Utils
 {
     /// <summary>
     /// [NonSerialized] keeps FileName and Path out of binary serialization only. XmlSerializer
-    /// ignores it and writes these public fields as elements. PayTaxMode has no XmlAttribute, so
-    /// XmlSerializer writes it as a child element while the other properties are attributes.
+    /// ignores it and writes these public fields as elements. PayTaxMode and ReleDate have no XmlAttribute, so
+    /// XmlSerializer writes them as child elements while the other properties are attributes.
     /// </summary>
     [Serializable]
     public class DBInfo
@@ -96,7 +96,7 @@ namespace RaldaZa.QD2013.Data.Common.Utils
         /// <summary>
         /// 发行日期。格式： DateTime:2011-08-12
         /// </summary>
-        [System.Xml.Serialization.XmlAttributeAttribute()]
+        [System.Xml.Serialization.XmlElementAttribute()]
         public DateTime? ReleDate { get; set; }
 
         /// <summary>
