@@ -31,9 +31,9 @@ namespace RaldaZa.QD2013.Data.Common.Utils
             // strings, such as "True", go on to Convert.ChangeType.
             if (typeof(T) == typeof(bool) && s != null && (s == "1" || s == "0"))
                 return (T)(object)(s == "1");
-            // Convert.ChangeType cannot target Nullable types. T such as int? throws
-            // InvalidCastException here for any non-null value.
-            return (T)Convert.ChangeType(x,typeof(T));
+            // Convert.ChangeType cannot target Nullable types, so for T such as int? the
+            // underlying type is used and the boxed result unboxes to T.
+            return (T)Convert.ChangeType(x, Nullable.GetUnderlyingType(typeof(T)) ?? typeof(T));
         }
     }
 }
