@@ -148,7 +148,7 @@ namespace RaldaZa.QD2013.Data.Common.Utils
                 else
                 {
                     //表示为西文字符或半角字符
-                    retVal += "" + byte1;
+                    retVal += "" + (char)byte1;
                     i = byte1;
                 }
                 // There is no break, but the ranges do not overlap, so at most one letter is added
