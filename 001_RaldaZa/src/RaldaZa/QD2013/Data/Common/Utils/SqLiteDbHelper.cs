@@ -76,7 +76,7 @@ namespace RaldaZa.QD2013.Data.Common.Utils
         public static bool IsSqliteOrgFile(string fileName)
         {
             // FileMode.Open throws if the file does not exist.
-            using (FileStream stream = new FileStream(fileName, FileMode.Open))
+            using (FileStream stream = new FileStream(fileName, FileMode.Open, FileAccess.Read, FileShare.ReadWrite))
             {
                 return IsSqliteOrgFile(stream);
             }
@@ -89,11 +89,12 @@ namespace RaldaZa.QD2013.Data.Common.Utils
         /// <returns></returns>
         public bool ChangePassword(string newPassword)
         {
-            // A null or empty password means the file is not yet encrypted, so SetPassword is
-            // needed. ChangePassword only rekeys a file that already has a password.
+            // A null or empty password means the file is not yet encrypted. ChangePassword needs an
+            // open connection and either encrypts the plain file or rekeys an encrypted one.
+            Open();
             if (string.IsNullOrEmpty(_password)) //未启用加密，先启用加密
             {
-                _dbConn.SetPassword(newPassword);
+                _dbConn.ChangePassword(newPassword);
             }
             else //已经启用了，只需要修改口令
             {
