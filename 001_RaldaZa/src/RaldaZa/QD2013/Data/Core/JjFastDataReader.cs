@@ -67,6 +67,7 @@ namespace RaldaZa.QD2013.Data.Core
                 string connectionstring = @"Data Source=" + vdbPath + vdbFileName + ";Read Only=True";
                 SQLiteConnection connection = new SQLiteConnection(connectionstring);
                 connection.Open();
+                new SQLiteCommand(t, connection).ExecuteNonQuery();
                 SQLiteCommand cmd = new SQLiteCommand(sql, connection);
                 // With CloseConnection, disposing the reader also closes its connection, so
                 // callers must dispose the reader.
@@ -120,10 +121,14 @@ namespace RaldaZa.QD2013.Data.Core
                 dataTable = new DataTable();
                 db.Fill(dataTable);
 
-                t = sql;
-                db = new SQLiteDataAdapter(t, "Data Source="+ vdbPath + vdbFileName + ";Read Only=True");
+                // The query runs on the main companion's connection, after the same ATTACH on it.
+                SQLiteConnection connection = new SQLiteConnection("Data Source=" + vdbPath + vdbFileName + ";Read Only=True");
+                connection.Open();
+                new SQLiteCommand(t, connection).ExecuteNonQuery();
+                db = new SQLiteDataAdapter(sql, connection);
                 dataTable = new DataTable();
                 db.Fill(dataTable);
+                connection.Close();
                 return dataTable;
             }
         }
