@@ -379,7 +379,9 @@ namespace RaldaZa.QD2013.Data.Core.Listing
             // Yields max+1. For example, a highest Sort of 7 gives 8.
             strSql.Append("select max(" + FieldName + ")+1 from Catalog");
 
-            return (int)ExecuteScalar(CommandType.Text, strSql.ToString());
+            object result = ExecuteScalar(CommandType.Text, strSql.ToString());
+            // An empty table has no max, so it is treated as 0 and yields 1.
+            return result == null || result == DBNull.Value ? 1 : Convert.ToInt32(result);
         }
 
         /// <summary>
