@@ -471,7 +471,7 @@ namespace RaldaZa.QD2013.Data.Core.Listing
             StringBuilder strSql = new StringBuilder();
             // Yields max+1 of the field. For example, a highest Sort of 7 under the filter gives
             // 8.
-            strSql.Append("select max(" + FieldName + ")+1 from CustomListingCatalog");
+            strSql.Append("select ifnull(max(" + FieldName + "),0)+1 from CustomListingCatalog");
             if (strWhere.Trim() != "")
             {
                 strSql.Append(" WHERE " + strWhere);
@@ -485,7 +485,7 @@ namespace RaldaZa.QD2013.Data.Core.Listing
         public int GetMaxIdx(string parentID)
         {
             // Next free Sort under the given parent. For example, children up to Sort 3 give 4.
-            string strSql = "select max(sort)+1 from CustomListingCatalog where parentid=@ParentID";
+            string strSql = "select ifnull(max(sort),0)+1 from CustomListingCatalog where parentid=@ParentID";
             return Convert.ToInt32(ExecuteScalar(CommandType.Text, strSql, new SQLiteParameter("@ParentID", parentID)));
         }
 
