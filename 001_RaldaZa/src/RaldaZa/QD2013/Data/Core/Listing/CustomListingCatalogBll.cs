@@ -233,7 +233,7 @@ namespace RaldaZa.QD2013.Data.Core.Listing
         /// <returns></returns>
         public bool InsertPlus(List<Model.CustomListingCatalog> list,int parentId=-1)
         {
-            return dal.InsertPlus(list);
+            return dal.InsertPlus(list, parentId);
         }
 
         /// <summary>
