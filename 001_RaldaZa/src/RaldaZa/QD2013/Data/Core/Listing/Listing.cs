@@ -10,7 +10,7 @@ namespace RaldaZa.QD2013.Data.Core.Listing
     /// <summary>
     /// 工程信息内容 数据访问层类
     /// </summary>
-    public class Listing : BaseSqliteDbDal, RaldaZa.QD2013.Data.Core.Listing.Interface.IListing
+    public partial class Listing : BaseSqliteDbDal, RaldaZa.QD2013.Data.Core.Listing.Interface.IListing
     {
         /// <summary>
         /// 清单表名（自编清单等派生类沿用本类的列，只换表名）
