@@ -408,7 +408,7 @@ namespace RaldaZa.QD2013.Data.Core.Listing
             }
             // 去除两边的逗号
             result = result.Substring(1);
-            result = result.Substring(0, result.Length-1);
+            result = result.Length > 0 ? result.Substring(0, result.Length-1) : result;
             return result;
         }
 
