@@ -6,7 +6,7 @@ namespace RaldaZa.QD2013.Data.Core.Listing
     /// <summary>
     /// 业务逻辑类ListingProperties 的摘要说明。
     /// </summary>
-    public class ListingPropertiesBll
+    public partial class ListingPropertiesBll
     {
         /// <summary>
         /// Business methods run on this feature-link data access object.

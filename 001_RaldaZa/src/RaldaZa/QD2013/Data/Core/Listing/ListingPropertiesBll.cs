@@ -6,7 +6,7 @@ namespace RaldaZa.QD2013.Data.Core.Listing
     /// <summary>
     /// 根据列表项目特征SqliteDbHelper.cs 业务逻辑代码
     /// </summary>
-    public class ListingPropertiesBll
+    public partial class ListingPropertiesBll
     {
         private readonly RaldaZa.QD2013.Data.Core.Listing.Interface.IListingProperties dal;
 
