@@ -10,7 +10,7 @@ namespace RaldaZa.QD2013.Data.Core.Listing
     /// <summary>
     /// 清单工作内容相关表 SqliteDbHelper.cs 数据访问类
     /// </summary>
-    public class ListingWorkContents : BaseSqliteDbDal, RaldaZa.QD2013.Data.Core.Listing.Interface.IListingWorkContents
+    public partial class ListingWorkContents : BaseSqliteDbDal, RaldaZa.QD2013.Data.Core.Listing.Interface.IListingWorkContents
     {
         #region 初始化
 
