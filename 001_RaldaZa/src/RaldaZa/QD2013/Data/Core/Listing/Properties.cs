@@ -10,7 +10,7 @@ namespace RaldaZa.QD2013.Data.Core.Listing
     /// <summary>
     /// Data access for item characteristics. The insert text built below targets the table [属性表].
     /// </summary>
-    public class Properties : BaseSqliteDbDal, IProperties
+    public partial class Properties : BaseSqliteDbDal, IProperties
     {
         public Properties(string path, string pwd) : base(path, pwd) { }
         #region 基础方法
