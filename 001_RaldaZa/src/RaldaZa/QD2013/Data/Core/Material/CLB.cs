@@ -703,13 +703,13 @@ namespace RaldaZa.QD2013.Data.Core.Material
             if (o != null && o.GetType().Name != "DBNull")
             {
                 String clbh = o.ToString();
-                return "0"+(Convert.ToInt32("1" + clbh.Substring(1)) + 1).ToString().Substring(1);
+                return clbh.Substring(0, 1) + (Convert.ToDecimal("1" + clbh.Substring(1)) + 1).ToString().Substring(1);
             }
             if (cclx == cLX.功能措施费)
             {
                 return cllb + "1001";
             }
-            return (Convert.ToInt32(cllb + "1000") + 1).ToString();
+            return cllb + "1001";
 
         }
 
