@@ -223,7 +223,7 @@ namespace RaldaZa.QD2013.Data.Core.Material
         {
 
             int rows = ExecuteNonQuery("Delete from CLB Where ID > CLB.ParentId", null);
-            rows += ExecuteNonQuery("Delete from CLLB Where CLLB.ID > CLB.ParentId", null);
+            rows += ExecuteNonQuery("Delete from CLLB Where CLLB.ID > CLLB.ParentId", null);
             if (rows > 0)
             {
                 return true;
