@@ -130,7 +130,7 @@ namespace RaldaZa.QD2013.Data.Core.Material
             List<string> list = new List<string>();
             list.Add(GenergalInsertSql(baseModel));
             var lastId = InsertAllReturnClbMaxId(list);
-            return GenergalUpdateSql(baseModel, 1);
+            return lastId.ToString();
         }
         /// <summary>
         /// 生成update语句
