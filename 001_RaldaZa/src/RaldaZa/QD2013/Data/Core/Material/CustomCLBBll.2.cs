@@ -6,7 +6,7 @@ namespace RaldaZa.QD2013.Data.Core.Material
     /// <summary>
     /// Business layer over the user material table through ICLB.
     /// </summary>
-    public class CustomCLBBll
+    public partial class CustomCLBBll
     {
         private readonly ICLB _dal;
 

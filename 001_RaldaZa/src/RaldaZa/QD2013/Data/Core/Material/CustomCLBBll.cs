@@ -12,7 +12,7 @@ namespace RaldaZa.QD2013.Data.Core.Material
     /// <summary>
     /// 辅材子表
     /// </summary>
-    public class CustomCLBBll
+    public partial class CustomCLBBll
     {
         private readonly ICLB dal;
         public CustomCLBBll(string path, string pwd)
