@@ -41,7 +41,7 @@ namespace RaldaZa.QD2013.Data.Core.Material
                 //弹出没有用的下级编号
                 dt.Rows.RemoveAt(0);
                 //第三个参数是循环匹配的规则
-                foreach (var rule in "0️⃣1️⃣2️⃣3️⃣4️⃣5️⃣6️⃣7️⃣8️⃣9️⃣abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZ.-".Split(new[] { "" }, StringSplitOptions.RemoveEmptyEntries))
+                foreach (var rule in "0️⃣1️⃣2️⃣3️⃣4️⃣5️⃣6️⃣7️⃣8️⃣9️⃣abcdefghijklmnopqrstuvwxyzABCDEFGHIJKLMNOPQRSTUVWXYZ.-".Select(c => c.ToString()))
                 {
                     //获取当前循环规则匹配的编号
                     var q = dt.AsEnumerable().Where(p => Regex.IsMatch(p["clbh"].ToString(), ".*[" + rule + "]+$")).ToList();
