@@ -129,11 +129,12 @@ namespace RaldaZa.QD2013.Data.Core.Standard
                 cmd.ExecuteNonQuery();
                 //获取最后插入记录的ID
                 cmd.CommandText = "select @@IDENTITY";
-                // count starts at the identity of the last row inserted by the batch statement.
-                int count = Convert.ToInt32(cmd.ExecuteScalar());
+                // count is the identity of the first row inserted by the batch statement.
+                int count = Convert.ToInt32(cmd.ExecuteScalar()) - list.Count + 1;
                 ///********************获取相应的定额内容并保存******************///
-                foreach (var model in list)
+                for (int i = 0; i < list.Count; i++)
                 {
+                    var model = list[i];
                     //费用定额&&组价定额&&测量定额&&其他定额
                     ///***************保存组价内容到另外的数据库中*******************///
                     if (((CustomRationModel)model).Type != 1
@@ -143,7 +144,7 @@ namespace RaldaZa.QD2013.Data.Core.Standard
                         if (((CustomRationModel)model).RationContentTable == null) continue;
                         if (((CustomRationModel)model).RationContentTable.Rows.Count != 0)
                         {
-                            cmd.CommandText = this._CustomRationContentDal.GenergySaveSql(count--, ((CustomRationModel)model).RationContentTable);
+                            cmd.CommandText = this._CustomRationContentDal.GenergySaveSql(count + i, ((CustomRationModel)model).RationContentTable);
                             cmd.ExecuteNonQuery();
                         }
                     }
@@ -248,10 +249,11 @@ namespace RaldaZa.QD2013.Data.Core.Standard
                 cmd.ExecuteNonQuery();
                 //获取最后插入记录的ID
                 cmd.CommandText = "select @@IDENTITY";
-                int count = Convert.ToInt32(cmd.ExecuteScalar());
+                int count = Convert.ToInt32(cmd.ExecuteScalar()) - list.Count + 1;
                 ///********************获取相应的定额内容并保存******************///
-                foreach (var model in list)
+                for (int i = 0; i < list.Count; i++)
                 {
+                    var model = list[i];
                     //费用定额&&组价定额&&测量定额&&其他定额
                     ///***************保存组价内容到另外的数据库中*******************///
                     if (((CustomRationModel)model).Type != 1
@@ -261,7 +263,7 @@ namespace RaldaZa.QD2013.Data.Core.Standard
                         if (((CustomRationModel)model).RationContentTable == null) continue;
                         if (((CustomRationModel)model).RationContentTable.Rows.Count != 0)
                         {
-                            cmd.CommandText = this._CustomRationContentDal.GenergySaveSql(count--, ((CustomRationModel)model).RationContentTable);
+                            cmd.CommandText = this._CustomRationContentDal.GenergySaveSql(count + i, ((CustomRationModel)model).RationContentTable);
                             cmd.ExecuteNonQuery();
                         }
                     }
