@@ -51,7 +51,7 @@ namespace RaldaZa.QD2013.Data.Core.Standard
                 {
                     if (item.Parent_Id.Value == "0")
                     {
-                        lastTm_Id = item.ID.IntValue;
+                        lastTm_Id = RationContentId + 1;
                         item.SortValue.Value = zcSort == 0 ? item.SortValue.Value : (zcSort + item.SortValue.IntValue).ToString();//更改定额体中子框应用子框排序
                         item.Parent_Id.Value = $"={lastTm_Id}";//父id为头id
                         item.BelongTo.Value = $"子框 {list[0].ItemNumber.Value}";
@@ -87,7 +87,7 @@ namespace RaldaZa.QD2013.Data.Core.Standard
         }
         private string GenergalUpdateZcSortSql(int? beginSort, int count)
         {
-            return $"update {XConstContainer.RationContentZcTable} set {XConstContainer.RATIONCONTENTSortValue}={XConstContainer.RATIONCONTENTSortValue}+{count} {(beginSort == null ? "where" : $"where {XConstContainer.RATIONCONTENTSortValue}>={beginSort} and")} {XConstContainer.RATIONCONTENTZCLZT}={XConstContainer.ZT_YES}";
+            return $"update {XConstContainer.RationContentZcTable} set {XConstContainer.RATIONCONTENTZCSORTFIELD}={XConstContainer.RATIONCONTENTZCSORTFIELD}+{count} {(beginSort == null ? "where" : $"where {XConstContainer.RATIONCONTENTZCSORTFIELD}>={beginSort} and")} {XConstContainer.RATIONCONTENTZCLZT}={XConstContainer.ZT_YES}";
         }
         public override int Insert(List<BaseModel> list)
         {
@@ -363,6 +363,18 @@ namespace RaldaZa.QD2013.Data.Core.Standard
             }
             return idList;
         }
+        private List<int> GetZcContentId(string IDlist)
+        {
+            List<int> idList = new List<int>();
+            string sql = $"select {XConstContainer.RATIONCONTENTZCRATCONTENTID} from {XConstContainer.RationContentZcTable} where id in ({IDlist})";
+            DataSet ds = DbProvider.Query(sql);
+            if (ds == null || ds.Tables.Count == 0) return idList;
+            foreach (DataRow item in ds.Tables[0].Rows)
+            {
+                idList.Add(int.Parse(item[0].ToString()));
+            }
+            return idList;
+        }
         public override bool Delete(string IDlist)
         {
             SqlList.Add($"delete from {XConstContainer.RationContentTable} where id in ({IDlist})");
@@ -373,7 +385,7 @@ namespace RaldaZa.QD2013.Data.Core.Standard
         public override bool DeleteZc(string idlist)
         {
             SqlList.Add($"delete from {XConstContainer.RationContentZcTable} where id in ({idlist})");
-            SqlList.Add(GenergalUpdateRationContentJgInfoSql(GetContentId(idlist)[0]));
+            SqlList.Add(GenergalUpdateRationContentJgInfoSql(GetZcContentId(idlist)[0]));
             return base.RunBatchSql();
         }
         public override bool Update(BaseModel baseModel)
@@ -383,6 +395,7 @@ namespace RaldaZa.QD2013.Data.Core.Standard
             var contentid = GetContentId(model.ID.Value)[0];
             model.ID.Value=$"={model.ID.Value}";
             string update = base.ConstructEditSql(model);
+            SqlList.Add(update);
             string zf = ssm(rationId);
             SqlList.Add(GenergalUpdateRationJgInfoSql(rationId));
             SqlList.Add($"update {XConstContainer.RationContentZcTable} set {zf} where rc_id={contentid} and {XConstContainer.RATIONCONTENTZCLZT}={XConstContainer.ZT_YES}");
@@ -392,7 +405,8 @@ namespace RaldaZa.QD2013.Data.Core.Standard
         {
             Model.CustomRationContent model = (Model.CustomRationContent)baseModel;
             string update = base.ConstructEditSql(model);
-            SqlList.Add(GenergalUpdateRationContentJgInfoSql(GetContentId(model.ID.Value)[0]));
+            SqlList.Add(update);
+            SqlList.Add(GenergalUpdateRationContentJgInfoSql(GetZcContentId(model.ID.Value)[0]));
             return base.RunBatchSql();
         }
         private string ssm(int id)
