@@ -38,7 +38,7 @@ namespace RaldaZa.QD2013.Data.Core.Standard
         {
             const string strSql = "select max(ID) from Ration";
             object obj = OpenDb().ExecuteScalar(strSql);
-            if (obj == null)
+            if (obj == null || obj is DBNull)
             {
                 return 1;
             }
@@ -53,7 +53,7 @@ namespace RaldaZa.QD2013.Data.Core.Standard
         {
             const string strSql = "select max(Idx) from Ration";
             object obj = OpenDb().ExecuteScalar(strSql);
-            if (obj == null)
+            if (obj == null || obj is DBNull)
             {
                 return 1;
             }
@@ -64,7 +64,7 @@ namespace RaldaZa.QD2013.Data.Core.Standard
         {
             string strSql = string.Format("select max(Idx) from Ration where DEID='{0}'", EscapeSql(deid));
             object obj = OpenDb().ExecuteScalar(strSql);
-            if (obj == null)
+            if (obj == null || obj is DBNull)
             {
                 return 1;
             }
@@ -94,7 +94,7 @@ namespace RaldaZa.QD2013.Data.Core.Standard
 
 
             object obj = OpenDb().ExecuteScalar(strSql);
-            if (obj == null)
+            if (obj == null || obj is DBNull)
             {
                 return 1;
             }
@@ -117,7 +117,7 @@ namespace RaldaZa.QD2013.Data.Core.Standard
                                   "KBZcf,Suttle,SuttleType,DeID,Idx,Memo)Values(?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?,?)";
             DbDataCommand dbDataCommand = OpenDb().CreateCommand(strSql);
             Model.Ration model = (Model.Ration)baseModel;
-            model.ID = 1;
+            model.ID = GetMaxField("ID");
             dbDataCommand.AddInParameter("ID", DbType.Int32, model.ID);
             dbDataCommand.AddInParameter("BH", DbType.String, model.BH);
             dbDataCommand.AddInParameter("Mc", DbType.String, model.Mc);
@@ -195,6 +195,7 @@ namespace RaldaZa.QD2013.Data.Core.Standard
             int Idx = GetMaxIdx(debh);
             int id = GetMaxField("ID");
             List<int> list3 = new List<int>();
+            int expandId = 0;
             foreach (var item in list)
             {
                 Model.Ration model = (Model.Ration)item;
@@ -219,7 +220,8 @@ namespace RaldaZa.QD2013.Data.Core.Standard
                     ExpandField expandField = new ExpandField();
                     expandField.TableField = "GcId" + "_" + model.ID;
                     expandField.TableName = "Ration";
-                    expandField.ID = expandTable1.GetMaxField("ID");
+                    expandField.ID = Math.Max(expandTable1.GetMaxField("ID"), expandId);
+                    expandId = expandField.ID + 1;
                     expandField.ExpandValue = tagIndex.ToString();//存放Tag标签值
                     expandField.WORKID = rationCatalog.WORKID;
                     var strSqlexpadField = expandTable1.GenergalInsertSql(expandField);
@@ -243,7 +245,8 @@ namespace RaldaZa.QD2013.Data.Core.Standard
                             ExpandField item3 = new ExpandField();
                             item3.TableField = ("GcId" + "_" + model.ID);
                             item3.TableName = item2;
-                            item3.ID = exTable.GetMaxField("ID");
+                            item3.ID = Math.Max(exTable.GetMaxField("ID"), expandId);
+                            expandId = item3.ID + 1;
                             item3.ExpandValue = curTag.ToString();
                             item3.WORKID = rationCatalog.WORKID;
                             var strSqlexpadField3 = exTable.GenergalInsertSql(item3);
@@ -256,7 +259,8 @@ namespace RaldaZa.QD2013.Data.Core.Standard
                 #endregion
                 if (list2.Count > 200)
                 {
-                    OpenDb().ExecuteSqlTran(list2);
+                    if (OpenDb().ExecuteSqlTran(list2) == false)
+                        return -1;
                     list2.Clear();
                 }
             }
@@ -681,13 +685,13 @@ namespace RaldaZa.QD2013.Data.Core.Standard
                 }
                 else
                 {
-                    sqlWhere = string.Format("WHERE ({0}) AND {1} ", SetWhereCondition, strWhere);
+                    sqlWhere = string.Format("WHERE ({0}) AND {1} and BH<>'批量替换' ", SetWhereCondition, strWhere);
                 }
             }
             else
             {
                 if (!string.IsNullOrEmpty(SetWhereCondition))
-                    sqlWhere = string.Format("WHERE ({0}) ", SetWhereCondition);
+                    sqlWhere = string.Format("WHERE ({0}) and BH<>'批量替换' ", SetWhereCondition);
             }
 
             string strSql = string.Format(@"SELECT Ration.ID,Ration.BH,Ration.Mc,Ration.Dw,case when no(DEID) then null else Gcl end as Gcl,Rgf,Clf,Jxf,Qtf,Zcf,Fl,KBRgf,KBClf,KBJxf,KBQtf,KBZcf,Suttle,SuttleType,DeID,Idx,Memo  FROM Ration {0} ORDER BY DeID,Idx", sqlWhere);
@@ -797,7 +801,7 @@ namespace RaldaZa.QD2013.Data.Core.Standard
         public virtual DataTable GetRationZcByBh(string bh)
         {
             const decimal num = 1000000;
-            string strSql = string.Format("Select ZCMingCheng,Ration.BH,SUM(Ration.Rgf * Ration.Gcl /(case when Ration.Suttle is null OR Ration.Suttle = 0 Then 1 else Ration.Suttle End))*{1} / {1} as Rgf,SUM(Ration.Clf * Ration.Gcl /(case when Ration.Suttle is null OR Ration.Suttle = 0 Then 1 else Ration.Suttle End))*{1} /{1} As Clf,sum(Ration.Jxf * Ration.Gcl /(case when Ration.Suttle is null OR Ration.Suttle = 0 Then 1 else Ration.Suttle End))*{1} /{1} As Jxf,Sum(Ration.Qtf * Ration.Gcl /(case when Ration.Suttle is null OR Ration.Suttle = 0 Then 1 else Ration.Suttle End))*{1} /{1} As Qtf From ZCCatalog  Left Join Ration ON ZCCatalog.CatalogID = Ration.DEID Where ZCCatalog.WORKID = (Select WORKID FROM Config) AND Ration.BH Like '{0}_%' Or Ration.BH='{0}' AND Ration.DEID = ZCCatalog.CatalogID Group By ZCCatalog.ZCMingCheng , Ration.BH", EscapeSql(bh), num);
+            string strSql = string.Format("Select ZCMingCheng,Ration.BH,SUM(Ration.Rgf * Ration.Gcl /(case when Ration.Suttle is null OR Ration.Suttle = 0 Then 1 else Ration.Suttle End))*{1} / {1} as Rgf,SUM(Ration.Clf * Ration.Gcl /(case when Ration.Suttle is null OR Ration.Suttle = 0 Then 1 else Ration.Suttle End))*{1} /{1} As Clf,sum(Ration.Jxf * Ration.Gcl /(case when Ration.Suttle is null OR Ration.Suttle = 0 Then 1 else Ration.Suttle End))*{1} /{1} As Jxf,Sum(Ration.Qtf * Ration.Gcl /(case when Ration.Suttle is null OR Ration.Suttle = 0 Then 1 else Ration.Suttle End))*{1} /{1} As Qtf From ZCCatalog  Left Join Ration ON ZCCatalog.CatalogID = Ration.DEID Where ZCCatalog.WORKID = (Select WORKID FROM Config) AND (Ration.BH Like '{0}_%' Or Ration.BH='{0}') AND Ration.DEID = ZCCatalog.CatalogID Group By ZCCatalog.ZCMingCheng , Ration.BH", EscapeSql(bh), num);
 
             DataTable tbl = OpenDb().RunReader(strSql, (reader) =>
             {
@@ -888,7 +892,7 @@ namespace RaldaZa.QD2013.Data.Core.Standard
 
             result = OpenDb().ExecuteScalar(strSql);
 
-            if (result == null)
+            if (result == null || result is DBNull)
             {
                 result = 0M;
             }
@@ -901,7 +905,7 @@ namespace RaldaZa.QD2013.Data.Core.Standard
             string strSql = string.Format("select sum(Gcl*Jxf) from Ration where deid='{0}'", EscapeSql(deid));
             result = OpenDb().ExecuteScalar(strSql);
 
-            if (result == null)
+            if (result == null || result is DBNull)
             {
                 result = 0M;
             }
@@ -947,7 +951,7 @@ namespace RaldaZa.QD2013.Data.Core.Standard
 
             result = OpenDb().ExecuteScalar(strSql);
 
-            if (result == null)
+            if (result == null || result is DBNull)
             {
                 result = 0M;
             }
