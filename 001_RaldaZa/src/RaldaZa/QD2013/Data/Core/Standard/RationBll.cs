@@ -258,7 +258,7 @@ namespace RaldaZa.QD2013.Data.Core.Standard
 
         public DataTable GetListByMCAndDw(string mc)
         {
-            string strWhere = "RationCatalog.BH='" + EscapeSql(mc) + "'";
+            string strWhere = string.Format("(Ration.Mc='{0}' OR Ration.Dw='{0}')", EscapeSql(mc));
             return this.dal.GetList(strWhere).Tables[0];
         }
 
