@@ -57,7 +57,7 @@ namespace RaldaZa.QD2013.Data.Core.Standard
         {
             const string sqlStr = "select max(ID) from RationCatalog";
             var obj =  OpenDb().ExecuteScalar(sqlStr);
-            if (obj == null)
+            if (obj == null || obj == DBNull.Value)
             {
                 return 1;
             }
@@ -83,7 +83,7 @@ namespace RaldaZa.QD2013.Data.Core.Standard
 
             var obj = OpenDb().ExecuteScalar(strSql);
 
-            return obj == null ? 1 : int.Parse(obj.ToString()) + 1;
+            return obj == null || obj == DBNull.Value ? 1 : int.Parse(obj.ToString()) + 1;
         }
 
         public int Insert(Model.RationCatalog model)
@@ -93,7 +93,7 @@ namespace RaldaZa.QD2013.Data.Core.Standard
                 string strSql =
                     string.Format(
                         "insert into RationCatalog(ID,workid,Name,PREID,PARENTID,LEVELID,BH,KBDLBMC,TITLEID,TJGZFLBMC,KBBHXS,GCALCRULE,PRERATION) Values({0},'{1}','{2}',{3},{4},{5},'{6}','{7}','{8}','{9}',{10},'{11}','{12}')",
-                        model.ID, EscapeSql(model.WORKID), EscapeSql(model.NAME), model.PREID, model.PARENTID, model.LEVELID, EscapeSql(model.BH), EscapeSql(model.KBDLBMC),
+                        model.ID, EscapeSql(model.WORKID), EscapeSql(model.NAME), (object)model.PREID ?? "NULL", (object)model.PARENTID ?? "NULL", (object)model.LEVELID ?? "NULL", EscapeSql(model.BH), EscapeSql(model.KBDLBMC),
                         EscapeSql(model.TITLEID), EscapeSql(model.TJGZFLBMC), model.KBBHXS, EscapeSql(model.GCALCRULE), EscapeSql(model.PREPREATION));
                 int rows = OpenDb().ExecuteNonQuery(strSql);
                 return rows;
@@ -108,7 +108,7 @@ namespace RaldaZa.QD2013.Data.Core.Standard
         public string InsertAndSelectLastId(Model.RationCatalog model)
         {
 
-            string sql2 = string.Format("INSERT INTO RationCatalog(ID,workid,Name,PREID,PARENTID,LEVELID,BH,KBDLBMC,TITLEID,TJGZFLBMC,KBBHXS,GCALCRULE,PRERATION) Values({0},'{1}','{2}',{3},{4},{5},'{6}','{7}','{8}','{9}',{10},'{11}','{12}');SELECT last_insert_rowid();", model.ID, EscapeSql(model.WORKID), EscapeSql(model.NAME), model.PREID, model.PARENTID, model.LEVELID, EscapeSql(model.BH), EscapeSql(model.KBDLBMC), EscapeSql(model.TITLEID), EscapeSql(model.TJGZFLBMC), model.KBBHXS, EscapeSql(model.GCALCRULE), EscapeSql(model.PREPREATION));
+            string sql2 = string.Format("INSERT INTO RationCatalog(ID,workid,Name,PREID,PARENTID,LEVELID,BH,KBDLBMC,TITLEID,TJGZFLBMC,KBBHXS,GCALCRULE,PRERATION) Values({0},'{1}','{2}',{3},{4},{5},'{6}','{7}','{8}','{9}',{10},'{11}','{12}');SELECT last_insert_rowid();", model.ID, EscapeSql(model.WORKID), EscapeSql(model.NAME), (object)model.PREID ?? "NULL", (object)model.PARENTID ?? "NULL", (object)model.LEVELID ?? "NULL", EscapeSql(model.BH), EscapeSql(model.KBDLBMC), EscapeSql(model.TITLEID), EscapeSql(model.TJGZFLBMC), model.KBBHXS, EscapeSql(model.GCALCRULE), EscapeSql(model.PREPREATION));
 
             int result = -1;
             object obj = OpenDb().ExecuteScalar(sql2) ;
@@ -196,25 +196,26 @@ namespace RaldaZa.QD2013.Data.Core.Standard
             var maxSort = GetMaxIdx(parentId.ToString());
             var maxId = GetMaxField("ID");
 
-            Action<List<Model.RationCatalog>, int> genSqlAction = null;
-            genSqlAction = (models, parentid) =>
+            Action<List<Model.RationCatalog>, int, int?> genSqlAction = null;
+            genSqlAction = (models, parentid, parentLevel) =>
                 {
                     foreach (Model.RationCatalog item in models)
                     {
                         item.ID = maxId;
                         item.PARENTID = parentid;
+                        if (parentLevel != null) item.LEVELID = parentLevel + 1;
                         var strSql = GenergalInsertSql(item);
                         strSqlList.Add(strSql);
-                        item.LEVELID = item.PARENTID+1;
                         maxId++;
                         if (item.Childs.Count > 0)
                         {
-                            genSqlAction(item.Childs, item.ID);
+                            genSqlAction(item.Childs, item.ID, item.LEVELID);
                         }
                     }
                 };
 
-            genSqlAction(list,parentId);
+            var parentModel = GetModel(parentId);
+            genSqlAction(list, parentId, parentModel == null ? (int?)null : parentModel.LEVELID);
             return OpenDb().ExecuteSqlTran(strSqlList) == false ? false : true;
         }
 
@@ -483,7 +484,7 @@ namespace RaldaZa.QD2013.Data.Core.Standard
             var strSql = string.Format("select max(id) from RationCatalog where  {0}", strWhere);
 
             object obj = OpenDb().ExecuteScalar(OpenDb().StringHandle(strSql));
-            if (obj == null)
+            if (obj == null || obj == DBNull.Value)
             {
                 return 1;
             }
