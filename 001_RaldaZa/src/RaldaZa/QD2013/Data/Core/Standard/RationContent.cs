@@ -683,7 +683,7 @@ namespace RaldaZa.QD2013.Data.Core.Standard
             model.Name = row["name"].ToString();
             model.CLBH = row["WaiWNG_RCJ_KYE_ID"].ToString();
             model.Unit = row["danW"].ToString();
-            if (row["shul"] != null)
+            if (row["shul"] != null && row["shul"].ToString() != "")
             {
                 model.Amount = decimal.Parse(row["shul"].ToString());
             }
@@ -691,27 +691,27 @@ namespace RaldaZa.QD2013.Data.Core.Standard
             {
                 model.Amount = 0;
             }
-            if (row["danj_01"] != null)
+            if (row["danj_01"] != null && row["danj_01"].ToString() != "")
             {
                 model.RationPrice = decimal.Parse(row["danj_01"].ToString());
             }
-            if (row["danj_01"] != null)
+            if (row["danj_01"] != null && row["danj_01"].ToString() != "")
             {
                 model.Price = decimal.Parse(row["danj_01"].ToString());
             }
-            if (row["danj_02"] != null)
+            if (row["danj_02"] != null && row["danj_02"].ToString() != "")
             {
                 model.MarketPrice = decimal.Parse(row["danj_02"].ToString());
             }
-            if (row["fuHeJ"] != null)
+            if (row["fuHeJ"] != null && row["fuHeJ"].ToString() != "")
             {
                 model.AllMarket = decimal.Parse(row["fuHeJ"].ToString());
             }
-            if (row["geiJC"] != null)
+            if (row["geiJC"] != null && row["geiJC"].ToString() != "")
             {
                 model.HighAmount = decimal.Parse(row["geiJC"].ToString());
             }
-            if (row["GEJCJe"] != null)
+            if (row["GEJCJe"] != null && row["GEJCJe"].ToString() != "")
             {
                 model.highAmountPrice = decimal.Parse(row["GEJCJe"].ToString());
             }
@@ -719,7 +719,7 @@ namespace RaldaZa.QD2013.Data.Core.Standard
             {
                 model.Original = row["APlusB"].ToString();
             }
-            if (row["SumAPlusB"] != null)
+            if (row["SumAPlusB"] != null && row["SumAPlusB"].ToString() != "")
             {
                 model.ROPrice = decimal.Parse(row["SumAPlusB"].ToString());
             }
