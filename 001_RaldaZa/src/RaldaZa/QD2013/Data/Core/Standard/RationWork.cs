@@ -16,7 +16,7 @@ namespace RaldaZa.QD2013.Data.Core.Standard
     /// Data access for the RationWork table of work descriptions. Update(fieldName, fieldValue, id)
     /// writes to Zc2012 instead, as its SQL shows.
     /// </summary>
-    public class RationWork : BaseSqliteDbDal, IRationWork
+    public partial class RationWork : BaseSqliteDbDal, IRationWork
     {
         public RationWork(string path, string pwd)
             : base(path, pwd)
