@@ -11,6 +11,7 @@ namespace RaldaZa.QD2013.Data.Core.Template
     {
         private XElement _root = null;
         private string _filePath = "";
+        private BigTemplates _bigTemplates = null;
 
         public BigTemplateBll(string filePath)
         {
@@ -39,6 +40,8 @@ namespace RaldaZa.QD2013.Data.Core.Template
                 ID = (int) x.Attribute("ID"),
                 TypeName = (string) x.Attribute("TypeName")
             }).ToList();
+
+            this._bigTemplates = bts;
         }
     }
 }
