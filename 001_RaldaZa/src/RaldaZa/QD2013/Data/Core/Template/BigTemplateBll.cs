@@ -21,6 +21,7 @@ namespace RaldaZa.QD2013.Data.Core.Template
         public BigTemplateBll(string path)
         {
             this.path = path;
+            rootE = IsValidate() ? XDocument.Load(path).Root : new XElement("root", CreateBigTemplate());
         }
 
         /// <summary>
@@ -59,13 +60,14 @@ namespace RaldaZa.QD2013.Data.Core.Template
                 this.Save();
 
                 XDocument xdoc = XDocument.Load(path);
-                virtualRoot.AddAfterSelf(rootE);
+                virtualRoot = xdoc.Root;
             }
             else
             {
                 virtualRoot.Add(this.CreateBigTemplate());
             }
             virtualRoot.Element("Root").Add(ele);
+            rootE = virtualRoot;
             this.Save();
 
 
@@ -128,6 +130,11 @@ namespace RaldaZa.QD2013.Data.Core.Template
                 return;
             }
 
+            if (curEle.Element("Item") == null)
+            {
+                curEle.Add(new XElement("Item"));
+            }
+
             if (fieldName.ToLower() == "text")
             {
                 if (curEle.Element("Item") != null)
@@ -136,7 +143,7 @@ namespace RaldaZa.QD2013.Data.Core.Template
                         curEle.Element("Item").Elements().FirstOrDefault(ele => ele.Name.ToString().ToLower() == "text");
                     if (eleText == null)
                     {
-                        curEle.SetElementValue("Text", fieldValue);
+                        curEle.Element("Item").SetElementValue("Text", fieldValue);
                     }
                     else
                     {
@@ -184,7 +191,7 @@ namespace RaldaZa.QD2013.Data.Core.Template
 
             var sid = GetRandom();
             var eleCopy = new XElement(curEle);
-            eleCopy.SetAttributeValue("key", sid);
+            eleCopy.SetAttributeValue("Key", sid);
             if (id == null || id == "")
             {
                 curEle.Parent.Add(eleCopy);
@@ -239,7 +246,8 @@ namespace RaldaZa.QD2013.Data.Core.Template
 
             XmlElement ChildNode = (XmlElement)RootNode
                     .AppendChild(doc.CreateElement("Root"));
-            string name = rootE.Attribute("name").Value;
+            var eleRootName = rootE.Element("Root");
+            string name = (eleRootName.Attribute("Name") ?? eleRootName.Attribute("name")).Value;
             ChildNode.SetAttribute("Name", name);
 
             
