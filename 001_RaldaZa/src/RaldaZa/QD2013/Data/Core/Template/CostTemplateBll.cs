@@ -71,6 +71,11 @@ namespace RaldaZa.QD2013.Data.Core.Template
                     new XElement("ID", "200704250844440393")
                     ),
 
+                new XElement("GCBases"),
+                new XElement("Deletes"),
+                new XElement("UnitPages"),
+                new XElement("Analyzes"),
+                new XElement("Components"),
                 new XElement("userDefine")
                 );
 
@@ -273,7 +278,7 @@ namespace RaldaZa.QD2013.Data.Core.Template
             ele.SetAttribute("ID", attributes[0]);
             ele.SetAttribute("B", attributes[1]);
             ele.InnerText = attributes[2];
-            xmlDoc.InsertBefore(ele, node);
+            node.ParentNode.InsertBefore(ele, node);
             Save();
             return ele;
         }
@@ -307,9 +312,8 @@ namespace RaldaZa.QD2013.Data.Core.Template
                 selectElement2.AppendChild(node);
                 count++;
             }
-            // RemoveAll strips the attributes and children of selectElement but leaves the element
-            // itself in the tree.
-            selectElement.RemoveAll();
+            // selectElement is taken out of the tree together with its attributes and children.
+            selectElement.ParentNode.RemoveChild(selectElement);
             selectElement = ele;
             Save();
 
@@ -1044,10 +1048,19 @@ namespace RaldaZa.QD2013.Data.Core.Template
             //父节点的子元素及顺序
             if (parentNode.HasChildNodes)
             {
-                // Otherwise the work is handed to Insert(), which finds its node from CurrentId,
-                // not parentId, and saves on its own. Refresh then reloads the file again.
-                insertFlag = this.Insert();//默认的父节点插入方法
-                Refresh();
+                // Otherwise a new E is added under the node found by parentId, right after its
+                // first E, and saved.
+                XmlNode newNode = xmlDoc.CreateElement("E");
+                ((XmlElement)newNode).SetAttribute("ID", CreateCostAttributeId());
+                XmlElement ele1 = xmlDoc.CreateElement("E1");
+                string R = CreateRandomName(3);
+                ((XmlElement)newNode).SetAttribute("B", R);
+                ele1.InnerText = insertFlag = "&lt;新类别R" + R + "&gt;";
+                newNode.AppendChild(ele1);
+
+                parentNode.InsertAfter(newNode, firstTypeNode);
+
+                Save();
                 return insertFlag;
             }
 
@@ -1422,9 +1435,9 @@ namespace RaldaZa.QD2013.Data.Core.Template
             {
                 do
                 {
-                    // Each following sibling is moved to directly after priorNode, so their order
-                    // reverses. With P, D, F1, F2 the siblings become P, F2, F1, D.
-                    parentNode.InsertAfter(followingNode, priorNode);
+                    // Each following sibling is moved to directly before deleteNode, so their order
+                    // is kept. With P, D, F1, F2 the siblings become P, F1, F2, D.
+                    parentNode.InsertBefore(followingNode, deleteNode);
                     followingNode = deleteNode.NextSibling;
 
                 } while (followingNode != null);
@@ -1439,7 +1452,7 @@ namespace RaldaZa.QD2013.Data.Core.Template
             //2.3 删除之
             parentNode.RemoveChild(deleteNode);
 
-            // End result for P, D(c1, c2), F1, F2 is P(own children, c1, c2), F2, F1, with D gone.
+            // End result for P, D(c1, c2), F1, F2 is P(own children, c1, c2), F1, F2, with D gone.
             // D's children go after P's own children.
             Save();
         }
@@ -1521,7 +1534,7 @@ namespace RaldaZa.QD2013.Data.Core.Template
 
         /// <summary>
         /// Appends the sections of the template at path1 to the file at path and writes that file
-        /// directly. xmlDoc and rootE keep the content loaded before the import.
+        /// directly. xmlDoc and rootE are then reloaded from that file.
         /// </summary>
         public void ImportTemplate(string path1)
         {
@@ -1612,6 +1625,7 @@ namespace RaldaZa.QD2013.Data.Core.Template
 
             //保存模板
             CodeHelper.ConvertXmlDoc(dirXml).Save(path);
+            Refresh();
         }
 
         /// <summary>
@@ -1646,13 +1660,10 @@ namespace RaldaZa.QD2013.Data.Core.Template
             //子元素
             if (sourceE.Name.LocalName.Equals("E0"))
             {
-                // Each child of an E0 is nested one level deeper. e1 is created here and the
-                // recursive call adds its own copy inside it, so E0/X becomes E0/X/X.
+                // Each child of an E0 is copied recursively into the E0 copy, so E0/X stays E0/X.
                 foreach (XElement el in sourceE.Elements())
                 {
-                    XElement e1 = new XElement(el.Name.LocalName);
-                    e.Add(e1);    
-                    ImportChildElement(e1, el,ref num);
+                    ImportChildElement(e, el,ref num);
                 }
             }
             else
