@@ -10,6 +10,7 @@ namespace RaldaZa.QD2013.Data.Core.Template
     {
         private XElement dbInfoXml = null;
         private string dbInfoPath = "";
+        private Model.Template template = new Model.Template();
 
         public DBInfoBll(string filePath)
         {
@@ -29,7 +30,7 @@ namespace RaldaZa.QD2013.Data.Core.Template
                 return;
             }
 
-            new Model.Template().DBInfo = new Data.Common.Utils.DBInfo
+            this.template.DBInfo = new Data.Common.Utils.DBInfo
                                         {
                                             TName = (string) node.Attribute("Name"),
                                             TFilePath = (string) node.Attribute("filePath"),
