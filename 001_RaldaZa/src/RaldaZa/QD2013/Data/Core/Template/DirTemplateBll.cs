@@ -229,10 +229,9 @@ namespace RaldaZa.QD2013.Data.Core.Template
                     {
                         item.Attribute("Sort").Value = (x + 1).ToString();
                     }
-                    // newE's Sort is overwritten on every pass, so it ends as one more than the
-                    // original Sort of the last template in document order. It keeps 99 only when
+                    // newE's Sort is set to one more than the anchor's Sort. It keeps 99 only when
                     // no template has a Sort attribute.
-                    newE.Attribute("Sort").Value = (x + 1).ToString();
+                    newE.Attribute("Sort").Value = (int.Parse(firstNode.Attribute("Sort").Value) + 1).ToString();
 
                 }
 
@@ -715,23 +714,23 @@ namespace RaldaZa.QD2013.Data.Core.Template
         public void UpSelectTable(string nodeId, string id)
         {
             XElement selE = SelByCondition(rootE, el => el.Attribute("Id").Value == nodeId).Single().Element("selects");
-            // Same counting as UpPropertyTable: only rows with ROW_NUMBER are indexed, and -1
+            // Same counting as UpPropertyTable: only rows with ORDERBY are indexed, and -1
             // returns early.
-            int index = selE.Elements().Where(el => el.Attribute("ROW_NUMBER") != null).ToList().IndexOf(selE.Elements().Where(el => el.Attribute("ID").Value == id).Single());
+            int index = selE.Elements().Where(el => el.Attribute("ORDERBY") != null).ToList().IndexOf(selE.Elements().Where(el => el.Attribute("ID").Value == id).Single());
 
             if (index - 1 < 0)
             {
                 return;
             }
-            var last = selE.Elements().Where(el => el.Attribute("ROW_NUMBER") != null).ElementAt(index - 1);
-            var current = selE.Elements().Where(el => el.Attribute("ROW_NUMBER") != null).ElementAt(index);
+            var last = selE.Elements().Where(el => el.Attribute("ORDERBY") != null).ElementAt(index - 1);
+            var current = selE.Elements().Where(el => el.Attribute("ORDERBY") != null).ElementAt(index);
 
             int sort1, sort2;
-            sort1 = int.Parse(current.Attribute("ROW_NUMBER").Value);
-            sort2 = int.Parse(last.Attribute("ROW_NUMBER").Value);
+            sort1 = int.Parse(current.Attribute("ORDERBY").Value);
+            sort2 = int.Parse(last.Attribute("ORDERBY").Value);
 
-            current.Attribute("ROW_NUMBER").Value = sort2.ToString();
-            last.Attribute("ROW_NUMBER").Value = sort1.ToString();
+            current.Attribute("ORDERBY").Value = sort2.ToString();
+            last.Attribute("ORDERBY").Value = sort1.ToString();
             // Detached first so the row moves instead of being copied.
             current.Remove();
             last.AddBeforeSelf(current);
@@ -742,21 +741,21 @@ namespace RaldaZa.QD2013.Data.Core.Template
         public void DownSelectTable(string nodeId, string id)
         {
             XElement selE = SelByCondition(rootE, el => el.Attribute("Id").Value == nodeId).Single().Element("selects");
-            int index = selE.Elements().Where(el => el.Attribute("ROW_NUMBER") != null).ToList().IndexOf(selE.Elements().Where(el => el.Attribute("ID").Value == id).Single());
+            int index = selE.Elements().Where(el => el.Attribute("ORDERBY") != null).ToList().IndexOf(selE.Elements().Where(el => el.Attribute("ID").Value == id).Single());
 
             if (index + 1 >= selE.Elements().Count())
             {
                 return;
             }
-            var next = selE.Elements().Where(el => el.Attribute("ROW_NUMBER") != null).ElementAt(index + 1);
-            var current = selE.Elements().Where(el => el.Attribute("ROW_NUMBER") != null).ElementAt(index);
+            var next = selE.Elements().Where(el => el.Attribute("ORDERBY") != null).ElementAt(index + 1);
+            var current = selE.Elements().Where(el => el.Attribute("ORDERBY") != null).ElementAt(index);
 
             int sort1, sort2;
-            sort1 = int.Parse(current.Attribute("ROW_NUMBER").Value);
-            sort2 = int.Parse(next.Attribute("ROW_NUMBER").Value);
+            sort1 = int.Parse(current.Attribute("ORDERBY").Value);
+            sort2 = int.Parse(next.Attribute("ORDERBY").Value);
 
-            current.Attribute("ROW_NUMBER").Value = sort2.ToString();
-            next.Attribute("ROW_NUMBER").Value = sort1.ToString();
+            current.Attribute("ORDERBY").Value = sort2.ToString();
+            next.Attribute("ORDERBY").Value = sort1.ToString();
             current.Remove();
             next.AddAfterSelf(current);
             Save();
