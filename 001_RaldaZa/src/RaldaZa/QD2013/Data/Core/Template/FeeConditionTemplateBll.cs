@@ -111,8 +111,8 @@ namespace RaldaZa.QD2013.Data.Core.Template
             var x = rootE.Descendants().Where(ele => ele.HasAttributes && ele.Attribute("Id").Value == id).FirstOrDefault();
             if (x != null)
             {
-                // Places the new factor directly before the matched element.
-                x.AddBeforeSelf(tempE);
+                // Places the new factor directly after the matched element.
+                x.AddAfterSelf(tempE);
             }
             return s;
         }
@@ -127,7 +127,7 @@ namespace RaldaZa.QD2013.Data.Core.Template
             var x = rootE.Descendants().Where(ele => ele.HasAttributes && ele.Attribute("Id").Value == id).FirstOrDefault();
             if (x != null)
             {
-                x.AddBeforeSelf(tempE);
+                x.AddAfterSelf(tempE);
             }
             return s;
         }
