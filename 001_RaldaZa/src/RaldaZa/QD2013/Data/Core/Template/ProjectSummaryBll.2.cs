@@ -11,6 +11,7 @@ namespace RaldaZa.QD2013.Data.Core.Template
     {
         private XElement _root = null;
         private string _filePath = "";
+        private ProjectSummarys _projectSummarys = null;
 
         public ProjectSummaryBll(string filePath)
         {
@@ -29,7 +30,7 @@ namespace RaldaZa.QD2013.Data.Core.Template
                 return;
             }
 
-            ProjectSummarys ps = new ProjectSummarys();
+            ProjectSummarys ps = this._projectSummarys = new ProjectSummarys();
 
             ps.ProjectSummary = node.Elements().Select(x => new ProjectSummary
             {
