@@ -162,8 +162,8 @@ namespace RaldaZa.QD2013.Data.Core.Template
             var x = rootE.Descendants().Where(ele => ele.HasAttributes && ele.Attribute("Id").Value == id).FirstOrDefault();
             if (x != null)
             {
-                // Places the new item directly before the matched element.
-                x.AddBeforeSelf(tempE);
+                // Places the new item directly after the matched element.
+                x.AddAfterSelf(tempE);
             }
             return s;
         }
@@ -187,7 +187,7 @@ namespace RaldaZa.QD2013.Data.Core.Template
             var x = rootE.Descendants().Where(ele => ele.HasAttributes && ele.Attribute("Id").Value == id).FirstOrDefault();
             if (x != null)
             {
-                x.AddBeforeSelf(tempE);
+                x.AddAfterSelf(tempE);
             }
             return s;
         }
@@ -283,7 +283,8 @@ namespace RaldaZa.QD2013.Data.Core.Template
         {
 
             var tempE = XElement.Load(path1);
-            rootE.Descendants().Where(ele => ele.HasAttributes && ele.Attribute("Id").Value == rootE.Attribute("Id").Value).FirstOrDefault().Remove();
+            var sameIdE = rootE.Descendants().Where(ele => ele.HasAttributes && ele.Attribute("Id").Value == rootE.Attribute("Id").Value).FirstOrDefault();
+            if (sameIdE != null) sameIdE.Remove();
             // The loaded file goes in as a child of the current root, so it is nested one level
             // below it.
             rootE.Add(tempE);
