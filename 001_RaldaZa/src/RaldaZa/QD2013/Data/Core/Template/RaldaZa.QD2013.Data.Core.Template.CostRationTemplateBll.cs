@@ -180,7 +180,7 @@ namespace RaldaZa.QD2013.Data.Core.Template
             xmlNodeElement.Attributes.Append(Image);
 
             xmlElement.AppendChild(xmlNodeElement);
-            return xmlElement;
+            return (XmlElement)XmlDoc.ImportNode(xmlElement, true);
         }
         /// <summary>
         /// 顶级
@@ -243,7 +243,7 @@ namespace RaldaZa.QD2013.Data.Core.Template
             {
 
                 XmlNode xmlResultNode = selectElement.SelectSingleNode("result");
-                XmlNode xmlNode = xmlResultNode.InsertBefore(xmlElement, selectElement);
+                XmlNode xmlNode = xmlResultNode.InsertBefore(xmlElement, xmlResultNode.FirstChild);
                 this.Save();
             }
             else
@@ -340,9 +340,12 @@ namespace RaldaZa.QD2013.Data.Core.Template
                                 new XAttribute("ID", Guid.NewGuid().ToString()),
                                 new XAttribute("类型", "ROW1"),
                                 new XAttribute("ImageIndex", 4)), new XElement("result", new XAttribute("TemplateID", "1")));
+            if (fp.Element("result") == null)
+                fp.Add(new XElement("result", new XAttribute("TemplateID", "1")));
+            fp.Element("result").Add(newnode);
             this.Save();
-            // Returns the value of fp's last attribute, not the new ID, and throws if fp is null.
-            return fp.LastAttribute.Value;
+            // Returns the new node's codeid, and throws if fp is null.
+            return codeid;
         }
         public string InsertAt(string id)
         {
@@ -352,10 +355,10 @@ namespace RaldaZa.QD2013.Data.Core.Template
         {
 
             // This local path shadows the static one, so the ID prefix below is "CostTemplate".
-            // The static rootE is replaced with this file's contents for every instance.
+            // This file's contents are loaded into a local tree, which is written back below.
             string path = one.AppPath + @"\Setting\CostTemplate.xmlt";
 
-            rootE = XElement.Load(path);
+            XElement rootE = XElement.Load(path);
             XElement fp = (from item in rootE.Elements()
                            where item.FirstAttribute.Value == "temp_show"
                            select item).SingleOrDefault<XElement>();
@@ -398,10 +401,10 @@ namespace RaldaZa.QD2013.Data.Core.Template
                                 new XAttribute("ID", Guid.NewGuid().ToString()),
                                 new XAttribute("类型", "ROW1"),
                              new XAttribute("ImageIndex", 4)));
-            rootE.Save(path);
             // The new node always goes first among the children of results, whatever id was
             // passed.
             results.AddFirst(newnode);
+            rootE.Save(path);
             this.Save();
             // Returns codeid without the file-name prefix that the stored ID carries.
             return codeid;
@@ -414,7 +417,7 @@ namespace RaldaZa.QD2013.Data.Core.Template
         {
             string path = one.AppPath + @"\Setting\CostTemplate.xmlt";
 
-            rootE = XElement.Load(path);
+            XElement rootE = XElement.Load(path);
             XElement fp = (from item in rootE.Elements()
                            where item.FirstAttribute.Value == "temp_show"
                            select item).SingleOrDefault<XElement>();
@@ -426,7 +429,6 @@ namespace RaldaZa.QD2013.Data.Core.Template
                                                                  XAttribute attribute = a.Attribute("ID");
                                                                  return attribute != null && attribute.Value == id;
                                                              });
-            rootE.Save(path);
             string codeid = columns.ContainsKey("ID") ? columns["ID"] : Guid.NewGuid().ToString();
 
             XElement newnode = new XElement("temp_show",
@@ -458,11 +460,12 @@ namespace RaldaZa.QD2013.Data.Core.Template
                                           new XAttribute("类型", "ROW1"),
                                           new XAttribute("ImageIndex", 4)));
             // With a match, the new node becomes that node's next sibling. Without one, it becomes
-            // the sibling after the results element itself, outside it.
+            // the last child of the results element.
             if (el != null)
                 el.AddAfterSelf(newnode);
             else
-                results.AddAfterSelf(newnode);
+                results.Add(newnode);
+            rootE.Save(path);
             this.Save();
             return codeid;
         }
@@ -635,12 +638,11 @@ namespace RaldaZa.QD2013.Data.Core.Template
             // in the same call.
             if (ele.HasElements && fieldName != "FieldValue" && fieldValue == "父节点")
             {
-                List<XElement> childrenElements = (from item in ele.Descendants()
+                List<XElement> childrenElements = (from item in ele.DescendantsAndSelf()
 
                                                    select item).Distinct().ToList<XElement>();
 
-                // Descendants excludes ele itself, so this drops ele's first child, in document
-                // order, from the update.
+                // The first entry is ele itself, so only its descendants are updated.
                 childrenElements.RemoveAt(0);
 
                 foreach (var xe in childrenElements)
@@ -666,7 +668,7 @@ namespace RaldaZa.QD2013.Data.Core.Template
                 {
                     ele.SetAttributeValue("Code", ele.FirstAttribute.Value + ".");
                 }
-                List<XElement> chielements = (from item in ele.Descendants()
+                List<XElement> chielements = (from item in ele.DescendantsAndSelf()
 
                                               select item).Distinct().ToList<XElement>();
 
@@ -724,7 +726,7 @@ namespace RaldaZa.QD2013.Data.Core.Template
                                            where item.Attribute("Code").Value == "CX003"
                                            select item).Distinct().ToList<XElement>();
 
-                List<XElement> childrenElements = (from item in ele.Descendants()
+                List<XElement> childrenElements = (from item in ele.DescendantsAndSelf()
 
                                                    select item).Distinct().ToList<XElement>();
 
@@ -748,7 +750,7 @@ namespace RaldaZa.QD2013.Data.Core.Template
             else if (fieldValue == "4位编码")
             {
 
-                string type = ele.Attributes().Where(item => item.Value == "工料机").SingleOrDefault().Value;
+                string type = ele.Attributes().Where(item => item.Value == "工料机").Select(item => item.Value).SingleOrDefault();
                 if (type == null)
                 {
                     XAttribute attribute = new XAttribute(fieldName, fieldValue);
@@ -766,7 +768,7 @@ namespace RaldaZa.QD2013.Data.Core.Template
                                                where item.Attribute("Code").Value == "CX002"
                                                select item).Distinct().ToList<XElement>();
 
-                    List<XElement> childrenElements = (from item in ele.Descendants()
+                    List<XElement> childrenElements = (from item in ele.DescendantsAndSelf()
 
                                                        select item).Distinct().ToList<XElement>();
 
@@ -796,7 +798,7 @@ namespace RaldaZa.QD2013.Data.Core.Template
                     ele.Attribute(fieldName).Value = fieldValue;
                     rootE.Save(path);
 
-                    List<XElement> chielements = (from item in ele.Descendants()
+                    List<XElement> chielements = (from item in ele.DescendantsAndSelf()
 
                                                   select item).Distinct().ToList<XElement>();
 
@@ -850,7 +852,7 @@ namespace RaldaZa.QD2013.Data.Core.Template
                                            where item.Attribute("Code").Value == "CX001"
                                            select item).Distinct().ToList<XElement>();
 
-                List<XElement> childrenElements = (from item in ele.Descendants()
+                List<XElement> childrenElements = (from item in ele.DescendantsAndSelf()
                                                    select item).Distinct().ToList<XElement>();
 
                 childrenElements.RemoveAt(0);
@@ -908,9 +910,8 @@ namespace RaldaZa.QD2013.Data.Core.Template
                               select item).SingleOrDefault<XElement>();
             // Same lookup as in Copy.
             XElement parent = fpath.Elements("result").Where(Ele => Ele.Element("temp_show").Attribute("ID").Value == id).SingleOrDefault<XElement>();
-            // RemoveAll clears the container's attributes and children but leaves the empty result
-            // element in place.
-            parent.RemoveAll();
+            // Remove takes the whole result container out of the tree.
+            parent.Remove();
             this.Save();
         }
         private void Save()
