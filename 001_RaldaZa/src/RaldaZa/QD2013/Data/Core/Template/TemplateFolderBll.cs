@@ -124,11 +124,24 @@ namespace RaldaZa.QD2013.Data.Core.Template
             var temp = from p in rootE.Descendants("Folder") where (p.Attribute("ID").Value == id) select p;
             XElement folderEleP = temp.ToList()[0];//父节点
             // Everything already inside the target folder is removed before the copy is added.
+            XElement folderEle = Core.Common.CommonFun.DeepCopyXml(rootE.Descendants("Folder").Where(p => p.Attribute("ID").Value == soureId).ToList()[0]);//被拷贝的节点
             folderEleP.Descendants("Folder").Remove();
             folderEleP.Descendants("Template").Remove();
-            XElement folderEle = Core.Common.CommonFun.DeepCopyXml(rootE.Descendants("Folder").Where(p => p.Attribute("ID").Value == soureId).ToList()[0]);//被拷贝的节点
-            // Only the copied folder gets a new ID. Folders nested inside it keep the source IDs.
-            folderEle.Attribute("ID").Value = Guid.NewGuid().ToString();
+            // The copied folder and every folder nested inside it get new IDs; child PIDs follow.
+            foreach (XElement f in folderEle.DescendantsAndSelf("Folder"))
+            {
+                string oldId = f.Attribute("ID").Value;
+                string newId = Guid.NewGuid().ToString();
+                f.Attribute("ID").Value = newId;
+                foreach (XElement c in f.Elements("Folder"))
+                {
+                    XAttribute pidAttr = c.Attribute("PID");
+                    if (pidAttr != null && pidAttr.Value == oldId)
+                    {
+                        pidAttr.Value = newId;
+                    }
+                }
+            }
 
             folderEleP.Add(folderEle);
             Save();
