@@ -5,8 +5,7 @@ namespace RaldaZa.QD2013.Data.Entity
     /// <summary>
     /// Serialized by field name, so renaming pjgc breaks reading data saved earlier.
     /// </summary>
-    [Serializable]
-    public class PJXXB
+    public partial class PJXXB
     {
         private string pjgc;
 
