@@ -31,6 +31,11 @@ namespace RaldaZa.QD2013.Data
                 double bfb;
                 decimal sfljjq;
                 plzc clzc = new plzc();
+                clzc.clid = (int)data;
+                if (listStr.Exists(s => s != null && s.IndexOf("R_") != -1))
+                {
+                    clzc.parent_id = Convert.ToInt64(Convert.ToString(connection.ExecuteScalar("select id from plryjsrb where parent_id=@parent_id order by idx", new { parent_id = listStr[0].Split('R', '_')[1] })));
+                }
                 count = connection.Execute("delete from plzc where parent_id = @parent_id and clid = @clid",
                         new { clzc.parent_id, clzc.clid });
                 foreach (string str in listStr)
@@ -95,7 +100,7 @@ namespace RaldaZa.QD2013.Data
                         clzc.sfljhj = (sfljjq).NoHasDigit(4);
                     }
 
-                    if (sfljjq == 0 || sfljjq == null)
+                    if (sfljjq == 0 || sfljjq == null || clzc.dj.Value == 0)
                     {
                         clzc.sfljsl = 0;
                     }
@@ -202,7 +207,7 @@ namespace RaldaZa.QD2013.Data
             /// <returns>最后影响行数</returns>
             public int UpdateXxj(long ID, object data)
             {
-                string value = connection.Query<QdxxjbTable.Model>("select sum(DA_QTY) DA_QTY,D_BQ_OCCURNO from xxjb where ID =@ID ", new { ID }).FirstOrDefault()?.DA_QTY;
+                string value = connection.Query<QdxxjbTable.Model>("select sum(DA_QTY) DA_QTY from xxjb where ID =@ID ", new { ID }).FirstOrDefault()?.DA_QTY;
                 if (!string.IsNullOrEmpty(value))
                 {
                     string qty = "DA_QTY=@OLD_QTY+@DA_QTY where ID = @ID ";
@@ -252,12 +257,12 @@ namespace RaldaZa.QD2013.Data
 
             public bool DeleteIn(string idList)
             {
-                return connection.Execute("delete from  clzc where parent_id IN (@t)", new { t = idList }) != 0 ? true : false;
+                return connection.Execute("delete from  clzc where parent_id IN @t", new { t = idList.Split(',').Select(s => s.Trim()).ToArray() }) != 0 ? true : false;
             }
 
             public bool DeleteInByListingId(string idList)
             {
-                return connection.Execute("delete from  plryjsrb where id IN (@t)", new { t = idList }) != 0 ? true : false;
+                return connection.Execute("delete from  plryjsrb where id IN @t", new { t = idList.Split(',').Select(s => s.Trim()).ToArray() }) != 0 ? true : false;
             }
 
             /// <summary>
