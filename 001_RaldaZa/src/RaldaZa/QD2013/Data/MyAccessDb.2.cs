@@ -142,18 +142,22 @@ namespace RaldaZa.QD2013.Data
 
             public virtual bool InsertXxjbByList(List<string> strSqls)
             {
-                connection.Execute("delete from xxjb");
-                try
+                using (var tran = connection.BeginTransaction())
                 {
-                    foreach (var item in strSqls)
+                    connection.Execute("delete from xxjb", null, tran);
+                    try
                     {
-                        connection.Execute(item);
+                        foreach (var item in strSqls)
+                        {
+                            connection.Execute(item, null, tran);
+                        }
+                        tran.Commit();
+                        return true;
                     }
-                    return true;
-                }
-                catch (Exception ex)
-                {
-                    throw ex;
+                    catch (Exception ex)
+                    {
+                        throw ex;
+                    }
                 }
             }
 
@@ -325,7 +329,7 @@ namespace RaldaZa.QD2013.Data
             /// <returns>bool</returns>
             public bool DeleteByParentIdAndClId(long id, int clid)
             {
-                return connection.Execute("delete from xxjb where parent_id=@id", new { id }) != 0 ? true : false;
+                return connection.Execute("delete from xxjb where parent_id=@id and clid=@clid", new { id, clid }) != 0 ? true : false;
             }
 
             /// <summary>
