@@ -8,7 +8,7 @@ namespace RaldaZa.QD2013.Data.Resources.ComposeResource
     /// <summary>
     /// Thin pass-through to a DbDalInfo opened on the given path and password.
     /// </summary>
-    public class DBInfoBll
+    public partial class DBInfoBll
     {
         private readonly IDBInfo dal;
         /// <summary>

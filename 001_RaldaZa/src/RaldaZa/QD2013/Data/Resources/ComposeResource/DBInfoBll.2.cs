@@ -5,7 +5,7 @@ namespace RaldaZa.QD2013.Data.Resources.ComposeResource
     /// <summary>
     /// 资源子目录BLL
     /// </summary>
-    public class DBInfoBll
+    public partial class DBInfoBll
     {
         /// <summary>
         /// Data access object for the resource database info.
