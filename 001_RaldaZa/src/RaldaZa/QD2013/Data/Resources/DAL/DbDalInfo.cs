@@ -174,7 +174,7 @@ namespace RaldaZa.QD2013.Data.Resources.DAL
             strSql.Append("update InfoRecord set ");
             strSql.Append("FileName='" + model.FileName?.Replace("'", "''") + "',");
             strSql.Append("YEAR='" + model.YEAR?.Replace("'", "''") + "',");
-            strSql.Append("PERIOD=" + model.PERIOD + ",");
+            strSql.Append("PERIOD=" + (model.PERIOD?.ToString() ?? "NULL") + ",");
             strSql.Append("bz='" + model.Bz?.Replace("'", "''") + "',");
             strSql.Append("THINAREA='" + model.THINAREA?.Replace("'", "''") + "',");
             strSql.Append("CONDITION='" + model.CONDITION?.Replace("'", "''") + "',");
@@ -183,7 +183,7 @@ namespace RaldaZa.QD2013.Data.Resources.DAL
             strSql.Append("ENGINEERING='" + model.ENGINEERING?.Replace("'", "''") + "',");
             strSql.Append("COMPENSATION='" + model.COMPENSATION?.Replace("'", "''") + "',");
             strSql.Append("COMMENT='" + model.COMMENT?.Replace("'", "''") + "',");
-            strSql.Append("CountRecord=" + model.CountRecord + ",");
+            strSql.Append("CountRecord=" + (model.CountRecord?.ToString() ?? "NULL") + ",");
             strSql.Append("CityID='" + model.CityID?.Replace("'", "''") + "',");
             strSql.Append("ParentID='" + model.ParentID?.Replace("'", "''") + "',");
             strSql.Append("ReferenceBasis='" + model.ReferenceBasis?.Replace("'", "''") + "',");
@@ -191,7 +191,7 @@ namespace RaldaZa.QD2013.Data.Resources.DAL
             strSql.Append("MatPath='" + model.MatPath?.Replace("'", "''") + "',");
             strSql.Append("SJcalCstr='" + model.SJcalCstr?.Replace("'", "''") + "',");
             strSql.Append("ProjectType='" + model.ProjectType?.Replace("'", "''") + "',");
-            strSql.Append("UserId=" + model.UserId + ",");
+            strSql.Append("UserId=" + (model.UserId?.ToString() ?? "NULL") + ",");
             // Drops the trailing comma before the WHERE clause.
             strSql.Remove(strSql.Length - 1, 1);
             strSql.Append(" where ID=" + model.ID + "");
