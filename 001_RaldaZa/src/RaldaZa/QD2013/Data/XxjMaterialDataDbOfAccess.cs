@@ -33,7 +33,7 @@ namespace RaldaZa.QD2013.Data
         {
             string sqlStr1 = $@"
 UPDATE XXJB
-   SET CLDJ = {cldj},BHSCLDJ = {bhscldj}
+   SET CLDJ = {(object)cldj ?? "NULL"},BHSCLDJ = {(object)bhscldj ?? "NULL"}
  WHERE CLBH = '{clbh?.Replace("'", "''")}' and JGM = '{jgm?.Replace("'", "''")}'
  ";
             string sqlStr2 = $@"
@@ -62,9 +62,10 @@ select * from XXJB where  CLBH = '{clbh?.Replace("'", "''")}' and JGM = '{jgm?.R
             if (count < 1)//暂估价计算式从这里开始 没有更新到单价时进行新增操作
             {
                 // Without an array, any CLBH+JGM row counts. With an array, a CLBH+JGM row with MC
-                // equal to the second array element must also exist.
+                // equal to the MC of the second array element (or the only one) must also exist.
+                var mcItem = array?.Length > 0 ? array.GetValue(Math.Min(1, array.Length - 1)) : null;
                 var mcExists = (array == null && Ognl(conn => conn.ExecBoolSql(sqlStr2, string.Empty)) == true) ||
-                    (array != null && Ognl(conn => conn.ExecBoolSql(sqlStr2, string.Empty)) == true && Ognl(conn => conn.ExecBoolSql(sqlStr2 + "and MC = '" + (array.GetValue(1) + "").Replace("'", "''") + "'", string.Empty)) == true);
+                    (array != null && Ognl(conn => conn.ExecBoolSql(sqlStr2, string.Empty)) == true && Ognl(conn => conn.ExecBoolSql(sqlStr2 + "and MC = '" + (mcItem?.GetType().GetProperty("MC").GetValue(mcItem, null) + "").Replace("'", "''") + "'", string.Empty)) == true);
                 if (mcExists)
                 {
                     count = Ognl(conn => conn.ExecInt32Sql(sqlStr1, string.Empty));
@@ -83,8 +84,8 @@ INSERT INTO XXJB(
     )
 VALUES(
      '{clbh?.Replace("'", "''")}',
-     {cldj},
-     {bhscldj},
+     {(object)cldj ?? "NULL"},
+     {(object)bhscldj ?? "NULL"},
      '{jgm?.Replace("'", "''")}',
      (select max(IDX) from XXJB)+1);
  ";
@@ -103,7 +104,7 @@ VALUES(
         {
             string sqlStr = $@"
 UPDATE XXJB
-   SET CLDJ = {cldj},BHSCLDJ = {bhscldj}
+   SET CLDJ = {(object)cldj ?? "NULL"},BHSCLDJ = {(object)bhscldj ?? "NULL"}
  WHERE CLBH = '{clbh?.Replace("'", "''")}' and JGM = '{jgm?.Replace("'", "''")}' and MC = '{mc?.Replace("'", "''")}'
  ";
 
@@ -115,10 +116,10 @@ select count(*) from XXJB where  CLBH = '{clbh?.Replace("'", "''")}' and JGM = '
 select count(*) from XXJB where  CLBH = '{clbh?.Replace("'", "''")}' and JGM = '{jgm?.Replace("'", "''")}'
 ";
 
-            // The IDX in this insert comes from GeneralClientSqliteDb(), not from this Access
-            // file, and is read when the string is built.
+            // The IDX in this insert comes from this Access file, and is read when the string
+            // is built.
             string sqladdStr = $@"INSERT INTO XXJB(CLBH,CLDJ,BHSCLDJ,JGM,MC,DW,GG,IDX)
-VALUES('{clbh?.Replace("'", "''")}',{cldj},{bhscldj},'{jgm?.Replace("'", "''")}','{mc?.Replace("'", "''")}','{dw?.Replace("'", "''")}','{gg?.Replace("'", "''")}'," + ((int?)(GeneralClientSqliteDb().Ognl(conn => conn.XXjMaterialData.SelectMaxIdx().IDX) + 1)) + ")";
+VALUES('{clbh?.Replace("'", "''")}',{(object)cldj ?? "NULL"},{(object)bhscldj ?? "NULL"},'{jgm?.Replace("'", "''")}','{mc?.Replace("'", "''")}','{dw?.Replace("'", "''")}','{gg?.Replace("'", "''")}'," + ((Ognl(conn => conn.XXjMaterialData.SelectMaxIdx()?.IDX) ?? 0) + 1) + ")";
 
             var isHave = Ognl(conn => conn.GetOne<uint?>(sqlhaveStr1, new { Id = 1 })) ?? 0;
             if (isHave > 0)
@@ -228,7 +229,7 @@ VALUES(
         {
             string sqlStr = $@"
 UPDATE BCP_XXJB
-   SET clgclsl_CLDJ = {cldj},clgclsl_BHSCLDJ = {bhscldj}
+   SET clgclsl_CLDJ = {(object)cldj ?? "NULL"},clgclsl_BHSCLDJ = {(object)bhscldj ?? "NULL"}
  WHERE CLBH = '{clbh?.Replace("'", "''")}'
  ";
             ExecuteNonquery(sqlStr);
@@ -258,7 +259,7 @@ UPDATE BCP_XXJB
                      {
                         var clbh = string.IsNullOrEmpty(dic["CLBH"]) ? "0" : dic["CLBH"];
                         var lb = string.IsNullOrEmpty(dic["LB"]) ? "0" : dic["LB"];
-                        var maxIdx = Ognl(conn => conn.XXjMaterialData.SelectMaxIdx().IDX) + 1;
+                        var maxIdx = (Ognl(conn => conn.XXjMaterialData.SelectMaxIdx()?.IDX) ?? 0) + 1;
                         Ognl(conn => conn.Excute($"INSERT INTO XXJB(CLBH, MC, DW, GG, LB, CLDJ, BHSCLDJ, IDX) values ('{clbh.Replace("'", "''")}', '{clmc?.Replace("'", "''")}', '{cldw?.Replace("'", "''")}', '{clgg?.Replace("'", "''")}', '{lb.Replace("'", "''")}', {cldj},{bhscldj}, {maxIdx}) "));
                      }
                  }
@@ -284,7 +285,7 @@ UPDATE BCP_XXJB
                      {
                          if (item.IDX == 0)
                          {
-                            item.IDX = Ognl(conn => conn.XXjMaterialData.SelectMaxIdx().IDX) + 1;
+                            item.IDX = (Ognl(conn => conn.XXjMaterialData.SelectMaxIdx()?.IDX) ?? 0) + 1;
                          }
 
                          var queryString = @"Insert into XXJB (ID,CLBH,MC,DW,GG,LB,CLDJ,BHSCLDJ,JGM,IDX) values (@ID, @CLBH, @MC, @DW, @GG, @LB, @CLDJ, @BHSCLDJ, @JGM, @IDX)";
