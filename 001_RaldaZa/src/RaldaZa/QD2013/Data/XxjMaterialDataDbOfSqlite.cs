@@ -35,7 +35,7 @@ namespace RaldaZa.QD2013.Data
         {
             string sqlStr1 = $@"
 UPDATE XXJB
-   SET CLDJ = {cldj},BHSCLDJ = {bhscldj}
+   SET CLDJ = {cldj?.ToString() ?? "NULL"},BHSCLDJ = {bhscldj?.ToString() ?? "NULL"}
  WHERE CLBH = '{clbh?.Replace("'", "''")}' and JGM = '{jgm?.Replace("'", "''")}'
  ";
 
@@ -93,8 +93,8 @@ INSERT INTO XXJB(
     )
 VALUES(
      '{clbh?.Replace("'", "''")}',
-     {cldj},
-    {bhscldj},
+     {cldj?.ToString() ?? "NULL"},
+    {bhscldj?.ToString() ?? "NULL"},
      '{jgm?.Replace("'", "''")}',
      {maxIdx});
  ";
@@ -115,7 +115,7 @@ VALUES(
         {
             string sqlStr = $@"
 UPDATE XXJB
-   SET CLDJ = {cldj},BHSCLDJ = {bhscldj}
+   SET CLDJ = {cldj?.ToString() ?? "NULL"},BHSCLDJ = {bhscldj?.ToString() ?? "NULL"}
  WHERE CLBH = '{clbh?.Replace("'", "''")}' and JGM = '{jgm?.Replace("'", "''")}' and MC = '{mc?.Replace("'", "''")}'
  ";
 
@@ -130,7 +130,7 @@ select count(*) from XXJB where  CLBH = '{clbh?.Replace("'", "''")}' and JGM = '
             // The IDX for the insert is read from GeneralClientSqliteDb() when this string is
             // built, before the existence check decides whether it is used.
             string sqladdStr = $@"INSERT INTO XXJB(CLBH,CLDJ,BHSCLDJ,JGM,MC,DW,GG,IDX)
-VALUES('{clbh?.Replace("'", "''")}',{cldj},{bhscldj},'{jgm?.Replace("'", "''")}','{mc?.Replace("'", "''")}','{dw?.Replace("'", "''")}','{gg?.Replace("'", "''")}'," + ((int?)(GeneralClientSqliteDb().Ognl(conn => conn.XXjMaterialData.SelectMaxIdx().IDX) + 1)) + ")";
+VALUES('{clbh?.Replace("'", "''")}',{cldj?.ToString() ?? "NULL"},{bhscldj?.ToString() ?? "NULL"},'{jgm?.Replace("'", "''")}','{mc?.Replace("'", "''")}','{dw?.Replace("'", "''")}','{gg?.Replace("'", "''")}'," + ((int?)(GeneralClientSqliteDb().Ognl(conn => conn.XXjMaterialData.SelectMaxIdx().IDX) + 1)) + ")";
 
             uint isHave = 1;
             using (var con = GetConnect())
@@ -242,7 +242,7 @@ VALUES(
         {
             string sqlStr = $@"
 UPDATE BCP_XXJB
-   SET clgclsl_CLDJ = {cldj},clgclsl_BHSCLDJ = {bhscldj}
+   SET clgclsl_CLDJ = {cldj?.ToString() ?? "NULL"},clgclsl_BHSCLDJ = {bhscldj?.ToString() ?? "NULL"}
  WHERE CLBH = '{clbh?.Replace("'", "''")}'
  ";
             ExecuteNonquery(sqlStr);
@@ -281,7 +281,7 @@ UPDATE BCP_XXJB
                         // A blank CLBH or LB is stored as "0" in the inserted row.
                         var clbh = string.IsNullOrEmpty(dic["CLBH"]) ? "0" : dic["CLBH"];
                         var lb = string.IsNullOrEmpty(dic["LB"]) ? "0" : dic["LB"];
-                        var maxIdx = con.XXjMaterialData.SelectMaxIdx().IDX + 1;
+                        var maxIdx = (con.XXjMaterialData.SelectMaxIdx()?.IDX ?? 0) + 1;
                         con.Excute(
                             $"INSERT INTO XXJB(CLBH, MC, DW, GG, LB, CLDJ, BHSCLDJ, IDX) values ('{clbh.Replace("'", "''")}', '{clmc?.Replace("'", "''")}', '{cldw?.Replace("'", "''")}', '{clgg?.Replace("'", "''")}', '{lb.Replace("'", "''")}', {cldj},{bhscldj}, {maxIdx}) ");
                     }
@@ -313,7 +313,7 @@ UPDATE BCP_XXJB
                     {
                         if (item.IDX == 0)
                         {
-                            item.IDX = con.XXjMaterialData.SelectMaxIdx().IDX + 1;
+                            item.IDX = (con.XXjMaterialData.SelectMaxIdx()?.IDX ?? 0) + 1;
                         }
 
                         var queryString = @"Insert into XXJB (ID,CLBH,MC,DW,GG,LB,CLDJ,BHSCLDJ,JGM,IDX) values (@ID, @CLBH, @MC, @DW, @GG, @LB, @CLDJ, @BHSCLDJ, @JGM, @IDX)";
@@ -348,7 +348,7 @@ UPDATE BCP_XXJB
                         {
                             if (item.IDX == 0)
                             {
-                                item.IDX = con.XXjMaterialData.SelectMaxIdx().IDX + 1;
+                                item.IDX = (con.XXjMaterialData.SelectMaxIdx()?.IDX ?? 0) + 1;
                             }
 
                             var queryString = @"Insert into XXJB (CLBH,MC,DW,GG,LB,CLDJ,BHSCLDJ,JGM,IDX,CLBH_Length,Idx_Length) values (@CLBH, @MC, @DW, @GG, @LB, @CLDJ, @BHSCLDJ, @JGM, @IDX,@CLBH_Length,@Idx_Length)";
