@@ -91,7 +91,7 @@ namespace RaldaZa.QD2013.DataCenter.DataCache
         {
             get
             {
-                return ClientManager.DataCenterCache.JxOf12;
+                return ClientManager.DataCenterCache.RcjOf12;
             }
         }
         #region 标准清单模板缓存
