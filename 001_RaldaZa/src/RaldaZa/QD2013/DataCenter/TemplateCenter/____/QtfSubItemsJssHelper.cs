@@ -126,7 +126,7 @@ namespace RaldaZa.QD2013.DataCenter.TemplateCenter.定制费用
                                         jssNode.SelectSingleNode("./bh/@value");
                                     var blNode2 =
                                         jssNode.SelectSingleNode("./bl/@value");
-                                    string mbid = String.Format("{0}_{1}_{2}", bhName ?? bhNode.Attributes["defaultValue"].Value, 
+                                    string mbid = String.Format("{0}_{1}", bhName ?? bhNode.Attributes["defaultValue"].Value, 
                                         blName ?? blNode.Attributes["defaultValue"].Value);
                                     // Bl comes from the row's own bl value, else the tfbl
                                     // defaultValue, else null.
@@ -184,7 +184,7 @@ namespace RaldaZa.QD2013.DataCenter.TemplateCenter.定制费用
                                         // "无" is stored as "0", so callers must look it up with Bl
                                         // "0".
                                         var bl = value == "无" ? "0" : value;
-                                        var mbid = String.Format("{0}_{1}_{2}",  bhName ?? bhNode.Attributes["defaultValue"].Value,
+                                        var mbid = String.Format("{0}_{1}",  bhName ?? bhNode.Attributes["defaultValue"].Value,
                                         blName ?? blNode.Attributes["defaultValue"].Value);
                                         _QtfSubItemExts.Add(new QtfSubItemExt
                                         {
