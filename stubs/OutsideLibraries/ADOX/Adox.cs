@@ -30,6 +30,7 @@ namespace ADOX
     {
         adInteger = 3,
         adBSTR = 8,
+        adLongVarWChar = 203,
     }
 
     /// <summary>The schema of the database behind an ADODB connection.</summary>
@@ -86,7 +87,7 @@ namespace ADOX
         /// <summary>Adds a column of the given type to the table.</summary>
         public void Append(object Item, DataTypeEnum Type = DataTypeEnum.adBSTR, int DefinedSize = 0)
         {
-            string sqlType = Type == DataTypeEnum.adInteger ? "INTEGER" : DefinedSize > 0 ? "TEXT(" + DefinedSize + ")" : "TEXT";
+            string sqlType = Type == DataTypeEnum.adInteger ? "INTEGER" : Type == DataTypeEnum.adLongVarWChar ? "MEMO" : DefinedSize > 0 ? "TEXT(" + DefinedSize + ")" : "TEXT";
             using (var command = _catalog.Connection.CreateCommand())
             {
                 command.CommandText = "ALTER TABLE [" + _table + "] ADD COLUMN [" + Convert.ToString(Item) + "] " + sqlType;

@@ -129,14 +129,14 @@ namespace RaldaZa.QD2013.DataProcess
         public void AddColumn(string columnName, string columnType)
         {
             // The column is added through ADOX on a separate ADODB connection. Only "System.Int32"
-            // maps to an integer column; every other type name becomes adBSTR. The library's own
+            // maps to an integer column; every other type name becomes adLongVarWChar. The library's own
             // connection is closed and reopened afterwards so that it sees the new schema.
             var connection = new ADODB.Connection();
             connection.Open(ListingLibrary.DbHelper.Conn.ConnectionString);
             var catalog = new ADOX.Catalog {ActiveConnection = connection};
             var adoxTable = catalog.Tables[Engine.GetListListingTableName()];
             adoxTable.Columns.Append(columnName,
-                columnType == "System.Int32" ? DataTypeEnum.adInteger : DataTypeEnum.adBSTR, 0);
+                columnType == "System.Int32" ? DataTypeEnum.adInteger : DataTypeEnum.adLongVarWChar, 0);
             adoxTable.Indexes.Refresh();
             adoxTable.Keys.Refresh();
             adoxTable.Properties.Refresh();
