@@ -128,6 +128,39 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
+        public void IndexAnalysis_SchemePanelApplyBeforeAnyCellIsChosen_LeavesTheSheetAsItIs()
+        {
+            DocumentWorkspace workspace = ProjectCalculationTests.NewProjectWithItems(out GcCatalog unit);
+            AppWorkspace app = Global.AppWorkspace;
+            try
+            {
+                ProjectCalculationTests.Item(unit, "010101001001", 10, 2, "人工", 0.5, 100.0, "材料", 0.25, 400.0, "机械", 0.1, 800.0);
+                app.DataProvider.DoCalcDocumentEx(workspace.Document);
+
+                List<string> before = null, after = null;
+                System.Exception thrown = null;
+                MainMenu.Invoke(app, "工程.指标分析", form =>
+                {
+                    Application.DoEvents();
+                    before = SheetRows(form, 6);
+                    // 应用 of the scheme panel (计算方案) clicked while no cell has been handed to it. Under Mono the
+                    // modal analysis window leaves its embedded panel disabled, so the click is raised as the button does.
+                    var apply = (Button)form.Controls.Find("btnApply", true).Single();
+                    thrown = Record.Exception(() => typeof(Button).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                        .Invoke(apply, new object[] { System.EventArgs.Empty }));
+                    after = SheetRows(form, 6);
+                    form.Close();
+                });
+                Assert.Null(thrown);
+                Assert.Equal(before, after);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+
+        [Fact]
         public void IndexAnalysis_InsertProjectData_ShowsTheProjectsBillItemsWithTheirAmountsInTheDetailWindow()
         {
             DocumentWorkspace workspace = ProjectCalculationTests.NewProjectWithItems(out GcCatalog unit);
