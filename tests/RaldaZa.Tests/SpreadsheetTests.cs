@@ -98,6 +98,29 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
+        public void ExcelView_WithTwoSheets_ShowsTheSpreadsheetInTheSelectedTabsPanel()
+        {
+            var path = Path.Combine(_folder, "two.xlsx");
+            WriteBill(new XSSFWorkbook(), path);
+
+            var type = typeof(ExcelFaConfigHelper).Assembly.GetType("RaldaZa.ImportExcelHelpersV2.FrmExcelView");
+            const BindingFlags all = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
+            Func<object, string, object> field = (o, name) => type.GetField(name, all).GetValue(o);
+            using (var form = (System.Windows.Forms.Form)Activator.CreateInstance(type, all, null, new object[] { null, false, null, path, false, true, "分部分项" }, null))
+            {
+                var panels = (List<System.Windows.Forms.Panel>)field(form, "_contentPanels");
+                var spreadsheet = (System.Windows.Forms.Control)field(form, "spreadsheetControl1");
+                Assert.Equal(2, panels.Count);
+                // The first tab is selected, so its panel holds the one spreadsheet control.
+                Assert.Same(panels[0], spreadsheet.Parent);
+
+                var tabs = (List<System.Windows.Forms.Button>)field(form, "_tabButtons");
+                type.GetMethod("TabButton_Click", all).Invoke(form, new object[] { tabs[1], EventArgs.Empty });
+                Assert.Same(panels[1], spreadsheet.Parent);
+            }
+        }
+
+        [Fact]
         public void ImportHelpers_ReadCellsOfAWorkbookWrittenByNpoi()
         {
             var path = Path.Combine(_folder, "bill.xlsx");
