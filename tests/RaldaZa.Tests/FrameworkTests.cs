@@ -118,6 +118,18 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
+        public void Qd08FileType_ReadsAUtf8File()
+        {
+            const string xml = "<?xml version=\"1.0\" encoding=\"utf-8\"?><gc><info><gclx><dwgc><qdxm><qd><bm>010101001</bm><mc>挖土方</mc><sl>12.5</sl>"
+                + "</qd></qdxm></dwgc></gclx></info></gc>";
+            var gc = new RaldaZa.Framework.GcFindEngine.Qd08FileType().Load(new MemoryStream(Encoding.UTF8.GetBytes(xml)));
+
+            var qd = Assert.Single(gc.QdItems);
+            Assert.Equal("010101001", qd.Bm);
+            Assert.Equal(12.5, qd.Sl);
+        }
+
+        [Fact]
         public void ReadProgressStream_ReportsEachNewPercentOnce()
         {
             var percents = new List<int>();
@@ -274,6 +286,21 @@ namespace RaldaZa.Tests
             Assert.Equal(PriceKind.Unit, RaldaZa.Framework.Extension.StringExtension.EnumDescParse("综合单价", PriceKind.Total));
             Assert.Equal(PriceKind.Total, RaldaZa.Framework.Extension.StringExtension.EnumDescParse("Total", PriceKind.Unit));
             Assert.Equal(PriceKind.Total, RaldaZa.Framework.Extension.StringExtension.EnumDescParse("未知", PriceKind.Total));
+        }
+
+        [Fact]
+        public void StringExtension_ComparesVersionsByTheirFirstDifferentPart()
+        {
+            Assert.Equal(1, "1.0.0".CompareVerStr("0.9.9"));
+            Assert.Equal(1, "16.3".CompareVerStr("16.2.5"));
+            Assert.Equal(-1, "16.2".CompareVerStr("16.2.5"));
+        }
+
+        [Fact]
+        public void StringExtension_CompressZlib_IsReadBackByDecompressZlib()
+        {
+            var packed = "综合单价 12.50".CompressZlib();
+            Assert.Equal("综合单价 12.50", packed.DecompressZlib());
         }
 
         [Fact]
