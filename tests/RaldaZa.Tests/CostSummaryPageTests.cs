@@ -172,6 +172,29 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
+        public void ServiceFeeTemplate_ItsNoticeCancelled_PutsBackTheChoiceBefore()
+        {
+            OnThePage((page, fxgc, workspace) =>
+            {
+                object before = page.FymbItems.SelectedItem;
+                // The list opened, as the user opens it to choose.
+                typeof(ToolStripComboBox).GetMethod("OnDropDown", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(page.FymbItems, new object[] { System.EventArgs.Empty });
+                try
+                {
+                    DialogJobsTests.RunAnswered<FrmMsgLable2>(() => page.FymbItems.SelectedItem = "服务等相关费用",
+                        notice => ((Button)notice.Controls.Find("btnCancel", true).Single()).PerformClick());
+
+                    Assert.Equal(before, page.FymbItems.SelectedItem);
+                }
+                finally
+                {
+                    page.FymbItems.SelectedItem = "一般计税模板";
+                }
+            });
+        }
+
+        [Fact]
         public void FeeBase_EditedInTheVariablePanel_BecomesTheRowsBase_AndTheRowIsWorkedOutAgain()
         {
             OnThePage((page, fxgc, workspace) =>
