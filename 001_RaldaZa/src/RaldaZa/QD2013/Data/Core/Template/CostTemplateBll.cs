@@ -396,20 +396,29 @@ namespace RaldaZa.QD2013.Data.Core.Template
             else
             {
                 //增加同级的类别
-                XmlNode newNode=xmlDoc.CreateElement("E");
-                ((XmlElement)newNode).SetAttribute("ID", CreateCostAttributeId());
-                XmlElement ele1 = xmlDoc.CreateElement("E1");
-                string R = CreateRandomName(3);
-                ((XmlElement)newNode).SetAttribute("B", R);
-                ele1.InnerText = insertFlag = "&lt;新类别R" + R + "&gt;";
-                newNode.AppendChild(ele1);
-
-                parentNode.InsertAfter(newNode, firstTypeNode);
-                
+                insertFlag = InsertTypeAfter(parentNode, firstTypeNode);
             }            
 
             Save();
 
+            return insertFlag;
+        }
+
+        /// <summary>
+        /// Adds a new category E with its E1 under parentNode, right after firstTypeNode, and
+        /// returns its text. The caller saves.
+        /// </summary>
+        private string InsertTypeAfter(XmlNode parentNode, XmlNode firstTypeNode)
+        {
+            XmlNode newNode=xmlDoc.CreateElement("E");
+            ((XmlElement)newNode).SetAttribute("ID", CreateCostAttributeId());
+            XmlElement ele1 = xmlDoc.CreateElement("E1");
+            string R = CreateRandomName(3);
+            ((XmlElement)newNode).SetAttribute("B", R);
+            string insertFlag = ele1.InnerText = "&lt;新类别R" + R + "&gt;";
+            newNode.AppendChild(ele1);
+
+            parentNode.InsertAfter(newNode, firstTypeNode);
             return insertFlag;
         }
 
@@ -1050,16 +1059,7 @@ namespace RaldaZa.QD2013.Data.Core.Template
             {
                 // Otherwise a new E is added under the node found by parentId, right after its
                 // first E, and saved.
-                XmlNode newNode = xmlDoc.CreateElement("E");
-                ((XmlElement)newNode).SetAttribute("ID", CreateCostAttributeId());
-                XmlElement ele1 = xmlDoc.CreateElement("E1");
-                string R = CreateRandomName(3);
-                ((XmlElement)newNode).SetAttribute("B", R);
-                ele1.InnerText = insertFlag = "&lt;新类别R" + R + "&gt;";
-                newNode.AppendChild(ele1);
-
-                parentNode.InsertAfter(newNode, firstTypeNode);
-
+                insertFlag = InsertTypeAfter(parentNode, firstTypeNode);
                 Save();
                 return insertFlag;
             }
