@@ -49,7 +49,7 @@ namespace RaldaZa.QD2013.DataProcess
             {
                 // Built from a fresh default-constructed instance, so the specialty passed to a
                 // constructor has no say in which libraries this engine loads. Setting ApplyJxzx
-                // puts the field back to null, so this branch runs again on the next access.
+                // rebuilds the engine from the instance that holds the new value.
                 if (_rationDataEngine == null)
                 {
                     var rationDataLibraryList = new RationNavigationManager().GetRationLibraryList();
@@ -144,11 +144,11 @@ namespace RaldaZa.QD2013.DataProcess
 
             set
             {
-                // Clearing the cached engine forces the library list to be rebuilt on the next
-                // RationEngine access. The engine is static, so this affects every instance, not
+                // Rebuilding the cached engine loads the library list with this instance's
+                // ApplyJxzx value. The engine is static, so this affects every instance, not
                 // just this one.
                 _applyJxzx = value;
-                _rationDataEngine = null;
+                _rationDataEngine = new RationDataEngine(GetRationLibraryList());
             }
         }
 
@@ -721,9 +721,9 @@ namespace RaldaZa.QD2013.DataProcess
         /// <param name="materialDatas"></param>
         private void GetRationDetail(string rationId, IList<IMaterialData> materialDatas)
         {
-            // Appends without clearing, unlike GetMaterialPart. Only a returned object that is
-            // also a DataTable yields rows. Any other reader leaves the list as it was.
-            DataTable dt = GetRationDetailData(rationId) as DataTable;
+            // Appends without clearing, unlike GetMaterialPart. The returned reader is loaded
+            // into a table. A null reader leaves the list as it was.
+            DataTable dt = ReaderToTable(GetRationDetailData(rationId));
             if (dt != null && dt.Rows.Count > 0)
             {
                 foreach (DataRow dr in dt.Rows)
@@ -750,6 +750,18 @@ namespace RaldaZa.QD2013.DataProcess
                     });
                 }
             }
+        }
+
+        private static DataTable ReaderToTable(IDataReader reader)
+        {
+            if (reader == null)
+                return null;
+            var table = new DataTable();
+            using (reader)
+            {
+                table.Load(reader);
+            }
+            return table;
         }
 
         /// <summary>
@@ -794,9 +806,9 @@ namespace RaldaZa.QD2013.DataProcess
         /// <param name="operate"></param>
         private void GetYzgjDataDetail(string rationId, IList<IRationData> rationDatas, RationNavigationManager operate)
         {
-            // Same DataTable rule as GetRationDetail: only a returned object that is also a
-            // DataTable produces entries.
-            DataTable dt = GetRationDetailData(rationId) as DataTable;
+            // Same rule as GetRationDetail: the returned reader is loaded into a table, and a
+            // null reader produces no entries.
+            DataTable dt = ReaderToTable(GetRationDetailData(rationId));
             if (dt != null && dt.Rows.Count > 0)
             {
                 foreach (DataRow dr in dt.Rows)
@@ -1305,9 +1317,10 @@ namespace RaldaZa.QD2013.DataProcess
                     //非建筑专业
                     parentId = -1;
                     // SortId is one more than the largest sort number the engine reports for the
-                    // top level. GCLB_ID ends with that largest value, not the new SortId. For
-                    // example, a maximum of 7 gives an id ending "-7" and a SortId of 8.
-                    _sort = GetMaxSortId(parentId);
+                    // top level, plus the item's position in the list. GCLB_ID ends with that value
+                    // less one, not the new SortId. For example, a maximum of 7 gives the first
+                    // item an id ending "-7" and a SortId of 8.
+                    _sort = GetMaxSortId(parentId) + i;
                     cItem.GCLB_ID = uId + parentId + "-" + _sort;
                     cItem.SortId = _sort + 1;
                     cItem.PropertyId = uId;
@@ -1317,7 +1330,7 @@ namespace RaldaZa.QD2013.DataProcess
                 else
                 {
                     parentId = -1;
-                    _sort = GetMaxSortId(parentId);
+                    _sort = GetMaxSortId(parentId) + i;
                     cItem.GCLB_ID = uId + parentId + "-" + _sort;
                     cItem.SortId = _sort + 1;
                     cItem.PropertyId = uId;
