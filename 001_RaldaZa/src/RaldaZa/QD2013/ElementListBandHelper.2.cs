@@ -73,15 +73,23 @@ namespace RaldaZa.QD2013
             // RowHeight to itself and toggling Expanded off and on are done for their side effects
             // on the control; the stored values end unchanged. The toggles raise AfterCollapse and
             // AfterExpand when those handlers are subscribed.
-            _treeList.NodesIteratorCspsCxjc(n =>
+            this.LockTreeBuilder();
+            try
             {
-                _treeList.RowHeight = _treeList.RowHeight;
-                if (n.Expanded)
+                _treeList.NodesIteratorCspsCxjc(n =>
                 {
-                    n.Expanded = false;
-                    n.Expanded = true;
-                }
-            });
+                    _treeList.RowHeight = _treeList.RowHeight;
+                    if (n.Expanded)
+                    {
+                        n.Expanded = false;
+                        n.Expanded = true;
+                    }
+                });
+            }
+            finally
+            {
+                this.UnLockTreeBuilder();
+            }
         }
 
         /// <summary>
