@@ -95,14 +95,14 @@ namespace RaldaZa.QD2013.Excel.Core
                 var firstCell = row.FirstOrDefault(a => a.ColumnIndex == 0);
                 if (firstCell != null)
                 {
-                    var code = firstCell.StringCellValue;
+                    var code = firstCell.CellType == CellType.Numeric ? firstCell.NumericCellValue.ToString() : firstCell.StringCellValue;
                     if (code.StartsWith(SheetHelper.CatalogIdent))
                     {
                         var cdata = new CDataRow();
                         cdata.objectItem = row;
                         cdata.Ident = code;
                         cdata.Ident2 = GetRowIdent(i); ;
-                        cdata.AddValue("Name", GetCellValue(i, 1).ToString());
+                        cdata.AddValue("Name", GetCellValue(i, 1) + string.Empty);
 
                         return cdata;
                     }
@@ -501,7 +501,7 @@ namespace RaldaZa.QD2013.Excel.Core
                         var cell = row.GetCell(0);
                         if (cell != null)
                         {
-                            this._exStates[i] = new RowExState { Ident = cell.StringCellValue, Ident2 = null, Selected = false };
+                            this._exStates[i] = new RowExState { Ident = cell.CellType == CellType.Numeric ? cell.NumericCellValue.ToString() : cell.StringCellValue, Ident2 = null, Selected = false };
                         }
                     }
                 }
@@ -560,8 +560,8 @@ namespace RaldaZa.QD2013.Excel.Core
                     act(jrow.RowNum, c.ColumnIndex);
                 });
 
-                // The header count stores this row index, so the example above leaves 3.
-                this._HeaderRowCount = maxHRowCount;
+                // The header count runs from the configured start to this row, so the example above leaves 2.
+                this._HeaderRowCount = maxHRowCount - _excelFaConfig.HeaderStartRow + 1;
             }
         }
         /// <summary>
@@ -673,7 +673,7 @@ namespace RaldaZa.QD2013.Excel.Core
                         }
                     }
 
-                    if (firstRow == lastRow)
+                    if (firstRow == lastRow && entity.MatchCols.All(m => m.Col != header.Key))
                     {
                         var rowss = _sheet.GetRow(firstRow);
                         if (rowss != null)
@@ -689,7 +689,7 @@ namespace RaldaZa.QD2013.Excel.Core
                                 entity.MatchCols.Add(item);
                             }
 
-                            break;
+                            continue;
                         }
                     }
                 }
@@ -825,6 +825,8 @@ namespace RaldaZa.QD2013.Excel.Core
                 var data = new CDataRow();
                 int rIdent = kp.Key;
                 var oRow = _sheet.GetRow(rIdent);
+                if (oRow == null)
+                    continue;
                 data.objectItem = oRow;
 
                 // Cells are handled in column order, which matters because Code only appends to an
@@ -872,7 +874,7 @@ namespace RaldaZa.QD2013.Excel.Core
                                 if (rows.Length == 1)
                                 {
                                     int r = int.Parse(rows[0]);
-                                    if (r > 0)
+                                    if (r > 0 && _exStates.ContainsKey(r))
                                     {
                                         _exStates[r].Ident = "判断符单";
                                     }
@@ -885,7 +887,8 @@ namespace RaldaZa.QD2013.Excel.Core
                                     {
                                         for (int i = row_1; i <= row_2; i++)
                                         {
-                                            _exStates[i].Ident = "判断符单";
+                                            if (_exStates.ContainsKey(i))
+                                                _exStates[i].Ident = "判断符单";
                                         }
                                     }
                                 }
