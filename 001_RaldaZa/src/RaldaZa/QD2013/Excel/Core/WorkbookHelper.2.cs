@@ -2,7 +2,7 @@ using NPOI.SS.UserModel;
 
 namespace RaldaZa.QD2013.Excel.Core
 {
-    public class WorkbookHelper
+    public partial class WorkbookHelper
     {
         /// <summary>
         /// Wraps one NPOI workbook.

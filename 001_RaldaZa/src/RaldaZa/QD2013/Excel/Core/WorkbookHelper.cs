@@ -10,7 +10,7 @@ namespace RaldaZa.QD2013.Excel.Core
     /// <summary>
     /// 工作簿帮助类
     /// </summary>
-    public class WorkbookHelper
+    public partial class WorkbookHelper
     {
         /// <summary>
         /// 工作簿对象
