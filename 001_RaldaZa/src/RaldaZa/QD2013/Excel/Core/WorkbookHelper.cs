@@ -36,19 +36,19 @@ namespace RaldaZa.QD2013.Excel.Core
         /// <param name="filename"></param>
         public void LoadFile(string filename)
         {
-            // A missing file, or an extension other than exactly ".xls" or ".xlsx", leaves
-            // Workbook as it was, which is null on a new instance. The comparison is
-            // case-sensitive, so ".XLSX" is not accepted.
+            // A missing file, or an extension other than ".xls" or ".xlsx", leaves
+            // Workbook as it was, which is null on a new instance. The comparison
+            // ignores case, so ".XLSX" is accepted.
             if (File.Exists(filename))
             {
                 var ext = Path.GetExtension(filename);
-                if (string.Equals(".xls", ext))
+                if (string.Equals(".xls", ext, StringComparison.OrdinalIgnoreCase))
                 {
                     // The file is opened read-only and shared for reading, so other readers may
                     // open it at the same time.
                     Workbook = new HSSFWorkbook(File.Open(filename, FileMode.Open, FileAccess.Read, FileShare.Read), false);
                 }
-                else if (string.Equals(".xlsx", ext))
+                else if (string.Equals(".xlsx", ext, StringComparison.OrdinalIgnoreCase))
                 {
                     Workbook = new XSSFWorkbook(File.Open(filename, FileMode.Open, FileAccess.Read, FileShare.Read));
                 }
