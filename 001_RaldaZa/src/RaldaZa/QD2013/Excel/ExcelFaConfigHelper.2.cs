@@ -7,7 +7,7 @@ namespace RaldaZa.QD2013.Excel
     /// <summary>
     /// Spreadsheet import settings keyed by name, for both match rules and options.
     /// </summary>
-    public class ExcelFaConfigHelper : XmlConfigHelper<FaItem>
+    public partial class ExcelFaConfigHelper : XmlConfigHelper<FaItem>
     {
         private Dictionary<string, IdentItem> identItems;
         private Dictionary<string, OptionItem> optionItems;
