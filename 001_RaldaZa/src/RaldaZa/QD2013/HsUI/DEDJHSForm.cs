@@ -30,6 +30,7 @@ namespace RaldaZa.QD2013.HsUI
         private RationNavigationManager _rationNavigationManager = null;
         private RationNavigationManager _CustomrationNavigationManager = null;
         private XmItem _preXm;
+        private bool _rdoChanging = false;
         private Panel ultraPanel1;
         private Panel ultraPanel4;
         private Panel ultraPanel3;
@@ -386,8 +387,9 @@ namespace RaldaZa.QD2013.HsUI
              if (sender is RadioButton)
              {
                  RadioButton rdo = sender as RadioButton;
-                 if (rdo.Checked)
+                 if (rdo.Checked && !_rdoChanging)
                  {
+                     _rdoChanging = true;
                      rdoRGJJX.Checked = false;
                      rdoRG.Checked = false;
                      rdoJX.Checked = false;
@@ -408,6 +410,7 @@ namespace RaldaZa.QD2013.HsUI
                          Dex = null;
                          XgDeDj = null;
                      }
+                     _rdoChanging = false;
                  }
              }
                       
