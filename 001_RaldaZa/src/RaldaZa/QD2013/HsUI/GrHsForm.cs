@@ -179,7 +179,7 @@ namespace RaldaZa.QD2013.HsUI
                     };
                     if (INDEX % 2 == 1)
                     {
-                        if (INDEX != 1)
+                        if (INDEX >= 1)
                         {
                             currenth = currenth + 60;
                         }
@@ -579,10 +579,10 @@ namespace RaldaZa.QD2013.HsUI
         /// <summary>
         /// Copies each row's ticked state into _rationDict, then re-adds the ticked children of the
         /// first bill item through AddSysRoot inside a performance scope. Does nothing while
-        /// _lockRationlist is above zero. _rationList must already be bound by BindRationList.
+        /// _lockRationlist is above zero. _rationList is bound by BindRationList when still null.
         /// </summary>
         public void BindRationCheckedState() {
-            if (_lockRationlist > 0) {
+            if (_lockRationlist > 0 || this._rationDict == null) {
                 return;
             }
             var drows = this.lstRations.Items;
@@ -605,6 +605,9 @@ namespace RaldaZa.QD2013.HsUI
             };
             // A memento of every ticked item is serialized before AddSysRoot runs and restored
             // after it, so those items keep their pre-call state.
+            if (this._rationList == null) {
+                this.BindRationList();
+            }
             var query2 = from p in this._rationList select this._workspace.CurrentWsMemento.Create(p) ;
             byte[] data = HistoryMemento.SaveToByte(query2);
             array2[1].SetMethodValue("AddSysRoot", new object[]
@@ -684,13 +687,14 @@ namespace RaldaZa.QD2013.HsUI
                 return;
             }
             try {
+                this.BindRationList();
                 using (this._selector.WaitForm())
                     foreach (XmItem p in xmItems) {
                         // Each item works on its own copy, so analysis of one item does not alter
                         // _hsGroup.
                         CgHsGroup cgHsGroup = new CgHsGroup();
                         cgHsGroup.Copy(this._hsGroup);
-                        if (this._hsGroup.CommitCnsItem(p, _rationList)) {
+                        if (cgHsGroup.CommitCnsItem(p, _rationList)) {
                             cgHsGroup.Analysis(p);
                         } else {
                             cgHsGroup.CommitCg0Document(p);
