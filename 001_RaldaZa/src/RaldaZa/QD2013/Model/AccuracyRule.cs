@@ -150,6 +150,7 @@ namespace RaldaZa.QD2013.Model
         public void ResetAche()
         {
             _loadAche = false;
+            _acheRules = null;
             // The reset recurses so that nested caches are rebuilt too.
             foreach (var item in AccuracyRules)
             {
