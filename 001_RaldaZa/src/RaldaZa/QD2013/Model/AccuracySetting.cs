@@ -64,6 +64,7 @@ namespace RaldaZa.QD2013.Model
         {
             // Resets this setting's group cache and every group's own caches.
             _loadAche = false;
+            _acheGroups = null;
             foreach (var item in AccuracyGroups)
             {
                 item.ResetAche();
@@ -296,6 +297,7 @@ namespace RaldaZa.QD2013.Model
                         if (setting != null)
                         {
                             Clear();
+                            ResetAche();
 
                             foreach (var item in setting.AccuracyGroups)
                             {
