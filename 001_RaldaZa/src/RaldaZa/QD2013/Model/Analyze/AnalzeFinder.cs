@@ -64,7 +64,7 @@ namespace RaldaZa.QD2013.Model.Analyze
             // A missing field and a null value both reach ToInt as an empty string, so they
             // convert the same way.
             if (value == null) value = string.Empty;
-            return value.ToInt();
+            return ParseAsDouble(value);
         }
 
         /// <summary>
@@ -79,10 +79,16 @@ namespace RaldaZa.QD2013.Model.Analyze
             {
                 // A null value gives 0. value is left unchanged when the field is missing. iszb is
                 // not passed on, so false applies.
-                value = dvalue == null ? 0 : dvalue.ToInt();                
+                value = dvalue == null ? 0 : ParseAsDouble(dvalue);                
                 return true;
             }
             return false;
+        }
+
+        private static double ParseAsDouble(object value)
+        {
+            double d;
+            return double.TryParse(value.ToString(), out d) ? d : value.ToInt();
         }
         #endregion
 
