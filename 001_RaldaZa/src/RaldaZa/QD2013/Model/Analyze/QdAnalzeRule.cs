@@ -203,6 +203,7 @@ namespace RaldaZa.QD2013.Model.Analyze
         //统计
         private void DoTotal()
         {
+            _result = new QdAnalzeItemResult();
             if (IsEmpty()) return;
             //是否计算金额，可以是「费用金额」
             if (IsZbjs)
@@ -245,9 +246,8 @@ namespace RaldaZa.QD2013.Model.Analyze
                     // here.
                     if (!IsZbjs)
                         _result.Je += je;
-                    // Sl and ZBTZXSSl are added onto the current result, and only Clear resets it.
-                    // With two elements of quantity 3 and 5, one call gives 8 and a second call
-                    // without Clear gives 16.
+                    // Sl and ZBTZXSSl are added onto the result, which is reset at the start of
+                    // each total. With two elements of quantity 3 and 5, every call gives 8.
                     _result.Sl += sl;
                     _result.ZBTZXSSl += zbtz;
                 }
