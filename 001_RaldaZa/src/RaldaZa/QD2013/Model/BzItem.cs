@@ -82,13 +82,14 @@ namespace RaldaZa.QD2013.Model
             if (string.IsNullOrWhiteSpace(Expression))
                 return defalut;
 
+            var expression = Expression;
             foreach (var kv in gcKeyValues)
             {
-                // Keys are replaced in the order gcKeyValues yields them and the result is stored
-                // back in Expression, so a later key can also match text inserted by an earlier
+                // Keys are replaced in the order gcKeyValues yields them and the result is kept
+                // in a local copy, so a later key can also match text inserted by an earlier
                 // value.
-                if (Expression.Contains(kv.Key))
-                    Expression = Expression.Replace(kv.Key, kv.Value);
+                if (expression.Contains(kv.Key))
+                    expression = expression.Replace(kv.Key, kv.Value);
             }
 
             return false;
