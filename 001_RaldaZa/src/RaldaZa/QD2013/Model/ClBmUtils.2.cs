@@ -32,7 +32,7 @@ namespace RaldaZa.QD2013.Model
         {
             get
             {
-                return _fjClbmHelper;
+                return _fjClbm2BmHelper;
             }
         }
         private static ClBmCodeHelper _BmHelper;
