@@ -456,12 +456,12 @@ namespace RaldaZa.QD2013.Model
                 throw new InvalidOperationException("错误的材料编号" + bh);
             }
 
-            var clflag = bh.Substring(0, 2);
+            var clflag = bh.Substring(0, 4);
 
             var flx = "2001,4001,3001,3002";
-            // Contains is a substring test on the whole list text, not a comparison with its
-            // comma-separated items. A match takes a 9-character head, otherwise the head is 8.
-            if (!flx.Contains(clflag))
+            // The four-character prefix is compared with each comma-separated item of the list.
+            // A match takes a 9-character head, otherwise the head is 8.
+            if (Array.IndexOf(flx.Split(','), clflag) < 0)
             {
                 clbh = bh.Substring(0, 8);
             }
