@@ -423,8 +423,8 @@ namespace RaldaZa.QD2013.Model
                 return false;
 
             //限定匹配类型
-            if (hsLb.ClType == ClType.all && this.Lb2.IsIn(new object[] { ClType.基材, ClType.辅材, ClType.统供 }))
-                return false;
+            if (hsLb.ClType == ClType.all)
+                return !this.Lb2.IsIn(new object[] { ClType.基材, ClType.辅材, ClType.统供 });
             else if (hsLb.ClType == ClType.nogc)
             {
                 // nogc accepts every category except unified supply, whatever HhLb holds.
