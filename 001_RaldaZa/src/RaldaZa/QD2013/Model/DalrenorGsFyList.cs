@@ -107,6 +107,7 @@ namespace RaldaZa.QD2013.Model
         {
             // First pass: an old row whose GCBH matches no GcCatalog BH is skipped. OfType ignores
             // catalog entries of any other type.
+            var newFyItems = new List<DalrenorGsFyItem>();
             foreach (DalrenorGsFyItem oldFyItem in dalrenorGsFyItems)
             {
                 var wt = new DalrenorGsFyItem();
@@ -214,14 +215,15 @@ namespace RaldaZa.QD2013.Model
 
                     // Only rows that meet the conditions in CalcTjFy are changed.
                     CalcTjFy(wt);
+                    newFyItems.Add(wt);
 
                 }
             }
 
 
 
-            // Second pass: dalrenorGsFyItems must be a different list from this one. Otherwise this
-            // Clear empties the source before it is read below.
+            // Second pass: the rows rebuilt above are added back in catalog order after this
+            // Clear.
             base.Clear();
 
             // Stays true for the whole rebuild and is set back to false only after the last Add.
@@ -261,7 +263,7 @@ namespace RaldaZa.QD2013.Model
                 {
                     filter = p => p.GCBH == gc.Bh && p.FYXMMC == gzCalcName;
                 }
-                List<DalrenorGsFyItem> fyItems = dalrenorGsFyItems.Where(filter).ToList();
+                List<DalrenorGsFyItem> fyItems = newFyItems.Where(filter).ToList();
 
                 // A catalog with no rows uses no index, so PIdx values stay contiguous in catalog
                 // order.
