@@ -630,6 +630,12 @@ namespace RaldaZa.QD2013.Model
                 return false;
             }
             var fy1 = this.GetFirstFy();
+            if (fy1 == null)
+            {
+                this.Calced = false;
+                CJFormInit.ShowError("未找到第一部份费用项目,系统无法执行!");
+                return false;
+            }
             fy1.CalcBhszje();
             // A blank unit is published as "元".
             var zbslDW = this.FirstZBDW;
