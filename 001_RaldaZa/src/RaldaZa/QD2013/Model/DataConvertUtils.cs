@@ -558,9 +558,9 @@ namespace RaldaZa.QD2013.Model
         public static void Data2DeItem2(XmItem rationData, XmItem xmItem,double gcl)
         {
             xmItem
-            .A("DM", rationData.A("DM"))
-            .A("MC", rationData.A("MC"))
-            .A("DW", rationData.A("DW"))
+            .A("DM", rationData.A("SBBH"))
+            .A("MC", rationData.A("DEMC"))
+            .A("DW", rationData.A("DEDW"))
             .A("GCL", gcl)
             .A("GCLDemos", rationData.A("gclDemos"))
             .A("JE", rationData.A("DEDJ"))
