@@ -167,6 +167,7 @@ namespace RaldaZa.QD2013.Model
             }
 
 
+            bh = GetFormatValue(bh);
             startBh = GetFormatValue(startBh);
             endBh = GetFormatValue(endBh);
             return Comparer<string>.Default.Compare(bh, startBh) >= 0
@@ -275,7 +276,7 @@ namespace RaldaZa.QD2013.Model
                 HeadChecker checker = new HeadChecker();
                 checker.AppendReplace("xiuABC2017", "1");
                 checker.AppendReplace("cs", "2");
-                return new DeInfo(bm.Replace(".", checker.TryReplaceHead(bm)));
+                return new DeInfo(checker.TryReplaceHead(bm.Replace(".", string.Empty)));
                 
             }
 
