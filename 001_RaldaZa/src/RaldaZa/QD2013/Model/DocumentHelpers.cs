@@ -6,7 +6,7 @@ namespace RaldaZa.QD2013.Model
     /// <summary>
     /// Each helper is created on first access and then reused for this document.
     /// </summary>
-    public class DocumentHelpers : IDisposable
+    public partial class DocumentHelpers : IDisposable
     {
         private Document _document;
         private CljgHelper _cljgHelper;
