@@ -218,7 +218,7 @@ namespace RaldaZa.QD2013.Model
 
         private static string GetKey2(IList<string> tzList)
         {
-            if (!tzList.IsAll(p => !string.IsNullOrWhiteSpace(p) && tzList.IndexOf(p) != 2))
+            if (!tzList.IsAll(p => !string.IsNullOrWhiteSpace(p) || tzList.IndexOf(p) == 2))
                 return null;
 
             // Index 3 is read, so the list needs four entries. Example: A, B, X, D gives 1AB9D.
@@ -228,7 +228,7 @@ namespace RaldaZa.QD2013.Model
         private static string GetKey3(IList<string> tzList)
         {
             if (!tzList.IsAll(p => !string.IsNullOrWhiteSpace(p)
-            && tzList.IndexOf(p) != 2 && tzList.IndexOf(p) != 3))
+            || tzList.IndexOf(p) == 2 || tzList.IndexOf(p) == 3))
                 return null;
 
             // Index 4 is read, so the list needs five entries. Example: A, B, C, D, E gives 1A14E.
