@@ -22,14 +22,14 @@ namespace RaldaZa.QD2013.HistoryMementos
         }
 
         /// <summary>
-        /// 按记录的倒序逐个撤销；返回的一组历史按其正序，可整组还原
+        /// 按记录的倒序逐个撤销；返回的一组历史按撤销的次序记下，整组还原时（同样倒序）按原来的次序重做
         /// </summary>
         protected override IHistoryMemento OnUndo()
         {
             var redoList = new List<IMemento>();
             for (int i = _iMementoList.Count - 1; i >= 0; i--)
             {
-                redoList.Insert(0, _iMementoList[i].Undo());
+                redoList.Add(_iMementoList[i].Undo());
             }
             return new ElementHistoryMementoGroup(Name, redoList);
         }

@@ -29,14 +29,18 @@ namespace RaldaZa.QD2013.Model
         }
         public override void UndoIt()
         {
-            // The redo record starts empty, like the properties record.
-            IMemento mem = new ElementDataMemento(_target);
+            // The redo record holds the current data before it is replaced.
+            IMemento mem = GenMemento();
             XsElementFunc.FillElement(_target, _dataStream);
             OnUndoed(mem);
         }
         public override IMemento GenMemento()
         {
-            return new ElementDataMemento(_target);
+            // The record that redoes an undo (BaseMemento.Undo takes it before UndoIt) holds the
+            // current data.
+            ElementDataMemento mem = new ElementDataMemento(_target);
+            mem.Store(_target);
+            return mem;
         }
         public override void FocusToElement(Action<object> focusAction)
         {
