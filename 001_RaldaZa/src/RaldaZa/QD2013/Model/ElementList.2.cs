@@ -250,8 +250,8 @@ namespace RaldaZa.QD2013.Model
         public T InsertItem(int idx, bool insertBefore)
         {
             T t = (idx >= 0 && idx < base.Count) ? this[idx] : default(T);
-            // Here the reference item goes on as the item argument with no new item, so the result
-            // comes from NewItem().
+            // Here the reference item goes on as the item argument, and a new item is created and
+            // inserted beside it.
             return this.InsertItem(t, insertBefore);
         }
 
@@ -277,9 +277,8 @@ namespace RaldaZa.QD2013.Model
         [MethodImpl(MethodImplOptions.NoInlining)]
         public T InsertItem(T item, bool insertBefore)
         {
-            // newitem is null on this path, so the three-argument overload always returns
-            // NewItem() and item plays no part in the result.
-            return this.InsertItem(null, item, insertBefore);
+            // A new item is created and inserted next to item.
+            return this.InsertItem(this.NewItem(), item, insertBefore);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -293,17 +292,17 @@ namespace RaldaZa.QD2013.Model
             }
             else
             {
-                // On an empty list the result is a fresh NewItem, and the given newitem is neither
-                // inserted nor returned.
+                // On an empty list the given newitem becomes the first item.
                 bool flag2 = base.Count == 0;
                 if (flag2)
                 {
-                    result = this.NewItem();
+                    base.Insert(0, newitem);
+                    result = newitem;
                 }
                 else
                 {
                     // The anchor is resolved through the owner when it is an ElementList<T>.
-                    // Otherwise t stays null. Its position is still taken from this list.
+                    // Otherwise curitem itself is the anchor. Its position is still taken from this list.
                     ElementList<T> elementList = this.LogicObj as ElementList<T>;
                     T t = default(T);
                     bool flag3 = curitem == null;
@@ -315,6 +314,7 @@ namespace RaldaZa.QD2013.Model
                     }
                     else
                     {
+                        t = curitem;
                         bool flag4 = elementList != null;
                         if (flag4)
                         {
@@ -365,8 +365,8 @@ namespace RaldaZa.QD2013.Model
             }
             else
             {
-                // string == compares ordinally and case-sensitively.
-                T t = this.Find((T p) => p.Name == name);
+                // Names compare ordinally, ignoring case when ignoreCase is set.
+                T t = this.Find((T p) => string.Equals(p.Name, name, ignoreCase ? StringComparison.OrdinalIgnoreCase : StringComparison.Ordinal));
                 bool flag2 = t != null;
                 if (flag2)
                 {
@@ -413,12 +413,10 @@ namespace RaldaZa.QD2013.Model
                 foreach (Element element in list)
                 {
                     Action<IElementList> action2 = action;
-                    if (action2 != null)
+                    if (action2 != null && element.Childs != null)
                     {
-                        // The null check covers the delegate, not the argument. An element that is
-                        // not an IElementList arrives as null, and the foreach over it throws, so
-                        // every element reached must also be an IElementList.
-                        action2(element as IElementList);
+                        // Each element's child list is walked when it has one.
+                        action2(element.Childs);
                     }
                 }
                 foreach (Element element2 in list)
@@ -461,9 +459,9 @@ namespace RaldaZa.QD2013.Model
                         }
                     }
                     Action<IElementList> action = action2;
-                    if (action != null)
+                    if (action != null && element.Childs != null)
                     {
-                        action(element as IElementList);
+                        action(element.Childs);
                     }
                 }
             };
@@ -531,7 +529,7 @@ namespace RaldaZa.QD2013.Model
                             Element element = enumerator.Current;
                             // In OfList mode an element's children are handled before the element
                             // itself, the reverse of DeptTraversal.
-                            bool flag = element.Childs != null;
+                            bool flag = isRecursion && element.Childs != null;
                             if (flag)
                             {
                                 element.Childs.ForEachElements(func, true);
@@ -571,7 +569,7 @@ namespace RaldaZa.QD2013.Model
                         while (enumerator.MoveNext())
                         {
                             Element element = enumerator.Current;
-                            bool flag = element.Childs != null;
+                            bool flag = isRecursion && element.Childs != null;
                             if (flag)
                             {
                                 element.Childs.ForEachElements(func, true);
@@ -598,9 +596,9 @@ namespace RaldaZa.QD2013.Model
                             func(t);
                         }
                         Action<IElementList> action2 = action;
-                        if (action2 != null)
+                        if (action2 != null && element.Childs != null)
                         {
-                            action2(element as IElementList);
+                            action2(element.Childs);
                         }
                     }
                 };
@@ -614,9 +612,9 @@ namespace RaldaZa.QD2013.Model
                     foreach (Element element in list)
                     {
                         Action<IElementList> action3 = action2;
-                        if (action3 != null)
+                        if (action3 != null && element.Childs != null)
                         {
-                            action3(element as IElementList);
+                            action3(element.Childs);
                         }
                     }
                     foreach (Element element2 in list)
