@@ -43,6 +43,7 @@ namespace RaldaZa.QD2013.Model
 		public override void Store(Element element)
 		{
 			base.Store(element);
+			this._props.Clear();
 			foreach (string text in this._names)
 			{
 				object value = element.GetType().GetProperty(text).GetValue(element, null);
