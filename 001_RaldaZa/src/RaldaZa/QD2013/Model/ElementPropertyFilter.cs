@@ -65,8 +65,8 @@ namespace RaldaZa.QD2013.Model
             return r;
         }
         /// <summary>
-        /// '=' and '^' pass when any listed value is equal. '!' passes as soon as one listed value
-        /// differs, so with "A;B" every non-empty input passes. '%' is not handled here. Empty
+        /// '=' and '^' pass when any listed value is equal. '!' passes only when no listed value
+        /// is equal. '%' is not handled here. Empty
         /// input never passes.
         /// </summary>
         protected bool IsMatchValue(string input)
@@ -81,10 +81,10 @@ namespace RaldaZa.QD2013.Model
                 }
                 else if (_compareMode == '!')
                 {
-                    if (!(string.Compare(input, comparedValue, !_isBhFiled)==0)) return true;
+                    if (string.Compare(input, comparedValue, !_isBhFiled)==0) return false;
                 }
             }
-            return false;
+            return _compareMode == '!';
         }
         /// <summary>
         /// Only '%' mode is handled. The substring test is ordinal and case-sensitive.
@@ -113,7 +113,7 @@ namespace RaldaZa.QD2013.Model
             #endregion
             var input = kvp.Value as string;
             // ParentID is the fallback used by '^' mode.
-            return IsMatchValue(input, element.ParentID);
+            return _compareMode == '%' ? IsMatchContainsValue(input) : IsMatchValue(input, element.ParentID);
         }
         /// <summary>
         /// HL items use the simple filter. Anything else is treated as an XmItem, and its material
@@ -216,6 +216,7 @@ namespace RaldaZa.QD2013.Model
                 {
                     int compareResult=0;
 
+                    if (clhzItem == null) break;
                     var currentValue = clhzItem.GetValueAsString(propery);
                     // Integer fields compare numerically, so "05" equals "5". Once the current
                     // value parses, a non-numeric compared value counts as 0.
