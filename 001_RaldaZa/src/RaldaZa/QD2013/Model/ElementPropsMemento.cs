@@ -31,15 +31,19 @@ namespace RaldaZa.QD2013.Model
         }
         public override void UndoIt()
         {
-            // The redo record is built before the properties are restored. It holds no values
-            // until Store is called on it.
-            IMemento mem = new ElementPropsMemento(_target);
+            // The redo record is built and stored before the properties are restored, so it
+            // holds the current values.
+            IMemento mem = GenMemento();
             XsElementFunc.SetProperties(_target, _propValues);
             OnUndoed(mem);
         }
         public override IMemento GenMemento()
         {
-            return new ElementPropsMemento(_target);
+            // The record that redoes an undo (BaseMemento.Undo takes it before UndoIt) holds the
+            // current values.
+            ElementPropsMemento mem = new ElementPropsMemento(_target);
+            mem.Store(_target);
+            return mem;
         }
 
         public override void FocusToElement(Action<object> focusAction)
