@@ -411,6 +411,8 @@ namespace RaldaZa.QD2013.Model.FileType
 
             pElement.Descendants().ToList().ForEach(u =>
             {
+                // Elements inside a nested material-type grouping are read by the recursive call.
+                if (u.Ancestors().TakeWhile(a => a != pElement).Any(a => a.Name.ToString().ToUpper() == "MATERIALTYPE")) return;
                 // Element names are compared upper-cased, so letter case in the file does not
                 // matter here.
                 switch (u.Name.ToString().ToUpper())
@@ -448,10 +450,10 @@ namespace RaldaZa.QD2013.Model.FileType
                                     switch (x.Attribute(XName.Get("value")).Value)
                                     {
                                         case "主材":
-                                            resource.LeiBie = resource.StringLeiBie = "人工";
+                                            resource.LeiBie = resource.StringLeiBie = "主材";
                                             break;
                                         case "设备":
-                                            resource.LeiBie = resource.StringLeiBie = "辅助材料";
+                                            resource.LeiBie = resource.StringLeiBie = "设备";
                                             break;
                                         default:
                                             resource.LeiBie = resource.StringLeiBie =
