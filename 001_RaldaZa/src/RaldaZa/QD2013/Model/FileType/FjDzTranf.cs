@@ -195,10 +195,10 @@ namespace RaldaZa.QD2013.Model.FileType
                 hlList.Add(hl);
                 if (dehl.Elements().Any(p => p.Name == "DHXM"))
                 {
-                    if (lv > 0)
+                    if (lv >= 0)
                     {
                         var subhlList = new HLList(hl);
-                        Appendhls(dehl.Elements("DHXM"), subhlList, ++lv);
+                        Appendhls(dehl.Elements("DHXM"), subhlList, lv + 1);
                     }
                 }
             }
@@ -260,7 +260,7 @@ namespace RaldaZa.QD2013.Model.FileType
                     xm.Lv = 0;
                     xmList.Add(xm);
                     var subXmList = new XmList(xm);
-                    AppendXms(de.Elements("DHXM"), subXmList, fxgc);
+                    AppendXms(de.Elements("DHXM"), subXmList, fxgc, "DHXM");
                 }
                 else
                 {
@@ -766,11 +766,11 @@ namespace RaldaZa.QD2013.Model.FileType
                                      flItem.FlTypes = FlType.None;
                                  }
 
-                                 // A record is top-level when it has no FLFL children or its
-                                 // parent has none. Otherwise its parent entry is found in
+                                 // A record is top-level when it is one of the given
+                                 // elements. Otherwise its parent entry is found in
                                  // dictionary by the FLBM of the parent, or else of the
                                  // grandparent, and that entry must already be added.
-                                 if ((!fl.Elements().Any(p => p.Name == "FLFL")) || (fl.Parent.Element("FLFL") == null))
+                                 if (elements.Contains(fl))
                                      flItem.ParentId = "0";
                                  else
                                  {
