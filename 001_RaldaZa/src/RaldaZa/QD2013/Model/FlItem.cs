@@ -8,7 +8,7 @@ namespace RaldaZa.QD2013.Model
     /// 预算费率
     /// </summary>
     [Serializable]
-    public class FlItem : FlBaseItem<FlList>
+    public partial class FlItem : FlBaseItem<FlList>
     {
         private bool _isDef;
         /// <summary>
