@@ -37,8 +37,8 @@ namespace RaldaZa.QD2013.Model
 
         public FyDeFyItem GetMatchItem(IKvFinder finder, string name)
         {
-            // Uses the same key string as the propList overload above.
-            var key = "GetMatchItem|" + name;
+            // Uses its own key string, separate from the propList overload above.
+            var key = "GetMatchItem|Finder|" + name;
 
             FyDeFyItem item;
 
