@@ -11,7 +11,7 @@ namespace RaldaZa.QD2013.Model
     /// Key-value lookup that caches results found in a source dictionary. Clear it on disposal so
     /// stale entries are not reused.
     /// </summary>
-    public class GcCatalogKvCacheFinder : IKvFinder, IDisposable
+    public partial class GcCatalogKvCacheFinder : IKvFinder, IDisposable
     {
         private Dictionary<string, object> cache;
         private IDictionary<string, object> source;
