@@ -8,7 +8,7 @@ namespace RaldaZa.QD2013.Model
     /// Hands out a serial number that no loaded material is using yet. The number is not reserved:
     /// two calls with no AddGcCl between them return the same value.
     /// </summary>
-    public class GcClNumberGenerator : IDisposable
+    public partial class GcClNumberGenerator : IDisposable
     {
         private ClNumberGroups _工程材料序号字典;
         private BcClNumberGroups _用户补充材料字典;
