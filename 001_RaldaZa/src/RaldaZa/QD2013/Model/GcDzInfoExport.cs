@@ -204,18 +204,21 @@ namespace RaldaZa.QD2013.Model
             // Import replaces the first IsGlfRule table with the one read from this node.
             var glfRule = clTables.FirstOrDefault2(p => p.IsGlfRule);
 
-            AddAttribute(defalutRuleNode, "axh", glfRule.AXH.ToString(CultureInfo.InvariantCulture));
-            AddAttribute(defalutRuleNode, "sid", glfRule.SID.ToString(CultureInfo.InvariantCulture));
-            AddAttribute(defalutRuleNode, "fid", glfRule.FID.ToString(CultureInfo.InvariantCulture));
-            AddAttribute(defalutRuleNode, "IsWorkRule", glfRule.IsWorkRule.ToString().ToLower());
-            AddAttribute(defalutRuleNode, "text", glfRule.CalText);
-            AddAttribute(defalutRuleNode, "FilePath", glfRule.FilePath);
+            if (glfRule != null)
+            {
+                AddAttribute(defalutRuleNode, "axh", glfRule.AXH.ToString(CultureInfo.InvariantCulture));
+                AddAttribute(defalutRuleNode, "sid", glfRule.SID.ToString(CultureInfo.InvariantCulture));
+                AddAttribute(defalutRuleNode, "fid", glfRule.FID.ToString(CultureInfo.InvariantCulture));
+                AddAttribute(defalutRuleNode, "IsWorkRule", glfRule.IsWorkRule.ToString().ToLower());
+                AddAttribute(defalutRuleNode, "text", glfRule.CalText);
+                AddAttribute(defalutRuleNode, "FilePath", glfRule.FilePath);
 
-            AddAttribute(defalutRuleNode, "IsDefault", glfRule.IsDefault().ToString().ToLower());
-            AddAttribute(defalutRuleNode, "IsUserDefine", glfRule.IsUserDefine.ToString().ToLower());
-            AddAttribute(defalutRuleNode, "IsHz", glfRule.IsHz.ToString().ToLower());
-            AddAttribute(defalutRuleNode, "RealFid", glfRule.RealFid.ToString(CultureInfo.InvariantCulture));
-            AddAttribute(defalutRuleNode, "IsCalExpression", glfRule.IsCalExpression.ToString().ToLower());
+                AddAttribute(defalutRuleNode, "IsDefault", glfRule.IsDefault().ToString().ToLower());
+                AddAttribute(defalutRuleNode, "IsUserDefine", glfRule.IsUserDefine.ToString().ToLower());
+                AddAttribute(defalutRuleNode, "IsHz", glfRule.IsHz.ToString().ToLower());
+                AddAttribute(defalutRuleNode, "RealFid", glfRule.RealFid.ToString(CultureInfo.InvariantCulture));
+                AddAttribute(defalutRuleNode, "IsCalExpression", glfRule.IsCalExpression.ToString().ToLower());
+            }
 
             // Selected by the same test import uses to decide which table to replace: the first
             // table that is both IsCalExpression and IsWorkRule.
