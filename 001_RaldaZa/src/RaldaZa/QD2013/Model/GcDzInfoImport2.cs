@@ -53,9 +53,10 @@ namespace RaldaZa.QD2013.Model
 
         void ReadFromXElement(XElement element, object obj)
         {
-            var refMemberType = typeof(GcDzInfoImport2).FullName;
+            if (obj == null) return;
+            var refMemberType = obj.GetType().FullName;
 
-            foreach (var prop in element.GetType().GetProperties())
+            foreach (var prop in obj.GetType().GetProperties())
             {
                 if (prop.ReflectedType.FullName == refMemberType)
                 {
@@ -67,7 +68,7 @@ namespace RaldaZa.QD2013.Model
                 }
             }
 
-            foreach (var field in element.GetType().GetFields())
+            foreach (var field in obj.GetType().GetFields())
             {
                 if (field.ReflectedType.FullName == refMemberType)
                 {
