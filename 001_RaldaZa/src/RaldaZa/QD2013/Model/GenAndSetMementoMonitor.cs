@@ -49,7 +49,7 @@ namespace RaldaZa.QD2013.Model
             MementoMonitorVistor.DisableNotify();
             try
             {
-                this.ForEach(p => p.Undo());
+                Enumerable.Reverse(this).ToList().ForEach(p => p.Undo());
             }
             finally
             {

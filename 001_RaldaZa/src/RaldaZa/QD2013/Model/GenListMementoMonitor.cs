@@ -35,11 +35,11 @@ namespace RaldaZa.QD2013.Model
         }
 
         /// <summary>
-        /// Undoes in recording order, oldest first.
+        /// Undoes in reverse recording order, newest first.
         /// </summary>
         public void UnDoList()
         {
-            foreach (var memento in this._mementoes)
+            foreach (var memento in Enumerable.Reverse(this._mementoes))
             {
                 memento.Undo();
             }
