@@ -177,7 +177,7 @@ namespace RaldaZa.QD2013.Model {
         {
             // The old order form needs only the first marker. It is rejected under the DE version
             // or for non-consumable items.
-            if (Submit(SrDefine.SR1_ZcJx).ToString() != "^Jss#")
+            if (Submit(SrDefine.SR1_ZcJx).Value.ToAsciiString() != "^Jss#")
             {
                 return false;
             }
@@ -877,7 +877,7 @@ namespace RaldaZa.QD2013.Model {
                         Context.ProjectDocData.Copy.McData = new MaterialCollectData(0);
                     }
 
-                    Context.ProjectDocData.Copy.McData.GetClsbItemsFromCalcResult(GetCurGColjh());
+                    Context.ProjectDocData.Copy.McData?.GetClsbItemsFromCalcResult(GetCurGColjh());
                 }
             }
         }
@@ -1000,8 +1000,8 @@ namespace RaldaZa.QD2013.Model {
                     tmp = new SpList();
                     if (IsEtypeOf<SpmxList>() || IsEtypeOf<SpList>())
                     {
-                        IsEtypeOf<HL_ZCGLJ>(() => tmp = MaterialCollectData.CreateSplist());
-                        IsEtypeOf<HL_ZCGLJ>(() => tmp = MaterialCollectData.CreateSpmxlist());
+                        IsEtypeOf<SpList>(() => tmp = MaterialCollectData.CreateSplist());
+                        IsEtypeOf<SpmxList>(() => tmp = MaterialCollectData.CreateSpmxlist());
                         return tmp;
                     }
                     tmp.SetParentItem(newParent);
