@@ -325,7 +325,7 @@ namespace RaldaZa.QD2013.Model
             DoAfterExcute();
             // The returned operation is the undo step. Its value comes from the result of applying
             // the memento.
-            return new HsUpdateDePropOpr() { PropName = this.PropName, PropValue = DoSqlTranferOfChangeItem(memento, xmItem, ItemId)[FnameConst.RYJBGL_XH].ToString(), mType = EditOprType.HsItemWordProps, ItemId = ItemId };
+            return new HsUpdateDePropOpr() { PropName = this.PropName, PropValue = DoSqlTranferOfChangeItem(memento, xmItem, ItemId)[this.PropName].ToString(), mType = EditOprType.HsItemWordProps, ItemId = ItemId };
         }
         #endregion
 
