@@ -130,11 +130,11 @@ namespace RaldaZa.QD2013.Model
                 arr = item.Split(new char[] { ':' });
                 if (arr.Length < 2)
                 {
-                    AddHsExp(0, arr[0]);
+                    AddHsExp(0, arr[0], new HlHsExp { Exp = arr[0] }.Priority);
                 }
                 else
                 {
-                    AddHsExp(Convert.ToInt64(arr[1]), arr[0]);
+                    AddHsExp(Convert.ToInt64(arr[1]), arr[0], new HlHsExp { Exp = arr[0] }.Priority);
                 }
             }
         }
