@@ -301,6 +301,7 @@ namespace RaldaZa.QD2013.Model
                     addlog.加密锁变更时间 = JmsInfo.ChangeDate;
                 });
             thrWkr.Start();
+            thrWkr.Join();
             bool isStop = false;
             do
             {
