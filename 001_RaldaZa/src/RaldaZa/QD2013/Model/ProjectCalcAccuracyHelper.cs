@@ -150,7 +150,7 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         public static void CloseDocument()
         {
-            if (AccuracySetting == null)
+            if (AccuracySetting == null || ReferenceEquals(AccuracySetting, _defaultSetting))
                 return;
             AccuracySetting.Clear();
         }
@@ -235,6 +235,9 @@ namespace RaldaZa.QD2013.Model
             if (set == null)
                 return true;
 
+            if (ReferenceEquals(set, _defaultSetting))
+                return true;
+
             var models = set.AccuracyModels;
             models.Clear();
 
@@ -256,6 +259,9 @@ namespace RaldaZa.QD2013.Model
         {
             var set = GetAccuracySetting(false);
             if (set == null)
+                return true;
+
+            if (ReferenceEquals(set, _defaultSetting))
                 return true;
 
             // Removes the field's own entry. Returns true whether or not an entry matched.
