@@ -340,7 +340,7 @@ namespace RaldaZa.QD2013.Model
 
             xh = 0;
             if (int.TryParse(bm.Substring(strIdex + 1), out xh))
-                ybm = bm.Substring(0, strIdex);
+                ybm = strIdex >= 0 ? bm.Substring(0, strIdex) : "";
 
             return true;
         }
