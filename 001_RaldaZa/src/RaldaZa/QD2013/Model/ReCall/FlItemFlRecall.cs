@@ -16,7 +16,7 @@ namespace RaldaZa.QD2013.Model.ReCall
             // only holds the place until the renumbering pass below.
             Model.GetAlls().ForEach(delegate(FlList lst)
             {
-                Model.ClearChilds();
+                lst.GetChilds().Clear();
                 FLManagers.Instance.GetFLFinders().ForEach(delegate(FLFinder finder)
                 {
                     if (finder.State)
