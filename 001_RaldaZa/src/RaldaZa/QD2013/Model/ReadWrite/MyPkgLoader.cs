@@ -52,7 +52,10 @@ namespace RaldaZa.QD2013.Model.ReadWrite
         {
             try
             {
-                return IsNewJjFile(new FileInfo(file).OpenRead());
+                using (Stream stream = new FileInfo(file).OpenRead())
+                {
+                    return IsNewJjFile(stream);
+                }
             }
             catch
             {
@@ -79,7 +82,15 @@ namespace RaldaZa.QD2013.Model.ReadWrite
             {
                 throw new FileNotFoundException("未找到文件：" + file);
             }
-            if ((fileInfo.Length < 10L) || !IsPackFile(fileInfo.OpenRead()))
+            bool isPack = false;
+            if (fileInfo.Length >= 10L)
+            {
+                using (Stream headStream = fileInfo.OpenRead())
+                {
+                    isPack = IsPackFile(headStream);
+                }
+            }
+            if (!isPack)
             {
                 throw new Exception("合法的计价文件：" + file);
             }
