@@ -66,11 +66,10 @@ namespace RaldaZa.QD2013.Model.ReadWrite
                 arrayDeclaration[7] = Encoding.ASCII.GetBytes("ZIP_PASSWORD_PLACEHOLDER_7");
                 keyList = arrayDeclaration;
             }
-            zip.Password = Encoding.Default.GetString(keyBytes, 0, keyBytes.Length);
-            if (!SetPwdOfZipEnt(zip, zipEntry))
+            if (!TestPackPwd(zip, zipEntry, keyBytes))
             {
-                // The cached key failed; the first list entry that unlocks the entry becomes the
-                // new cached key.
+                // The cached key is missing or failed; the first list entry that unlocks the entry
+                // becomes the new cached key.
                 num = 0;
                 while (num < keyList.Count)
                 {
