@@ -35,8 +35,8 @@ namespace RaldaZa.QD2013.Model
 
                 Dictionary<PropertyInfo, PropertyInfo> result = null;
                 this.typeDictionary.TryGetValue(k1, out result);
-                if (result == null)
-                    this.typeDictionary.TryGetValue(k2, out result);
+                if (result == null && this.typeDictionary.TryGetValue(k2, out result))
+                    result = result.ToDictionary(p => p.Value, p => p.Key);
                 if (result == null)
                 {
                     // Properties are matched by name only. Same-named properties must be readable
