@@ -33,7 +33,7 @@ namespace RaldaZa.QD2013.Model
             int indexHlitem = xmItem.RyjxxItem.SubItems.FindIndex(x => x.Lx == LxTag._0);
             if (indexHlitem < 0)
             {
-                indexHlitem = xmItem.RyjxxItem.SubItems.Count; 
+                indexHlitem = xmItem.RyjxxItem.SubItems.Count - 1; 
             }
             // Searches backward for the last non-_0 entry dated on or after the given day. The new
             // item goes right after it, or at index 0 when nothing matches (cur is -1).
@@ -204,7 +204,7 @@ namespace RaldaZa.QD2013.Model
                 }
                 gang = item;
             }
-            if (dingA == null)
+            if (dingA == null && gang == null)
             {
                 // try return general rationItem
                 gang = qdItem.SubItems.GetFirstByType(LxTag._2, x => true) as XmItem;
