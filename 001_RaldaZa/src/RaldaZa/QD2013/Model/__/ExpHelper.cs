@@ -543,11 +543,12 @@ namespace RaldaZa.QD2013.Model.项目
 
         IMemento CreateMemento()
         {
-            this.Xmitem.SetDesignMode(DesignMode.工程量确定);
-
             var item = Xmitem;
             // A 专业工程 item with a parent is captured through its parent.
-            return XmMemento.Create((item.Is专业工程 && item.Parent != null) ? item.Parent : item);
+            var memento = XmMemento.Create((item.Is专业工程 && item.Parent != null) ? item.Parent : item);
+
+            this.Xmitem.SetDesignMode(DesignMode.工程量确定);
+            return memento;
         }
 
         /// <summary>
