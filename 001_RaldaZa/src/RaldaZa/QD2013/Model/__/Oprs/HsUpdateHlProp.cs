@@ -83,7 +83,7 @@ namespace RaldaZa.QD2013.Model.换算.Oprs
             if (newHsLog.HlIdList.Where(p => p.Value == Exp).Count() > 0)
             {
                 BaseDeHsLogHlId cyHsLogHlId = new BaseDeHsLogHlId();
-                if (newHsLog.Owner.Has(p => p.ID == explogHlID, out cyHsLogHlId))
+                if (newHsLog.HlIdList.Has(p => p.ID == explogHlID, out cyHsLogHlId))
                 {
                     // Appended only when the whole current description differs, so the same text
                     // is not appended twice in a row.
@@ -171,9 +171,8 @@ namespace RaldaZa.QD2013.Model.换算.Oprs
                 else if (string.IsNullOrWhiteSpace(this.Exp) == false && this.Exp.StartsWith("@self.单位=父工程"))
                 {
                     HLItem hl = null;
-                    // The text from index 15 on is the BH looked up; an Exp shorter than 15
-                    // characters throws here.
-                    if (oldHL.Has(p => p.BH == this.Exp.Substring(15), out hl))
+                    // The text after the prefix is the BH looked up.
+                    if (oldHL.Has(p => p.BH == this.Exp.Substring("@self.单位=父工程".Length), out hl))
                     {
                         if (oldHL.DW != hl.DW)
                             oldHL.DW = hl.DW;
