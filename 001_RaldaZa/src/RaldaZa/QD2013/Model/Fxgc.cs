@@ -523,13 +523,22 @@ namespace RaldaZa.QD2013.Model
         }
 
         /// <summary>
-        /// 写下汇总项的扩展状态：items 中也在 marks 中的每一项记为一条（HashCode、HzSz、HzBz）
+        /// 写下汇总项的扩展状态：items 的每一项记为一条（HashCode、HzSz、HzBz），marks 中键相同的项带上保存的 HzSz 与 HzBz
         /// </summary>
-        public void WirteHzClMarkJg(IEnumerable<工具类.ClHz.ClHzItem> items, IEnumerable<工具类.ClHz.ClHzItem> marks)
+        public void WirteHzClMarkJg(IEnumerable<工具类.ClHz.ClHzItem> items, IEnumerable<材料.HzClExtendInfo> marks)
         {
             var state = new 材料.HzClExtendInfos();
-            foreach (var item in items.Where(marks.Contains))
-                state.Add((材料.HzClExtendInfo)item);
+            foreach (var item in items)
+            {
+                var info = (材料.HzClExtendInfo)item;
+                var mark = marks.FirstOrDefault(m => m.HashCode == item.HashCode);
+                if (mark != null)
+                {
+                    info.HzSz = mark.HzSz;
+                    info.HzBz = mark.HzBz;
+                }
+                state.Add(info);
+            }
             _hzClExtendState = state;
         }
         #endregion

@@ -477,7 +477,8 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
                 }
                 else
                 {
-                    ClHzList.Add(lFItem);
+                    if (!ClHzList.Contains(lFItem))
+                        ClHzList.Add(lFItem);
                     clHzItem = lFItem;
                 }
             }
@@ -874,7 +875,7 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
             // An all-digit string is taken as a category number, so "12" becomes "LB=12".
             // Otherwise every occurrence of CLMC, including inside longer names, is renamed to
             // CLMC_DEL. A null string makes Regex.Match throw ArgumentNullException.
-            System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(@"^[0-9]*$");
+            System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex(@"^[0-9]+$");
             if (regex.Match(aStr).Success)
                 aStr = "LB=" + aStr;
             else
@@ -1306,16 +1307,16 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
                             helper.HzAutoDetect(new List<GcCatalog> { catalog }, helper.Ly);
                             if (tmpFx != null)
                             {
-                                tmpFx.WirteHzClMarkJg(helper.ClHzList, helper.ClHzList);
+                                tmpFx.WirteHzClMarkJg(helper.ClHzList, hzClExtendInfos);
                             }
                         }
                     }
-                    // Results are ordered by material code and then passed through ClCodeSort with
-                    // None.
-                    ClOrder aorder = OrderDescriptor.OrderTypeToClOrder(OrderDescriptor.OrderType.材料编码);
-                    list = helper.HzFlResult(GetConditionStr(catalog), aorder, false, false);
-                    list.ClCodeSort(ClCodeSort.None);
                 }
+                // Results are ordered by material code and then passed through ClCodeSort with
+                // None.
+                ClOrder aorder = OrderDescriptor.OrderTypeToClOrder(OrderDescriptor.OrderType.材料编码);
+                list = helper.HzFlResult(GetConditionStr(catalog), aorder, false, false);
+                list.ClCodeSort(ClCodeSort.None);
             }
             return list;
         }
