@@ -260,7 +260,7 @@ namespace RaldaZa.QD2013.Model.工具类
         {
             // Codes are compared in string order, not numerically: range 1-3 also covers "10" and
             // "25", but not "4".
-            var inrange = MatchAll || (string.Compare(BeginBh, bh) <= 0 && string.Compare(EndBh, bh) >= 0);
+            var inrange = MatchAll || (string.Compare(BeginBh, bh) <= 0 && (string.Compare(EndBh, bh) >= 0 || bh.StartsWith(EndBh + "-", StringComparison.Ordinal)));
             return inrange;
         }
     }

@@ -176,7 +176,7 @@ namespace RaldaZa.QD2013.Model.工具类
         {
             // Codes are compared as strings, not numbers: with range 1-3, "10" and "25" fall
             // inside but "4" does not.
-            var inrange =  MatchAll || (string.Compare(BeginBh, bh) <= 0 && string.Compare(EndBh, bh) >= 0 );
+            var inrange =  MatchAll || (string.Compare(BeginBh, bh) <= 0 && (string.Compare(EndBh, bh) >= 0 || bh.StartsWith(EndBh + "-", StringComparison.Ordinal)));
             return inrange;
         }
     }
