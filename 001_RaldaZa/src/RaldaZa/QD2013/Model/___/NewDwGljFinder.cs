@@ -43,7 +43,7 @@ namespace RaldaZa.QD2013.Model.工具类
         private IDictionary<string, IEnumerable<材料.DwJgclItem>> _ggcl;
         //缓存3
         private IDictionary<string, IEnumerable<材料.DwJgclItem>> _mcggcl;
-        private bool _mcggbuilded;
+        private volatile bool _mcggbuilded;
         private object _lock = new object();
 
         /// <summary>
@@ -91,6 +91,8 @@ namespace RaldaZa.QD2013.Model.工具类
                 return false;
             lock (_lock)
             {
+                if (this._mcggbuilded)
+                    return true;
                 // This dictionary must exist before BulidMcGgCache runs, because that method
                 // writes into it but creates only the other three.
                 _mcggdwcl = new Dictionary<string, IEnumerable<材料.DwJgclItem>>();
