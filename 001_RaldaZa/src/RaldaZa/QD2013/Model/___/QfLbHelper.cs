@@ -88,7 +88,7 @@ namespace RaldaZa.QD2013.Model.工具类
 
         /// <summary>
         /// Pieces are separated by ';'. An empty string or a trailing ';' gives an empty piece,
-        /// which QfRange treats as match-all; in ExcludeRanges that excludes every code.
+        /// which QfRange treats as match-all; empty pieces in ExcludeRanges are skipped.
         /// </summary>
         private void ParseRanges(string ranges, List<QfRange> rangeList)
         {
@@ -96,6 +96,10 @@ namespace RaldaZa.QD2013.Model.工具类
             var ifArr = ranges.Split(';');
             foreach (var r in ifArr)
             {
+                if (r.Length == 0 && rangeList == _ExcludeRanges)
+                {
+                    continue;
+                }
                 var qfRange = new QfRange(r);
                 rangeList.Add(qfRange);
             }
