@@ -125,9 +125,13 @@ namespace RaldaZa.QD2013.Model.工具类.SbHz
         /// </summary>
         public void ClearHashTable()
         {
-            // Empties the list itself. _existedSbHzItems keeps its entries, so re-adding an item
-            // with the same code takes the repeat branch of NewItem.
+            // Empties the list itself and _existedSbHzItems, so re-adding an item with the same
+            // code adds it to the list again.
             this.Clear();
+            if (_existedSbHzItems != null)
+            {
+                _existedSbHzItems.Clear();
+            }
         }
         /// <summary>
         /// 设置是否已经加载
