@@ -33,6 +33,7 @@ namespace RaldaZa.QD2013.Model.工具类
         public static bool XmDocumentCheckAndInit(Document doc, XElement xDocument)
         {
             var helper = new XmZyclsbMatchHelper();
+            helper.LoadFromXElement(xDocument);
             if (helper.XmZyClSbItems.Count() == 0)//没有主材则不匹配
                 return false;
             var items = xDocument.Elements("Qdxm")
