@@ -138,8 +138,8 @@ namespace RaldaZa.QD2013.Model.地形系数
         /// </summary>
         public void CalHj()
         {
-            // Example: QLXS 0.5, SDXS 0.25 and the other five at 0 give HJ 0.75.
-            HJ = QLXS + SDXS + GSDLXS + NZXS + HWXS + YBSDXS + NZDDXS;
+            // Example: QLXS 0.5, SDXS 0.25 and the other six at 0 give HJ 0.75.
+            HJ = QLXS + SDXS + GSDLXS + NZXS + HWXS + QLSQXS + YBSDXS + NZDDXS;
         }
 
         /// <summary>
