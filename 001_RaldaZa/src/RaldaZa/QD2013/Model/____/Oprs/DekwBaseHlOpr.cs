@@ -94,11 +94,13 @@ namespace RaldaZa.QD2013.Model.定额勘误.Oprs
             if (xm == null) return null;
 
             HLItem newHl = HLFactory.CreateHl();
-            // When HlData is present it alone defines the row, and the separate field properties
-            // are ignored.
+            // When HlData is present it defines the row, and apart from Clbh the separate field
+            // properties are ignored.
             if (!string.IsNullOrEmpty(this.HlData))
             {
                 newHl.Data = this.HlData;
+                if (!string.IsNullOrEmpty(this.Clbh))
+                    newHl.Clbh = this.Clbh;
             }
             else
             {
@@ -139,8 +141,8 @@ namespace RaldaZa.QD2013.Model.定额勘误.Oprs
 
             xm.Add(newHl);
 
-            // The undo step finds its row by Clbh alone, taking the first case-insensitive match
-            // in the tree. Hlid is set here but plays no part in that lookup.
+            // The undo step finds its row by Hlid, falling back to the first case-insensitive
+            // Clbh match in the tree.
             return new DekwDeleteHlOpr() { Clbh = this.Clbh,  Hlid = newHl.Ident };
         }
 
@@ -184,7 +186,7 @@ namespace RaldaZa.QD2013.Model.定额勘误.Oprs
         {
             HLItem hl = null;
 
-            hl = DekwHlScopeHelper.FindByClbh(de.FindByType<XmItem>(), Clbh);
+            hl = DekwHlScopeHelper.FindByIdent(de.FindByType<XmItem>(), this.Hlid) ?? DekwHlScopeHelper.FindByClbh(de.FindByType<XmItem>(), Clbh);
             return hl;
         }
 
@@ -384,10 +386,11 @@ namespace RaldaZa.QD2013.Model.定额勘误.Oprs
         public static string MapModifyFieldToPropName(string modifyField)
         {
             // Every match below ignores case, e.g. "unit_price" gives "jj" and "CODE" gives "dm".
-            // Note that "dedj" maps to "de", not "dedj".
+            // Note that "dedj" maps to "dedj", not "de".
             if (modifyField == null) return null;
-            if (string.Compare(modifyField, "CUST_QDQDX", true) == 0||
-                string.Compare(modifyField, "dedj", true) == 0 ||
+            if (string.Compare(modifyField, "dedj", true) == 0)
+                return "dedj";//定额单价
+            else if (string.Compare(modifyField, "CUST_QDQDX", true) == 0||
                 string.Compare(modifyField, "de", true) == 0 ||
             string.Compare(modifyField, "JIANGDING_DESCRIPTOR", true) == 0)
                 return "de";//定额
