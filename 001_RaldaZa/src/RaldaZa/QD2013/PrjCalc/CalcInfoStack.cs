@@ -759,6 +759,7 @@ namespace RaldaZa.QD2013.PrjCalc
         {
             CalcedInfo newInfo = new CalcedInfo();
             newInfo.AddOtherInfo(isAdd, _Caches.InfoItems, isAddLinks);
+            newInfo.ScaleInfo(aXs);
             _stack.Push(newInfo);
             _Caches.Clear();
         }
