@@ -154,8 +154,8 @@ namespace RaldaZa.QD2013.PrjCalc
     {
         public void Init(XElement groups)
         {
-            // Only this list clears itself before loading. The other lists in DoRead are added to
-            // as they stand.
+            // This list clears itself before loading. DoRead clears the other lists before adding
+            // to them.
             Clear();
             foreach (XElement group in groups.Elements("Group"))
             {
@@ -471,11 +471,13 @@ namespace RaldaZa.QD2013.PrjCalc
 
             XElement[] Xels2 = Xels[0].Elements().ToArray();
             HlCalcRuleList Hlsb2 = Hljsb2;
+            Hlsb2.Clear();
             foreach (XElement Xe in Xels2)
                 Hlsb2.NewItem(Xe);
 
             Xels2 = Xels[1].Elements().ToArray();
             HlCalcRuleList Hlslb = Hljslbb;
+            Hlslb.Clear();
             foreach (XElement Xe in Xels2)
                 Hlslb.NewItem(Xe);
             // Must run after both lists are filled. Each item in Hljslbb gets its Sfnx replaced by
@@ -486,10 +488,12 @@ namespace RaldaZa.QD2013.PrjCalc
             list.Init(Group2Els);
 
             DeCalcRuleList list2 = Dejslbb;
+            list2.Clear();
             foreach (XElement Xe in TotalRuleEls.Elements())
                 list2.NewItem(Xe);
 
             VarList vars = VarsOperation;
+            vars.Clear();
             foreach (XElement Xe in VaribleEls.Elements())
                 vars.NewItem(Xe);
         }
