@@ -96,10 +96,11 @@ namespace RaldaZa.QD2013.PrjCalc
                     zjcsCatalogList.Add(zjcsEmptyCatalog);
                 }
 
-                // Runs once for every outer fxgc unit. Rules and the fee item come from that outer
-                // unit, while the rate factor and catalogs come from each selected unit fx.
+                // Only the selected unit that is the outer fxgc unit is processed, so rules, fee
+                // item, rate factor and catalogs all come from the same unit.
                 this._csXmTzAssistHelper.ForEachSelectedFxgcs(fx =>
                 {
+                    if (!object.ReferenceEquals(fx, fxgc)) return;
                     // The factor stays 1.0 when no adjustment item is found, leaving BlValue
                     // unchanged.
                     var fltz = 1.0;
