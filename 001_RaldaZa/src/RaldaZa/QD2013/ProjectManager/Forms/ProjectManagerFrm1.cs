@@ -619,9 +619,10 @@ namespace RaldaZa.QD2013.ProjectManager.Forms
             //Get directory by dirType
             RaldaZa.QD2013.Framework2016.DALProject ds = new RaldaZa.QD2013.Framework2016.DALProject();
             DataTable dirList = ds.GetDirListByType(new[] { 1, -1 }, QDConfig.CatTypeNum);
-            // CopyToDataTable throws InvalidOperationException when no row has TbName 'tb_dir'. It
-            // does not return an empty table.
-            DataTable dirInfo = dirList.Select("TbName='" + "tb_dir" + "'").CopyToDataTable();
+            // CopyToDataTable throws InvalidOperationException on an empty selection, so when no
+            // row has TbName 'tb_dir', dirInfo is left null.
+            DataRow[] dirRows = dirList.Select("TbName='" + "tb_dir" + "'");
+            DataTable dirInfo = dirRows.Length > 0 ? dirRows.CopyToDataTable() : null;
 
             if (dirInfo != null)
             {
@@ -714,6 +715,7 @@ namespace RaldaZa.QD2013.ProjectManager.Forms
             // becomes "工程4".
             string text = name + (childCount + 1);
             string dirName = text;
+            int nameId = childCount + 1;
 
             while (true)
             {
@@ -721,7 +723,8 @@ namespace RaldaZa.QD2013.ProjectManager.Forms
                 // this folder.
                 if (IsExistDataRow("tb_dir", QDConfig.ProjectType, dirName, "text"))
                 {
-                    dirName = name + GetNewNameId();
+                    nameId = Math.Max(nameId + 1, GetNewNameId());
+                    dirName = name + nameId;
                 }
                 else
                 {
@@ -1135,7 +1138,7 @@ namespace RaldaZa.QD2013.ProjectManager.Forms
             }
 
             //set new checked
-            tsmiGroupAsc.Checked = true;
+            if (!tsmiGroupDesc.Checked) tsmiGroupAsc.Checked = true;
         }
 
         private void GcListBinding()
@@ -1314,9 +1317,10 @@ namespace RaldaZa.QD2013.ProjectManager.Forms
         /// </summary>
         private void CreateColumns()
         {
-            // Columns are rebuilt only while the search panel is visible and the tree has nodes;
-            // otherwise the current columns are kept. Rebuilding also hides the search panel.
-            if (pnlSearch.Visible == false || tvProjectDirectory.Nodes.Count == 0)
+            // Columns are built when none exist, or rebuilt while the search panel is visible and
+            // the tree has nodes; otherwise the current columns are kept. Rebuilding also hides
+            // the search panel.
+            if (lvProjectFile.Columns.Count > 0 && (pnlSearch.Visible == false || tvProjectDirectory.Nodes.Count == 0))
             {
                 return;
             }
@@ -2058,11 +2062,12 @@ namespace RaldaZa.QD2013.ProjectManager.Forms
             _wait.Show();
             _wait.Update();
 
-            // Binding runs on a pool thread. Afterwards the wait form is disposed through
-            // InvokeIfRequired and the field is cleared, so the next use creates a new form.
+            // A pool thread marshals the binding to the UI thread. Afterwards the wait form is
+            // disposed through InvokeIfRequired and the field is cleared, so the next use creates
+            // a new form.
             ThreadPool.QueueUserWorkItem(s =>
             {
-                GcListBinding();
+                Invoke((MethodInvoker)GcListBinding);
                 //Hide wait form
                 _wait._ChildThreadComplete = true;
                 _wait.InvokeIfRequired(p => p.Dispose());
@@ -2387,6 +2392,12 @@ namespace RaldaZa.QD2013.ProjectManager.Forms
         private void tsmiSort_Click(object sender, EventArgs e)
         {
             //获取排序条件
+            ToolStripMenuItem sortItem = sender as ToolStripMenuItem;
+            if (sortItem != null && _listTsmiSort.ContainsKey(sortItem.Text))
+            {
+                _oldSortName = _newSortName;
+                _newSortName = sortItem.Text;
+            }
             ReSetMenuGroupAndSort();
 
             //工程列表排序
@@ -2817,7 +2828,7 @@ namespace RaldaZa.QD2013.ProjectManager.Forms
         {
             // Both items flip together. They stay exclusive because the designer starts with
             // ascending checked and descending unchecked. The rebind then runs
-            // ReSetMenuGroupAndSort, which checks ascending again.
+            // ReSetMenuGroupAndSort, which checks ascending only when descending is unchecked.
             tsmiGroupAsc.Checked = !tsmiGroupAsc.Checked;
             tsmiGroupDesc.Checked = !tsmiGroupDesc.Checked;
 
