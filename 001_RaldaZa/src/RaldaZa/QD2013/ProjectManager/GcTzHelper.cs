@@ -542,9 +542,6 @@ namespace RaldaZa.QD2013.ProjectManager
                 var tempDirPath = AppConfigManager.GetAppConfig().TempUserSettingPath + "temp\\";
 
 
-                // The entry is matched by its name attribute, which holds the temp folder path.
-                // Cast throws InvalidCastException if the list holds a comment or text node.
-                GetElement("工程专业").Nodes().Cast<XElement>().Where(item => item.Attribute("name").Value == tempDirPath + fileNames[0]).Remove();
                 try
                 {
                     //加装提醒是否确认删除
@@ -554,8 +551,12 @@ namespace RaldaZa.QD2013.ProjectManager
                     {
 
                         directory.Delete(true);
+                        // The entry is matched by its name attribute, which holds the temp folder path.
+                        // Cast throws InvalidCastException if the list holds a comment or text node.
+                        GetElement("工程专业").Nodes().Cast<XElement>().Where(item => item.Attribute("name").Value == tempDirPath + fileNames[0]).Remove();
+                        return true;
                     }
-                    return true;
+                    return false;
                 }
                 catch (Exception ex)
                 {
@@ -728,11 +729,11 @@ namespace RaldaZa.QD2013.ProjectManager
                                    .AsParallel()
                                    .AsOrdered()
                                    .Select(fileInfo => GetProjectInfo(fileInfo, isDeep))
-                                   .Where(p => filter == null || ((filter.Apply == "1" && isFitZy(p, filter.GcZy) &&
+                                   .Where(p => filter == null || (p != null && ((filter.Apply == "1" && isFitZy(p, filter.GcZy) &&
                                                                    (filter.Apply == "1" || filter.PathFilter == null || p.FilePath.Contains(filter.PathFilter))) ||
                                                                   filter.Apply == "2" ||
                                                                   (p.LinkbkBinding && filter.LinkBk == "1")
-                                                                  || (filter.AllInfo != null && filter.AllInfo.Contains(p.FileName))));
+                                                                  || (filter.AllInfo != null && filter.AllInfo.Contains(p.FileName)))));
                 return projectInfos.ToList();
             }
             catch (Exception ex)
@@ -1067,13 +1068,13 @@ namespace RaldaZa.QD2013.ProjectManager
                             AddFileHelper.leibiebian(tempInfo, zyPathDic, gcTzHelper, extension, dirtempzy, out projectRoot, out dest2);
                             if (extension != ".sb")
                             {
-                                var document = XDocument.Load(fileInfo.FullName);
+                                var document = XDocument.Load(tempInfo.FullName);
                                 Debug.Assert(document.Root != null, "document.Root != null");
                                 var clearGljhElement = document.Root.Element(@"ClearGljhFile");
 
                                 if (clearGljhElement != null && !string.IsNullOrEmpty(projectRoot))
                                     clearGljhElement.SetAttributeValue(@"ProjectRoot", dirtempzy.Name);
-                                document.Save(fileInfo.FullName, SaveOptions.None);
+                                document.Save(tempInfo.FullName, SaveOptions.None);
                             }
 
                             var noRepeatname = string.Empty;
