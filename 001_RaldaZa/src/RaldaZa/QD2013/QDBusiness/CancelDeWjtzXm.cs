@@ -33,9 +33,9 @@ namespace RaldaZa.QD2013.QDBusiness
         { }
 
         /// <summary>
-        /// The root must be a data element. Every child of it, including any XML comment node, is
-        /// read as an item and must contain Bh and Opr; a missing element throws
-        /// NullReferenceException.
+        /// The root must be a data element. Every element child of it is read as an item and must
+        /// contain Bh and Opr; a missing element throws NullReferenceException. Non-element
+        /// children such as XML comments are skipped.
         /// </summary>
         public override void LoadDataFile()
         {
@@ -51,6 +51,8 @@ namespace RaldaZa.QD2013.QDBusiness
             XmlNodeList nodeList = dataNode.ChildNodes;
             foreach (XmlNode node in nodeList)
             {
+                if (node.NodeType != XmlNodeType.Element)
+                    continue;
                 CancelDeWjtzCfgItem item = new CancelDeWjtzCfgItem();                
                 item.Bh = node.SelectSingleNode("Bh").InnerText;
                 XmlNode childNode = node.SelectSingleNode("ChildItem");

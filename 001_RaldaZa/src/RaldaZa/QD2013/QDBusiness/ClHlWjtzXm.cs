@@ -31,8 +31,8 @@ namespace RaldaZa.QD2013.QDBusiness
         }
 
         /// <summary>
-        /// The root must be a data element, and every child must contain Bh, ClBh, OldSl and NewSl,
-        /// or NullReferenceException is thrown.
+        /// The root must be a data element, and every element child must contain Bh, ClBh, OldSl and
+        /// NewSl, or NullReferenceException is thrown. XML comments are skipped.
         /// </summary>
         public override void LoadDataFile()
         {
@@ -46,6 +46,8 @@ namespace RaldaZa.QD2013.QDBusiness
             XmlNodeList nodeList = dataNode.ChildNodes;
             foreach (XmlNode node in nodeList)
             {
+                if (node.NodeType != XmlNodeType.Element)
+                    continue;
                 ClHlWjtzCfgItem item = new ClHlWjtzCfgItem();
                 // The Bh element goes to ClBh and the ClBh element goes to DeBh. Rows are matched
                 // on DeBh, so the file's ClBh decides which rows change.

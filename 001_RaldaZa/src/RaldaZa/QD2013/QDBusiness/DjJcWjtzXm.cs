@@ -53,6 +53,8 @@ namespace RaldaZa.QD2013.QDBusiness
 
             foreach (XmlNode node in nodeList)
             {
+                if (node.NodeType != XmlNodeType.Element)
+                    continue;
                 Wjtz_JcTzItem item = new Wjtz_JcTzItem();
                 item.Bz = node.SelectSingleNode("Bz").InnerText;
                 item.Bh = node.SelectSingleNode("Bh").InnerText;
@@ -68,6 +70,8 @@ namespace RaldaZa.QD2013.QDBusiness
 
             foreach (XmlNode node in nodeList)
             {
+                if (node.NodeType != XmlNodeType.Element)
+                    continue;
                 Wjtz_FyItem item = new Wjtz_FyItem();
                 item.TopId = node.SelectSingleNode("TopId").InnerText.ToInt();
                 item.ParentId = node.SelectSingleNode("ParentId").InnerText.ToInt();
