@@ -9,7 +9,7 @@ namespace RaldaZa.QD2013.QDBusiness.CheckElementBusiness
     /// <summary>
     /// 合理化单价浮动超出合理范围的校验类
     /// </summary>
-    public abstract class HlDjRangUnit
+    public static partial class HlDjRangUnit
     {
         /// <summary>
         /// Static cache shared by every check; null until it is first filled.

@@ -7,7 +7,7 @@ using System.Xml.Linq;
 
 namespace RaldaZa.QD2013.QDBusiness.CheckElementBusiness
 {
-    public static class HlDjRangUnit
+    public static partial class HlDjRangUnit
     {
         private static List<ClitemConfig> _configs;
 

@@ -7,7 +7,7 @@ namespace RaldaZa.QD2013.QDBusiness.CheckElementBusiness
     /// <summary>
     /// 合理化工程量内单价相同校验类
     /// </summary>
-    public abstract class HlSameDjUnit
+    public static partial class HlSameDjUnit
     {
         /// <summary>
         /// One price per string key; a second value for the same key has to overwrite or be

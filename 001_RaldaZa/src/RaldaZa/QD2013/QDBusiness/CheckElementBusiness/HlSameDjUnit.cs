@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace RaldaZa.QD2013.QDBusiness.CheckElementBusiness
 {
-    public static class HlSameDjUnit
+    public static partial class HlSameDjUnit
     {
         private static readonly Dictionary<string, ClItem> Datalist;
         static HlSameDjUnit()
