@@ -8,7 +8,7 @@ namespace RaldaZa.QD2013.QDBusiness.CheckElementBusiness
     /// <summary>
     /// qd清单重复编码校验类
     /// </summary>
-    public abstract class QdRepeatBmUnit
+    public static partial class QdRepeatBmUnit
     {
         /// <summary>
         /// HashSet gives one-time detection of a code seen twice; because it is static, its
