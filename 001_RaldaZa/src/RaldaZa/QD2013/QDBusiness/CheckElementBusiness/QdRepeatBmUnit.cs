@@ -20,7 +20,7 @@ namespace RaldaZa.QD2013.QDBusiness.CheckElementBusiness
             DataDictMC = new Dictionary<int, string>();
             foreach (var v in DataDict)
             {
-                DataDictMC.Add(v.Key.Length, CommonFun.ConvertToDBC( v.Value.MC));
+                DataDictMC[v.Key.Length] = CommonFun.ConvertToDBC( v.Value.MC);
             }
         }
         public static bool IsRepeatBm(XmItem xmItem)
