@@ -366,6 +366,7 @@ namespace RaldaZa.QD2013.QDBusiness.Clipboard
         {
             var info = new MyClipTypeInfo();
             info.SetElementType(type);
+            info.IsEnumerable = true;
             info.Count = list.Count();
             string info1 = null;
             string info2 = null;
@@ -503,7 +504,7 @@ namespace RaldaZa.QD2013.QDBusiness.Clipboard
                 {
                     return true;
                 }
-                var name2 = TestGetTypeOfFmt(name); ;
+                var name2 = name;
                 if (name2 != null)
                 {
                     var t2 = Type.GetType(name2);
@@ -535,7 +536,6 @@ namespace RaldaZa.QD2013.QDBusiness.Clipboard
                 {
                     return true;
                 }
-                name = TestGetTypeOfFmt(name);
                 if (name != null)
                 {
                     var t2 = Type.GetType(name);
@@ -547,7 +547,7 @@ namespace RaldaZa.QD2013.QDBusiness.Clipboard
             var datalist = DoReadFromClipboard(isFunc, ref addInfo);
             if (datalist != null)
             {
-                var data = datalist as T[];
+                var data = datalist.OfType<T>();
                 if (data != null)
                 {
                     return data.FirstOrDefault();
@@ -564,7 +564,6 @@ namespace RaldaZa.QD2013.QDBusiness.Clipboard
                 {
                     return true;
                 }
-                name = TestGetTypeOfFmt(name);
                 if (name != null)
                 {
                     var t2 = Type.GetType(name);
@@ -575,7 +574,7 @@ namespace RaldaZa.QD2013.QDBusiness.Clipboard
             var datalist = DoReadFromClipboard(isFunc,ref addClipInfo);
             if (datalist != null)
             {
-                var data = datalist as T[];
+                var data = datalist.OfType<T>();
                 if (data!=null)
                 {
                     return data.FirstOrDefault();
