@@ -145,7 +145,7 @@ namespace RaldaZa.QD2013.QDBusiness
             var bhDic = new Dictionary<int, string>();
             // Children are numbered in SeqNo order, and bhDic keeps the next value for each
             // parent. With parent Bh 2, the first child gets 2.1 and each later sibling takes the
-            // previous value stepped by IncrAmt(0.1m).
+            // previous value's last part plus one, so 2.9 is followed by 2.10.
             fyItems.Data.FindAll(x => x.ParentId != null).OrderBy(x => x.SeqNo).ForEach(
                 item =>
                 {
@@ -156,7 +156,7 @@ namespace RaldaZa.QD2013.QDBusiness
                             bhDic.Add(item.ParentId.ToInt(), parentFyItem.BH + ".1");
 
                         item.Bh = bhDic[item.ParentId.ToInt()];
-                        bhDic[item.ParentId.ToInt()] = item.Bh.ToDecimal().IncrAmt(0.1m).ToString();
+                        bhDic[item.ParentId.ToInt()] = parentFyItem.BH + "." + (item.Bh.Substring(parentFyItem.BH.Length + 1).ToInt() + 1);
 
                         orders.Add(new FyOrderItem() { ParentId = parentFyItem.Id, Order = item.SeqNo.ToInt(), Id = item.Id });
                     }
@@ -168,7 +168,7 @@ namespace RaldaZa.QD2013.QDBusiness
                             bhDic.Add(item.TopId.ToInt(), newTopBh + ".1");
 
                         item.Bh = bhDic[item.TopId.ToInt()];
-                        bhDic[item.TopId.ToInt()] = item.Bh.ToDecimal().IncrAmt(0.1m).ToString();
+                        bhDic[item.TopId.ToInt()] = newTopBh + "." + (item.Bh.Substring(newTopBh.Length + 1).ToInt() + 1);
                     }
                 });
 
@@ -182,9 +182,10 @@ namespace RaldaZa.QD2013.QDBusiness
             var idx = 0;
 
             fyItemsProcess.Order(orders);            
-            // Rows are sorted by Bh as text, so SeqNo follows string order, e.g. 2.1 before 2.2
-            // before 3. Each row also gets a fresh CX_ number.
-            fyItems.Data.OrderBy(x => x.Bh).ForEach(item =>
+            // Rows are sorted by Bh part by part, each part padded as a number, so SeqNo follows
+            // code order, e.g. 2.1 before 2.2, 2.9 before 2.10, and 2.10 before 3. Each row also
+            // gets a fresh CX_ number.
+            fyItems.Data.OrderBy(x => string.Join(".", x.Bh.Split('.').Select(p => p.PadLeft(9, '0')))).ForEach(item =>
             {
                 item.SeqNo = ++idx;  //重新定义排序ID
                 item.ItemNo = StringHelper.GenUniqueNo("CX_");
