@@ -15,7 +15,10 @@ namespace RaldaZa.QD2013.QDBusiness
 		/// </summary>
 		public List<FormulaConfigItem> FormulaConfigItems
 		{
-			get;
+			get
+			{
+				return formulaConfigItems;
+			}
 		}
 	}
 }
