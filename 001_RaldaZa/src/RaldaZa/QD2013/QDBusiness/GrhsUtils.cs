@@ -20,6 +20,7 @@ namespace RaldaZa.QD2013.QDBusiness
         static GrhsUtils()
         {
             LoadGrQd();
+            _hsHelper = new CgHsHelper();
         }
 
 
