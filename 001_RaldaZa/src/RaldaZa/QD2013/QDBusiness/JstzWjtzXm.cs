@@ -191,6 +191,7 @@ namespace RaldaZa.QD2013.QDBusiness
             var bhArray = range.Split(',');
             foreach (var itemBH in bhArray)
             {
+                if (mode == "bh" && itemBH.Trim() == str) return true;
                 //mustMatchStr为编号前缀时
                 if (mode == "bh" && str.StartsWith("3-") && itemBH.Length == 2 && !itemBH.Contains('-')) return true;
                 // Numeric codes are compared inclusively: "21" is inside "20-26". Both ends of the
