@@ -112,6 +112,11 @@ namespace RaldaZa.QD2013.QDBusiness {
                     cc.AJXGJ = oCc;
                     cc.ZYCLF = oCc;
                 }
+                else
+                {
+                    document.Xm.CurrentContext.CcSaveJsFs = sourceCcSaveJsFs;
+                    document.EndReplace();
+                }
                 document.NotifyVisit();
             }
             else
@@ -371,10 +376,10 @@ namespace RaldaZa.QD2013.QDBusiness {
                                 case "基价表人工费":
                                     if (hl.JjgdItem.CCFS != "3")
                                         break;
+                                    DoAction(hl,false);
                                     hl.Tag=new MemoryData {
                                         UpInfo = true,
                                     };
-                                    DoAction(hl,false);
                                     break;
                                 case "主要材料费":
                                     // Each matched XXJCLInfo row receives the sum of every value
@@ -391,10 +396,10 @@ namespace RaldaZa.QD2013.QDBusiness {
                                     }
                                     break;
                                 case "企业管理费":
+                                    DoAction(hl,false);
                                     hl.Tag=new MemoryData {
                                         UpInfo = true,
                                     };
-                                    DoAction(hl,false);
                                     break;
                                 case "三项费用":
                                     hl.Tag=new MemoryData {
@@ -456,6 +461,7 @@ namespace RaldaZa.QD2013.QDBusiness {
                         && x.CCFS == "3") is JjgdItem item) {
 
 
+                        var sourceCcSaveJsFs = document.Xm.CurrentContext.CcSaveJsFs;
                         document.Xm.CurrentContext.CcSaveJsFs = 5;
                         if (item.JjBaseDatas is JjBaseDatas itemj) {
                             // Total is the JJCount summed over all three nesting levels under the
@@ -477,6 +483,7 @@ namespace RaldaZa.QD2013.QDBusiness {
                         } finally {
                           
                             endSave();
+                            document.Xm.CurrentContext.CcSaveJsFs = sourceCcSaveJsFs;
                         }
                     }
                 }
