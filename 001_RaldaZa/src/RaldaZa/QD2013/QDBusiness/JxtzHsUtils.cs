@@ -428,13 +428,33 @@ namespace RaldaZa.QD2013.QDBusiness
                         }
                     });
                     var insItems = ((JxtzHlBase)hls[0].Parent).OldSubList<Element>().Count();
-                    // Above WSTR_DeCount elements, every hl is updated with defsql, whatever its
-                    // HsMc, and the table is saved once. No DE is removed and no log is written.
+                    // Above WSTR_DeCount elements, the hls with the selected HsMc are updated with
+                    // defsql, the DEs are removed, the log is written and the table is saved once.
                     if (insItems > ConstValue.WSTR_DeCount)
                     {
                         for (int i = 0; i < hls.Count; i++)
                         {
+                            if (hls[i].HsMc != name)
+                                continue;
                             ((JxtzDE)hls[i]).Update(defsql);
+                        }
+                        foreach (var item in mustdel)
+                        {
+                            xmItem.Remove(item);
+                        }
+                        var ls = ((JxtzHlBase)hls[0].Parent).SortTreeDes();
+                        var delctlg = new JxtzHlDeCatalog()
+                        {
+                            GcCatalogType = ConstValue.TZGCLB_QDQD_TB,
+                            Name = "---调整增加工程量---" + name
+                        };
+                        var delog = new DePubHsLog(delctlg);
+                        delog.Operations = JxtzHsUtils.GetDeOprs(FrmMdiMain.Document.XmInfo.stmt.YSFXDEJG, true);
+                        lslog.Add(delog);
+                        delog.AddChildInTail(delctlg);
+                        for (int i = ls.Count - 1; i >= 0; i--)
+                        {
+                            delctlg.AddChildInTail(ls[i]);
                         }
                         hls[0].XmItem.Qd.SaveToTable();
                     }
