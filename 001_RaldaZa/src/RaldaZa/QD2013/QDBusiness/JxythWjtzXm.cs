@@ -38,7 +38,7 @@ namespace RaldaZa.QD2013.QDBusiness
                 var valueCache = !line.Contains("	") ?
                     line.Split(new[] { " " }, StringSplitOptions.RemoveEmptyEntries) : line.Split('	');
                 string[] values = new List<string>(valueCache).ToArray();
-                var empty = values.Any(value => string.IsNullOrWhiteSpace(value));
+                var empty = values.Length < 6 || values.Any(value => string.IsNullOrWhiteSpace(value));
                 if (empty) continue;
                 // Column 1 is never read. Each kept line needs at least six fields.
                 var tmpItem = new JxythtzCfgItem
