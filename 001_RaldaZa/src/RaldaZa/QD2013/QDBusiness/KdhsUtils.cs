@@ -193,6 +193,7 @@ namespace RaldaZa.QD2013.QDBusiness
             var repat = new Regex(@"(?<=((\d)(\x3A))?)([\w]+)(?=(.(cnp|CNP))?)");
             //查找换算链表达式
             var exps = GetExpList(hsItem.Exp);
+            var chainExp = hsItem.Exp;
             //定额原始表达式
             var originExp = pExp;
 
@@ -216,11 +217,12 @@ namespace RaldaZa.QD2013.QDBusiness
                     if (i!=0 && (i + 1) < exps.Count && !IsSLOrGL(exps[i]))
                         originExp = repat.Replace(originExp, xzmcDic[GlobalFilterFunctions.GetRegExpValue(exps[i], repat.ToString())], i);
                 }
-                // The shared item from HsHelper is overwritten with each step. After the loop it
-                // holds the last step, not the whole chain.
+                // The shared item from HsHelper is set to each step while it runs, and its
+                // whole chain is put back after each step.
                 hsItem.Exp = exps[i];
                 Hashtable ht;
                 ht = HsOprHelper.ExecHs(xmItem, hsItem, originExp);
+                hsItem.Exp = chainExp;
                 // A result of -1 stops the chain without restoring earlier steps. Results 1 and 2
                 // continue with the next step. Any other value shows an error and stops.
                 switch ((int)ht["result"])
