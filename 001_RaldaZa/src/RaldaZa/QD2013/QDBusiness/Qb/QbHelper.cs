@@ -227,7 +227,7 @@ namespace RaldaZa.QD2013.QDBusiness.Qb
 
             if (info.ProductName.Contains("工程量计算器"))
             {
-                var newVer = info.FileVersion.CompareTo("4.8.1.0");
+                var newVer = new Version(info.FileMajorPart, info.FileMinorPart, info.FileBuildPart, info.FilePrivatePart).CompareTo(new Version(4, 8, 1, 0));
 
                 if (newVer >= 0)
                 {
