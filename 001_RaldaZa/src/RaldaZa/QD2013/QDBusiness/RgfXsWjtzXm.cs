@@ -61,11 +61,12 @@ namespace RaldaZa.QD2013.QDBusiness {
         }
         public override void DoExecWjtz(Element element) {
             using (new UI.ControlsStyle()) {
+                var replaceEnded = false;
                 document.BeginReplace();
                 try {
                     // Runs only if some 一至五章定额 row holds a configured BH in the FYCL, OPTION or
-                    // OPTION_FEE position. EndReplace is called by hand on each early return
-                    // because the finally block does not call it.
+                    // OPTION_FEE position. EndReplace is called by hand on each early return; the
+                    // finally block calls it only if it has not run yet.
                     var hasMatchedRow = document.Xm.HLItems.Any(x => x.Jj=="一至五章定额" &&
                    x.FYCL.XXJCLItems.Any(y => RgfXsWjtzCfgItems.Select(z =>
                           z.BH).Contains(y.BH) && (y.Position==PositionType.FYCL ||
@@ -74,6 +75,7 @@ namespace RaldaZa.QD2013.QDBusiness {
                         UI.QDDialog.ShowMessageBox(UI.TipInfo.灰色提示框内容_运行人工费修订不匹配,UI.TipInfo.灰色提示框提示语_运行人工费修订不匹配,
                            UI.VBMessageBoxButton.OK,0,UI.MessageBoxIcon.Warning);
                         document.EndReplace();
+                        replaceEnded = true;
                         return;
                     }
                     var tipResult = UI.QDDialog.ShowMessageBox($"不包括装饰、市政、经济三章，其中本次按{_specialtyName}专业文件勾选执行",
@@ -81,6 +83,7 @@ namespace RaldaZa.QD2013.QDBusiness {
                     // Any result other than 0 cancels.
                     if (0!=tipResult) {
                         document.EndReplace();
+                        replaceEnded = true;
                         document.CallDbars();
                         return;
                     } 
@@ -163,7 +166,7 @@ namespace RaldaZa.QD2013.QDBusiness {
                             // exactly, and project items by DBBH prefix.
                             var hlFullRelateItmes = document.Xm.HLItems.Where(x => x.DEBH==itemCfg.BH.Substring(0,1)+itemCfg.DeBhFw)
                                 .Select(y => y).ToList();
-                            var xmFullRelateItmes = document.Xm.XmItems.Where(x => x.DBBH.StartsWith(itemCfg.BH.Substring(0,1)+itemCfg.DeBhFw))
+                            var xmFullRelateItmes = document.Xm.XmItems.Where(x => !itemCfg.DeBhFw.IsNullOrEmpty() && x.DBBH.StartsWith(itemCfg.BH.Substring(0,1)+itemCfg.DeBhFw))
                                  .Select(y => y).ToList();
 
 
@@ -242,12 +245,14 @@ namespace RaldaZa.QD2013.QDBusiness {
                             }
                         }
                         document.EndReplace();
+                        replaceEnded = true;
                         document.CallDbars();
                     }
                 } finally {
                     // Runs on every exit, including early returns, so a BH "0" entry takes effect
                     // only in the first run after construction.
                     rgfXsWjtzCfgItems.FirstOrDefault(x => x.BH=="0").Apply(x => rgfXsWjtzCfgItems.Remove(x));
+                    if (!replaceEnded) document.EndReplace();
                 }
             }
             
