@@ -538,6 +538,8 @@ namespace RaldaZa.QD2013.QDBusiness.RyjInfo
                 existsSoftWareItem.CreateModifyInfo.Creator = Security.UserName;
                 item = existsSoftWareItem.Copy();
                 _ImportHdLogInfo.SoftWareItems.Add(item);
+
+                _ryjxxLogItemBases[key] = existsSoftWareItem;
             }
             return existsSoftWareItem;
         }
