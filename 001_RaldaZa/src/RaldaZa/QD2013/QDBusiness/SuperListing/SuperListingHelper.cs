@@ -136,7 +136,7 @@ namespace RaldaZa.QD2013.QDBusiness.SuperListing
             {
                 var rationContents = ration.AsEnumerable()
                     .Select(GetRationContent);
-                return rationContents;
+                return rationContents.ToList();
             }
         }
 
@@ -259,9 +259,9 @@ namespace RaldaZa.QD2013.QDBusiness.SuperListing
             {
                 var idx = profileData.SelectedIndex;
                 profileData.SelectedIndex = 0;
-                // Searches the idx items before the current one, starting at 0. It returns the
-                // first match, not the nearest one, and falls back to 0 when none matches.
-                var first = profileData.DataList.FindIndex(profileData.SelectedIndex, idx, x => !x.QdbhIsIntegral);
+                // Searches the idx items before the current one, nearest first, and falls back
+                // to 0 when none matches.
+                var first = idx > 0 ? profileData.DataList.FindLastIndex(idx - 1, idx, x => !x.QdbhIsIntegral) : -1;
                 if (first == -1)
                 {
                     first = 0;
