@@ -57,7 +57,7 @@ namespace RaldaZa.QD2013.QDBusiness
             if (!string.IsNullOrEmpty(path) && System.IO.File.Exists(path))
             {
                 System.Xml.Serialization.XmlSerializer serializer = new System.Xml.Serialization.XmlSerializer(typeof(List<TonHsTzGroup>));
-                FileStream fs = new FileStream(path, FileMode.Open);
+                FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read);
                 HsGroups = serializer.Deserialize(fs) as List<TonHsTzGroup>;
                 fs.Close();
             }
