@@ -196,7 +196,7 @@ namespace RaldaZa.QD2013.QDBusiness
 
                 //自动填充换算系数+加辅
                 DEItem dekw3 = petype("01");
-                if (dekw3 != null)
+                if (dekw3 != null && hlItem.BH.StartsWith("516"))
                 {
                     dekw3.TXXS = dekw3.TXXS / 8;
                 }
@@ -265,7 +265,7 @@ namespace RaldaZa.QD2013.QDBusiness
 
                 //自动填充换算系数+加辅
                 DEItem dekw2 = petype("01");
-                if (dekw2 != null)
+                if (dekw2 != null && (hlItem.BH.StartsWith("525") || hlItem.BH.StartsWith("528")))
                 {
                     dekw2.TXXS = dekw2.TXXS / 5;
                 }
@@ -524,6 +524,9 @@ namespace RaldaZa.QD2013.QDBusiness
               {
                   //加个事务方法 如果事务错误，进行add操作
                   TonHsOpr tonHsOpr = TonHsUtils.TonHsHelper.GetHsItems(TzItem.HsTzName).FirstOrDefault().Oprs.FirstOrDefault();
+                  var oldMc = hl.MC;
+                  var oldSl = hl.SL;
+                  var oldTxSl = hl.TxSL;
                   Action dos = () => {
                       hl.MC += TzItem.HsTzJTName;
                      // For example, z.SL 4 and Tj 1.5 give 6, which is then halved to 3. A null SL
@@ -534,10 +537,9 @@ namespace RaldaZa.QD2013.QDBusiness
                   };
                   Action undo = () =>
                   {
-                      hl.MC += TzItem.HsTzJTName + "2";
-                      hl.SL = z.SL == null ? 0 : z.SL * Convert.ToDouble(tonHsOpr.Tj);
-                      hl.SL = hl.SL < 0 ? 0 : hl.SL;
-                      hl.TxSL = hl.SL;
+                      hl.MC = oldMc;
+                      hl.SL = oldSl;
+                      hl.TxSL = oldTxSl;
                   };
                   ModifyUndo.DoAndAddUndoTry(dos, undo);
               }
