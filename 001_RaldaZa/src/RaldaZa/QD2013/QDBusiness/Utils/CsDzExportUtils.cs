@@ -94,14 +94,14 @@ namespace RaldaZa.QD2013.QDBusiness.Utils
                                 // Keyed by the exact keyword text. ToDictionary throws if the
                                 // keyword list holds the same entry twice.
                                 var catkeyidx = keywords.ToDictionary(x => x, x => false);
-                                for (int i = 0; i < splits.Length; i++)
+                                for (int i = 0; i < splits.Length - 1; i++)
                                 {
                                     if (catkeyidx.ContainsKey(splits[i]))
                                     {
                                         catkeyidx[splits[i]] = true;
                                     }
                                 }
-                                if (catkeyidx[splits[2]])
+                                if (catkeyidx.TryGetValue(splits[2], out var seen) && seen)
                                 {
                                     ret = CsDzCheckErrorType.CatNoNewFxName;
                                 }
