@@ -90,6 +90,7 @@ namespace RaldaZa.QD2013.QDBusiness.Utils
             {
                 // 写入日志
                 OS.Print(e.Message);
+                DeXmlbConfigs = DeXmlbConfigs ?? new List<DeXmlbConfig>();
             }
         }
     }
