@@ -142,7 +142,7 @@ namespace RaldaZa.QD2013.QDBusiness
                     // 2。添加文件调整合价计算的参数。
                     project.Task.RequestSaveChildMemento(memento, item);
                 };
-                project.TraversalRemovedHLItems(hlAction);
+                project.TraversalHLItems(hlAction);
 
                 // 人材机明细表。
                 projItem.RequestSaveMemento(project.TempProjMemento);
