@@ -277,7 +277,7 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
                 if (kv.FilteredForHZ)
                     continue;
                 var rateItems =
-                    adjustClHzItems.Where(b => b.vna == 1 && b.QDBH != kv.QDBH && !b.FilteredForHZ).AsEnumerable();
+                    adjustClHzItems.Where(b => b.vna == 1 && b.QDBH != kv.QDBH && !b.FilteredForHZ).ToList();
                 // cahze is the change already predicted on other QDBH items. A missing
                 // PredictValue counts as 0, so such an item contributes minus its SourceValue.
                 double cahze = 0;
@@ -435,8 +435,8 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
                         {
                             // Target and counted total are compared in thousandths. For example,
                             // 900 against 1000 gives 0.9, t = 900, and para 0.62 gives 558. The
-                            // int casts hold only while both totals stay below 2,147,483.647.
-                            relrate = (double)(((int)Math.Round(adjustClHzItem.TargetValue * 1000)) / (double)((int)Math.Round(_countedTotal * 1000)));
+                            // casts use long, so large totals do not overflow.
+                            relrate = (double)(((long)Math.Round(adjustClHzItem.TargetValue * 1000)) / (double)((long)Math.Round(_countedTotal * 1000)));
                             relrate = AdjustPriceHelper.RemoveDecimal(relrate, 3);
                             double t = _countedTotal * relrate;
                             relrate = AdjustPriceHelper.CarryDecimal(relrate, 3);
@@ -445,7 +445,7 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
                         }
                         else
                         {
-                            relrate = (((int)Math.Round(adjustClHzItem.TargetValue * 1000)) / ((double)((int)Math.Round(_countedTotal * 1000))));
+                            relrate = (((long)Math.Round(adjustClHzItem.TargetValue * 1000)) / ((double)((long)Math.Round(_countedTotal * 1000))));
                             relrate = AdjustPriceHelper.RemoveDecimal(relrate, 3);
                             double t = _countedTotal * relrate;
                             relrate = AdjustPriceHelper.CarryDecimal(relrate, 3);
@@ -632,18 +632,18 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
                     }
                     else//存在子设备
                     {
-                        // Each list is scaled by its own sum, independently of the other.
+                        // Both lists share the target in proportion to their combined sum.
                         double ChildItemSum = result.ChilditemsListDetail.Sum(a => a.SourceValue);
                         double GCLJItemSum = result.GclInfomation.Sum(a => a.SourceValue);
                         //子设备
                         foreach (var ccc in result.ChilditemsListDetail)
                         {
-                            this._targetValue.AdjustValueAndSave(ccc.DataObject, (result.TargetTotal) * ccc.SourceValue / ChildItemSum);
+                            this._targetValue.AdjustValueAndSave(ccc.DataObject, (result.TargetTotal) * ccc.SourceValue / (ChildItemSum + GCLJItemSum));
                         }
                         //工料机
                         foreach (var ccc in result.GclInfomation)
                         {
-                            this._targetValue.AdjustValueAndSave(ccc.DataObject, (result.TargetTotal) * ccc.SourceValue / GCLJItemSum);
+                            this._targetValue.AdjustValueAndSave(ccc.DataObject, (result.TargetTotal) * ccc.SourceValue / (ChildItemSum + GCLJItemSum));
                         }
                     }
                 }
@@ -668,9 +668,9 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
                     foreach (var ccc in result.DeltailList)//子目的变动参考于定额
                     {
                         // Detail items absorb what the child reduction leaves, weighted by
-                        // DeltailProjectSum. For example, target 95000, child price 5000 and
-                        // source 100000 spread -10000.
-                        this._targetValue.AdjustValueAndSave(ccc.DataObject, ccc.SourceValue + (result.TargetTotal - ChildItemPrice - result.SourceTotal) * (ccc.SourceValue) / (result.DeltailProjectSum));
+                        // DeltailProjectSum. For example, target 95000, child price 5000, child
+                        // money 10000 and source 100000 spread 0.
+                        this._targetValue.AdjustValueAndSave(ccc.DataObject, ccc.SourceValue + (result.TargetTotal - ChildItemPrice + result.ChildEquipmentMoney - result.SourceTotal) * (ccc.SourceValue) / (result.DeltailProjectSum));
                     }
                 }
                 else //增加后的值
@@ -693,13 +693,13 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
                         //子设备
                         foreach (var ccc in result.ChilditemsListDetail)
                         {
-                            this._targetValue.AdjustValueAndSave(ccc.DataObject, ccc.SourceValue + (result.TargetTotal) * ccc.SourceValue / ChildItemSum);
+                            this._targetValue.AdjustValueAndSave(ccc.DataObject, ccc.SourceValue + (result.TargetTotal - result.SourceTotal) * ccc.SourceValue / (ChildItemSum + result.DeltailProjectSum));
                         }
                         //工料机
                         foreach (var deltail in result.DeltailList)
                         {
                             deltailsum = deltailsum + deltail.SourceValue;
-                            this._targetValue.AdjustValueAndSave(deltail.DataObject, deltail.SourceValue + (result.TargetTotal) * (deltail.SourceValue) / (result.DeltailProjectSum));
+                            this._targetValue.AdjustValueAndSave(deltail.DataObject, deltail.SourceValue + (result.TargetTotal - result.SourceTotal) * (deltail.SourceValue) / (ChildItemSum + result.DeltailProjectSum));
                         }
                     }
                 }
