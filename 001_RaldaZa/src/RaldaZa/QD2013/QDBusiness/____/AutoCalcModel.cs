@@ -163,8 +163,8 @@ namespace RaldaZa.QD2013.QDBusiness.自动计算
                 StartByTask();
             else
             {
-                StartWork();
                 Status = AutoCalcStatus.Started;
+                StartWork();
             }
         }
 
@@ -210,8 +210,12 @@ namespace RaldaZa.QD2013.QDBusiness.自动计算
 
         private void StartWork()
         {
-            while (CheckOrCalcDocument())
+            var token = _cancellationTokenSource.Token;
+            while (!token.IsCancellationRequested && CheckOrCalcDocument())
+            {
                 UpdateReport();
+                Thread.Sleep(500);
+            }
             Status = AutoCalcStatus.Stop;
         }
 
