@@ -360,19 +360,19 @@ namespace RaldaZa.QD2013.QDBusiness.投标检测
                 // Range values are stored with a "≤" prefix, and an empty box is stored as "≤0".
                 // For example "5" is saved as "≤5".
                 危险性较大的工程.ImportantProjectsDown = (textBox_FBFXXT.Text != "" && textBox_FBFXXT.Text != null)
-                    ? "≤" + textBox_FBFXXT.Text
+                    ? "≤" + textBox_FBFXXT.Text.TrimStart('≤')
                     : "≤0";
 
                 危险性较大的工程.ImportantProjectsUp = (textBox_FBFXST.Text != "" && textBox_FBFXST.Text != null)
-                    ? "≤" + textBox_FBFXST.Text
+                    ? "≤" + textBox_FBFXST.Text.TrimStart('≤')
                     : "≤0";
 
                 危险性较大的工程.MeasureProjectDown = (textBox_CSFDXT.Text != "" && textBox_CSFDXT.Text != null)
-                    ? "≤" + textBox_CSFDXT.Text
+                    ? "≤" + textBox_CSFDXT.Text.TrimStart('≤')
                     : "≤0";
 
                 危险性较大的工程.MeasureProjectUp = (textBox_CSFDST.Text != "" && textBox_CSFDST.Text != null)
-                    ? "≤" + textBox_CSFDST.Text
+                    ? "≤" + textBox_CSFDST.Text.TrimStart('≤')
                     : "≤0";
                 危险性较大的工程.QBT_ZCJJF = checkBox1.Checked; 
                 if (null != 危险性较大的工程.GcDqCs)
@@ -405,8 +405,8 @@ namespace RaldaZa.QD2013.QDBusiness.投标检测
 
             #endregion
             }
-            catch
-            { }
+            catch (Exception ex)
+            { MessageBox.Show(ex.Message); }
         }
         #endregion
 
