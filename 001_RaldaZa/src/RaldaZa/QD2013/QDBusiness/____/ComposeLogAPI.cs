@@ -10,7 +10,7 @@ namespace RaldaZa.QD2013.QDBusiness.企业数据
 {
     public class ComposeLogAPI : EnterpriseDataAPI
     {
-        private static readonly string _resource;
+        private static readonly string _resource = Path.Combine(Path.GetTempPath(), "ComposeLog.txt");
 
         public static void Log(string msg)
         {
