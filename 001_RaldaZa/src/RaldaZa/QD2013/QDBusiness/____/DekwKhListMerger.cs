@@ -26,21 +26,21 @@ namespace RaldaZa.QD2013.QDBusiness.定额勘误
 					string debh3 = k.debh;
 					return string.Equals((debh3 != null) ? debh3.Trim() : null, debh, StringComparison.OrdinalIgnoreCase);
 				}).ToList<NewKwde>();
-				// When any file holds a kwde for this quota, the deduplicated clone of the base
-				// list is returned and no correction is applied.
+				// When any file holds a kwde for this quota, the scan stops and the corrections
+				// below are applied.
 				if (list2.Count > 0)
 				{
-					return DedupeByName(list);
+					break;
 				}
 				bool targetHasOpr = (file.opr ?? new List<NewKwqgz>()).Any(delegate(NewKwqgz o)
 				{
 					string debh3 = o.debh;
 					return string.Equals((debh3 != null) ? debh3.Trim() : null, debh, StringComparison.OrdinalIgnoreCase);
 				});
-				// The same early return applies when any file has an opr entry for this quota.
+				// The scan also stops when any file has an opr entry for this quota.
 				if (targetHasOpr)
 				{
-					return DedupeByName(list);
+					break;
 				}
 			}
 			foreach (NewDekwFile newDekwFile in from f in de.fIleTz ?? new List<NewDekwFile>()
