@@ -52,8 +52,14 @@ namespace RaldaZa.QD2013.QDBusiness.企业数据
         }
         public static bool RefreshToken()
         {
-            return GetJwtTokenByTokenid(Global.MyIniFile.RefreshToken, out var userid, out var token,
+            var ok = GetJwtTokenByTokenid(Global.MyIniFile.RefreshToken, out var userid, out var token,
                 out var ucToken, out var orgId, out var refreshToken);
+            if (ok)
+            {
+                JwtToken = token;
+                Global.MyIniFile.RefreshToken = refreshToken;
+            }
+            return ok;
         }
 
 
@@ -96,15 +102,15 @@ namespace RaldaZa.QD2013.QDBusiness.企业数据
             {
                 strJson = idc.host.PostUrlEncoded("connect/token", $"client_id={idc.username}&client_secret={idc.password}" +
                   $"&grant_type=password" +
-                  $"&username={username}" +
-                  $"&password={password}");
+                  $"&username={Uri.EscapeDataString(username)}" +
+                  $"&password={Uri.EscapeDataString(password)}");
             }
             else
             {
                 strJson = idc.host.PostUrlEncoded("", $"client_id={idc.username}&client_secret={idc.password}" +
                   $"&grant_type=password" +
-                  $"&username={username}" +
-                  $"&password={password}");
+                  $"&username={Uri.EscapeDataString(username)}" +
+                  $"&password={Uri.EscapeDataString(password)}");
             }
             if (strJson != null)
             {
@@ -276,7 +282,7 @@ namespace RaldaZa.QD2013.QDBusiness.企业数据
             token = string.Empty;
             var idc = GetIdentityClient();
 
-            var strJson = idc.host.PostUrlEncoded("connect/token", $"client_id={idc.username}&client_secret={idc.password}" +
+            var strJson = idc.host.PostUrlEncoded(AccountConfiger.IsTestServer ? "connect/token" : "", $"client_id={idc.username}&client_secret={idc.password}" +
                      $"&grant_type=refresh_token" +
                      $"&refresh_token={tokenID}");
 
@@ -489,8 +495,17 @@ namespace RaldaZa.QD2013.QDBusiness.企业数据
                 {
                     if (Global.GetIEProxyInfomation(out var proxy))
                     {
-                        request.Proxy = new WebProxy(proxy);
-                        GetResultMessage(func, tmpUri, false);//使用代理再去验证
+                        var proxyRequest = (HttpWebRequest)WebRequest.Create(tmpUri);
+                        proxyRequest.ContentType = "application/x-www-form-urlencoded";
+                        proxyRequest.Timeout = 3000;
+                        proxyRequest.Proxy = new WebProxy(proxy);
+                        try
+                        {
+                            return func(proxyRequest);//使用代理再去验证
+                        }
+                        catch (WebException)
+                        {
+                        }
                     }
                 }
                 return null;
