@@ -51,12 +51,18 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
             _wbsSummaryDetail.AllowWebBrowserDrop = false;
             _wbsSummaryDetail.IsWebBrowserContextMenuEnabled = false;
             _wbsSummaryDetail.WebBrowserShortcutsEnabled = false;
+            _wbsSummaryDetail.DocumentCompleted -= OnSummaryDocumentCompleted;
+            _wbsSummaryDetail.DocumentCompleted += OnSummaryDocumentCompleted;
             _wbsSummaryDetail.Navigate(HtmlPath);
+        }
+
+        private void OnSummaryDocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e)
+        {
             // Script errors on the page are marked handled, so the control shows no error dialog.
-            _wbsSummaryDetail.Document.Window.Error += (s, e) => e.Handled = true;
+            _wbsSummaryDetail.Document.Window.Error += (s, ev) => ev.Handled = true;
             // Any click on the page resets the result state and the page's hidden fields through
             // Clear.
-            _wbsSummaryDetail.Document.Click += (s, e) => Clear();
+            _wbsSummaryDetail.Document.Click += (s, ev) => Clear();
         }
 
         public void DrawSummary()
@@ -223,23 +229,23 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
 
             var htmlAuto = GetById("isAutoCalF");
             var htmlRatio = GetById("optRatio");
-            // checked is compared as the text "true". bool.Parse at the end accepts only "true" or
+            // checked is compared with the text "true", ignoring case. bool.Parse at the end accepts only "true" or
             // "false" in any case and throws otherwise.
             var isRatio = htmlRatio.GetAttribute("checked");
             var htmlPlan = GetById("optPlan");
             var isPlan = htmlPlan.GetAttribute("checked");
             var htmlQdType = GetById("QdType");
 
-            model.isAutoCalc = htmlAuto.GetAttribute("checked") == "true";
+            model.isAutoCalc = string.Equals(htmlAuto.GetAttribute("checked"), "true", StringComparison.OrdinalIgnoreCase);
             model.qdGljType = int.Parse(htmlQdType.GetAttribute("value"));
-            model.isSaveRatio = isRatio == "true";
-            model.isSavePlan = isPlan == "true";
+            model.isSaveRatio = string.Equals(isRatio, "true", StringComparison.OrdinalIgnoreCase);
+            model.isSavePlan = string.Equals(isPlan, "true", StringComparison.OrdinalIgnoreCase);
 
             var htmlRatioTr = GetById("ratioTr");
             var htmlRatioRes = GetById("ratioResult");
             // Ratio rows are read only when ratioTr has a child and that first child is not
             // disabled.
-            if (htmlRatioTr.Children.Count > 0 && !htmlRatioTr.Children[0].GetAttribute("disabled").Equals("true"))
+            if (htmlRatioTr.Children.Count > 0 && !htmlRatioTr.Children[0].GetAttribute("disabled").Equals("true", StringComparison.OrdinalIgnoreCase))
             {
                 var ratioRes = htmlRatioRes.Children;
                 foreach (HtmlElement item in ratioRes)
@@ -261,7 +267,7 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
 
             var htmlPlanTr = GetById("planTr");
             var htmlPlanRes = GetById("scPlanResult");
-            if (htmlPlanTr.Children.Count > 0 && !htmlPlanTr.Children[0].GetAttribute("disabled").Equals("true"))
+            if (htmlPlanTr.Children.Count > 0 && !htmlPlanTr.Children[0].GetAttribute("disabled").Equals("true", StringComparison.OrdinalIgnoreCase))
             {
                 var planRes = htmlPlanRes.Children;
                 foreach (HtmlElement item in planRes)
@@ -282,7 +288,7 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
             }
 
             //刷新比例取费区间
-            if (isRatio == "true")
+            if (model.isSaveRatio)
             {
                 try
                 {
