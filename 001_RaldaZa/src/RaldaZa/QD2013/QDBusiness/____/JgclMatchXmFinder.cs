@@ -80,7 +80,7 @@ namespace RaldaZa.QD2013.QDBusiness.材料指引
                             var m_de = wq.Where(o => o.消耗量Item.HlList.Exists(x => x.编码 == cl.编码)).ToList();//Rule:当前项目对该消耗量匹配的明细
                             IXmItem de = m_de.Find(o => o.IsDE == true);
                             //xhl material exclusive relation
-                            if (de != null && !CheckXhl((de as XmItem).消耗量Item.HlList.Find(h => h.编码 == cl.编码), cl.编码)) return null;
+                            if (de != null && !CheckXhl((de as XmItem).消耗量Item.HlList.Find(h => h.编码 == cl.编码), cl.编码)) continue;
                             m_de.ForEach(o => cc_set.Remove(o));
                             // m_de is never null here, so the loop ends only when an owner is
                             // found or no item left in m_de carries a ReferItem.
@@ -447,7 +447,7 @@ namespace RaldaZa.QD2013.QDBusiness.材料指引
                             txm = txm.Parent as XmItem;
                             // Each ancestor gets the consumption item of the quota's parent Fxgc,
                             // or null when there is none.
-                            txm.消耗量Item = xm.DeItem.ParentFxgc == null ? null : xm.DeItem.ParentFxgc.XhlItem;
+                            txm.消耗量Item = xm.DeItem == null || xm.DeItem.ParentFxgc == null ? null : xm.DeItem.ParentFxgc.XhlItem;
                             // Only ancestors with a quota, an empty category and no reference are
                             // searched; every other ancestor loses its references.
                             if (txm.DeItem != null && txm.ItemLb == "" && txm.ReferItem == null) baseAdjustAction(txm);
