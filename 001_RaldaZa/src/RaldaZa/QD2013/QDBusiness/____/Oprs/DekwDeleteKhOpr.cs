@@ -74,7 +74,7 @@ namespace RaldaZa.QD2013.QDBusiness.定额勘误.Oprs
 
             string oldFk = de.DeFkList.Synthesize(new string[] { "卡名称", "表达式", "卡顺序" });
             string newFk = oldFk;
-            var fkitem = de.DeFkList.FirstOrDefault(p => p.FyFk == KhName && p.FyBz == de.DeBz);
+            var fkitem = de.DeFkList.FirstOrDefault(p => (p.FyFk == KhName || p.FyFk == "[" + KhName + "]") && p.FyBz == de.DeBz);
             if (fkitem != null)
             {
                 de.DeFkList.Remove(fkitem);
