@@ -37,10 +37,11 @@ namespace RaldaZa.QD2013.QDBusiness.自动计算
                 //1.开关变量
                 if (m.Value.StartsWith("@"))
                 {
-                    var val1 = findfunc != null ? findfunc(m.Value, ref defValue) : FindByName(m.Value, ref defValue);
+                    string swValue = null;
+                    var val1 = findfunc != null ? findfunc(m.Value, ref swValue) : FindByName(m.Value, ref swValue);
                     if (val1)
                     {
-                        if (defValue == "1" || string.Equals(defValue, "True", StringComparison.OrdinalIgnoreCase))
+                        if (swValue == "1" || string.Equals(swValue, "True", StringComparison.OrdinalIgnoreCase))
                             return "1";
                     }
 
