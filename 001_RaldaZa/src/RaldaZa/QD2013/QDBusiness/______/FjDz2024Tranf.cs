@@ -227,8 +227,8 @@ namespace RaldaZa.QD2013.QDBusiness.文件类型转换
             }
 
 
-            var defaultgcItem = cata.Children.FirstOrDefault(x => x.名称 == cata.名称 && x.WBSInfo.WBS == "1.1");
-            var noWBS = cata.Children.FirstOrDefault(x => x.名称 == cata.名称 && x.WBSInfo == null);
+            var defaultgcItem = cata.Children.FirstOrDefault(x => x.名称 == cata.名称 && x.WBSInfo != null && x.WBSInfo.WBS == "1.1");
+            var noWBS = cata.Children.FirstOrDefault(x => x.名称 == cata.名称 && x.WBSInfo != null && string.IsNullOrEmpty(x.WBSInfo.WBS));
             //存在fxgc.wbs为空的情况所以要加这一段
             if (noWBS != null)
             {
@@ -398,10 +398,13 @@ namespace RaldaZa.QD2013.QDBusiness.文件类型转换
                 return;
                 #endregion
             }
-            else if (itemTypeName != 会判类.工程三分法会判.主)
+            else if (itemTypeName != 会判类.工程三分法会判.主
+                && itemTypeName != 会判类.工程三分法会判.全费主
+                && itemTypeName != 会判类.工程三分法会判.全费定额
+                && itemTypeName != 会判类.工程三分法会判.项目分析费)
             {
-                // Any type other than 主 stores the raw XML compactly and stops here. Null inputs
-                // become null fields.
+                // Any type other than 主, the 全费 types and 项目分析费 stores the raw XML compactly
+                // and stops here. Null inputs become null fields.
                 newQtxm.行数据.Text_分项子项 = Newtonsoft.Json.JsonConvert.SerializeObject(new
                 {
                     qtxs = qtxs == null ? null : qtxs.ToString(SaveOptions.DisableFormatting),
@@ -722,7 +725,7 @@ namespace RaldaZa.QD2013.QDBusiness.文件类型转换
                         // As in the 2013 reader, the first three segments never become tree
                         // levels.
                         if (i < 3) continue;
-                        var one = xmList.Where(y => codes[i] == y.ID).FirstOrDefault();
+                        var one = elementList.Where(y => codes[i] == y.ID).FirstOrDefault();
                         if (one == null)
                         {
                             var obj = new XmItem() { ID = codes[i], 行数据 = { 助记符 = code } };
@@ -801,7 +804,7 @@ namespace RaldaZa.QD2013.QDBusiness.文件类型转换
                             var currentNode = u.Element("HTGCJE");
                             if (u.Element("XMBH") != null && id2qdhsfje.ContainsKey(u.Element("XMBH").Value))
                             {
-                                var ale = Math.Round(id2qdhsfje[u.Element("XMBH").Value] * 10000 - int.Parse(u.Element("GCF").Value), 2);
+                                var ale = Math.Round(id2qdhsfje[u.Element("XMBH").Value] * 10000 - (u.Element("GCF") == null ? 0 : 数学类.获取正确金额(u.Element("GCF").Value)), 2);
                                 return ale;
                             }
                             return currentNode == null ? 0 : 数学类.获取正确金额(currentNode.Value);

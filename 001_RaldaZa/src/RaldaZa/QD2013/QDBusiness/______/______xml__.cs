@@ -398,9 +398,9 @@ namespace RaldaZa.QD2013.QDBusiness.文件类型转换
                     var currentNode = u.Element("HTGCJE");
                     if (u.Element("XMBH") != null && id2qdhsfje.ContainsKey(u.Element("XMBH").Value))
                     {
-                        // GCF must be integer text on every mapped descendant. "12.5" or a missing
-                        // GCF throws. For example, 2 and GCF 5000 give 20000 - 5000 = 15000.
-                        var ale = Math.Round(id2qdhsfje[u.Element("XMBH").Value] * 10000 - int.Parse(u.Element("GCF").Value), 2);
+                        // GCF is read as an amount, so "12.5" is taken as it is and a missing GCF
+                        // counts as 0. For example, 2 and GCF 5000 give 20000 - 5000 = 15000.
+                        var ale = Math.Round(id2qdhsfje[u.Element("XMBH").Value] * 10000 - (u.Element("GCF") == null ? 0 : 数学类.获取正确金额(u.Element("GCF").Value)), 2);
                         return ale;
                     }
                     return currentNode == null ? 0 : 数学类.获取正确金额(currentNode.Value);
