@@ -151,6 +151,7 @@ namespace RaldaZa.QD2013.QDBusiness.文件类型转换
                         u.LastAttribute.Remove();
                     }
                 });
+                document.FKJs = XmlConvert.GetXmlNodeByString(xmlnode1.ToString());
             }
             document.ActualGcItems = new ActualGcItems();
             XElement actualGcItems = element.Element("ActualGcItems");
@@ -654,8 +655,8 @@ namespace RaldaZa.QD2013.QDBusiness.文件类型转换
                 }
             }
             return accuracy;
-            // 自动 maps to 5 and 取整 maps to 6. Text without 位 gives 0. Otherwise the result counts
-            // the characters from 位 to the end, so "2位" gives 1.
+            // 自动 maps to 5 and 取整 maps to 6. Text without 位 gives 0. Otherwise the result is
+            // the number written before 位, so "2位" gives 2.
             int computationAccuracy(string str)
             {
                 int count;
@@ -677,7 +678,7 @@ namespace RaldaZa.QD2013.QDBusiness.文件类型转换
                 else
                 {
 
-                    count = str.Length - str.IndexOf('位');
+                    int.TryParse(str.Substring(0, str.IndexOf('位')).Trim(), out count);
                 }
                 return count;
             }
