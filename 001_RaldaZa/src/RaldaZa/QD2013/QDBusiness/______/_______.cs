@@ -156,7 +156,7 @@ namespace RaldaZa.QD2013.QDBusiness.文件类型转换
                // The first row of the arrears form built by AppendFyTable is dropped for every
                // item.
                if (xmItem.FyTable.Arrears.Rows.Count > 0) xmItem.FyTable.Arrears.Remove(xmItem.FyTable.Arrears.Rows[0]);
-               this.Appendhls(p.Descendants(), xmItem.Hls);
+               this.Appendhls(OwnDescendants(p), xmItem.Hls);
 
                if (xmItem.Hls.memoItems != null)
                {
@@ -197,7 +197,7 @@ namespace RaldaZa.QD2013.QDBusiness.文件类型转换
 
                // AppendXms and Appendhls call each other, so nested Enterprise and Letter elements
                // are followed to any depth.
-               AppendXms(p.Descendants(), xmItem.xmiChildrens);
+               AppendXms(OwnDescendants(p), xmItem.xmiChildrens);
            });
         }
 
@@ -217,9 +217,18 @@ namespace RaldaZa.QD2013.QDBusiness.文件类型转换
                                                                                                                   hlItem));
 
 
-                                                           this.AppendXms(p.Descendants(), hlItem.Xms);
+                                                           this.AppendXms(OwnDescendants(p), hlItem.Xms);
 
                                                        });
+        }
+
+        /// <summary>
+        /// Descendants whose nearest Enterprise or Letter ancestor is the given element.
+        /// </summary>
+        private static IEnumerable<XElement> OwnDescendants(XElement owner)
+        {
+            return owner.Descendants().Where(d =>
+                d.Ancestors().FirstOrDefault(a => a.Name == "Enterprise" || a.Name == "Letter") == owner).ToList();
         }
 
         /// <summary>
