@@ -340,7 +340,7 @@ namespace RaldaZa.QD2013.QDBusiness.文件类型转换
                     // The first three XMBH segments never become tree levels. Only segment four
                     // and later create or reuse items.
                     if (i < 3) continue;
-                    var one = xmList.Where(y => codes[i] == y.ID).FirstOrDefault();
+                    var one = elementList.Where(y => codes[i] == y.ID).FirstOrDefault();
                     if (one == null)
                     {
                         // The placeholder name "项目"+code stays until a later item with that ID
@@ -589,10 +589,10 @@ namespace RaldaZa.QD2013.QDBusiness.文件类型转换
                     int i = 0;
 
                     // Each {作业内容N}…{/作业内容N} match adds a list at index qtDefaultIndex+N. '.' stops
-                    // at line breaks and is greedy, so two tags on one line form one match. For
-                    // example, "{作业内容1}a{/作业内容1}{作业内容2}b{/作业内容2}" gives N=1 and the text
-                    // "a{/作业内容1}{作业内容2}b".
-                    var matches = System.Text.RegularExpressions.Regex.Matches(gznr, @"{作业内容(\d+)}(.*){/作业内容(\d+)}");
+                    // at line breaks and matches as little as possible, so two tags on one line form two
+                    // matches. For example, "{作业内容1}a{/作业内容1}{作业内容2}b{/作业内容2}" gives N=1
+                    // with the text "a" and N=2 with the text "b".
+                    var matches = System.Text.RegularExpressions.Regex.Matches(gznr, @"{作业内容(\d+)}(.*?){/作业内容(\d+)}");
                     foreach (System.Text.RegularExpressions.Match item in matches)
                     {
                         var qdXmItem2 = qdxm.GetOrAddXmList(fyTable, qtDefaultIndex + int.Parse(item.Groups[1].Value));
