@@ -31,8 +31,8 @@ namespace RaldaZa.QD2013.QDBusiness.清单覆盖率统计
 				throw new ArgumentException($"{nameof(len)} must >= 4 and % 64 = 0.");
 			}
 			_len = len;
-			// Holds len/8 longs; for example len 16 gives 2 longs, so bit indexes 0..127.
-			_lastCol = len / 8 - 1; ;
+			// Holds len/8 longs, rounded up; for example len 16 gives 2 longs, so bit indexes 0..127.
+			_lastCol = (len + 7) / 8 - 1; ;
 			_arrays = new long[_lastCol + 1];
 		}
 		/// <summary>
