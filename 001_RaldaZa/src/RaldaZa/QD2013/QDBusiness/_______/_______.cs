@@ -90,14 +90,14 @@ namespace RaldaZa.QD2013.QDBusiness.清单覆盖率统计
                 }
                 var part = key.Substring(0, 3);
                 // AddPart returns the stored entry so its Count can be adjusted in place.
-                AddPart(part, 2).Count += qdCoverTotal._totalInfo[key].Count;
+                AddPart(part, 2).Count += qdCoverTotal._totalInfo[key].Count - 1;
                 if (addLv2More)
                 {
 
                     var more = addLv2More ? key.Substring(0, 2) : null;
                     if (more != null)
                     {
-                        AddPart(more, 1).Count += qdCoverTotal._totalInfo[key].Count;
+                        AddPart(more, 1).Count += qdCoverTotal._totalInfo[key].Count - 1;
                     }
                 }
             }
@@ -216,7 +216,7 @@ namespace RaldaZa.QD2013.QDBusiness.清单覆盖率统计
             IEnumerable<KeyValuePair<string, QdPartTotal>> total;
             if (_totalInfo.ContainsKey(code))
             {
-                total = _totalInfo.Where(p => p.Value.Leve == 2 && p.Key.Equals(code));
+                total = _totalInfo.Where(p => p.Value.Leve == 2 && p.Key.StartsWith(code));
             }
             else
             {
