@@ -247,6 +247,7 @@ namespace RaldaZa.QD2013.QDBusiness.工程历史数据查询
 					return retFiles;
 				}, @"footapp/selectGcMc", new { });
 				files.AddRange(fileList);
+				DoBuildIndexOfXmllFormat(w, 0, files.Count, null, null, null, help, files, null);
 			}
 			if (isTestOrBuildIdx)
 			{
@@ -263,10 +264,10 @@ namespace RaldaZa.QD2013.QDBusiness.工程历史数据查询
 						// 认为id文件夹（它是商业版数据库的项目id）的索引文件，是正确的。
 						var fdict = new HashSet<string>(files.Select(xx=>Path.GetFileName(xx)));
 						// The list becomes: files in subfolders whose folder name is not already a
-						// listed name, then top-level files as full paths, then the names found
+						// listed name, then top-level file names, then the names found
 						// above. Distinct compares the strings as they are.
 						files = Directory.GetDirectories(GcDataSearchPath.Default.GcFilesPath).Where(xxx=>!fdict.Contains(Path.GetFileName(xxx))).SelectMany(xx=>Directory.GetFiles(xx, ext, SearchOption.TopDirectoryOnly)).Select(xx => Path.GetFileName(xx)).Concat(
-							Directory.GetFiles(GcDataSearchPath.Default.GcFilesPath, ext, SearchOption.TopDirectoryOnly).Concat(
+							Directory.GetFiles(GcDataSearchPath.Default.GcFilesPath, ext, SearchOption.TopDirectoryOnly).Select(xx => Path.GetFileName(xx)).Concat(
 							files
 							)
 							).Distinct().ToList();
