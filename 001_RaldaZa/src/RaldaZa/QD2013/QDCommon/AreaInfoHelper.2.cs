@@ -6,7 +6,7 @@ namespace RaldaZa.QD2013.QDCommon
     /// <summary>
     /// 地区信息辅助类
     /// </summary>
-    public class AreaInfoHelper
+    public partial class AreaInfoHelper
     {
         /// <summary>
         /// The source file path, which is fixed once the helper is created.
