@@ -46,7 +46,7 @@ namespace RaldaZa.QD2013.QDCommon
             {
                 if (element != null)
                 {
-                    element.Attribute(Constant.CFG_ATTR_NAME).SetValue(value);
+                    element.SetAttributeValue(Constant.CFG_ATTR_NAME, value);
                 }
             }
         }
@@ -58,7 +58,7 @@ namespace RaldaZa.QD2013.QDCommon
             {
                 if (element != null)
                 {
-                    element.Attribute(Constant.CFG_ATTR_VALUE).SetValue(value);
+                    element.SetAttributeValue(Constant.CFG_ATTR_VALUE, value);
                 }
             }
         }
