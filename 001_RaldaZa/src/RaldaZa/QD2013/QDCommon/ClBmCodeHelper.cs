@@ -65,7 +65,7 @@ namespace RaldaZa.QD2013.QDCommon
                         continue;
                     // StateName is compared with the code taken from the other state. On a match,
                     // every IdentifyName of this state maps to bmValue for ToBm2. Otherwise
-                    // bmValue maps back to this state's first IdentifyName for ToBm1. For
+                    // bmValue maps back to the code taken from the other state for ToBm1. For
                     // duplicates the first mapping wins.
                     if (bmName == bmStandard)
                     {
@@ -78,7 +78,7 @@ namespace RaldaZa.QD2013.QDCommon
                     else
                     {
                         if (_bhDictionary2.ContainsKey(bmValue)) continue;
-                        _bhDictionary2.Add(bmValue,elementXmBhs.First());
+                        _bhDictionary2.Add(bmValue,bmStandard);
                     }
                 }
             }
