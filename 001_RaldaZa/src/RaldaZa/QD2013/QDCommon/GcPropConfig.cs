@@ -52,11 +52,11 @@ namespace RaldaZa.QD2013.QDCommon
             Config = new GcPropEditorConfig();
 
             // Every root attribute except "版本" holds an XML fragment; attributes are grouped by
-            // that text, so the tree key is the fragment text itself and attributes with equal
-            // text land in one group. A value that is not XML throws from XElement.Parse.
+            // their name, so the tree key is the attribute name. A value that is not XML throws
+            // from XElement.Parse.
             var groups = from p in element.Attributes()
                          where p.Name != "版本"
-                         group p by p.Value;
+                         group p by p.Name.LocalName;
             if (groups.Count() > 0)
             {
                 foreach (var item in groups)
