@@ -16,8 +16,8 @@ namespace RaldaZa.QD2013.QDCommon
         {
             if (!string.IsNullOrEmpty(without))
             {
-                // Keeps only entries whose Name contains the without text.
-                prices = prices.Where(p => p.Name.Contains(without));
+                // Keeps only entries whose Name does not contain the without text.
+                prices = prices.Where(p => !p.Name.Contains(without));
             }
 
             if (string.IsNullOrEmpty(filter))
