@@ -291,9 +291,9 @@ namespace RaldaZa.QD2013.QDCommon
         /// <returns></returns>
         public static string GetAccessInfoPriceExtName(bool forJxtb = false)
         {
-            var ext = forJxtb ? InfoPriceExtNameOfJxtb : InfoPriceExtNameOfPPJ;
-            // A blank configured value falls back to ".xxj" on both paths.
-            return string.IsNullOrWhiteSpace(ext) ? ".xxj" : ext;
+            var ext = InfoPriceExtNameOfPPJ;
+            // A blank configured value falls back to ".ppj" on both paths.
+            return string.IsNullOrWhiteSpace(ext) ? ".ppj" : ext;
         }
 
         /// <summary>
