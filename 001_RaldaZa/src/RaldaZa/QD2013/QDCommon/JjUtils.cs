@@ -1041,15 +1041,19 @@ namespace RaldaZa.QD2013.QDCommon
             // Returns null when no entry matches.
             var entryName = "sentnote";
             var tmpFile = System.IO.Path.GetTempPath() + "\\" + Guid.NewGuid().ToString() + ".xml";
-            ZipFile z = new ZipFile(zipPath);
-            foreach (ZipEntry z1 in z)
+            using (ZipFile z = new ZipFile(zipPath))
             {
-                if (z1.Name.IndexOf(entryName) > -1)
+                foreach (ZipEntry z1 in z)
                 {
-                    System.IO.Stream s = z.GetInputStream(z1);
-                    System.IO.StreamReader sr = new System.IO.StreamReader(s, Encoding.GetEncoding("GBK"));
-                    strobo.Util.FileUtil.FileWrite(tmpFile, sr.ReadToEnd(), "UTF-8");
-                    return tmpFile;
+                    if (z1.Name.IndexOf(entryName) > -1)
+                    {
+                        using (System.IO.Stream s = z.GetInputStream(z1))
+                        using (System.IO.StreamReader sr = new System.IO.StreamReader(s, Encoding.GetEncoding("GBK")))
+                        {
+                            strobo.Util.FileUtil.FileWrite(tmpFile, sr.ReadToEnd(), "UTF-8");
+                            return tmpFile;
+                        }
+                    }
                 }
             }
             return null;
