@@ -74,7 +74,7 @@ namespace RaldaZa.QD2013.QDCommon
         public MaterialData FinItem(string bm)
         {
             // Returns the first record whose BH equals bm, or null when none matches.
-            return GetMaterials().Find(d => d.BH == bm);
+            return (GetMaterials() ?? new List<MaterialData>()).Find(d => d.BH == bm);
         }
 
         public List<MaterialData> GetMaterials()
@@ -92,7 +92,7 @@ namespace RaldaZa.QD2013.QDCommon
         {
             // Leaves out the selected material itself by BH. The rest are ordered by BH as
             // strings.
-            return GetMaterials().Where(p => p.GG == mat.GG && p.BH != mat.BH).OrderBy(p => p.BH);
+            return (GetMaterials() ?? new List<MaterialData>()).Where(p => p.GG == mat.GG && p.BH != mat.BH).OrderBy(p => p.BH);
         }
 
         #region IDisposable 成员
