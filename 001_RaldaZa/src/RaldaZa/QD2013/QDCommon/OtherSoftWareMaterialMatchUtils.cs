@@ -88,12 +88,12 @@ namespace RaldaZa.QD2013.QDCommon
                 temp.SetAttributeValue("NewBH", item.Value.NewBH);
                 temp.SetAttributeValue("OldMC", item.Value.OldMC);
                 temp.SetAttributeValue("NewMC", item.Value.NewMC);
-                temp.SetAttributeValue("OldDW", item.Value.OldDW);
-                temp.SetAttributeValue("NewDW", item.Value.NewDW);
-                temp.SetAttributeValue("OldGG", item.Value.OldGG);
-                temp.SetAttributeValue("NewGG", item.Value.NewGG);
-                temp.SetAttributeValue("OldLB", item.Value.OldLB);
-                temp.SetAttributeValue("NewLB", item.Value.NewLB);
+                temp.SetAttributeValue("OldDW", item.Value.OldDW ?? string.Empty);
+                temp.SetAttributeValue("NewDW", item.Value.NewDW ?? string.Empty);
+                temp.SetAttributeValue("OldGG", item.Value.OldGG ?? string.Empty);
+                temp.SetAttributeValue("NewGG", item.Value.NewGG ?? string.Empty);
+                temp.SetAttributeValue("OldLB", item.Value.OldLB ?? string.Empty);
+                temp.SetAttributeValue("NewLB", item.Value.NewLB ?? string.Empty);
                 firstElement.Add(temp);
             }
             document.Save(filePath);
