@@ -356,7 +356,7 @@ namespace RaldaZa.QD2013.QDCommon
                 }
             }
 
-            return gctzs.Last();
+            return gctzs.LastOrDefault();
         }
 
         /// <summary>获取清单的工程特征
@@ -413,7 +413,7 @@ namespace RaldaZa.QD2013.QDCommon
         /// <returns></returns>
         public static string ReplaceToSingleSpace(this string str)
         {
-            return System.Text.RegularExpressions.Regex.Replace(str, "([^\"])( (?=([^\"]*\"[^\"]*\")*[^\"]*$))", @"$1");
+            return System.Text.RegularExpressions.Regex.Replace(str, " {2,}(?=([^\"]*\"[^\"]*\")*[^\"]*$)", " ");
         }
 
         /// <summary>
