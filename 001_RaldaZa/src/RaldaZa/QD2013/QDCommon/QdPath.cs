@@ -484,11 +484,11 @@ namespace RaldaZa.QD2013.QDCommon
             string specName = QD.GetCurSpecialtyName();
             // A GCGKDJ.dat prefixed with the specialty name wins over the shared one. The shared
             // path is returned unchecked.
-            string specFile = GetProvinceOfDirectoryPath(GetCurrentProvincePath(), "report\\检查配置\\" + specName + "GCGKDJ.dat");
+            string specFile = Path.Combine(GetCurrentProvincePath(), "report\\检查配置\\" + specName + "GCGKDJ.dat");
             if (File.Exists(specFile))
                 return specFile;
 
-            return GetProvinceOfDirectoryPath(GetCurrentProvincePath(), "report\\检查配置\\GCGKDJ.dat");
+            return Path.Combine(GetCurrentProvincePath(), "report\\检查配置\\GCGKDJ.dat");
         }
         /// <summary>
         /// 用户的默认文件： xmxt\systemdata\systemconfig\default.userinput
@@ -790,12 +790,12 @@ namespace RaldaZa.QD2013.QDCommon
                     name = folderName + @"\取费模式";
                     folderName = folderName + @"\月份信息表";
                 }
-                path = GetProvinceOfDirectoryPath(GetCurrentProvincePath(), folderName);
+                path = Path.Combine(GetCurrentProvincePath(), folderName);
             }
 
             if (path.Contains(@"\"))
             {
-                path = GetProvinceOfDirectoryPath(GetCurrentProvincePath(), path);
+                path = Path.Combine(GetCurrentProvincePath(), path);
                 path2 = Path.Combine(path, name);
             }
             else
@@ -1238,7 +1238,7 @@ namespace RaldaZa.QD2013.QDCommon
         /// </summary>
         public static string GetDzReportConfig()
         {
-            return Path.Combine(GetProvinceOfDirectoryPath(GetCurrentProvincePath(), "report"), "xmxt\\Report.ini");
+            return Path.Combine(GetCurrentProvincePath(), "report\\xmxt\\Report.ini");
         }
 
         #endregion
@@ -1252,7 +1252,7 @@ namespace RaldaZa.QD2013.QDCommon
             // must treat an empty string as having no template folder.
             if (!info.StartsWith("市"))
                 return string.Empty;
-            return GetProvinceOfDirectoryPath(GetCurrentProvincePath(), "report\\模板");
+            return Path.Combine(GetCurrentProvincePath(), "report\\模板");
         }
         #endregion
 
@@ -1264,28 +1264,28 @@ namespace RaldaZa.QD2013.QDCommon
             // same.
             if (!info.StartsWith("园"))
                 return string.Empty;
-            return GetProvinceOfDirectoryPath(GetCurrentProvincePath(), "report\\模板");
+            return Path.Combine(GetCurrentProvincePath(), "report\\模板");
         }
         public static string GetFbjMbFlReportConfig()
         {
             string info = Project.GetCurXmName();
             if (!info.StartsWith("园"))
                 return string.Empty;
-            return GetProvinceOfDirectoryPath(GetCurrentProvincePath(), "report\\xmxt\\Report.ini");
+            return Path.Combine(GetCurrentProvincePath(), "report\\xmxt\\Report.ini");
         }
         public static string GetFbjMbJeReportConfig()
         {
             string info = Project.GetCurXmName();
             if (!info.StartsWith("园"))
                 return string.Empty;
-            return GetProvinceOfDirectoryPath(GetCurrentProvincePath(), "report\\xmxt\\ReportJe.ini");
+            return Path.Combine(GetCurrentProvincePath(), "report\\xmxt\\ReportJe.ini");
         }
         public static string GetFbjMbJgReportConfig()
         {
             string info = Project.GetCurXmName();
             if (!info.StartsWith("园"))
                 return string.Empty;
-            return GetProvinceOfDirectoryPath(GetCurrentProvincePath(), "report\\xmxt\\ReportJg.ini");
+            return Path.Combine(GetCurrentProvincePath(), "report\\xmxt\\ReportJg.ini");
         }
         /// <summary>
         /// 返回DZZJZBFile文件夹地址
