@@ -50,8 +50,8 @@ namespace RaldaZa.QD2013.QDCommon
 
             // Entries with an empty ReplaceValue are split separators. Each MatchValue is joined
             // into a regex alternation, so regex metacharacters in it are live.
-            var regexItems = _items.Where(x => x.IsUse && x.ReplaceValue == "").Select(x => x.MatchValue);
-            values.AddRange(Regex.Split(value, string.Join("|", regexItems)));
+            var regexItems = _items.Where(x => x.IsUse && x.ReplaceValue == "").Select(x => x.MatchValue).ToList();
+            values.AddRange(regexItems.Count == 0 ? new[] { value } : Regex.Split(value, string.Join("|", regexItems)));
             // The untouched input is always appended last. For example, "A;B" split on ";" gives
             // "A", "B", "A;B".
             values.Add(selectValue);
