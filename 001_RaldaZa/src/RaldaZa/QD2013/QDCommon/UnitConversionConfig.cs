@@ -141,8 +141,12 @@ namespace RaldaZa.QD2013.QDCommon
 
             if (!Dwxs.TryGetValue(s1 + s2, out double temp))//单位配置，无论顺序，所以没必要配置反转数据
             {
-                value = -1;
-                return false;
+                if (!Dwxs.TryGetValue(s2 + s1, out temp))
+                {
+                    value = -1;
+                    return false;
+                }
+                temp = 1 / temp;
             }
             value = temp * Math.Pow(10, xs2 - xs1);
             // Only table lookups are logged; same-unit conversions return without a log entry.
@@ -187,14 +191,15 @@ namespace RaldaZa.QD2013.QDCommon
                 {
                     xs1 = 1;
                 }
-                temp = (Math.Log(xs1, 10)).ToString("F1");
-                if (temp == "0")
+                xs = xs1 > 0 ? (int)Math.Round(Math.Log(xs1, 10)) : 0;
+                if (xs1 > 0 && Math.Pow(10, xs) == xs1)
                 {
                     temp = "";
                 }
-
-                xs = 0;
-                int.TryParse(temp, out xs);
+                else
+                {
+                    xs = 0;
+                }
                 return temp + temp2;
             }
         }
