@@ -185,28 +185,21 @@ namespace RaldaZa.QD2013.QDCommon.Utils
                 char c = s1[i - 1];
                 for (j = 1; j <= len2; j++)
                 {
-                    tmp = len2 + ((s2[j - 1] == c) ? 0 : 1) - m[j];
-
-                    if (tmp < max)
-                        tmp = max;
+                    tmp = (s2[j - 1] == c) ? max + 1 : m[j];
 
                     if (tmp < m[j - 1])
                         tmp = m[j - 1];
 
-                    // Cells behind the cursor are cleared, so after each row only m[len2] carries
-                    // a value into the next row.
-                    m[j - 1] = 0;
+                    // max keeps the previous row's value of this cell, used as the diagonal
+                    // for the next cell.
+                    max = m[j];
 
-                    max = tmp;
+                    m[j] = tmp;
                 }
-
-                // The row's running maximum, less one, is the only state kept for the next
-                // character of s1.
-                m[len2] = max - 1;
             }
 
-            // If s2 is empty the inner loop never runs and each row leaves -1, so a non-empty
-            // string scored against an empty one gives -1, and two empty strings give 0. The value
+            // m[len2] is the length of the longest common subsequence. If s2 is empty the inner
+            // loop never runs, so the score is 0. The value
             // is always a whole number despite the double return type.
             a = m[len2];
 
@@ -382,9 +375,8 @@ namespace RaldaZa.QD2013.QDCommon.Utils
             #endregion
 
             #region 直径带浮点数的正则表达式 - 归一化时，匹配不到DoubleDiameterWithFloatRegexStr和HRPBRegexStr再使用。例子【2φ15.2mm】不做替换，或【直径≤16mm】
-            // The top-level alternation splits the second group: after 直径 or φ it accepts a number
-            // followed by "mM", or one of mm, MM, M, 米 with no number.
-            DiameterWithFloatRegexStr = @"(?<v>(直径|φ))(-?" + FloatRegexStr + @"mM|mm|MM|M|米)";
+            // After 直径 or φ it accepts an optional dash, a number, and one of mM, mm, MM, M, 米.
+            DiameterWithFloatRegexStr = @"(?<v>(直径|φ))(-?" + FloatRegexStr + @"(mM|mm|MM|M|米))";
             #endregion
 
             #region 钢筋的HRB或HPB的正则表达式 - 有关HRB或HPB的基础匹配。例子【HRB400E】
