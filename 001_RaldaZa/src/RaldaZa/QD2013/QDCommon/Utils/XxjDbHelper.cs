@@ -208,11 +208,11 @@ namespace RaldaZa.QD2013.QDCommon.Utils
             }
             if (dbPath.ToLower().EndsWith(".ncxxxj"))
             {
-                return GetXxjRowsOfSqlite<XxjRow>(dbPath, "select clbh 材料编号,clmc 材料名称,clgg 材料规格,cldw 材料单位,cldj 材料单价,clzt 材料状态,pym 拼音码,idx 序号,jgm 价格码 from xxjmx");
+                return GetXxjRowsOfSqlite<XxjRow>(dbPath, "select clbh CLBH,clmc CLMC,clgg CLGG,cldw CLDW,cldj CLDJ,clzt 材料状态,pym PYM,idx Idx,jgm JGM from xxjmx");
             }
             if (dbPath.ToLower().EndsWith(".ncjxtb"))
             {
-                return GetXxjRowsOfSqlite<XxjRow>(dbPath, "select jxtbbh 机械台班编号,jxtbmc 机械台班名称,jxtbgg 机械台班规格,jxtbdm 机械台班单位,jxtbdj 机械台班单价,jxtbzt 机械台班状态,jxtbpym 拼音码,idx 序号,jgm 机械台班价格码 from JXTB");
+                return GetXxjRowsOfSqlite<XxjRow>(dbPath, "select jxtbbh CLBH,jxtbmc CLMC,jxtbgg CLGG,jxtbdm CLDW,jxtbdj CLDJ,jxtbzt 机械台班状态,jxtbpym PYM,idx Idx,jgm JGM from JXTB");
             }
             return GetXxjRowsOfAccess(dbPath, "select * from xxjmx");
         }
