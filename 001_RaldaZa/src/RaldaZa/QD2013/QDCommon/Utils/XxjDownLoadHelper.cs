@@ -42,12 +42,12 @@ namespace RaldaZa.QD2013.QDCommon.Utils
             }
             // When Query has 期 followed by 月 exactly four characters later, Query overrides year
             // and month and supplies the two characters before 期 as the period.
-            var qihaoIndex = QYRaldaZaClient.Query.IndexOf("期"), yueIndex = QYRaldaZaClient.Query.IndexOf("月"), nianIndex = QYRaldaZaClient.Query.IndexOf("年");
+            var qihaoIndex = (QYRaldaZaClient.Query ?? "").IndexOf("期"), yueIndex = (QYRaldaZaClient.Query ?? "").IndexOf("月"), nianIndex = (QYRaldaZaClient.Query ?? "").IndexOf("年");
             if (qihaoIndex > -1 && yueIndex > -1 && yueIndex - qihaoIndex == 4 && qihaoIndex > 0)
             {
                 xxjQihao = QYRaldaZaClient.Query.Substring(qihaoIndex - 2, 2);
                 xxjMonth = QYRaldaZaClient.Query.Remove(yueIndex).Substring(qihaoIndex + 1);
-                cityYear = QYRaldaZaClient.Query.Remove(nianIndex).Substring(nianIndex - 4);
+                if (nianIndex >= 4) cityYear = QYRaldaZaClient.Query.Remove(nianIndex).Substring(nianIndex - 4);
             }
             var strParam = "city = " + cityDic[title] + "&fileName = " + XxjDownPath + "\\" + title + "\\" + name;
             if (name != null && name.Contains("年"))
@@ -148,7 +148,7 @@ namespace RaldaZa.QD2013.QDCommon.Utils
                     return null;
                 }
                 CreateDirectoryIfNotExists(Path.GetDirectoryName(path));
-                MaterializeAndMoveWithContentExt(url, Path.GetDirectoryName(path), path, XxjFormatIoHelper.IsJxtbRelatedPath(name));
+                path = MaterializeAndMoveWithContentExt(infoPriceObj.Path, Path.GetDirectoryName(path), Path.GetFileName(path), XxjFormatIoHelper.IsJxtbRelatedPath(name));
                 Logging.CommonInfo("DownLoad", "信息价下载完成---" + city + " 保存路径：" + path);
                 return path;
             }
@@ -242,6 +242,7 @@ namespace RaldaZa.QD2013.QDCommon.Utils
             int zipEntriesCount = 0;
             var targetDir = xxjTemp + "Normal\\";
             CreateDirectoryIfNotExists(targetDir);
+            foreach (var old in new DirectoryInfo(targetDir).GetFiles()) old.Delete();
             string destFilePath;
             using (var rawStream = new FileStream(rawTemp, FileMode.Open, FileAccess.Read, FileShare.Read))
             {
@@ -289,7 +290,7 @@ namespace RaldaZa.QD2013.QDCommon.Utils
             // 取解压出的数据文件，只处理 targetDir 之内的文件
             var dataFile = targetDir + Path.GetRandomFileName();
             var safeRoot = Path.GetFullPath(targetDir);
-            foreach (var file in new DirectoryInfo(targetDir).GetFiles())
+            foreach (var file in new DirectoryInfo(targetDir).GetFiles().OrderBy(f => f.Name.Equals("DataFile", StringComparison.OrdinalIgnoreCase) ? 0 : 1))
             {
                 // A file named DataFile is used in place. Otherwise the first file listed is
                 // renamed to a random name, and only one file is ever taken.
@@ -342,6 +343,7 @@ namespace RaldaZa.QD2013.QDCommon.Utils
             // A .bak with the same base name is removed before the move.
             var cleanup = targetDir + "\\" + baseFileName + ".bak";
             if (File.Exists(cleanup)) File.Delete(cleanup);
+            if (File.Exists(targetPath)) File.Delete(targetPath);
             // On .NET Framework, File.Move throws IOException if targetPath already exists.
             File.Move(dataFile, targetPath);
             return targetPath;
