@@ -121,10 +121,11 @@ namespace RaldaZa.QD2013.QDCommon.Utils
             fileRelateds = new DirectoryInfo(XxjDownPath).GetFiles("*.*", SearchOption.AllDirectories)
                                     .ToList().Select(respond => respond as FileInfo);
 
-            // After downloading, the best-scoring file is taken whatever its extension or score.
+            // After downloading, the best-scoring file is taken whatever its extension, when it scores above 10.
             matchedRelatedActual = fileRelateds.OrderByDescending(father => imp.GetPriceWeight(xxjJxtbName, (father.FullName))).FirstOrDefault();
             jxtbFileName = null;
-            if (matchedRelatedActual != null && matchedRelatedActual.Exists)
+            if (matchedRelatedActual != null && matchedRelatedActual.Exists
+                && imp.GetPriceWeight(xxjJxtbName, matchedRelatedActual.FullName) > 10)
             {
                 jxtbFileName = matchedRelatedActual.FullName;
                 _isDownLoadSuccessed = true;
@@ -137,9 +138,9 @@ namespace RaldaZa.QD2013.QDCommon.Utils
             }
             else
             {
-                // This branch is reached only when XxjDownPath contains no files at all.
-                _isDownLoadSuccessed = true;
-                WinformHelper.ShowTipsMessage("信息价下载成功。");
+                // This branch is reached when no file scoring above 10 is found in XxjDownPath.
+                _isDownLoadSuccessed = false;
+                WinformHelper.ShowTipsMessage("信息价下载失败。");
             }
         }
 
