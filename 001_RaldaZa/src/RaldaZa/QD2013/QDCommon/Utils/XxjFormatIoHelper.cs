@@ -26,7 +26,7 @@ namespace RaldaZa.QD2013.QDCommon.Utils
         /// 材料库 + 台班库联合导入过滤器
         /// </summary>
         public const string MaterialAndJxtbOpenFilter =
-            "材料Bin(*.cxxxj26)|*.cxxxj26|材料Sqlite(*.ncxxxj)|*.ncxxxj|材料Access(*.rcjj)|*.rcjj|台班Bin(*.cxjxtb26)|*.cxjxtb26|台班Sqlite(*.ncxjxtb)|*.ncxjxtb|台班Access(*.jxtb)|*.jxtb|全部格式|*.cxxxj26;*.ncxxxj;*.rcjj;*.cxjxtb26;*.ncxjxtb;*.jxtb";
+            "材料Bin(*.cxxxj26)|*.cxxxj26|材料Sqlite(*.ncxxxj)|*.ncxxxj|材料Access(*.rcjj)|*.rcjj|台班Bin(*.cxjxtb26)|*.cxjxtb26|台班Sqlite(*.ncjxtb)|*.ncjxtb|台班Access(*.jxtb)|*.jxtb|全部格式|*.cxxxj26;*.ncxxxj;*.rcjj;*.cxjxtb26;*.ncjxtb;*.jxtb";
         /// <summary>
         /// 材料导出过滤器（含 Bin + Sqlite）
         /// </summary>
