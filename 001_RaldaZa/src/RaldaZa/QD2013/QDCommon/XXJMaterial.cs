@@ -251,9 +251,9 @@ namespace RaldaZa.QD2013.QDCommon
                 if (x.IsXXJ())
                 {
                     flag = true;
-                    // Components whose name contains 辅 are left out of the sum; they are handled
-                    // in the next loop.
-                    djzd += x.MC.Contains("辅") ? 0.0 : (x.DJ * x.SL);
+                    // Components whose name contains 辅, and those of price type [含], are left out
+                    // of the sum; they are handled in the next loop.
+                    djzd += (x.MC.Contains("辅") || x.GetDjlx() == "[含]") ? 0.0 : (x.DJ * x.SL);
                 }
             }
             foreach (IClBzcs x in _materialData.GetMaterials())
