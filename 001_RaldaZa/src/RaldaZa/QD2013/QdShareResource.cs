@@ -48,14 +48,14 @@ namespace RaldaZa.QD2013 {
 				// icon.
 				if ((resourceMan == null)) {
 				    // The base name must equal the manifest name of the embedded .resources file
-				    // in this assembly. It is not the name of this class. If the .resx is moved,
+				    // in this assembly. Here it is the full name of this class. If the .resx is moved,
 				    // renamed or put under another default namespace, this string must change with
 				    // it. Otherwise no neutral resources are found, and GetObject throws
 				    // MissingManifestResourceException on the first icon request instead of
 				    // returning an image.
 				    global::System.Resources.ResourceManager temp =
 					    new global::System.Resources.ResourceManager(
-						    "RaldaZa.QD2013.Properties.Resources", typeof(QdShareResource).Assembly);
+						    typeof(QdShareResource).FullName, typeof(QdShareResource).Assembly);
 					// The new manager is stored only after its constructor has finished, so the
 					// field never holds a half-built object.
 					resourceMan = temp;
