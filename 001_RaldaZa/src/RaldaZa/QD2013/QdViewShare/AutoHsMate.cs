@@ -327,6 +327,7 @@ namespace RaldaZa.QD2013.QdViewShare
                 int value = 0;
 
                 value = InternalDataSvc.Instance.GetValue(pattern, xmTz);
+                InternalDataSvc.Instance.UpdateXmtzValue(value > 0);
             }
             else
             {
