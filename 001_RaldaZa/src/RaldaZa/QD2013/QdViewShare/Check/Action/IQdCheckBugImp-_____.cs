@@ -293,10 +293,11 @@ namespace RaldaZa.QD2013.QdViewShare.Check.Action
             if (element.Level == 2)//将材料的索引改为拿对应清单的索引
             {
                 var list = XmCatalogControllerSuport.GetXmlist(element.Memorandum);
-                var xm = CommonTreeHelper.GetTopParent(list.First(x => x.INDEX == element.ElementIndex));
+                var item = list.First(x => x.INDEX == element.ElementIndex);
+                var xm = CommonTreeHelper.GetTopParent(item);
                 return list.FindAll(x => x is CsxmtzItem &&
                     (x as CsxmtzItem).Label == label
-                    ).Exists(x => CommonTreeHelper.GetTopParent(x) != xm && x.ZHDJ != xm.ZHDJ);
+                    ).Exists(x => CommonTreeHelper.GetTopParent(x) != xm && x.ZHDJ != item.ZHDJ);
             }
             return false;
         }
@@ -445,7 +446,7 @@ namespace RaldaZa.QD2013.QdViewShare.Check.Action
     {
         public override bool Check(Model.Element element, Model.工具类.ClHz.ClHzHelper clHzHelper)
         {
-            if (element.Level != 1)
+            if (element.Level == 1)
                 return element.Memorandum.ClHzs.Exists(x => x.MarketPrice <=0);
             return false;
         }
@@ -455,7 +456,7 @@ namespace RaldaZa.QD2013.QdViewShare.Check.Action
     {
         public override bool Check(Model.Element element, Model.工具类.ClHz.ClHzHelper clHzHelper)
         {
-            if (element.Level != 1)
+            if (element.Level == 1)
             {
                 return element.Memorandum.ClHzs.Exists(x => x.AllConsumeQuantity <= 0);
             }
@@ -473,7 +474,7 @@ namespace RaldaZa.QD2013.QdViewShare.Check.Action
                 return element.Reference.Any(
                     p =>
                     result.Info.Any(x => x.BxElementName.Contains(p.Value)) ||
-                    result.Info.Last().BxElementName.Substring(0, result.Info.Last().BxElementName.IndexOf('(')).Contains(p.Value));
+                    result.Info.Last().BxElementName.Split('(')[0].Contains(p.Value));
             }
             return false;
         }
@@ -561,7 +562,7 @@ namespace RaldaZa.QD2013.QdViewShare.Check.Action
                 {
                     var ExtendProp = qd13service.GetExtendProperties26(element.Memorandum, xm.ElementIndex);
 
-                    return string.IsNullOrWhiteSpace(ExtendProp.valCsxmtzs.FirstOrDefault(x => x.Value == "10002560Value").Value);
+                    return string.IsNullOrWhiteSpace(ExtendProp.valCsxmtzs.FirstOrDefault(x => x.Key == "10002560Value").Value);
                 }
             }
             return false;
@@ -845,14 +846,17 @@ namespace RaldaZa.QD2013.QdViewShare.Check.Action
                 {
                     // DicGcsxs takes precedence over DicGcsx. A key missing from both yields 0.
                     // Any unit whose value is 1 flags the project.
-                    if (!catalog.DicGcsxs.TryGetValue("信息价", out xxj))
+                    string sxxj;
+                    if (!catalog.DicGcsxs.TryGetValue("信息价", out sxxj))
                     {
-                        long ll;
+                        string ll;
 
                         catalog.DicGcsx.TryGetValue("信息价", out ll);
 
-                        xxj = ll;
+                        sxxj = ll;
                     }
+
+                    long.TryParse(sxxj, out xxj);
 
                     if (xxj == 1)
                     {
