@@ -45,12 +45,12 @@ namespace RaldaZa.QD2013.QdViewShare.Check.Action
         public override bool DefaultFixProblem(Element element)
         {
             var t = element as XmTzItem;
-            字符替换(t.Unit);
-            字符替换(t.Value);
-            字符替换(t.ValueText);
+            t.Unit = 字符替换(t.Unit);
+            t.Value = 字符替换(t.Value);
+            t.ValueText = 字符替换(t.ValueText);
             // Only whole strings that equal one full-width mark are compared; a longer string that
             // merely contains one does not match.
-            void 字符替换(string s)
+            string 字符替换(string s)
             {
                 if(s=="。")
                 {
@@ -72,6 +72,7 @@ namespace RaldaZa.QD2013.QdViewShare.Check.Action
                 {
                     s = ")";
                 }
+                return s;
             }
             return true;
         }
