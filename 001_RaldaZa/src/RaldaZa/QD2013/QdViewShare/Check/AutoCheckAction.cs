@@ -527,8 +527,7 @@ namespace RaldaZa.QD2013.QdViewShare.Check
 
                         glcatalog.BindCllb.GetAllChildren().ForEach(p => action(p));
                         glcatalog.BindSbcl.GetAllChildren().ForEach(p => action(p));
-                        // The walk stops after the first catalog whose Mc is in scope.
-                        break;
+
 
                     }
                 }
