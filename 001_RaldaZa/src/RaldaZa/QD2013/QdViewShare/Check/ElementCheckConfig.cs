@@ -13,10 +13,10 @@ namespace RaldaZa.QD2013.QdViewShare.Check
     public static class ElementCheckConfig
     {
         /// <summary>
-        /// This path resolves against the process's current directory, not the executable's folder,
-        /// so a changed working directory makes the load fail.
+        /// This path resolves against the application's base directory, not the process's current
+        /// directory, so a changed working directory does not affect the load.
         /// </summary>
-        private static string _conifgPath = System.IO.Path.Combine(System.Environment.CurrentDirectory, "Xml/Check/ElementCheck.xml");
+        private static string _conifgPath = System.IO.Path.Combine(System.AppDomain.CurrentDomain.BaseDirectory, "Xml/Check/ElementCheck.xml");
         private static List<ElementCheckPlan> _elementCheckPlans;
         private static Dictionary<string, ElementCheckItem> _elementCheckItems;
 
