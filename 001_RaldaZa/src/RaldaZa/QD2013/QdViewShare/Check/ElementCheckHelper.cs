@@ -160,9 +160,9 @@ namespace RaldaZa.QD2013.QdViewShare.Check
                         // Test returning true means the element fails the check.
                         if (GetAction(item.Key, clHzHelper).Invoke(element))
                         {
-                            // item.Value is the item's HaveRepair flag. Because DefaultFixProblem
+                            // item.Key.HaveRepair is the item's HaveRepair flag. Because DefaultFixProblem
                             // returns true, repairable items are never recorded as errors.
-                            if (item.Value)
+                            if (item.Key.HaveRepair)
                             {
                                 // 检查失败，自动纠正
                                 if (!DefaultFixProblem(element, item.Key))
