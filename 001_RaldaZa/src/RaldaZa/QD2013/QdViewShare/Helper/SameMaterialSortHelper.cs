@@ -11,13 +11,17 @@ namespace RaldaZa.QD2013.QdViewShare.Helper
     public class SameMaterialSortHelper1 : Comparer<CDataRow>
     {
         /// <summary>
-        /// When Xh matches, only x is looked at: x goes after y if its Xmh is empty, and before it
-        /// otherwise.
+        /// When Xh matches, a row with an empty Xmh goes after one with a nonempty Xmh, and rows
+        /// alike in this respect compare equal.
         /// </summary>
         public override int Compare(CDataRow x, CDataRow y)
         {
             if (x.Element.Xh == y.Element.Xh)
             {
+                if (string.IsNullOrEmpty(x.Element.Xmh) == string.IsNullOrEmpty(y.Element.Xmh))
+                {
+                    return 0;
+                }
                 if (string.IsNullOrEmpty(x.Element.Xmh))
                 {
                     return 1;
