@@ -387,6 +387,7 @@ namespace RaldaZa.QD2013.QdViewShare
                     dto.NameEditor.Appearance.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Center;
                 }
 
+                lstArea.ValueMember = "Id";
                 lstArea.DataSource = source;
                 return;
             }
@@ -1241,7 +1242,7 @@ namespace RaldaZa.QD2013.QdViewShare
 
                             _activeDownloads.Remove(ad);
                             try { if (ad.Client != null) ad.Client.Dispose(); } catch { }
-                            try { if (!string.IsNullOrEmpty(ad.LocalPath) && File.Exists(ad.LocalPath)) File.Delete(ad.LocalPath); } catch { }
+                            try { if (e.Error != null && !string.IsNullOrEmpty(ad.LocalPath) && File.Exists(ad.LocalPath)) File.Delete(ad.LocalPath); } catch { }
 
                             if (_activeDownloads.Count == 0)
                             {
@@ -1256,9 +1257,9 @@ namespace RaldaZa.QD2013.QdViewShare
                 try
                 {
                     wc.DownloadFileAsync(parsed, localPath);
-                    // Added only after the download has started. Holds the display name, not the
-                    // local path.
-                    _downloadedFiles.Add(fileName);
+                    // Added only after the download has started. Holds the local path of the
+                    // download.
+                    _downloadedFiles.Add(localPath);
                 }
                 catch (Exception downloadEx)
                 {
@@ -1308,8 +1309,7 @@ namespace RaldaZa.QD2013.QdViewShare
             {
                 if (_failedDownloads == 0)
                 {
-                    // Entries are the names passed to StartDownloadViaLinkUrl, so File.Exists
-                    // resolves them relative to the process's current directory.
+                    // Entries are the local download paths recorded in StartDownloadViaLinkUrl.
                     bool exists = _downloadedFiles.Count > 0 && File.Exists(_downloadedFiles[_downloadedFiles.Count - 1]);
                     SafeInvoke(delegate
                     {
