@@ -399,10 +399,10 @@ namespace RaldaZa.QD2013.QdViewShare
                         string equalOpt = child.GetString("EqualOpt");
                         string sentence = child.GetString("Sentence");
 
-                        // " and " is prepended only when IsNeedLed equals "false" in any case.
-                        // Other values append with no separator, and A, =, '1' with IsNeedLed
-                        // false gives " and A='1'".
-                        sWhereCondition += (child.GetString("IsNeedLed").Equals("false", StringComparison.OrdinalIgnoreCase) == false ? "" : " and " ) + fieldName +
+                        // " and " is prepended unless IsNeedLed equals "false" in any case.
+                        // "false" appends with no separator, and A, =, '1' with IsNeedLed
+                        // true gives " and A='1'".
+                        sWhereCondition += (child.GetString("IsNeedLed").Equals("false", StringComparison.OrdinalIgnoreCase) == false ? " and " : "" ) + fieldName +
                                             equalOpt + sentence;
                     }
                 }
