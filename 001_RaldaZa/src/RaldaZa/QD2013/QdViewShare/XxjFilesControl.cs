@@ -48,6 +48,7 @@ namespace RaldaZa.QD2013.QdViewShare
         CancellationTokenSource _cancellationTokenSource;
         CancellationTokenSource _xxjCancelSource;
         Task _xxjDownLoadTask;
+        IEnumerable<InfoPrice> _xxjFullList;
         //产品价格集合
         private static List<InfoPriceManage> _jxtbList;
 
@@ -184,7 +185,7 @@ namespace RaldaZa.QD2013.QdViewShare
                     cityDir))) return;
             // When the stored option_0 matches an entry, this sets the popup text and returns, so
             // neither RunProcess path runs.
-            if (AutoMatchJxtb(_jxtbList, _gcClTable)) return;
+            if (AutoMatchJxtb(_jxtbList ?? new List<InfoPriceManage>(), _gcClTable)) return;
 
             Jgb jgb;
             // Enum.TryParse accepts a name or any number, not only 0 and 1. A blank or unreadable
@@ -368,6 +369,7 @@ namespace RaldaZa.QD2013.QdViewShare
             // Only items flagged IsBinedItem are shown.
             newLstBindedInfoPrice = fileItemsList.FindAll(p => p.IsBinedItem);
 
+            _xxjFullList = newLstBindedInfoPrice;
             SetIlbDataSource(newLstBindedInfoPrice);
         }
         /// <summary>
@@ -433,9 +435,9 @@ namespace RaldaZa.QD2013.QdViewShare
 
                  if (fileitem.Download())//下载线下价成功
                  {
-                     // This runs on the worker thread and only after a successful download; a
-                     // failed download loads nothing.
-                     LoadXxj(@"\" + G.Param.UserConfig.GetConfigKeyValue(GcTzConfigItem.ProvinceName) + @"\" + gcClTable.ObjValue("GC_CITY"), gcClTable.ObjValue("GC_COUNTY"), gcClTable);
+                     // The download runs on the worker thread; only a successful download loads
+                     // the list, on the UI thread. A failed download loads nothing.
+                     TryInvoke(() => LoadXxj(@"\" + G.Param.UserConfig.GetConfigKeyValue(GcTzConfigItem.ProvinceName) + @"\" + gcClTable.ObjValue("GC_CITY"), gcClTable.ObjValue("GC_COUNTY"), gcClTable));
                  }
              });
             if (_xxjDownLoadTask.IsCompleted)
@@ -1004,10 +1006,11 @@ namespace RaldaZa.QD2013.QdViewShare
             IEnumerable<InfoPrice> xxjlist = ilbXxjNames.DataSource as IEnumerable<InfoPrice>;
             if (xxjlist == null)
                 return;
+            xxjlist = _xxjFullList ?? xxjlist;
 
 
-            // This filters the list that is bound now, not the full loaded set, so each change
-            // narrows the previous result until LoadXxj or MyRefresh binds the full list again.
+            // This filters the full list last loaded by LoadXxj, so each change starts again
+            // from that set.
             // Dates are compared as yyyyMMdd strings. Example: a picker value of 2019-05-10 gives
             // "20190510", and an item passes when ls_fulldate_en is not later than that,
             // ls_tb_fulldate_en is not earlier, and ls_end_date is blank or later. A non-numeric
@@ -1254,13 +1257,15 @@ namespace RaldaZa.QD2013.QdViewShare
         /// </summary>
         private void DownLoadJxtbEarlier(string jxtbName)
         {
-            var numbers = (_jxtbList == null || !_jxtbList.Any()) ? GetAllJxtbList().Count : _jxtbList.Count;
+            var numbers = (_jxtbList == null || !_jxtbList.Any()) ? (GetAllJxtbList()?.Count ?? 0) : _jxtbList.Count;
             
             if (_jxtbList == null || numbers == 0)
 
                 _jxtbList = GetAllJxtbList();
             //刷新最新的调价表
             InfoPriceManage.SaveJxtbJson(_jxtbList);
+            if (_jxtbList == null)
+                return;
             List<InfoPriceManage> downloadList;
             if(jxtbName == null)
             downloadList = _jxtbList.Where(_t => _t.Name == popXxj.Text).ToList();
@@ -1395,7 +1400,7 @@ namespace RaldaZa.QD2013.QdViewShare
             CheckOrWaitXxjDownLoads();
             CheckOrWaitJxtbDownLoads();
             //检查线下价是否存在
-            Jgb jgb = (Jgb)Convert.ToInt32(_gcClTable.ObjValue("GC_JGB"));
+            Jgb jgb = _gcClTable == null ? Jgb.WebJgb : (Jgb)Convert.ToInt32(_gcClTable.ObjValue("GC_JGB"));
             // MyJgb returns here, with dialogs enabled.
             if (jgb == Jgb.MyJgb) return CheckJxtbExist(true);
             string strDir = G.Param.UserConfig.GetConfigKeyValue(GcTzConfigItem.XxjFilePath);
