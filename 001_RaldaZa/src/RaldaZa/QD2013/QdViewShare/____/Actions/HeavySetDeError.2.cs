@@ -5,7 +5,7 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析.Actions
     /// <summary>
     /// Document error for duplicate rations; _isCheckLhj toggles an extra condition.
     /// </summary>
-    public class HeavySetDeError : DocumentError
+    public partial class HeavySetDeError : DocumentError
     {
         private bool _isCheckLhj;
     }
