@@ -5,7 +5,7 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析.Actions
     /// <summary>
     /// Document error for duplicate bill items, configured by three flags and text.
     /// </summary>
-    public class HeavySetQdError : DocumentError
+    public partial class HeavySetQdError : DocumentError
     {
         private bool _isZ;
         private string _text;
