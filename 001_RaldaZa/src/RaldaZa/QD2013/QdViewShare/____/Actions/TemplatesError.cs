@@ -369,8 +369,8 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析.Actions
                 }
                 item3.IsSaveOver = false;
             }
-            // The item search and the fee refresh below run on a deep copy of the document.
-            Document document = base.Document.DeepCopy();
+            // The item search and the fee refresh below run on the document itself.
+            Document document = base.Document;
             bool handled = false;
             using (ProjectRuleCache.BeginTemporaryCache())
             {
