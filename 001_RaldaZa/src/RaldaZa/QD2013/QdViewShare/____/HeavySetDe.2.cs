@@ -8,13 +8,10 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析
     /// <summary>
     /// Options form for the duplicate ration check; settings are applied to heavySetDeError.
     /// </summary>
-    public class HeavySetDe : Form
+    public partial class HeavySetDe : Form
     {
         private Document document;
         private HeavySetDeError heavySetDeError;
-        private IContainer components;
-        private Button btnOK;
-        private Button btnCancel;
         private CheckBox checkBox1;
         private Label label1;
         private ComboBox comboBox1;
