@@ -441,9 +441,9 @@ namespace RaldaZa.QD2013.QdViewShare.智慧审核
                     var parts = value.Trim().Split(new[] { "~" }, StringSplitOptions.None);
                     if (parts.Length > 1)
                     {
-                        return (string.IsNullOrEmpty(parts[0]) || parts[0] == "0" || double.Parse(parts[0]) <= double.Parse(value)) ||
+                        return (string.IsNullOrEmpty(parts[0]) || parts[0] == "0" || double.Parse(parts[0]) <= 0) ||
                                value == "" || parts[1] == "0" || value == null || value == "无" ||
-                               (double.Parse(value.Split('~')[0].Trim()) <= double.Parse(value) && double.Parse(value) <= double.Parse(parts[1]));
+                               (double.Parse(value.Split('~')[0].Trim()) <= 0 && 0 <= double.Parse(parts[1]));
                     }
                     else
                     {
@@ -664,7 +664,7 @@ namespace RaldaZa.QD2013.QdViewShare.智慧审核
             List<Gcregion> allData = new List<Gcregion>();
 
             // 遍历顶级节点
-            foreach (var item in this.tlAuditItem.DataSource as List<Gcregion>)
+            foreach (var item in _qjzCompareList ?? new List<Gcregion>())
             {
                 AddNode(item, allData);
             }
@@ -676,8 +676,8 @@ namespace RaldaZa.QD2013.QdViewShare.智慧审核
         private void QjzXmCompareTreeListBand()
         {
             // 计算审核量价指标结果
-            GcregionRequest.CalculateResultZb(_originalData);
-            // Indicator results are calculated on _originalData. Every caller rebinds with
+            GcregionRequest.CalculateResultZb(_qjzCompareList);
+            // Indicator results are calculated on _qjzCompareList. Every caller rebinds with
             // BandGrid right after this.
             this.ResultBandGrid(tlAuditItem);
         }
