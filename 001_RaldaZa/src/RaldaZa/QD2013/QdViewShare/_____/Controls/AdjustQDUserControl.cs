@@ -493,8 +493,8 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.Controls
             else if (e.Column == tlCompareQd.Columns[FcConstants.Column_ZYXM])
             {
                 // Swaps the column-wide editor on each style call according to this cell's value;
-                // a null cell value throws here.
-                e.Column.ColumnEdit = RaldaZa.UIControl.RepositoryItemProvider.GetCheckEdit(e.CellValue.ToString() == "True");
+                // a null cell value counts as unchecked.
+                e.Column.ColumnEdit = RaldaZa.UIControl.RepositoryItemProvider.GetCheckEdit(e.CellValue != null && e.CellValue.ToString() == "True");
             }
         }
 
