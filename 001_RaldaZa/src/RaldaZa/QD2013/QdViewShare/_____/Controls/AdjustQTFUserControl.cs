@@ -127,7 +127,9 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.Controls {
             c.LoadData(this, showAll);
             c.DefaultSortRule(this);
 
-            ExpandOnlyDiff();
+            if (this.tlCompare.Nodes.Count > 0) {
+                ExpandOnlyDiff();
+            }
         }
 
         /// <summary>
@@ -203,7 +205,7 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.Controls {
                     checkTreeNode2 = checkTreeNode2.PrevNode;
                 }
             }
-            else {
+            else if (node.FirstNode != null) {
                 TreeListNode node3 = node.FirstNode;
 
                 // The captured count is reused as a budget. It is reset here so that at most 6
