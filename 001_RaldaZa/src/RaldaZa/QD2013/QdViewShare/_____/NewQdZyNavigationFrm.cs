@@ -166,6 +166,7 @@ namespace RaldaZa.QD2013.QdViewShare.新清单指引
                             item.GetValueAsString("bh"),
                             item.GetValueAsString("id"),
                             false,
+                            item.GetValueAsString("id"),
                             item.GetValueAsString("mc"),
                             item.GetValueAsString("zydm"),
                             item.GetValueAsString("guid"),
