@@ -20,7 +20,7 @@ namespace RaldaZa.QD2013.QdViewShare.品牌价窗体
     /// <summary>
     /// Brand price dialog; StandardID stays "" until set.
     /// </summary>
-    public class PpjFrm : Form
+    public partial class PpjFrm : Form
     {
         string StandardID = "";
 
