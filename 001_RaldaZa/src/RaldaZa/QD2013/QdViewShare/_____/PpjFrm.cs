@@ -37,9 +37,9 @@ namespace RaldaZa.QD2013.QdViewShare.品牌价窗体
 
         private void UpdateView()
         {
-            // The table starts from the first info entry. A non-null but empty list makes First
-            // throw.
-            if (_helper.GetAllPpjInfoList() != null)
+            // The table starts from the first info entry. A null or empty list gives an empty
+            // table.
+            if (_helper.GetAllPpjInfoList() != null && _helper.GetAllPpjInfoList().Any())
               ppjTableControl1.ppjCompanys = _helper.GetPpjCompanys(_helper.GetAllPpjInfoList().First().MC, InfoUiRankLib.LowRank);
             else
               ppjTableControl1.ppjCompanys = new List<PpjCompanys>();
