@@ -392,6 +392,33 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
+        public void LabourDayConversion_SelectAllAfterTheRun_KeepsTheConvertedRation()
+        {
+            DocumentWorkspace workspace = ProjectCalculationTests.NewProjectWithItems(out GcCatalog unit);
+            try
+            {
+                XmItem de = ProjectCalculationTests.Item(unit, "010101001001", 10, 2, "人工", 0.5, 100.0).XmItems[0];
+                Exception thrown = null;
+
+                // The user picks the shipped group, presses 换算, then 全选, then 关闭.
+                Convert<GrHsForm>(workspace, "工日换算", new[] { de }, form =>
+                {
+                    form.Controls.Find("gbHsGroups", true).Single().Controls.OfType<SimpleButton>().Single(button => button.Text == "工日调整").PerformClick();
+                    ((SimpleButton)form.Controls.Find("btnHS", true).Single()).PerformClick();
+                    thrown = Record.Exception(() => ((SimpleButton)form.Controls.Find("btnSelectAll", true).Single()).PerformClick());
+                    ((SimpleButton)form.Controls.Find("btnClose", true).Single()).PerformClick();
+                });
+
+                Assert.Null(thrown);
+                Assert.Equal(0.6, de.HLItems[0].SL, 6);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(Global.AppWorkspace, workspace);
+            }
+        }
+
+        [Fact]
         public void AutoConversion_TakesTheConversionTheRulesFindOnTheRationsLines_UndoPutsThemBack()
         {
             // The rules beside the program name no conversion; the user adds one.
