@@ -386,6 +386,24 @@ namespace RaldaZa.Tests
                 Assert.True(((CheckBox)form.Controls.Find("checkBox1", true).Single()).Checked);
             }
         }
+
+        [Fact]
+        public void BidCheckSettings_SavedAgainAfterReopening_KeepTheirOneRangePrefix()
+        {
+            string path = Path.Combine(Path.GetTempPath(), "raldaza-qbset-" + Guid.NewGuid().ToString("N") + RaldaZa.QD2013.Model.FileExtension.Document_Ex);
+            DocumentWorkspace workspace = CatalogCommandsTests.NewWorkspace(path);
+            var unit = (RaldaZa.QD2013.Model.Dwgc)CatalogCommandsTests.Find(workspace, "单位1");
+            foreach (string typed in new[] { "5", null })
+                using (var form = new RaldaZa.QD2013.QDBusiness.投标检测.CheckProjectByQbSettingForm(workspace))
+                {
+                    form.Init();
+                    form.Show();
+                    if (typed != null)
+                        form.Controls.Find("textBox_FBFXXT", true).Single().Text = typed;
+                    ((Button)form.Controls.Find("btn_SettingMain", true).Single()).PerformClick();
+                }
+            Assert.Equal(new[] { "≤5", "≤0" }, new[] { unit.ImportantProjectsDown, unit.MeasureProjectDown });
+        }
         [Fact]
         public void UniformityController_ShowsEachBidsMismatchedItemsWithTheirCoefficient_AndReportsThem()
         {
