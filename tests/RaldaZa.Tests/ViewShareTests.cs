@@ -443,7 +443,8 @@ namespace RaldaZa.Tests
 
         /// <summary>
         /// The information-price file panel (XxjFilesControl; opened directly): it offers the city folders, a city
-        /// its county folders, keeps the choice in the user settings, and 刷新 lists the chosen county's files.
+        /// its county folders, keeps the choice in the user settings, 刷新 lists the chosen county's files, and a month
+        /// picked in its month picker lists that month's file.
         /// </summary>
         [Fact]
         public void InfoPriceFilePanel_ChoosingCityAndCounty_ListsThatCountysLocalFiles()
@@ -465,6 +466,14 @@ namespace RaldaZa.Tests
                     Assert.Equal(new[] { "2024年05月福州市信息价", "2024年06月福州市信息价" }, listed.Select(p => p.Name));
                     Assert.All(listed, p => Assert.True(p.FileItem.IsDownLoad()));
                     Assert.Equal("5", listed[0].FileItem.ls_tb_quarter);
+
+                    // Each month picked in the month picker lists that month's file.
+                    var month = (System.Windows.Forms.DateTimePicker)panel.Controls.Find("dtpFilter", true).Single();
+                    ((DevExpress.XtraEditors.PopupContainerEdit)panel.Controls.Find("popXxj", true).Single()).ShowPopup();
+                    month.Value = new System.DateTime(2024, 5, 10);
+                    Assert.Equal(new[] { "2024年05月福州市信息价" }, panel.GetAllIlbXxjItems().Select(p => p.Name));
+                    month.Value = new System.DateTime(2024, 6, 10);
+                    Assert.Equal(new[] { "2024年06月福州市信息价" }, panel.GetAllIlbXxjItems().Select(p => p.Name));
                 }
                 var config = RaldaZa.QD2013.QDCommon.G.Param.UserConfig;
                 Assert.Equal("福州市", config.GetConfigKeyValue(RaldaZa.QD2013.QDCommon.GcTzConfigItem.CityArea));
