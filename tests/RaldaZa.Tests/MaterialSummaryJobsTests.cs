@@ -940,6 +940,8 @@ namespace RaldaZa.Tests
 
                 Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
                 Assert.Equal(new[] { "0403001", "材" }, new[] { sand.BH, sand.LB });
+                Assert.True(WorkspaceRunnerTests.Run("工程.重做", workspace));
+                Assert.Equal(new[] { "0403009", "主" }, new[] { sand.BH, sand.LB });
             }
             finally
             {
