@@ -428,8 +428,9 @@ namespace RaldaZa.QD2013.QDBusiness
                         }
                     });
                     var insItems = ((JxtzHlBase)hls[0].Parent).OldSubList<Element>().Count();
-                    // Above WSTR_DeCount elements, the hls with the selected HsMc are updated with
-                    // defsql, the DEs are removed, the log is written and the table is saved once.
+                    // Above WSTR_DeCount elements, the hls with the selected HsMc are updated with defsql
+                    // through Update, else through UpdateHs. Either way the DEs are removed and the log is
+                    // written; above WSTR_DeCount the table is then saved once.
                     if (insItems > ConstValue.WSTR_DeCount)
                     {
                         for (int i = 0; i < hls.Count; i++)
@@ -438,25 +439,6 @@ namespace RaldaZa.QD2013.QDBusiness
                                 continue;
                             ((JxtzDE)hls[i]).Update(defsql);
                         }
-                        foreach (var item in mustdel)
-                        {
-                            xmItem.Remove(item);
-                        }
-                        var ls = ((JxtzHlBase)hls[0].Parent).SortTreeDes();
-                        var delctlg = new JxtzHlDeCatalog()
-                        {
-                            GcCatalogType = ConstValue.TZGCLB_QDQD_TB,
-                            Name = "---调整增加工程量---" + name
-                        };
-                        var delog = new DePubHsLog(delctlg);
-                        delog.Operations = JxtzHsUtils.GetDeOprs(FrmMdiMain.Document.XmInfo.stmt.YSFXDEJG, true);
-                        lslog.Add(delog);
-                        delog.AddChildInTail(delctlg);
-                        for (int i = ls.Count - 1; i >= 0; i--)
-                        {
-                            delctlg.AddChildInTail(ls[i]);
-                        }
-                        hls[0].XmItem.Qd.SaveToTable();
                     }
                     else
                     {
@@ -467,30 +449,32 @@ namespace RaldaZa.QD2013.QDBusiness
                                 continue;
                             ((JxtzDE)item).UpdateHs(defsql);
                         }
-                        foreach (var item in mustdel)
-                        {
-                            xmItem.Remove(item);
-                        }
-
-                        var ls = ((JxtzHlBase)hls[0].Parent).SortTreeDes();
-                        //2.执行日志
-                        var delctlg = new JxtzHlDeCatalog()
-                        {
-                            GcCatalogType = ConstValue.TZGCLB_QDQD_TB,
-                            Name = "---调整增加工程量---" + name
-                        };
-                        var delog = new DePubHsLog(delctlg);
-                        delog.Operations = JxtzHsUtils.GetDeOprs(FrmMdiMain.Document.XmInfo.stmt.YSFXDEJG, true);
-                        lslog.Add(delog);
-                        delog.AddChildInTail(delctlg);
-                        //3.倒序插入DE
-                        int cnt = ls.Count;
-                        for (int i = cnt - 1; i >= 0; i--)
-                        {
-                            var item = ls[i];
-                            delctlg.AddChildInTail(item);
-                        }
                     }
+                    foreach (var item in mustdel)
+                    {
+                        xmItem.Remove(item);
+                    }
+
+                    var ls = ((JxtzHlBase)hls[0].Parent).SortTreeDes();
+                    //2.执行日志
+                    var delctlg = new JxtzHlDeCatalog()
+                    {
+                        GcCatalogType = ConstValue.TZGCLB_QDQD_TB,
+                        Name = "---调整增加工程量---" + name
+                    };
+                    var delog = new DePubHsLog(delctlg);
+                    delog.Operations = JxtzHsUtils.GetDeOprs(FrmMdiMain.Document.XmInfo.stmt.YSFXDEJG, true);
+                    lslog.Add(delog);
+                    delog.AddChildInTail(delctlg);
+                    //3.倒序插入DE
+                    int cnt = ls.Count;
+                    for (int i = cnt - 1; i >= 0; i--)
+                    {
+                        var item = ls[i];
+                        delctlg.AddChildInTail(item);
+                    }
+                    if (insItems > ConstValue.WSTR_DeCount)
+                        hls[0].XmItem.Qd.SaveToTable();
                 });
                 //清空造价信息
                 ConstValue.ResetZJJG(FrmMdiMain.Document.XmInfo, FrmMdiMain.Document);
