@@ -30,7 +30,7 @@ namespace RaldaZa.QD2013.QdViewShare.基础数据导航.Forms
     /// <summary>
     /// Catalog navigation form built on the base navigation view.
     /// </summary>
-    public class CatalogNavigationFrm : BaseNavigationViewFrom,ICatalogNavigation
+    public partial class CatalogNavigationFrm : BaseNavigationViewFrom,ICatalogNavigation
     {
         private System.ComponentModel.IContainer components;
     }
