@@ -90,12 +90,12 @@ namespace RaldaZa.QD2013.QdViewShare.基础数据导航.Forms
                 item.Path = file.FullName;
                 cmbFiles.Items.Add(item);
             }
+            // The handler is attached before the selection is set, so the initial selection loads
+            // its file.
+            cmbFiles.SelectedIndexChanged += new EventHandler(cmbFiles_SelectedIndexChanged);
             // Sorted is true on the combo, so this picks the last entry in sorted order. With no
             // files it is -1, which clears the selection.
             cmbFiles.SelectedIndex = cmbFiles.Items.Count - 1;
-            // The handler is attached after the selection is set, so the initial selection loads
-            // nothing. Data loads only on a later change.
-            cmbFiles.SelectedIndexChanged += new EventHandler(cmbFiles_SelectedIndexChanged);
         }
 
 
@@ -109,8 +109,8 @@ namespace RaldaZa.QD2013.QdViewShare.基础数据导航.Forms
         {
             // LoadChild, called from LoadData, reads treeView1 and _catalogList, which LoadCatalog
             // rebuilds. Swapping these two calls changes which tree LoadChild walks.
-            LoadData();
             LoadCatalog();
+            LoadData();
             tlZcItems.ExpandAll();
             this._canFind = false;
             this.txtSearch.Text = "请输入名称编码查询";
@@ -432,7 +432,7 @@ namespace RaldaZa.QD2013.QdViewShare.基础数据导航.Forms
             if (this._canFind == false) return;
 
             var key = this.txtSearch.Text;
-            if (key == "请输入名称编码查询") return;
+            if (key == "请输入名称编码查询" || _dataList == null) return;
 
             // Contains is ordinal and case-sensitive. The search covers all items whatever node is
             // selected, and an empty key matches every item.
@@ -446,8 +446,8 @@ namespace RaldaZa.QD2013.QdViewShare.基础数据导航.Forms
 
         #region 子节点递归
         /// <summary>
-        /// Walks the catalogue tree and appends items to _dataList and _childDataList again,
-        /// setting ParentZjId to 0 for items and -1 for sub-materials.
+        /// Walks the catalogue tree and appends sub-materials to _childDataList again, setting
+        /// ParentZjId to 0 for items (already in _dataList, so not added) and -1 for sub-materials.
         /// </summary>
         private void LoadChild()
         {
@@ -485,9 +485,9 @@ namespace RaldaZa.QD2013.QdViewShare.基础数据导航.Forms
                                 if (data.CatalogId == item.Parent)
                                 {
                                     data.ParentZjId = 0;
-                                    // The same object is added again, so one item can appear
-                                    // several times in _dataList.
-                                    this._dataList.Add(data);
+                                    // An object already in _dataList is not added again.
+                                    if (!this._dataList.Contains(data))
+                                        this._dataList.Add(data);
                                 }
                             }
 
