@@ -235,8 +235,8 @@ namespace RaldaZa.QD2013.QdViewShare.基础数据导航.Forms
                 });
 
                 // The top level is made of the entries whose Parent equals the Parent of the entry
-                // at index 1.
-                var parentId = catalog[1].Parent;
+                // at index 0.
+                var parentId = catalog[0].Parent;
                 action(treeView1.Nodes, parentId);
                 if (treeView1.Nodes.Count > 0)
                 {
@@ -518,6 +518,7 @@ namespace RaldaZa.QD2013.QdViewShare.基础数据导航.Forms
             this.tlZcItems.OptionsSelection.InvertSelection = true;
             this.tlZcItems.Bands.AddRange(new DevExpress.XtraTreeList.Columns.TreeListBand[] {
             this.treeListBand1,
+            this.treeListBand2,
             this.treeListBand3});
             this.tlZcItems.Columns.AddRange(new DevExpress.XtraTreeList.Columns.TreeListColumn[] {
             this.treeListColumn2,
