@@ -53,6 +53,7 @@ namespace RaldaZa.QD2013.QdViewShare.基础数据导航.Forms
             var brush = control.Focused && (control.SelectedIndices.Contains(e.Index) || control.SelectedIndex == e.Index)
                 ? SystemBrushes.HighlightText
                 : SystemBrushes.ControlText;
+            e.Graphics.FillRectangle(brush == SystemBrushes.HighlightText ? SystemBrushes.Highlight : SystemBrushes.Window, e.Bounds);
 
             // Every list entry must be an XmItem, or this cast throws.
             var item = (XmItem) lbItems.Items[e.Index];
@@ -96,7 +97,7 @@ namespace RaldaZa.QD2013.QdViewShare.基础数据导航.Forms
                     else
                     {
                         var defaultmach =
-                             (Workspace.CurrentElementView.TableView.TreeList.GetNodeByTag(DefaultDe) as IXmTree).DirectNode;
+                             (Workspace.CurrentElementView.TableView.TreeList.GetNodeByTag(DefaultDe) as IXmTree)?.DirectNode;
                         if (defaultmach != null)
                         {
                             ((UIXmTable)defaultmach.PluginInstanceUI as ITableMachine).Insert(item.De
