@@ -12,7 +12,7 @@ namespace RaldaZa.QD2013.QdViewShare.基础数据导航.Forms
     /// Popup form that reports a selection through the onSelected callback, passing an element type
     /// and a string.
     /// </summary>
-    public class IntelligentRationCatalogFrm : CxBasePopupForm
+    public partial class IntelligentRationCatalogFrm : CxBasePopupForm
     {
         private Button btnOK;
         private Action<XmElementType, string> onSelected;
