@@ -92,10 +92,10 @@ namespace RaldaZa.QD2013.QdViewShare.基础数据导航.Forms
             if (dgvMenu.CurrentCell != null)
             {
                 var type = dgvMenu.CurrentRow.DataBoundItem.GetType();
-                // ContainsKey needs the exact runtime type. The assignability lookup below then
-                // picks the key, and SingleOrDefault throws if more than one key is assignable
-                // from the type.
-                if (_dict.ContainsKey(type))
+                // The outer check accepts any key the runtime type derives from. The assignability
+                // lookup below then picks the key, and SingleOrDefault throws if more than one key
+                // is assignable from the type.
+                if (_dict.Keys.Any(t => t.IsAssignableFrom(type)))
                 {
                     Type _type = _dict.Keys.SingleOrDefault(t => t.IsAssignableFrom(type));
                     if (_type != null)
@@ -147,14 +147,14 @@ namespace RaldaZa.QD2013.QdViewShare.基础数据导航.Forms
 
         /// <summary>
         /// The next three methods push a value to the shared view for the selected tree node's
-        /// type. They do nothing when no node is selected or the type has no exact key.
+        /// type. They do nothing when no node is selected or the type derives from no key.
         /// </summary>
         public void ChangeQdYBH(string ybh)
         {
             if (tvClass.SelectedNode == null)
                 return;
             var type = ((IXmTree)tvClass.SelectedNode.Tag).GetType();
-            if (_dict.ContainsKey(type))
+            if (_dict.Keys.Any(t => t.IsAssignableFrom(type)))
             {
                 Type _type = _dict.Keys.SingleOrDefault(t => t.IsAssignableFrom(type));
                 if (_type != null)
@@ -167,7 +167,7 @@ namespace RaldaZa.QD2013.QdViewShare.基础数据导航.Forms
             if (tvClass.SelectedNode == null)
                 return;
             var type = ((IXmTree)tvClass.SelectedNode.Tag).GetType();
-            if (_dict.ContainsKey(type))
+            if (_dict.Keys.Any(t => t.IsAssignableFrom(type)))
             {
                 Type _type = _dict.Keys.SingleOrDefault(t => t.IsAssignableFrom(type));
                 if (_type != null)
@@ -180,7 +180,7 @@ namespace RaldaZa.QD2013.QdViewShare.基础数据导航.Forms
             if (tvClass.SelectedNode == null)
                 return;
             var type = ((IXmTree)tvClass.SelectedNode.Tag).GetType();
-            if (_dict.ContainsKey(type))
+            if (_dict.Keys.Any(t => t.IsAssignableFrom(type)))
             {
                 Type _type = _dict.Keys.SingleOrDefault(t => t.IsAssignableFrom(type));
                 // Re-sends the project's current YBH to the view.
@@ -197,8 +197,8 @@ namespace RaldaZa.QD2013.QdViewShare.基础数据导航.Forms
                 return;
 
             var type = dgvMenu.CurrentRow.DataBoundItem.GetType();
-            // Unlike the button handler, there is no exact-key check here. Any key the row type
-            // derives from selects the shared view, which is rebound rather than shown.
+            // As in the button handler, any key the row type derives from selects the shared
+            // view, which is rebound here rather than shown.
             Type _type = _dict.Keys.SingleOrDefault(t => t.IsAssignableFrom(type));
             if (_type != null)
             {
