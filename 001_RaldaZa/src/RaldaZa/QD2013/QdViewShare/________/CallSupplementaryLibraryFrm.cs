@@ -139,6 +139,7 @@ namespace RaldaZa.QD2013.QdViewShare.用户补充数据导航
                 }
             };
 
+            tvMaterialCatalog.Nodes.Clear();
             addCatalogAction("0", tvMaterialCatalog.Nodes);
 
             tvMaterialCatalog.ExpandAll();
