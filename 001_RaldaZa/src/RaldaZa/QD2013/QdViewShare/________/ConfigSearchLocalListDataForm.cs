@@ -91,7 +91,7 @@ namespace RaldaZa.QD2013.QdViewShare.我的本地工程数据
                             {
                                 // Paths are compared in upper case after pinyin conversion, which
                                 // is the same form stored in FullName.
-                                if (excepts.Contains(RaldaZa.Framework.FileSvr.ChineseConvert.GetFullPinYin(i.ToUpper())))
+                                if (excepts.Contains(RaldaZa.Framework.FileSvr.ChineseConvert.GetFullPinYin(i.ToUpper()).ToUpper()))
                                     continue;
                             }
                             else
