@@ -12,7 +12,7 @@ namespace RaldaZa.QD2013.QdViewShare.其它材料价格引用
     /// <summary>
     /// Material price list control; it can run in brand-price mode via isPPJ.
     /// </summary>
-    public class OtherMatTableControl : UserControl
+    public partial class OtherMatTableControl : UserControl
     {
         /// <summary>
         /// Event signature raised on double click.
