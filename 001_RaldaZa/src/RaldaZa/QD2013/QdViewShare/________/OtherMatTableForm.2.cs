@@ -11,7 +11,7 @@ namespace RaldaZa.QD2013.QdViewShare.其它材料价格引用
     /// <summary>
     /// Wraps OtherMatTableControl with a category tree and two buttons.
     /// </summary>
-    public class OtherMatTableForm : Form
+    public partial class OtherMatTableForm : Form
     {
         private System.ComponentModel.IContainer components;
         private System.Windows.Forms.SplitContainer splitContainer1;
