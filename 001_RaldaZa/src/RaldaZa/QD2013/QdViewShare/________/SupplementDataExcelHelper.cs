@@ -120,7 +120,8 @@ namespace RaldaZa.QD2013.QdViewShare.用户补充数据导航
                         {
                             row.CreateCell(col.Key).SetCellValue("");
                         }
-                        row.GetCell(col.Key).CellStyle = sheet.GetRow(rowsNumber - 1).GetCell(col.Key).CellStyle;
+                        ICellStyle lastStyle = sheet.GetRow(rowsNumber - 1)?.GetCell(col.Key)?.CellStyle;
+                        if (lastStyle != null) row.GetCell(col.Key).CellStyle = lastStyle;
                     }
                 }
             }
