@@ -39,9 +39,9 @@ namespace RaldaZa.QD2013.Report.GenerateData
         }
 
         /// <summary>
-        /// A missing list, name or key gives 0. A present key is parsed with double.Parse under the
-        /// current culture, so an empty or non-numeric value throws FormatException instead of
-        /// falling back to 0.
+        /// A missing list, name or key gives 0, as does a blank value. A present key is parsed with
+        /// double.Parse under the current culture, so a non-numeric value throws FormatException
+        /// instead of falling back to 0.
         /// </summary>
         private double GetItemValueAsFloat(IGcKeyValueList gcgk, string varname)
         {
@@ -50,7 +50,7 @@ namespace RaldaZa.QD2013.Report.GenerateData
                 return 0;
             }
             IGcKeyValue kv = gcgk.FindKeyValue(varname);
-            if (kv != null)
+            if (kv != null && kv.Value != null && kv.Value.Trim().Length > 0)
             {
                 return double.Parse(kv.Value);
             }
@@ -189,7 +189,7 @@ namespace RaldaZa.QD2013.Report.GenerateData
             write.AddValue("hsjxfy", GetItemValueAsFloat(gcgk, "hsjxfy"));
             write.AddValue("hsglf", GetItemValueAsFloat(gcgk, "hsglf"));
             write.AddValue("hssy", GetItemValueAsFloat(gcgk, "hssy"));
-            write.AddValue("hsglglf", GetItemValueAsFloat(gcgk, "hsqylrf"));
+            write.AddValue("hsglglf", GetItemValueAsFloat(gcgk, "hsglglf"));
             write.AddValue("hsqylrf", GetItemValueAsFloat(gcgk, "hsqylrf"));
             write.AddValue("hsdhf", GetItemValueAsFloat(gcgk, "hsdhf"));
             write.AddValue("hssjf", GetItemValueAsFloat(gcgk, "hssjf"));
@@ -213,8 +213,8 @@ namespace RaldaZa.QD2013.Report.GenerateData
             write.AddValue("byscljg", GetItemValueAsFloat(gcgk, "byscljg"));
             write.AddValue("byjxfy", GetItemValueAsFloat(gcgk, "byjxfy"));
             write.AddValue("byglf", GetItemValueAsFloat(gcgk, "byglf"));
-            write.AddValue("byqylrf", GetItemValueAsFloat(gcgk, "byqylrf"));
-            write.AddValue("byglglf", GetItemValueAsFloat(gcgk, "byqylrf"));
+            write.AddValue("bysy", GetItemValueAsFloat(gcgk, "bysy"));
+            write.AddValue("byglglf", GetItemValueAsFloat(gcgk, "byglglf"));
             write.AddValue("byqylrf", GetItemValueAsFloat(gcgk, "byqylrf"));
             write.AddValue("bydhf", GetItemValueAsFloat(gcgk, "bydhf"));
             write.AddValue("bysjf", GetItemValueAsFloat(gcgk, "bysjf"));
@@ -238,8 +238,8 @@ namespace RaldaZa.QD2013.Report.GenerateData
             write.AddValue("jsscljg", GetItemValueAsFloat(gcgk, "jsscljg"));
             write.AddValue("jsjxfy", GetItemValueAsFloat(gcgk, "jsjxfy"));
             write.AddValue("jsglf", GetItemValueAsFloat(gcgk, "jsglf"));
-            write.AddValue("jsqylrf", GetItemValueAsFloat(gcgk, "jsqylrf"));
-            write.AddValue("jsglglf", GetItemValueAsFloat(gcgk, "jsqylrf"));
+            write.AddValue("jssy", GetItemValueAsFloat(gcgk, "jssy"));
+            write.AddValue("jsglglf", GetItemValueAsFloat(gcgk, "jsglglf"));
             write.AddValue("jsqylrf", GetItemValueAsFloat(gcgk, "jsqylrf"));
             write.AddValue("jsdhf", GetItemValueAsFloat(gcgk, "jsdhf"));
             write.AddValue("jssjf", GetItemValueAsFloat(gcgk, "jssjf"));
