@@ -613,7 +613,7 @@ namespace RaldaZa.QD2013.Report.GenerateData
             {
                 if (Convert.ToBoolean(catalog.W10.CBFlag))
                 {
-                    text = catalog.W10.CBQuery("gcmc");
+                    return catalog.W10.CBQuery("gcmc");
                 }
 
                 else
