@@ -24,7 +24,7 @@ namespace RaldaZa.QD2013
 
         public int GetIndex(TreeNode node, TreeNode current)
         {
-            if ('0' == Framework.Static_G1.AnGetCellValue(node, 2))
+            if (node != current && '0' == Framework.Static_G1.AnGetCellValue(node, 2))
             {
                 ++index;
             }
