@@ -503,7 +503,7 @@ namespace RaldaZa.QD2013.ValuationBasis
                 if (null == wjtzXm.MutualID) return;
 
                 // 获取有冲突的节点列表
-                nonExclusionItems = CheckExclusionByMutualID(wjtzXm.MutualID.Split(','));
+                nonExclusionItems = CheckExclusionByMutualID(wjtzXm.MutualID.Split(','), wjtzXm);
 
                 // 若有与操作项发生冲突的节点，则取消它们的勾选状态
                 if (nonExclusionItems.Count > 0) {
@@ -517,12 +517,13 @@ namespace RaldaZa.QD2013.ValuationBasis
         /// </summary>
         /// <param name="mutualIDs"></param>
         /// <returns></returns>
-        private List<TreeListNode> CheckExclusionByMutualID(string[] mutualIDs) {
+        private List<TreeListNode> CheckExclusionByMutualID(string[] mutualIDs, WjtzXm ticked) {
             // Collects the rows to untick when a rule is ticked. For each ID in order, only the
             // first row whose MutualID contains that ID is looked at. Later IDs are collected only
             // after an earlier one turns out to be ticked. Example: with IDs {"A","B","C"}, if row
             // A is unticked and row B is ticked, the list gets rows B and C but not A. A row can
-            // be added more than once, and unticking it again changes nothing.
+            // be added more than once, and unticking it again changes nothing. The ticked rule's
+            // own row is skipped.
             List<TreeListNode> nonExclusionItems = new List<TreeListNode>();
 
             // 获取树中的所有节点
@@ -536,7 +537,7 @@ namespace RaldaZa.QD2013.ValuationBasis
                 TreeListNode treenode = allNodes.FirstOrDefault(node =>
                 {
                     WjtzXm xm = node.Tag as WjtzXm;
-                    return (null != xm) && (null != xm.MutualID) && xm.MutualID.Contains(id);
+                    return (null != xm) && (null != xm.MutualID) && xm != ticked && xm.MutualID.Contains(id);
                 });
 
                 if (null != treenode) {
@@ -548,7 +549,7 @@ namespace RaldaZa.QD2013.ValuationBasis
                             TreeListNode otherNode = allNodes.FirstOrDefault(node =>
                             {
                                 WjtzXm xm = node.Tag as WjtzXm;
-                                return (null != xm) && (null != xm.MutualID) && xm.MutualID.Contains(otherId);
+                                return (null != xm) && (null != xm.MutualID) && xm != ticked && xm.MutualID.Contains(otherId);
                             });
                             if (null != otherNode)
                                 nonExclusionItems.Add(otherNode);
