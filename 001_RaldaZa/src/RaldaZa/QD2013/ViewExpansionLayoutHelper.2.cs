@@ -6,7 +6,7 @@ namespace RaldaZa.QD2013
     /// <summary>
     /// One helper per layout name, cached in the static dictionary.
     /// </summary>
-    public class ViewExpansionLayoutHelper
+    public partial class ViewExpansionLayoutHelper
     {
         private readonly string layoutName;
 
