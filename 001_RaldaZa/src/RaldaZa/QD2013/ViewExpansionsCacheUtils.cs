@@ -37,10 +37,9 @@ namespace RaldaZa.QD2013
 				// matches Name "zc".
 				var configName = Path.GetFileNameWithoutExtension(expansionsPath);
 
-				// GetFiles returns full paths, and Path.Combine returns its second argument when
-				// that is rooted.
+				// GetFiles returns paths that already include the folder, so they are used as they are.
 				var query = from fileName in Directory.GetFiles(expansionsPath, "*.dll")
-							let assembly = AssemblyLoader.CreateAssembly(Path.Combine(expansionsPath, fileName))
+							let assembly = AssemblyLoader.CreateAssembly(fileName)
 							from type in assembly.GetTypes()
 							where typeof(TViewExpansion).IsAssignableFrom(type) && type.IsClass && !type.IsAbstract
 							let viewExpansionAttrs = type.CustomAttributeAs<ViewExpansionAttribute>()
