@@ -46,6 +46,7 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
 
                 // The global document is replaced before any prompt, so every later return keeps
                 // the new one.
+                var previousDocument = QDBusiness.Global.Document;
                 QDBusiness.Global.Document = document;
 
                 try
@@ -74,11 +75,14 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
                         if (result == 1)//yes 
                         {
                             QDBusiness.Utils.ForumUtils.OpenDftPRogram(null);
-                            var doc = QDBusiness.Global.Document;
-                            doc.Doc_AfterReloadFile(doc);
-                            doc.FileServer.CloseFile();
-                            doc.Dispose();
-                            QDBusiness.Global.Document = null;
+                            var doc = previousDocument;
+                            if (doc != null)
+                            {
+                                doc.Doc_AfterReloadFile(doc);
+                                doc.FileServer.CloseFile();
+                                doc.Dispose();
+                            }
+                            QDBusiness.Global.Document = document;
                             GC.Collect();
                             document.GenDocumentFile(document.FilePath);
                             QDBusiness.Utils.ForumUtils.OpenDftPRogram(document.FilePath);
@@ -87,14 +91,17 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
                         else if (result == 2)//no
                         {
                             QDBusiness.Utils.ForumUtils.OpenDftPRogram(null);
-                            var doc = QDBusiness.Global.Document;
-                            doc.Doc_AfterReloadFile(doc);
-                            doc.FileServer.CloseFile();
-                            doc.Dispose();
-                            QDBusiness.Global.Document = null;
+                            var doc = previousDocument;
+                            if (doc != null)
+                            {
+                                doc.Doc_AfterReloadFile(doc);
+                                doc.FileServer.CloseFile();
+                                doc.Dispose();
+                            }
+                            QDBusiness.Global.Document = document;
                             GC.Collect();
-                            document.GenDocumentFile(document.FilePath);
                             var xmFilePath = Path.Combine(projectPath, bs + @".xm");
+                            document.GenDocumentFile(xmFilePath);
                             QDBusiness.Utils.ForumUtils.OpenDftPRogram(xmFilePath);
                             appWorkspace.AfterLoadDocument(true);
                         }
