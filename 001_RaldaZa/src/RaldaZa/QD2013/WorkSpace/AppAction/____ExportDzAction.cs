@@ -73,7 +73,7 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
                     var name = output.Substring(0, index);
                     workspace.ExportDzFile(name, documentFormat, options);
                 }
-                else if (ext.ToUpper() == @".HTML")
+                else if (ext.ToUpper() == @".HTML" && !output.ToUpper().EndsWith(@".DZ.HTML"))
                 {
                     // ".htm" is appended to the full name, so "a.html" becomes "a.html.htm".
                     var htmlOutput = output + @".htm";
@@ -97,7 +97,7 @@ namespace RaldaZa.QD2013.WorkSpace.AppAction
                         }
                     }
                 }
-                else if (ext.ToUpper() == @".DZ.HTML")
+                else if (output.ToUpper().EndsWith(@".DZ.HTML"))
                 {
                     IReportBuilder reportBuilder = ReportBuilderFactory.GetBuilder(ccsfmrType.ReportSfm);
                     reportBuilder.Build(workspace, output, GetReportTemplateName(workspace, this.options));
