@@ -160,10 +160,11 @@ namespace RaldaZa.QD2013.WorkSpace.Controls
         private void rb_CheckedChanged(object sender, EventArgs e)
         {
             RadioButton rb = sender as RadioButton;
-            // Only the button that became checked writes its key. Unchecking a radio leaves its
-            // earlier entry in the filters.
+            // Only the button that became checked writes its key. Unchecking a radio removes its
+            // entry from the filters.
             if (rb == null || rb.Checked == false)
             {
+                if (rb != null) this.ProjectModuleFilters.Remove(rb.Name);
                 return;
             }
 
@@ -233,7 +234,7 @@ namespace RaldaZa.QD2013.WorkSpace.Controls
         {
             this.lbModuleItem.Items.Clear();
             var filters = this.ProjectModuleFilters;
-            foreach (var kvp in filters)
+            foreach (var kvp in filters.ToList())
             {
                 // "tempName" has no matching control in the panel, so it is left out of the sync.
                 if (kvp.Key == "tempName")
@@ -263,7 +264,7 @@ namespace RaldaZa.QD2013.WorkSpace.Controls
             // Only the first template in sort order decides the list. "DefaultModule" yields the
             // blank default alone, and otherwise the first template with a .txt file supplies the
             // lines.
-            foreach (var temp in f)
+            foreach (var temp in f ?? new List<TemplateInfoItem>())
             {
                 var fName = temp.Name + ".txt";
                 var filePath = Path.Combine(pat, fName);
@@ -339,6 +340,10 @@ namespace RaldaZa.QD2013.WorkSpace.Controls
         public bool AllModuleInRationDir(string ration)
         {
             var fm = this.GetFilterDatas();
+            if (fm == null)
+            {
+                return false;
+            }
             IDbConnection fmConn;
             ModuleInfoDao fmDao;
             fmConn = MtDataFactory.ConnectDataBase(ConfigurationUtil.TemplateDbPath);
