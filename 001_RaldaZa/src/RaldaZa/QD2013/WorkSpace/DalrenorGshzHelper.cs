@@ -59,6 +59,11 @@ namespace RaldaZa.QD2013.WorkSpace
         /// </summary>
         public bool DoAdd()
         {
+            if (ZjUI.SelectedFyIndex < 0)
+            {
+                return false;
+            }
+
             CheckView();
 
             var node = OperatingTreeList.AppendNode(OperatingTreeList.FocusedNode);
@@ -74,6 +79,11 @@ namespace RaldaZa.QD2013.WorkSpace
         /// </summary>
         public bool DoInsert()
         {
+            if (ZjUI.SelectedFyIndex < 0)
+            {
+                return false;
+            }
+
             // After CheckView, the new node is placed relative to the adjusted focus and then
             // becomes the focused node.
             CheckView();
