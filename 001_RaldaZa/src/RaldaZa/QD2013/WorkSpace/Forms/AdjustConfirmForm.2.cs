@@ -5,7 +5,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
     using System.ComponentModel;
     using System.Windows.Forms;
 
-    public class AdjustConfirmForm : Form
+    public partial class AdjustConfirmForm : Form
     {
         /// <summary>
         /// Readonly, so the confirmation text stays fixed for the life of the dialog.
