@@ -346,6 +346,8 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
             // their normal wheel and hit-test handling.
             Activated += (s, e) =>
             {
+                Application.RemoveMessageFilter(_wheelFilter);
+                Application.RemoveMessageFilter(_resizeFilter);
                 Application.AddMessageFilter(_wheelFilter);
                 Application.AddMessageFilter(_resizeFilter);
             };
@@ -826,6 +828,11 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                Application.RemoveMessageFilter(_wheelFilter);
+                Application.RemoveMessageFilter(_resizeFilter);
+            }
             base.Dispose(disposing);
         }
 
