@@ -38,9 +38,9 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
             GraphicsPath path = new GraphicsPath();
             path.AddArc(0, 0, radius, radius, 180, 90);
             path.AddLine(radius, 0, size.Width - 40, 0);
-            path.AddArc(size.Width - 40, 0, 40, 40, 0, 90);
-            path.AddLine(size.Width - 40, 40, size.Width - 40, size.Height - 40);
-            path.AddArc(size.Width - 40, size.Height - 40, 40, 40, 90, 90);
+            path.AddArc(size.Width - 40, 0, 40, 40, 270, 90);
+            path.AddLine(size.Width, 20, size.Width, size.Height - 20);
+            path.AddArc(size.Width - 40, size.Height - 40, 40, 40, 0, 90);
             path.AddLine(size.Width - 40, size.Height, radius, size.Height);
             path.AddArc(0, size.Height - radius, radius, radius, 90, 90);
             path.AddLine(0, size.Height - radius, 0, radius);
@@ -50,6 +50,8 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
         private void HideTimer_Tick(object s, EventArgs e)
         {
             // Disposing the form also closes its window.
+            ((Timer)s).Stop();
+            ((Timer)s).Dispose();
             Dispose();
         }
     }
