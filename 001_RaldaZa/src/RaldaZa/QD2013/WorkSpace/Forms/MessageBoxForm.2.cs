@@ -7,7 +7,7 @@ using RaldaZa.QD2013.Common.Utility;
 
 namespace RaldaZa.QD2013.WorkSpace.Forms
 {
-    public class MessageBoxForm : Form
+    public partial class MessageBoxForm : Form
     {
         /// <summary>
         /// Read-only after construction; it can only be set when the form is created.
