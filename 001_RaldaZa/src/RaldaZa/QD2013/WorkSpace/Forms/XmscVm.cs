@@ -60,6 +60,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
                         {
                             this.DJ = Math.Round((double)this._XmItem.TzXm.GetRealyZjf(this._XmItem), 2);
                         }
+                        this.HJ = Math.Round((this._SL * this._DJ), 2);
                         this.LB = (xmItem).TypeDes;
                         this.MC = (xmItem).Text;
                         this.BH = (xmItem).Value;
@@ -76,6 +77,8 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
                         {
                             this._SL = 1;
                         }
+                        this._XmItem = xmItem;
+                        this._DJ = this._HJ;
                         this._LB = xmItem.TypeDes;
                         this._MC = xmItem.Text;
                         this._BH = xmItem.Value;
@@ -105,7 +108,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
                 {
                     this.SL = (xmItem).Amount;
                     this.XmItem = xmItem;
-                    this.DJ = Math.Round((double)((this._XmItem).Price * this.SL), 2);
+                    this.DJ = Math.Round((double)((this._XmItem).Price), 2);
                     if (this._XmItem.TzXm.Type == "清单通过特征组价")
                     {                        
                         this.DJ = Math.Round((double)this._XmItem.TzXm.GetRealyZjf(this._XmItem), 2);
