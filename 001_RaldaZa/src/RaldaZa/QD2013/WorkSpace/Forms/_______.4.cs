@@ -116,11 +116,14 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
         #endregion
 
         /// <summary>
-        /// Reuses one form until it is disposed. Later calls ignore the new mode, workspace and
-        /// builder and return the existing form with its old state.
+        /// Reuses one form until it is disposed. A form for another workspace, document or builder,
+        /// or one whose document was cleared, is disposed and replaced. Later calls ignore the new mode.
         /// </summary>
         public static 招投标导出窗口 GetInstance(string mode, IDocumentWorkspace workspace, IReportBuilder builder)
         {
+            if (_curForm != null && !_curForm.IsDisposed
+                && (!ReferenceEquals(_curForm.Workspace, workspace) || !ReferenceEquals(_curForm.Document, workspace.Document) || !ReferenceEquals(_curForm.reportBuilder, builder)))
+                _curForm.Dispose();
             if(_curForm==null||_curForm.IsDisposed)
                 _curForm= new 招投标导出窗口(mode, workspace, builder);
 
