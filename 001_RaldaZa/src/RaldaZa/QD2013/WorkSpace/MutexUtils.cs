@@ -28,7 +28,7 @@ namespace RaldaZa.QD2013.WorkSpace
             var created = false;
             // The mutex is named by the path, so every process passing the same path string gets
             // the same mutex.
-            Mutex = new System.Threading.Mutex(false, path);
+            Mutex = new System.Threading.Mutex(false, path.Replace('\\', '/'));
 
             try
             {
