@@ -351,7 +351,7 @@ namespace RaldaZa.QD2013.WorkSpace.Units
         {
             NewKwkh newKwkh = new NewKwkh();
             // Required; a missing attribute aborts the whole file.
-            newKwkh.NewGljr = Convert.ToString(kh.Attribute("#工料机节点".Trim()).Value);
+            newKwkh.NewGljr = Convert.ToString(kh.Attribute("工料机节点".Trim()).Value);
             newKwkh.FindSubStr = Convert.ToString(kh.Attribute("查找子串").Value);
             // This is a presence-only check, as for concrete rows. Without any of these names the
             // remaining fields keep their defaults.
