@@ -453,17 +453,6 @@ namespace RaldaZa.QD2013.WorkSpace.Units
                 {
                     DekwSupplementDependencyIndex.AddAllReplaceKeysOfFxgc(keys, fxgc, this.CurDocument);
                 };
-                foreach (NewDekwItem item in targetItems)
-                {
-                    if (item.DETail != null && !item.DETail.OprIsAdd)
-                    {
-                        DekwSupplementDependencyIndex.AddAllReplaceKeysOfPhysical(keys, item.DETail, this.CurDocument);
-                    }
-                    if (item.FXTail != null && !item.FXTail.OprIsAdd)
-                    {
-                        DekwSupplementDependencyIndex.AddAllReplaceKeysOfFxgc(keys, item.FXTail, this.CurDocument);
-                    }
-                }
                 file.AdjustmentItems.ForEach(delegate(XmItem x)
                 {
                     file.ExpandAdjustmentTopTailUsage(x, keep, keepFxgc);
