@@ -117,8 +117,8 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
                         if (ReportItemsDict[k])
                         {
                             // Bitmaps are moved rather than copied, replacing any earlier file of
-                            // that name. Every other entry is treated as a folder and copied
-                            // whole.
+                            // that name. Other files are copied, and every other entry is
+                            // treated as a folder and copied whole.
                             if (k.EndsWith(".bmp"))
                             {
                                 if (File.Exists(exportFilePath))
@@ -126,6 +126,10 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
 
                                 if (File.Exists(k))
                                     File.Move(k, exportFilePath);
+                            }
+                            else if (File.Exists(k))
+                            {
+                                File.Copy(k, exportFilePath, true);
                             }
                             else
                             {
