@@ -13,8 +13,8 @@ namespace RaldaZa.QD2013.WorkSpace.YunReport
     public class ExportToDirectoryForm : Form
     {
         /// <summary>
-        /// Every node's Tag holds the full directory path; LoadChildren ignores any node without a
-        /// string Tag.
+        /// Every folder node's Tag holds the full directory path, while placeholder nodes have none;
+        /// LoadChildren ignores any node without a string Tag.
         /// </summary>
         private readonly TreeView _tree;
 
@@ -103,6 +103,7 @@ namespace RaldaZa.QD2013.WorkSpace.YunReport
                     Tag = subDir
                 };
 
+                child.Nodes.Add(new TreeNode());
                 node.Nodes.Add(child);
             }
         }
@@ -139,10 +140,10 @@ namespace RaldaZa.QD2013.WorkSpace.YunReport
         {
             // 已加载过就不再加载
             if (e.Node.Nodes.Count > 0 &&
-                !(e.Node.Nodes[0].Tag is string))
+                e.Node.Nodes[0].Tag is string)
                 return;
 
-            // A node is reloaded unless its first child lacks a string Tag, and reloading clears
+            // A node is loaded only while its first child lacks a string Tag, and loading clears
             // and rebuilds its children.
             LoadChildren(e.Node);
         }
