@@ -2,7 +2,7 @@ using System.Windows.Forms;
 
 namespace RaldaZa.QD2013.WorkSpace.工程目录
 {
-    public class AddFXGCName : Form
+    public partial class AddFXGCName : Form
     {
         /// <summary>
         /// The sub-project name entered in this dialog.
