@@ -292,7 +292,8 @@ namespace RaldaZa.QD2013.WorkSpace.工程目录
                 ((NodeData)e.Node.Tag).SelectCatalog = false;
             }
 
-            CheckAllChildNodes(e.Node, e.Node.Checked);
+            if (e.Action != TreeViewAction.Unknown)
+                CheckAllChildNodes(e.Node, e.Node.Checked);
             CheckParentNode(e.Node);
 
             
@@ -380,13 +381,14 @@ namespace RaldaZa.QD2013.WorkSpace.工程目录
         {
             foreach (TreeNode node in nodes)
             {
-                // A catalog counts as empty when GcBbfl holds no values. Ticking it raises
-                // AfterCheck, which ticks its whole subtree as well. Its parent is ticked too; the
+                // A catalog counts as empty when GcBbfl holds no values. Ticking it also ticks its
+                // whole subtree. Its parent is ticked too; the
                 // root has no parent and is skipped by the null check.
                 if (((NodeData)node.Tag).Catalog.GcBbfl.Values.Count == 0)
                 {
 
                     node.Checked = true;
+                    CheckAllChildNodes(node, true);
                     if (node.Parent != null)
                     {
                         if (node.Parent.Checked == false)
@@ -648,6 +650,8 @@ namespace RaldaZa.QD2013.WorkSpace.工程目录
         private void 收缩分项工程ToolStripMenuItem_Click(object sender, EventArgs e)
         {
             var node = tvCatalog.SelectedNode;
+            if (node == null)
+                return;
             bool flag = false;
             RefushNodeTo(node, out flag);
             ExpandToLvl(node);
