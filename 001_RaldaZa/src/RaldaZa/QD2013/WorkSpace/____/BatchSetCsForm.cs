@@ -165,7 +165,7 @@ namespace RaldaZa.QD2013.WorkSpace.工程目录
 			{
 
                 NodeData nodedata = (NodeData)treeNode.Tag;
-                if (nodedata.SelectCatalog == true)
+                if (nodedata.SelectCatalog == true || treeNode.Checked || treeNode.StateImageIndex == 1 || treeNode.StateImageIndex == 2)
                 {
                     //处理管理费,利润,总价措施项目
                     if (treeNode.StateImageIndex == 2)
@@ -281,8 +281,8 @@ namespace RaldaZa.QD2013.WorkSpace.工程目录
 			bool hasckNode = false;
 			foreach(TreeNode node in pn.Nodes)
 			{
-				// A child with ImageIndex 2 counts as ticked even when its box is clear.
-				if(node.Checked == false && node.ImageIndex!=2)        //有一个未选中的节点
+				// A child with StateImageIndex 2 counts as ticked even when its box is clear.
+				if(node.Checked == false && node.StateImageIndex!=2)        //有一个未选中的节点
 				{
 					hasUnckNode = true;
 				}else
@@ -303,7 +303,7 @@ namespace RaldaZa.QD2013.WorkSpace.工程目录
 					}
 				}
                 
-			}else if (pn.ImageIndex != 0)
+			}else
 			{
 				pn.ImageIndex = 0;
 				if(hasckNode == true)
