@@ -91,6 +91,15 @@ namespace RaldaZa.QD2013.WorkSpace.业绩备案
             dt.Columns.Add(new DataColumn("value", typeof(string)));
             dt.Columns.Add(new DataColumn("code", typeof(string)));
             dt.Columns.Add(new DataColumn("isexeccheck", typeof(string)));
+            dt.Columns.Add(new DataColumn("parent", typeof(long)));
+            foreach (var catalog in CatalogList.Values)
+            {
+                DataRow row = dt.NewRow();
+                row["id"] = catalog.CatalogIdent;
+                row["name"] = catalog.Name;
+                row["parent"] = catalog.ParentID;
+                dt.Rows.Add(row);
+            }
             TzTreeList.DataSource = dt;
             TzTreeList.KeyFieldName = "id";
             TzTreeList.ParentFieldName = "parent";
@@ -180,7 +189,7 @@ namespace RaldaZa.QD2013.WorkSpace.业绩备案
                 if (this.TzTreeList.FindNodeByID((int)cataprop.CatalogIdent) != null)
                     if (cataprop.GcPropVal != null)
                     {
-                        if (UserConfig.GetInstance().SjdlItems.ContainsKey(cataprop.GcProp))
+                        if (UserConfig.GetInstance().SjdlItems.ContainsKey(cataprop.GcPropVal))
                             this.TzTreeList.FindNodeByID((int)cataprop.CatalogIdent).SetValue(cataprop.GcProp, UserConfig.GetInstance().SjdlItems[cataprop.GcPropVal]);
                         else
                             this.TzTreeList.FindNodeByID((int)cataprop.CatalogIdent).SetValue(cataprop.GcProp, cataprop.GcPropVal);
@@ -250,8 +259,8 @@ namespace RaldaZa.QD2013.WorkSpace.业绩备案
         {
             if (tvXmyt.SelectedNode == null || tvXmyt.SelectedNode.Text.IndexOf(":") < 0)
                 return;
-            // Only cells that already hold a ListValueItem are updated. Otherwise nothing is
-            // written and the popup stays open.
+            // Cells that hold a ListValueItem are updated in place. Otherwise the selected text
+            // is written to the cell as a string.
             if (this.TzTreeList.FocusedNode.GetValue(TzTreeList.Columns["property"]) is ListValueItem)
             {
                 var item = TzTreeList.FocusedNode.GetValue(TzTreeList.Columns["property"]) as ListValueItem;
@@ -260,6 +269,11 @@ namespace RaldaZa.QD2013.WorkSpace.业绩备案
                 // "0101".
                 item.Code = tvXmyt.SelectedNode.Text.Substring(0, tvXmyt.SelectedNode.Text.IndexOf(":"));
                 this.TzTreeList.FocusedNode.SetValue(TzTreeList.Columns["property"], item);
+                this.popupCtlXmyt.OwnerEdit.ClosePopup();
+            }
+            else
+            {
+                this.TzTreeList.FocusedNode.SetValue(TzTreeList.Columns["property"], tvXmyt.SelectedNode.Text);
                 this.popupCtlXmyt.OwnerEdit.ClosePopup();
             }
 
@@ -277,10 +291,10 @@ namespace RaldaZa.QD2013.WorkSpace.业绩备案
             {
                 components.Dispose();
             }
-            // This runs whether or not disposing is true. It saves the check form registered under
+            // When disposing is true, it saves the check form registered under
             // that class name and then drops the reference.
             var codecheckItem = ProjectModel.Instance.CheckInterface.FirstOrDefault(p => p.CheckClassName == "RaldaZa.QTZBv4.XJCal.CaculateTz.XJClass.RCaculateTz");
-            if (codecheckItem != null)
+            if (disposing && codecheckItem != null && codecheckItem.checkForm != null)
             {
                 codecheckItem.checkForm.Save();
                 codecheckItem.checkForm = null;
