@@ -296,11 +296,12 @@ namespace RaldaZa.QD2013.WorkSpace.业绩备案
 
 
 
+            var codeitems = (codes ?? "").Split(',');
             foreach (var item in glproplist.LocalVale)
             {
-                // codes is the comma-joined code string, so this is a substring test on it. The
-                // first LocalVale whose code appears in it wins.
-                if (codes.Contains(item.ValueListCode))
+                // codes is the comma-joined code string, so each code in it is compared whole. The
+                // first LocalVale whose code is among them wins.
+                if (codeitems.Contains(item.ValueListCode))
                 {
                     val = item.Value;
                     if (_cachePropValue.ContainsKey(ymc))
