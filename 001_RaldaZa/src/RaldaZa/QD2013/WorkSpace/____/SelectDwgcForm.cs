@@ -32,6 +32,13 @@ namespace RaldaZa.QD2013.WorkSpace.业绩备案
         {
             // Rebuilds the list from scratch, so earlier manual ticks are dropped before the
             // auto-selection.
+            foreach (TreeNode node in this.treeViewDwgc.Nodes[0].Nodes)
+            {
+                if (node.Checked)
+                {
+                    node.Checked = false;
+                }
+            }
             this.DwgcList.Clear();
             List<string> dwgcUidLst = RowBizHelper.GetCurSheetRowBiz().SheetBizImpl.GetDwgcUidLst();
             foreach (TreeNode node in this.treeViewDwgc.Nodes[0].Nodes)
@@ -67,11 +74,13 @@ namespace RaldaZa.QD2013.WorkSpace.业绩备案
             TreeNode node = e.Node;
             if (node.Checked)
             {
-                // Checking adds the tag again on every check, so re-checking a node can add a
-                // duplicate entry.
+                // Checking adds the tag only when it is not already in the list.
                 RaldaZa.QD2013.Model.Dwgc tag = (RaldaZa.QD2013.Model.Dwgc) node.Tag;
                 tag.FxgcName = Dwgc.GetDwgcObj(tag.GCBH).dwgcname;
-                this.DwgcList.Add(tag);
+                if (!this.DwgcList.Contains(tag))
+                {
+                    this.DwgcList.Add(tag);
+                }
             }
             else if (node.Tag is RaldaZa.QD2013.Model.Dwgc)
             {
