@@ -494,10 +494,12 @@ namespace RaldaZa.QD2013.WorkSpace.输入设置
         private void btnDeleteDw_Click(object sender, EventArgs e)
         {
             // Only ProjectFxzbTemplate rows can be removed, and only after OK. Any other type gets
-            // a refusal message and the list is left as it is.
+            // a refusal message and the list is left as it is. The row is the one selected in the
+            // clicked button's tree (单位 or 标).
             PropertySettingsModel propertySettingsModel = _Workspace.Tag as PropertySettingsModel;
+            var tree = sender == btnDeleteBh ? tlBhItems : tlDwItems;
 
-            PropertySettingsModel.UnifiedFeeType selectedUnifiedFeeType = tlDwItems.GetSelectedValueByKey<PropertySettingsModel.UnifiedFeeType>(CxTreeListColumnConst.CostItemType);
+            PropertySettingsModel.UnifiedFeeType selectedUnifiedFeeType = tree.GetSelectedValueByKey<PropertySettingsModel.UnifiedFeeType>(CxTreeListColumnConst.CostItemType);
 
             if (selectedUnifiedFeeType == null)
             {
@@ -514,7 +516,7 @@ namespace RaldaZa.QD2013.WorkSpace.输入设置
                     // matches, the list is unchanged.
                     propertySettingsModel.UnitSetting.Remove(deleteUnifiedFeeType);
 
-                    tlDwItems.Bind();
+                    tree.Bind();
                 }
             }
             else
@@ -566,11 +568,12 @@ namespace RaldaZa.QD2013.WorkSpace.输入设置
         // 单位.com 
         private void btnDwHf_Click(object sender, EventArgs e)
         {
-            // A row must be selected in the unit tree. Otherwise the restore does nothing and no
-            // prompt appears.
+            // A row must be selected in the clicked button's tree (单位 or 标). Otherwise the
+            // restore does nothing and no prompt appears.
             PropertySettingsModel propertySettingsModel = _Workspace.Tag as PropertySettingsModel;
+            var tree = sender == btnBhHf ? tlBhItems : tlDwItems;
 
-            PropertySettingsModel.UnifiedFeeType selectedUnifiedFeeType = tlDwItems.GetSelectedValueByKey<PropertySettingsModel.UnifiedFeeType>(CxTreeListColumnConst.CostItemType);
+            PropertySettingsModel.UnifiedFeeType selectedUnifiedFeeType = tree.GetSelectedValueByKey<PropertySettingsModel.UnifiedFeeType>(CxTreeListColumnConst.CostItemType);
 
             if (selectedUnifiedFeeType == null)
             {
@@ -588,11 +591,11 @@ namespace RaldaZa.QD2013.WorkSpace.输入设置
 
                 propertySettingsModel.UnitSetting = newUnifiedFeeType;
 
-                tlDwItems.Bind();
+                tree.Bind();
 
                 // The selection is set after Bind, because the rebound tree holds the new rows.
                 // The key is the enum's integer written as text.
-                tlDwItems.SetValueByKey(CxTreeListColumnConst.CostItemType,
+                tree.SetValueByKey(CxTreeListColumnConst.CostItemType,
                                             (int)CxEnumType.CostItemManageType.DwFtsyconfig + "");
             }
         }
