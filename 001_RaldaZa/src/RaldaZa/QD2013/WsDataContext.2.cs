@@ -71,10 +71,8 @@ namespace RaldaZa.QD2013
 
         public override int GetHashCode()
         {
-            // Throws when the workspace or the default catalog is null; the long XOR is truncated
-            // to int.
-            return (int)((long)this.workspace.Primary ^
-                         (long)this.defaultCatalog.ROWID);
+            // Reference-based, consistent with Equals.
+            return base.GetHashCode();
         }
 
         #endregion
