@@ -194,7 +194,7 @@ namespace RaldaZa.QD2013.消耗量.Actions
 		{
 			// Focus moves to the list first, so the duplicate search covers that list's subtree.
 			this.FocuseThisList();
-			DevExpress.XtraTreeList.Nodes.TreeListNode nodeByTag = this.GetNodeByTag(this.OperatingTreeList.GetFocusedNode(this.OperatingTreeList.FocusedNode).Nodes, hl);
+			DevExpress.XtraTreeList.Nodes.TreeListNode nodeByTag = this.GetNodeByTag(this.OperatingTreeList.GetFocusedNode(this.OperatingTreeList.FocusedNode)?.Nodes, hl);
 			if (nodeByTag == null)
 			{
 				// With no parent node given, the parent is chosen by hl.LB from OperatingObject.
