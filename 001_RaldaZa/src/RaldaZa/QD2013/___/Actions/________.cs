@@ -25,7 +25,7 @@ namespace RaldaZa.QD2013.工程量.Actions
             return workspace.DoAction(work =>
             {
                 // Index 5 builds the catalog on the background worker and skips clearing.
-                // RunWorkerAsync throws if the worker is still busy. Any other index clears first
+                // While the worker is still busy, a new start is skipped. Any other index clears first
                 // and builds synchronously.
                 if (Store.CgbzSelectedIndex != 5)
                 {
@@ -41,7 +41,8 @@ namespace RaldaZa.QD2013.工程量.Actions
                     DocumentView.QdGridView.SelectAll();
                     if (Store.CgbzSelectedIndex == 5)
                     {
-                        DocumentView.backgroundWorker1.RunWorkerAsync();
+                        if (!DocumentView.backgroundWorker1.IsBusy)
+                            DocumentView.backgroundWorker1.RunWorkerAsync();
                     }
                     else
                     {
