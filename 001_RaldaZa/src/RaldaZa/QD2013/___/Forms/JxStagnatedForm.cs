@@ -553,7 +553,7 @@ namespace RaldaZa.QD2013.工程量.Forms
             this.treeListColumn5.MaxWidth = 50;
             this.treeListColumn5.MinWidth = 50;
             this.treeListColumn5.Name = "treeListColumn5";
-            this.treeListColumn5.OptionsColumn.AllowEdit = false;
+            this.treeListColumn5.OptionsColumn.AllowEdit = true;
             this.treeListColumn5.OptionsColumn.CanFocus = true;
             this.treeListColumn5.OptionsFilter.AllowFilter = false;
             this.treeListColumn5.VisibleIndex = 3;
