@@ -81,14 +81,14 @@ namespace RaldaZa.QD2013.工程量.Forms
 
         #region tv相关的方法
         /// <summary>
-        /// Mirrors a catalog check onto the row whose BH equals the node Text. If no row matches,
+        /// Mirrors a catalog check onto the row whose XH equals the node Name. If no row matches,
         /// nothing changes.
         /// </summary>
         private void tvCatalog_NodeStateChanged(object sender, TreeViewEventArgs e)
         {
             if (e.Node.Checked)
             {
-                var node = tlXmItems.FindNodeByFieldValue("BH", e.Node.Text);
+                var node = tlXmItems.FindNodeByFieldValue("XH", e.Node.Name);
                 if (node != null)
                 {
                     // On check, the indeterminate state is cleared before the row is checked, and
@@ -100,7 +100,7 @@ namespace RaldaZa.QD2013.工程量.Forms
             }
             else
             {
-                var node = tlXmItems.FindNodeByFieldValue("BH", e.Node.Text);
+                var node = tlXmItems.FindNodeByFieldValue("XH", e.Node.Name);
                 if (node != null)
                 {
                     //checkbox 的可见一定得在前面执行
