@@ -355,6 +355,7 @@ namespace RaldaZa.QD2013.工程量.Forms
                             TreeListNode jntreenode = cLTreeList.FocusedNode;
                             if (jntreenode != null)
                             {
+                                cLTreeList.SetNode(jntreenode);
                                 if (rb单位工程.Checked)
                                 {
                                     if (jntreenode.Tag as XmItem != null)
@@ -464,6 +465,7 @@ namespace RaldaZa.QD2013.工程量.Forms
                             TreeListNode jntreenode = cLTreeList.FocusedNode;
                             if (jntreenode != null)
                             {
+                                cLTreeList.SetNode(jntreenode);
                                 if (jntreenode.Tag as XmItem != null)
                                 {
                                     XmItem p = cLTreeList.Model as XmItem;
@@ -705,6 +707,7 @@ namespace RaldaZa.QD2013.工程量.Forms
                             TreeListNode jntreenode = cLTreeList.FocusedNode;
                             if (jntreenode != null)
                             {
+                                cLTreeList.SetNode(jntreenode);
                                 if (rb单位工程.Checked)
                                 {
                                     if (jntreenode.Tag as XmItem != null)
@@ -954,6 +957,7 @@ namespace RaldaZa.QD2013.工程量.Forms
                             TreeListNode jntreenode = cLTreeList.FocusedNode;
                             if (jntreenode != null)
                             {
+                                cLTreeList.SetNode(jntreenode);
                                 if (jntreenode.Tag as XmItem != null)
                                 {
                                     XmItem p = cLTreeList.Model as XmItem;
