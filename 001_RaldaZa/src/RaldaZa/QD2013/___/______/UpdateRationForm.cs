@@ -401,6 +401,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
 
                     ndExcelDatas.Remove(excel);
                     rdList1.Add(rData);
+                    dataList.Add(rData);
                     continue;
                 }
 
@@ -469,7 +470,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
             }
 
             // The join keeps the order of dataList but takes each entry from rdList1. Rows matched
-            // in the first pass were never added to dataList, so they do not appear here. A row
+            // in the first pass are in both lists, so they appear here. A row
             // that occurs twice in rdList1 yields two results.
             dataList = (from p in dataList join pj in rdList1 on p.ExcelColumnData equals pj.ExcelColumnData select pj).ToList();
 
@@ -619,10 +620,9 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
             // SingleOrDefault throws if more than one root node is checked.
             var checkedNode = this.tvCatalog.Nodes.Cast<TreeNode>().SingleOrDefault(p => p.Checked);
             if (checkedNode != null) checkedNode.Checked = checkState;
-            // When checkState is false, the checked root has just been cleared, so this finds no
-            // checked root and leaves its children as they were. Only when checkState is true are
-            // the children of the checked root brought into line.
-            this.tvCatalog.Nodes.Cast<TreeNode>().Where(p => p.Checked).SelectMany(p => p.Nodes.Cast<TreeNode>().Where(p2 => p2.Checked != checkState)).ToList().ForEach(p2 => p2.Checked = checkState);
+            // The children of the root that was checked are then brought into line with
+            // checkState.
+            this.tvCatalog.Nodes.Cast<TreeNode>().Where(p => p == checkedNode).SelectMany(p => p.Nodes.Cast<TreeNode>().Where(p2 => p2.Checked != checkState)).ToList().ForEach(p2 => p2.Checked = checkState);
             this.tvCatalog.AfterCheck += dol;
         }
 
@@ -832,11 +832,11 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
         /// <param name="e"></param>
         private void tsbHighLight_Click(object sender, EventArgs e)
         {
-            bHighLight = true;
             //修改工具栏中的 工具颜色 的状态
             ToolStripButton button = sender as ToolStripButton;
             if (button == null) return;
             button.Checked = !button.Checked;
+            bHighLight = button.Checked;
 
             //显示修改项
             if (button.Checked)
@@ -1016,6 +1016,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
         private void RefreshDataByRootCata()
         {
             if (this.InitCatalogType == this.CatalogType) return;
+            this.InitCatalogType = this.CatalogType;
 
             this.tlData.ClearAll();
             // The grid is disabled while the tree is rebuilt so it cannot be edited mid-refresh.
@@ -1141,19 +1142,19 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
         /// <param name="e"></param>
         private void tcbIgnoreUnmatch_Click(object sender, EventArgs e)
         {
-            bIgnore = true;
             //修改工具栏中的 工具颜色 的状态
             ToolStripButton button = sender as ToolStripButton;
             if (button == null) return;
             button.Checked = !button.Checked;
+            bIgnore = button.Checked;
 
             if (button.Checked)
             {
                 if (bHighLight)
                 {
                     tlData.ClearAndRefreshData();
-                    // This re-entry unchecks the button again. bHighLight is only ever set to
-                    // true, so once highlight has been clicked, ignore cannot stay checked. In
+                    // This re-entry unchecks the button again. While highlight is on, ignore
+                    // cannot stay checked. In
                     // that case RefreshData runs twice, once inside the nested call and once here.
                     tcbIgnoreUnmatch_Click(sender, e);
                 }
