@@ -126,6 +126,13 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
         void CopyInfo(XmItemPlus xnItemPlus, object item)
         {
             TreeNode node = GetCatalogByTag(item, treeView2.Nodes);
+            if (node == null || !(node.Tag is XmItemPlus))
+                node = FindTreeNodes(treeView2.Nodes, (x) =>
+                {
+                    XmItemPlus tagItem = x.Tag as XmItemPlus;
+                    return tagItem != null && (object)tagItem.XmItem == item;
+                }, true).FirstOrDefault();
+            if (node == null) return;
 
             XmItemPlus xmitem = (XmItemPlus)node.Tag;
             if (xmitem.MB != null && xmitem.XmItem.Dwgc != null)
@@ -263,16 +270,19 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
                     XmItemPlus xm = (XmItemPlus)tlNode.Tag;
 
                     TreeList treeManager = this.tlXmlist as TreeList;
+                    List<TreeListNode> movedNodes = new List<TreeListNode>();
                     while (tlNode != null)
                     {
                         XmItemPlus xmitem = (XmItemPlus)tlNode.Tag;
 
                         xmitem.XmItem.Parent = null;
                         TreeListNode lastTreeNode = treeManager.AppendNode(xmitem, curNode);
+                        movedNodes.Add(tlNode);
+                        movedNodes.Add(lastTreeNode);
 
                         treeManager.FocusedNode = lastTreeNode;
                         treeManager.Nodes.Remove(tlNode);
-                        tlNode = this.tlXmlist.FindNode(x => x.ParentNode == curNode);
+                        tlNode = this.tlXmlist.FindNode(x => x.ParentNode == curNode && !movedNodes.Contains(x));
                     };
                     treeManager.SetNodeIndex(curNode, 0);
                     // Only the child found first gets a Parent again; the other moved children
@@ -556,11 +566,13 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
 
         /// <summary>
         /// Detaches xm's catalog from its parent and removes its node from under the focused list
-        /// node. After that, DeleteCatalog is re-run for every root node of the list.
+        /// node. After that, the left tree is refreshed for xm.
         /// </summary>
         void DeleteCatalog(XmItemPlus xm)
         {
             TreeNode node = GetCatalogByTag(xm, treeView2.Nodes);
+            if (node == null && xm.XmItem.Parent != null)
+                node = GetCatalogByTag(xm.XmItem.Parent, treeView2.Nodes);
             GcCatalog preCatalogList = null;
             GcCatalog curCatalog = null;
 
@@ -591,13 +603,6 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
                     {
                         treeManager.BeginDataUpdate();
                         treeManager.Nodes.Remove(findNode);
-                        findNode = treeManager.Nodes.FirstNode;
-                        while (findNode != null)
-                        {
-                            xm = (XmItemPlus)findNode.Tag;
-                            DeleteCatalog(xm);
-                            findNode = findNode.NextNode;
-                        }
                         treeManager.EndDataUpdate();
                     }
                 }
@@ -822,7 +827,13 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
         void cmbKind_SelectedIndexChanged(object sender, EventArgs e)
         {
             DevExpress.XtraEditors.BaseEdit editor = sender as DevExpress.XtraEditors.BaseEdit;
-            this.SzCatalog(editor != null ? editor.Text : null);
+            string kind = editor != null ? editor.Text : null;
+            if (kind != null)
+            {
+                this.treeView1.Nodes.Clear();
+                this.treeView2.Nodes.Clear();
+            }
+            this.SzCatalog(kind);
         }
 
         /// <summary>
@@ -1188,7 +1199,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
                                     this.ChangeDownCatalog((XmItemPlus)curNode.Tag);
                                     curNode =
                                         curNode.Nodes.Cast<TreeNode>().Select(x => findAction(x)).
-                                            FirstOrDefault(x => x != null);
+                                            FirstOrDefault(x => x != null) ?? curNode;
                                     this.ChangeDownCatalog(
                                         (XmItemPlus)this.treeView1.Nodes[0].Nodes[0].Nodes[0].Tag);
                                     break;
