@@ -108,7 +108,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
             // label1
             // 
             this.label1.AutoSize = true;
-            this.label1.Location = new System.Drawing.Point(12, 283);
+            this.label1.Location = new System.Drawing.Point(12, 100);
             this.label1.Margin = new System.Windows.Forms.Padding(4, 0, 4, 0);
             this.label1.Name = "label1";
             this.label1.Size = new System.Drawing.Size(122, 12);
@@ -124,7 +124,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
             0,
             0,
             196608});
-            this.nudKzjdjRate.Location = new System.Drawing.Point(10, 298);
+            this.nudKzjdjRate.Location = new System.Drawing.Point(10, 115);
             this.nudKzjdjRate.Margin = new System.Windows.Forms.Padding(4);
             this.nudKzjdjRate.Maximum = new decimal(new int[] {
             100,
