@@ -78,6 +78,7 @@ namespace RaldaZa.QD2013.工作特征.Actions.Derived_Actions
         {
             //已选中项目
             var sjzItem = SelectedTzItems.Find(o => o.Type == XmTzItemType.数据值.ToString());
+            if (sjzItem == null) return;
             var replaceItems = xmItem.FindAll(o => sjzItem.Text.Contains(o.Type));
             // Handled from the type that appears latest in that text to the earliest.
             var orderedReplaceItems = replaceItems.OrderByDescending(x => sjzItem.Text.IndexOf(x.Type)).ToList();
@@ -110,8 +111,10 @@ namespace RaldaZa.QD2013.工作特征.Actions.Derived_Actions
             }
 
             //加入数据项
-            tzx.Text = tzx.Text.Insert(sjzItem.Text.IndexOf(XmTzItemType.数据值.ToString()) + XmTzItemType.数据值.ToString().Length, tzx.Text);
-            sjzItem.Text = sjzItem.Text.Insert(sjzItem.Text.IndexOf(XmTzItemType.数据值.ToString()) + 3, XmTzItemType.数据值.ToString());
+            int sjzIndex = tzx.Text.IndexOf(XmTzItemType.数据值.ToString());
+            if (sjzIndex != -1) tzx.Text = tzx.Text.Insert(sjzIndex + XmTzItemType.数据值.ToString().Length, sjzItem.Text);
+            if (!sjzItem.Text.Contains(XmTzItemType.数据值.ToString() + XmTzItemType.数据值.ToString()))
+                sjzItem.Text = sjzItem.Text.Insert(sjzItem.Text.IndexOf(XmTzItemType.数据值.ToString()) + 3, XmTzItemType.数据值.ToString());
 
             // Fees are computed only when the item has more than one feature. The amount comes
             // from the first data-value feature that follows tzx.
@@ -164,8 +167,10 @@ namespace RaldaZa.QD2013.工作特征.Actions.Derived_Actions
                     // with QDGCL_XXWS.
                     var zjf = ((decimal.Parse(je)) * 0.01m * (zjfNum * 0.001m)).ToString(StaticMethod.QDGCL_XXWS);
                     var ljf = ((decimal.Parse(je)) * 0.01m * (ljfNum * 0.001m)).ToString(StaticMethod.QDGCL_XXWS);
-                    replaceItems.Find(c => c.Type == XmTzItemType.直接费.ToString()).Text = zjf;
-                    replaceItems.Find(c => c.Type == XmTzItemType.取费专业.ToString()).Text = ljf;
+                    var zjfItem = replaceItems.Find(c => c.Type == XmTzItemType.直接费.ToString());
+                    if (zjfItem != null) zjfItem.Text = zjf;
+                    var ljfItem = replaceItems.Find(c => c.Type == XmTzItemType.取费专业.ToString());
+                    if (ljfItem != null) ljfItem.Text = ljf;
                 }
             }
         }
