@@ -74,7 +74,7 @@ namespace RaldaZa.QD2013.计价依据.Actions.Derived_Actions
                         first = false;
                         if (Common.Global.CanMultiSelect)
                         {
-                            if (dr["period"].ToString() == "设置.预算")
+                            if (dr["period"].ToString() == 设置.预算value)
                                 UpdateJjzclWith信息价(dr, false, null, true, null,mt);
                             else
                                 UpdateJjzclWith信息价(dr,true, null, false, null, mt);
@@ -133,11 +133,11 @@ namespace RaldaZa.QD2013.计价依据.Actions.Derived_Actions
                 计价依据得到刷新memento(out IMemento mm2,"");
                 mem.Memento = mt.doneMemento();
                 string name = "套信息价";
-                _Memento = Common.Utils.GenComposite(name, _Memento, mm);
+                _Memento = Common.Utils.GenComposite(name, _Memento, mem.Memento, mm);
                 Common.Error.AssertNotNull(_Memento);
                 当前zls.刷新临时综材(fxgcs);
                 查找历史缓存创建文本索引(mm, name);
-                return Common.Utils.GenComposite(name, _Memento, mm, mm2);
+                return Common.Utils.GenComposite(name, _Memento, mm2);
             }
 
             return Common.Global.DefaultMemento;
