@@ -22,7 +22,7 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
                         return true;
                 }
                 return false;
-            }).Select(r => (ClHzItem)r.Tag);
+            }).Select(r => (ClHzItem)r.Tag).ToList();
             if (select.Count() == 0) { return null; }
             // Choices are all values of the category template.
             ConfigValue_t configValue = new ConfigValue_t(ClhzModel.GetCLLbTemplate().SelectMany(m => m.Values));
