@@ -19,9 +19,9 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
                     {
                         foreach (var var in clItems)
                         {
-                            // Materials without a control price are skipped, so the cast below
-                            // never sees null.
-                            if (var.KzJg == null)
+                            // Materials without a control price (null or 0) are skipped, so the cast
+                            // below never sees null and the division never sees 0.
+                            if (var.KzJg == null || var.KzJg == 0)
                                 continue;
 
                             var.Jj = (double)var.KzJg;
@@ -38,7 +38,7 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
                         {
                             foreach (var var in clItems)
                             {
-                                if (var.KzJg == null)
+                                if (var.KzJg == null || var.KzJg == 0)
                                     continue;
 
                                 var.Jj = (double)var.KzJg;
