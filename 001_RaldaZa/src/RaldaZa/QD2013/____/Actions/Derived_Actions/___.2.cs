@@ -126,7 +126,7 @@ namespace RaldaZa.QD2013.装材汇总.Actions.Derived_Actions
                     // are dropped; ToArray snapshots the keys, so removal inside the loop is
                     // allowed.
                     if (x.AllZgCgf != -1)
-                        foreach (var key in ZcYsDeCache.Ysdes.Keys.Where(p => de.GetYsde(x) != null).ToArray())
+                        foreach (var key in ZcYsDeCache.Ysdes.Keys.Where(p => de.GetYsde(ZcYsDeCache.Ysdes[p].ZchzItem) != null).ToArray())
                         {
                             ZcYsDe yd = ZcYsDeCache.Ysdes[key];
                             if (yd.ZchzItem != x && de.GetYsde(yd.ZchzItem).ZgCgf == x.AllZgCgf)
