@@ -76,7 +76,7 @@ namespace RaldaZa.QD2013.装材汇总.Actions.Derived_Actions
             string sql = "SELECT 编号,名称,规格型号,单位,period,sampprice as 单方数量,iiiii" 
                 + ", bigclass as 专业类  from [dbo].[装材库] where 编号='" +
                         "XZB" + EscapeSql(ydh.Substring(2) + value) + 清除期数_ + "' and tableType='" + ch +
-                        "'  group by 编号 , 名称,规格型号,单位,period,sampprice,iiiii,bigclass having sum(1)=1  " + 清除期数 + (调整所需CurZcsBkId <= 0 ? "" : "and bkId=" + 调整所需CurZcsBkId) + " order by 编号";
+                        "' " + (调整所需CurZcsBkId <= 0 ? "" : " and bkId=" + 调整所需CurZcsBkId) + " group by 编号 , 名称,规格型号,单位,period,sampprice,iiiii,bigclass having sum(1)=1  " + 清除期数 + " order by 编号";
 
             string unionSql = "" +
                    @"SELECT 编号,名称,规格型号,单位,NULL as period, NULL as 单方数量,'' as iiiii
