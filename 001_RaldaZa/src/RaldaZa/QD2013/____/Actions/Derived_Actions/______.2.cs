@@ -10,6 +10,8 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
         public override IHistoryMemento PerformAction(IDocumentWorkspace workspace)
         {
             ClhzDataModel ClhzModel = workspace.CurrentData as ClhzDataModel;
+            var oldList = ClhzModel.ListItem.ConvertAll(f => new { f, PPJ = f.PPJ, PPJT = f.PPJT, PPJH = f.PPJH });
+            var oldHL = ClhzModel.HLItems.ConvertAll(f => new { f, PPJ = f.PPJ, PPJT = f.PPJT, PPJH = f.PPJH });
             // All three brand fields are blanked on both lists.
             ClhzModel.ListItem.ForEach(f => { f.PPJ = f.PPJT = f.PPJH = ""; });
             ClhzModel.HLItems.ForEach(f => { f.PPJ = f.PPJT = f.PPJH = ""; });
@@ -21,14 +23,13 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
 
             };
             m.Text = Text;
-            // Undo resets the record structs, then writes Tag as text into every row's PPJ. Tag is
-            // 0, assigned just before return.
+            // Undo resets the record structs, then restores every row's saved brand fields.
             m.UndoAction = (GlobalBasePath, h) =>
             {
                 ClhzModel.ResetAllRecordStructs();
-                ClhzModel.ListItem.ForEach(f => f.PPJ = m.Tag.ToString());
+                oldList.ForEach(o => { o.f.PPJ = o.PPJ; o.f.PPJT = o.PPJT; o.f.PPJH = o.PPJH; });
                 
-                ClhzModel.HLItems.ForEach(f => { f.PPJ = f.PPJT = f.PPJH =""; });
+                oldHL.ForEach(o => { o.f.PPJ = o.PPJ; o.f.PPJT = o.PPJT; o.f.PPJH = o.PPJH; });
             };
             m.Tag = 0;
             return m;
