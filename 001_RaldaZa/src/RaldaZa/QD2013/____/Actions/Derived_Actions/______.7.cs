@@ -27,7 +27,7 @@ namespace RaldaZa.QD2013.工作特征.Actions.Derived_Actions
                 var value = new Dictionary<string, bool?>();
                 value.Add("特征显示设置_标题", activeXm.Showxmtz == XmTzShowType.全部显示);
                 EventAggregatorStore.AppEvent.Publish(new HistoryCommand(new ActionMemento(() => this.ShowOrHideTz(new List<XmItem> { activeXm }, activeXm.Showxmtz == XmTzShowType.全部显示, alwaysShowTzWithDescribe), null)));
-                var enumValue = value.First(t1 => (t1.Value == true));
+                var enumValue = value.FirstOrDefault(t1 => (t1.Value == true));
                 var baseFrom = ((BaseForm)MainForm);
                 var text = baseFrom.FrmSetUpBgColor(baseFrom.barManager, "特征显示设置_标题");
                 MainForm.LbTzxsValue.Text = text.Trim(new char[]
