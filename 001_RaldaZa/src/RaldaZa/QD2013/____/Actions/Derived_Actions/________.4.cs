@@ -163,11 +163,11 @@ namespace RaldaZa.QD2013.工作特征.Actions.Derived_Actions
 						if (index > -1)
 						{
 						    var fieldname = fieldmatch.Result("$1");
-						    if (fieldname != "[xmje]")
+						    if (fieldname != "xmje")
 						    {
-                                // The value comes from tzItem.Tz, not from the captured name, so
-                                // every placeholder in one item gets the same result.
-                                string textTz = tzItem.Tz.Trim();
+                                // The value comes from the captured name, so each placeholder
+                                // gets its own result.
+                                string textTz = fieldname.Trim();
                                 string tzValue = SetTextTz(textTz, tzItem);
                                 // An empty result leaves the placeholder as it is.
                                 if (!string.IsNullOrEmpty(tzValue))
