@@ -18,7 +18,7 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
             var needDeletedClItems = workspace.DelItemMd.ClItems;
             var needDeletedHLRecs = workspace.DelItemMd.HLRecs;
 
-            // 10000 or more summary rows take the background path. Smaller lists delete the
+            // 10000 or more summary rows take the ActionDeleteHistory path. Smaller lists delete the
             // selected rows in place through the predicate.
             if (!IsBigGC())
 
@@ -96,7 +96,7 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
 
         private void ActionDeleteHistory(bool withHistory)
         {
-            // The work runs on a thread-pool thread, so this method returns before any deletion
+            // The work runs on the calling thread, so this method returns after the deletion
             // has finished.
             WaitCallback callback = new WaitCallback((o) =>
             {
@@ -151,7 +151,7 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
                 ws.DelItemMd.ResetContent();        // 重置
             });
 
-            System.Threading.ThreadPool.QueueUserWorkItem(callback);
+            callback(null);
         }
 
         private bool AllowDelete(HLItem hl, XmItem de)
