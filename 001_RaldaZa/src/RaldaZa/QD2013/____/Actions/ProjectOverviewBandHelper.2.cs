@@ -17,7 +17,7 @@ namespace RaldaZa.QD2013.工程概况.Actions {
     /// <summary>
     /// 项目总览帮助类
     /// </summary>
-    public class ProjectOverviewBandHelper {
+    public partial class ProjectOverviewBandHelper {
         /// <summary>
         /// Static fields are shared by every overview view, so only one document can be handled at
         /// a time.
