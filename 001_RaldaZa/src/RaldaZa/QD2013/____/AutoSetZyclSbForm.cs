@@ -70,14 +70,24 @@ namespace RaldaZa.QD2013.材料汇总
                 return;
             }
 
-            // int.Parse throws on empty or non-numeric text. Both fields are parsed before the
+            // Empty or non-numeric text shows a message. Both fields are parsed before the
             // loop, so bad input stops the handler before any row changes.
-            int targetBl = int.Parse(edtBL.Text);
+            int targetBl;
+            if (!int.TryParse(edtBL.Text, out targetBl))
+            {
+                MessageBoxEx.Show("请输入整数比例！");
+                return;
+            }
             bool isXxj = rbnJZJequalXXJ.Checked;
 
             //处理
             int curBl;
-            int curFxcbfd = int.Parse(edtFXCBFD.Text.Trim());
+            int curFxcbfd;
+            if (!int.TryParse(edtFXCBFD.Text.Trim(), out curFxcbfd))
+            {
+                MessageBoxEx.Show("请输入整数比例！");
+                return;
+            }
 
             foreach (var cl in
                 from u in Globals.GlobalGfxmdl.GetAllCls() where !"zzf".Equals(u.Lb2) select u)
