@@ -430,7 +430,7 @@ namespace RaldaZa.QD2013.计价依据
             {
                 if (node.Checked)
                 {
-                    if (node.Tag is Dwgc)
+                    if (node.Tag is Dwgc && !SelectedDwgcs.Contains(node.Tag as Dwgc))
                     {
                         SelectedDwgcs.Add(node.Tag as Dwgc);
                     }
