@@ -69,8 +69,8 @@ namespace RaldaZa.QD2013.计价依据
                 this.XxjFilesInDoc = vm.XxjFiles;
                 this.JxtbFilesInDoc = vm.JxtbFiles;
                 xxjFilesControl = this.xxjFilesControl;
-                // Copies the current property values into the control once. Property changes made
-                // after construction are not pushed to it.
+                // Copies the current property values into the control. They are copied again when
+                // the form loads, so property changes made after construction reach it.
                 this.InitXxjFilesControl();
             }
             catch (Exception)
@@ -99,6 +99,15 @@ namespace RaldaZa.QD2013.计价依据
             this.xxjFilesControl.CurrentXxjName = this.s换入名称;
             // Fed from the same field that backs SelectedJxtbIdent.
             this.xxjFilesControl.CurrentJxtbDuanjia = this.i换入套价;
+        }
+
+        protected override void OnLoad(EventArgs e)
+        {
+            if (this.CljgHelper != null && this.cbEnableHistory.Enabled)
+            {
+                this.InitXxjFilesControl();
+            }
+            base.OnLoad(e);
         }
 
         #region 窗口初始化时的显示
