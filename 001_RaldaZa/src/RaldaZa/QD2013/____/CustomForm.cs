@@ -309,7 +309,7 @@ namespace RaldaZa.QD2013.材料汇总
             int itemHeight = node.Bounds.Height;
 
             // 3. 绘制外部主体块
-            node.NodeFont = new Font("新宋体", 10.5f);
+            if (node.Level != 0 && (node.NodeFont == null || node.NodeFont.Size != 10.5f)) node.NodeFont = new Font("新宋体", 10.5f);
             // With OwnerDrawAll the whole row is painted here, including its background.
             var normalBodyRect = new Rectangle(2, node.Bounds.Top, treeView1.Width - 5, itemHeight);
             var normalBack = new SolidBrush(ColorTranslator.FromHtml("#C0D0FF"));
@@ -322,7 +322,7 @@ namespace RaldaZa.QD2013.材料汇总
                 // The root row gets a darker full-width band and a larger font.
                 if (node.Level == 0)
                 {
-                    node.NodeFont = new Font("新宋体", 13f);
+                    if (node.NodeFont == null || node.NodeFont.Size != 13f) node.NodeFont = new Font("新宋体", 13f);
                     using (SolidBrush backgroundBrush = new SolidBrush(Color.FromArgb(140, 180, 220)))
                     {
                         normalBodyRect.Location = new Point(0, normalBodyRect.Top);
@@ -331,7 +331,7 @@ namespace RaldaZa.QD2013.材料汇总
                     textBrush.Color = Color.Black;
                     text = node.Text.SubstringSkipLen(2);
                 }
-                else node.NodeFont = new Font("新宋体", 10.5f);
+                else if (node.NodeFont == null || node.NodeFont.Size != 10.5f) node.NodeFont = new Font("新宋体", 10.5f);
 
 
                 // 绘制文字
