@@ -206,12 +206,12 @@ namespace RaldaZa.QD2013.取费设置
 
             primelst.Where(p => p.IsRoundMode()).ForEach(p =>
             {
-                FlList.Add("湖北取费方式" + p.IsRoundMode().ToString(), new FeeItem(new GcProp(p.IsRoundMode()) as GcProp));
+                FlList["湖北取费方式" + p.IsRoundMode().ToString()] = new FeeItem(new GcProp(p.IsRoundMode()) as GcProp);
             });
 
             primelst.Where(p => p.IsQtSpecialtyValueUsedForce()).ForEach(p =>
             {
-                FlList.Add("其他专业费用" + p.IsQtSpecialtyValueUsedForce().ToString(), new FeeItem(new GcProp(p.IsQtSpecialtyValueUsedForce()) as GcProp));
+                FlList["其他专业费用" + p.IsQtSpecialtyValueUsedForce().ToString()] = new FeeItem(new GcProp(p.IsQtSpecialtyValueUsedForce()) as GcProp);
             });
 
         }
@@ -228,7 +228,7 @@ namespace RaldaZa.QD2013.取费设置
 
             // Default items are skipped. The result is true when no reset changed a value,
             // including when there are no items.
-            var result = FlList.Where(p => !p.Value.IsDef).Select(p => p.Value.ResetDefFl(IsLockAqwmsgf)).All(d => !d);
+            var result = FlList.Where(p => !p.Value.IsDef).Select(p => p.Value.ResetDefFl(IsLockAqwmsgf)).ToList().All(d => !d);
             return result;
         }
 
