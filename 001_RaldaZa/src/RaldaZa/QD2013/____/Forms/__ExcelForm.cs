@@ -181,8 +181,8 @@ namespace RaldaZa.QD2013.装材汇总.Forms
             if (saveFileDialog.ShowDialog() != DialogResult.OK)
                 return;
             // The three alignment styles are made once and shared by all cells. SetColStyle
-            // changes the DataFormat of the shared right and centre styles, so the latest format
-            // applies to every cell using them.
+            // gives each numeric column its own copy of the right or centre style, with that
+            // column's format, as the column's default style.
             XSSFWorkbook book = new XSSFWorkbook();
 
             ICellStyle Centerstyle = getCenterCellStyle(book);
@@ -196,10 +196,11 @@ namespace RaldaZa.QD2013.装材汇总.Forms
             var HeadCellStyle = getHeadCellStyle(book);
             //循环树的每个节点，生成每行树
             int rowIndex = 0;
-            // One header row per top-level node. rowIndex is shared and only increases, so rows
+            // One header row per checked top-level node. rowIndex is shared and only increases, so rows
             // are created at consecutive indexes.
             treeView1.Nodes.Cast<TreeNode>().ToList().ForEach(delegate (TreeNode node)
             {
+                if (!node.Checked) return;
                 var rows = sheet.CreateRow(rowIndex++);
                 rows.RowStyle = HeadCellStyle;
                 rows.HeightInPoints =   35;
@@ -220,6 +221,7 @@ namespace RaldaZa.QD2013.装材汇总.Forms
                         {
                             foreach (TreeNode childNode in node.Nodes)
                             {
+                                if (!childNode.Checked) continue;
                                 if (childNode.Text == _columns[colIndex].Name)
                                 {
                                     SetColStyle(sheet, colIndex, _columns[colIndex].Name, Centerstyle, Rightstyle, Lefttstyle, _columns[colIndex]);
@@ -228,6 +230,7 @@ namespace RaldaZa.QD2013.装材汇总.Forms
 
                                         foreach (TreeNode childNode2 in childNode.Nodes)
                                         {
+                                            if (!childNode2.Checked) continue;
                                             if (childNode2.Text == _columns[colIndex].Name)
                                             {
                                                 SetColStyle(sheet, colIndex, _columns[colIndex].Name, Centerstyle, Rightstyle, Lefttstyle, _columns[colIndex]);
@@ -421,8 +424,8 @@ namespace RaldaZa.QD2013.装材汇总.Forms
 
             TreeListColumn column = CurTreeList.GetTreeList().Columns.Cast<TreeListColumn>().FirstOrDefault(x => x.Caption == ColName);
 
-            // InitConfig sets ColunmAlign to an empty string, so columns loaded from it take the
-            // centred branch.
+            // InitConfig derives ColunmAlign from the column's TextAlign: Far gives Right, Near
+            // gives Left, anything else takes the centred branch.
             if (myColumn.ColunmAlign == "Right")
             {
                 if (column.ColumnEdit is DevExpress.XtraEditors.Repository.RepositoryItemSpinEdit)
@@ -431,7 +434,10 @@ namespace RaldaZa.QD2013.装材汇总.Forms
                     if (iSpinEdit.DisplayFormat.FormatType == FormatType.Numeric)
                     {
                         // A display precision of 2 gives the format "####.00".
-                        Rightstyle.DataFormat = sheet.Workbook.CreateDataFormat().GetFormat("####." + new string('0', iSpinEdit.DisplayFormat.Precision));
+                        ICellStyle colStyle = sheet.Workbook.CreateCellStyle();
+                        colStyle.CloneStyleFrom(Rightstyle);
+                        colStyle.DataFormat = sheet.Workbook.CreateDataFormat().GetFormat("####." + new string('0', iSpinEdit.DisplayFormat.Precision));
+                        sheet.SetDefaultColumnStyle(colIndex, colStyle);
                     }
                 }
 
@@ -448,7 +454,10 @@ namespace RaldaZa.QD2013.装材汇总.Forms
                     DevExpress.XtraEditors.Repository.RepositoryItemSpinEdit iSpinEdit = column.ColumnEdit as DevExpress.XtraEditors.Repository.RepositoryItemSpinEdit;
                     if (iSpinEdit.DisplayFormat.FormatType == FormatType.Numeric)
                     {
-                        Centerstyle.DataFormat = sheet.Workbook.CreateDataFormat().GetFormat("####." + new string('0', iSpinEdit.DisplayFormat.Precision));
+                        ICellStyle colStyle = sheet.Workbook.CreateCellStyle();
+                        colStyle.CloneStyleFrom(Centerstyle);
+                        colStyle.DataFormat = sheet.Workbook.CreateDataFormat().GetFormat("####." + new string('0', iSpinEdit.DisplayFormat.Precision));
+                        sheet.SetDefaultColumnStyle(colIndex, colStyle);
                     }
                 }
                 column.AppearanceCell.TextOptions.HAlignment = DevExpress.Utils.HorzAlignment.Center;
@@ -506,6 +515,7 @@ namespace RaldaZa.QD2013.装材汇总.Forms
                                     }
                                 }
 
+                                myColumn.ColunmAlign = myColumn.TextAlign == "Far" ? "Right" : myColumn.TextAlign == "Near" ? "Left" : "";
                                 columns.Add(myColumn);
                                 var cs = from c in col.Elements("Columns").Elements("Column") select c;
                                 if (cs.Count() > 0)
