@@ -83,8 +83,8 @@ namespace RaldaZa.QD2013.费用编辑.Forms.其他费
                             var tabPage = new TabPage(c.XMMC);
                             tabControl1.Controls.Add(tabPage);
                             P_DetailGroupControl p_detailGroupControl = new P_DetailGroupControl();
-                            // Every detail tab binds the whole detail list, not only item c.
-                            p_detailGroupControl.BindData(xmmcQtxmXxTable, _bl);
+                            // Each detail tab binds only its own item c.
+                            p_detailGroupControl.BindData(xmmcQtxmXxTable.Where(x => x == c).ToList(), _bl);
                             tabPage.Controls.Add(p_detailGroupControl);
                             p_detailGroupControl.Dock = DockStyle.Fill;
                             // Rows 1 and 2 are indexed, so the grid must have at least three rows.
