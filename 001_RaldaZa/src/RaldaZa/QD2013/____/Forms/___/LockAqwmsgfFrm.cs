@@ -131,9 +131,10 @@ namespace RaldaZa.QD2013.费用编辑.Forms.措施费
             }
             tlCatalog.EndUpdate();
             InitToolScripButtonImage();
-            // The lock and unlock buttons show only in the plain lock mode; in every other mode
-            // both stay hidden.
-            btnLock.Visible = btnUnlock.Visible = Mode == "锁定安全文明措施费";
+            // The execute button shows in every mode; the unlock button shows only in the plain
+            // lock mode.
+            btnLock.Visible = true;
+            btnUnlock.Visible = Mode == "锁定安全文明措施费";
         }
 
         /// <summary>
