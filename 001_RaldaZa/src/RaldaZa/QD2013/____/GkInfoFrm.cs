@@ -376,11 +376,12 @@ namespace RaldaZa.QD2013.编制说明
                 var gkxml = gcxm.GkXmList == null ? null : gcxm.GkXmList.FirstOrDefault(c => c.Caption == gkXm.Caption);
                 if (gkxml == null && gcxm.GkXmList != null && gcxm.GkXmList.Any())
                 {
-                    gkxml = (from temp in gcxm.GkXmList select temp.GkXmList.FirstOrDefault(m => (m.Caption == gkXm.Caption)) into filter where filter != null select filter).FirstOrDefault();
+                    gkxml = (from temp in gcxm.GkXmList where temp.GkXmList != null select temp.GkXmList.FirstOrDefault(m => (m.Caption == gkXm.Caption)) into filter where filter != null select filter).FirstOrDefault();
                 }
 
                 if (gkxml != null)
                 {
+                    gkxml.Value = gkXm.Value;
                     gkXm = gkxml;
 
                 }
