@@ -10,7 +10,7 @@ namespace RaldaZa.QD2013.取费设置
     /// <summary>
     /// 管理费和利润替换窗体
     /// </summary>
-    public class GlfManagerForm : Form
+    public partial class GlfManagerForm : Form
     {
         /// <summary>
         /// Static, so the three values outlive any one form. Each new form sees what the previous
