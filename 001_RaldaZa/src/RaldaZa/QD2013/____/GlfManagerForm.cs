@@ -141,7 +141,7 @@ namespace RaldaZa.QD2013.取费设置
 
             var mementos = new List<IMemento>();
 
-            if (Value1 != Value2)
+            if (FlList.jgclfl.Value != Value2)
             {
                 mementos.Add(FlList.jgclfl.createMemento());
 
@@ -176,7 +176,7 @@ namespace RaldaZa.QD2013.取费设置
 
             var mementos = new List<IMemento>();
 
-            if (Value1 != Value3)
+            if (FlList.gclType.Value != Value3)
             {
                 mementos.Add(FlList.gclType.createMemento());
 
@@ -211,6 +211,8 @@ namespace RaldaZa.QD2013.取费设置
         /// </summary>
         private void GlfManagerForm_FormClosed(object sender, FormClosedEventArgs e)
         {
+            if (_glfManagerForm == this)
+                _glfManagerForm = null;
             try
             {
                 ((Form)sender).Owner.Focus();
