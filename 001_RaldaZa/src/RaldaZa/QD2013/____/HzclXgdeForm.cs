@@ -268,7 +268,7 @@ namespace RaldaZa.QD2013.材料汇总
 
         /// <summary>
         /// Overrides message handling so the borderless window can be dragged by pressing inside
-        /// it, and so a press over the column with absolute index 2 opens its editor. _mouseState
+        /// it, and so a press over the category column opens its editor. _mouseState
         /// is 1 after a left button down and 2 after the button is released or a drag starts.
         /// </summary>
         protected override void WndProc(ref Message m)
@@ -278,6 +278,7 @@ namespace RaldaZa.QD2013.材料汇总
             // relative to the tree.
             if (m.Msg == 132)
             {
+                base.WndProc(ref m);
 
 
                 if ((this._mouseState == 1) && (this.treeListHzclXgde != null))
@@ -293,12 +294,11 @@ namespace RaldaZa.QD2013.材料汇总
                             long chint = cs.Column.AbsoluteIndex;
                             // The base handler runs before the editor is shown or hidden, so the
                             // hit-test result is already computed when the editor changes.
-                            base.WndProc(ref m);
-                            if (Convert.ToInt64(chint) == 2)
+                            if (Convert.ToInt64(chint) == this.treeListColumn1.AbsoluteIndex)
                             {
                                 // The designer leaves the tree non-editable. Editing is switched
-                                // on only when the press lands in the column with absolute index
-                                // 2, and it stays on afterwards.
+                                // on only when the press lands in the category column, and it
+                                // stays on afterwards.
                                 this.treeListHzclXgde.OptionsBehavior.Editable = true;
                                 this.treeListHzclXgde.ShowEditor();
                             }
