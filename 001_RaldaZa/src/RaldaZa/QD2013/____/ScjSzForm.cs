@@ -227,9 +227,10 @@ namespace RaldaZa.QD2013.材料汇总
             _tableHeardConfig.Add(index, new Dictionary<string, int>());
             this._columnCount = 0;
 
-            for (int rowCount = sheet.PhysicalNumberOfRows - 1; rowCount > -1; rowCount--)
+            for (int rowCount = sheet.LastRowNum; rowCount > -1; rowCount--)
             {
                 IRow row = sheet.GetRow(rowCount);
+                if (row == null) continue;
                 for (int j = 0; j < row.Cells.Count; j++)
                 {
             #region 搜索key
@@ -252,7 +253,7 @@ namespace RaldaZa.QD2013.材料汇总
                 continue;
             }
 
-            if (func(loc.getValue("名称及规格", "Name and Specification是")))
+            if (func(loc.getValue("名称及规格", "Name and Specification")))
             {
                     _tableHeardConfig[index].Add(TreeListSetValueColumn.Mcjgg.GetDescription(), j);
                     continue;
@@ -271,7 +272,7 @@ namespace RaldaZa.QD2013.材料汇总
                 }
 
                 List<int> kList=_tableHeardConfig[index].Where(t => t.Value != -1).Select(t => t.Value).ToList();
-                if (!kList.Contains(-1) && kList.Count() == 7){
+                if (!kList.Contains(-1) && kList.Count() == 6){
                     _dataDir[index].Add(loc.getValue("单位工程明细表名称", "Detail1"));
                     _dataDir[index].Add(row.GetCell((short)kList[0]).ToString());
                     break;
@@ -290,7 +291,7 @@ namespace RaldaZa.QD2013.材料汇总
         private void DataStringToInt(ISheet sheet)
         {
             Dictionary<int, Dictionary<string, int>> _newList = new Dictionary<int, Dictionary<string, int>>();
-            var filterList = dic.Where(t=>t.Value.Count>t.Value.Select(p=>p.Value==-1).ToList().Count);
+            var filterList = dic.Where(t=>t.Value.Count>t.Value.Where(p=>p.Value==-1).ToList().Count);
             foreach (var item in filterList)
             {
                 _newList.Add(item.Key, item.Value);
