@@ -349,7 +349,7 @@ namespace RaldaZa.QD2013.材料汇总
                     {
                         foreach (ClHzItem ns5 in this.HzItemList)
                         {
-                            if (!ns5.检索编号.StartsWith("No1"))
+                            if (ns5.检索编号.StartsWith("No1") || ns5.检索编号.StartsWith("No3"))
                             {
                                 ns5.选中 = false;
                                 this.grid.SetCheck(ns5, false);
@@ -651,12 +651,12 @@ namespace RaldaZa.QD2013.材料汇总
         /// <summary>
         /// This rebuilds cbbGYFS from aFwList with "" first, taking the part after the first ':' of
         /// each entry and skipping duplicates. The current text survives only if it is "" or
-        /// matches a rebuilt entry; otherwise the box is cleared. Nothing happens when the box
-        /// starts empty, and aFwList must be non-null otherwise.
+        /// matches a rebuilt entry; otherwise the box is cleared. Nothing happens when aFwList is
+        /// null.
         /// </summary>
         private void GetFwList(List<string> aFwList)
         {
-            if (this.cbbGYFS.Items.Count > 0)
+            if (aFwList != null)
             {
                 string text = this.cbbGYFS.Text;
                 this.cbbGYFS.Items.Clear();
@@ -825,12 +825,12 @@ namespace RaldaZa.QD2013.材料汇总
             }
             else
             {
+                // The as-cast gives null if the grid's checked items are not a List<ClHzItem>,
+                // and SelectedList is then null for the caller.
+                this.SelectedList = this.grid.CheckedListItems as List<ClHzItem>;
                 //配置切换供应方式功能是否启用判断；如果启用则恢复高精度的挂接matList 20160511
                 if (CxXxjToolClass.Class1.GetKeyValue("IL材料设备切换") == "1")
                 {
-                    // The as-cast gives null if the grid's checked items are not a List<ClHzItem>,
-                    // and SelectedList is then null for the caller.
-                    this.SelectedList = this.grid.CheckedListItems as List<ClHzItem>;
                     if (configDictionary != null)
                     {
                         // HzItemList is copied with ToList because the branch below appends to it.
