@@ -234,6 +234,7 @@ namespace RaldaZa.QD2013.装材汇总
             }
 
             _workSpace = this.WorkSpace;
+            LoadExcelFile(MainForm.Singleton.ProgramSetting.ZpsConfigPath);
             List<string> names = new List<string>();
             foreach (DataClass p in _tableHeardConfig[3].GetItem<DataClass>(_dataDir, 3))
             {
