@@ -117,7 +117,7 @@ namespace RaldaZa.QD2013.基础单价
             synchronizationContext.Post(
                  (o) =>
                  {
-                     lvTasks.SetObjects(tasks);
+                     lvTasks.SetObjects(new List<XmDynamicTaskItem>());
                  },
                 null);
 
