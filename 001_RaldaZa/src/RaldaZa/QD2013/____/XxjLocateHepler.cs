@@ -81,18 +81,20 @@ namespace RaldaZa.QD2013.计价依据
             if (!string.IsNullOrWhiteSpace(catalog.Xxj.JxtbFilename))
             {
                 int index = 0;
+                bool fullMatched = false;
                 //先匹配全部的
                 foreach (InfoPrice p in xxjFilesControl.popJxtbTxtBox.Items)
                 {
                     if (p.SaveFullName.Contains(catalog.Xxj.JxtbFilename))
                     {
                         xxjFilesControl.popJxtbTxtBox.SelectedIndex = index;
+                        fullMatched = true;
                         break;
                     }
                     index++;
                 }
                 //再匹配名称
-                if (xxjFilesControl.popJxtbTxtBox.SelectedIndex<0)
+                if (!fullMatched)
                 {
                    index = 0; 
                     foreach (InfoPrice p in xxjFilesControl.popJxtbTxtBox.Items)
