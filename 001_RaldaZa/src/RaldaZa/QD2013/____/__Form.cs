@@ -267,7 +267,7 @@ namespace RaldaZa.QD2013.装材汇总
                 List<IMemento> list1 = mementos;
                 return new RecoveryMemento(work, delegate (IDocumentWorkspace iwork)
                 {
-                    清空项目标识(zpsClItem, list1);
+                    if (zpsClItem != null) 清空项目标识(zpsClItem, list1);
                     this.OperatingTreeList.RefreshDataSource();
                     return new RecoveryMemento(iwork, null);
                 });
@@ -339,7 +339,7 @@ namespace RaldaZa.QD2013.装材汇总
                 List<IMemento> list1 = mementos;
                 return new RecoveryMemento(work, delegate (IDocumentWorkspace iwork)
                 {
-                    清空项目标识(zpsClItem, list1);
+                    if (zpsClItem != null) 清空项目标识(zpsClItem, list1);
                     this.OperatingTreeList.RefreshDataSource();
                     return new RecoveryMemento(iwork, null);
                 });
