@@ -69,10 +69,14 @@ namespace RaldaZa.QD2013.基础单价.右键菜单窗体
         private void btnReplace_Click(object sender, EventArgs e)
         {
             {
-                // ToList materialises the selection before Data is cleared. Without that, clearing
-                // would empty the items to replace.
+                if (OldDeItem == null)
+                {
+                    return;
+                }
+                // ToList materialises the selection before it is removed from Data. Without that,
+                // removing would empty the items to replace.
                 var rationList = this.GetSelectDeItems();
-                _rationData.Data.Clear();
+                rationList.ForEach(x => _rationData.Data.Remove(x));
 
                 rationList.ForEach(x =>
                 {
