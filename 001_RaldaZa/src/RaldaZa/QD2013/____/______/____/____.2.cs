@@ -243,6 +243,10 @@ namespace RaldaZa.QD2013.装材汇总.装材汇总扩展.定额导航
 
         protected override void Dispose(bool disposing)
         {
+            if (disposing)
+            {
+                StaticManager.EventManager.ActiveCatalogChanged -= ActiveCatalogChanged;
+            }
             if (disposing && (this.components != null))
             {
                 this.components.Dispose();
