@@ -89,7 +89,7 @@ namespace RaldaZa.QD2013.装材汇总.装材汇总扩展.定额导航
         }
 
         /// <summary>
-        /// 311 refreshes, 470 forwards five 工料机 values, and 323 rebuilds _nav. Other codes and null
+        /// 311 refreshes, 470 forwards five 工料机 values, and 323 rebuilds the view. Other codes and null
         /// targets do nothing.
         /// </summary>
         private void OnInvokeDataHandler(object sender, RaldaZa.Framework.Core.EventArgs<RaldaZa.QD2013.QDCommon.InvokeDataObj> e)
@@ -110,10 +110,10 @@ namespace RaldaZa.QD2013.装材汇总.装材汇总扩展.定额导航
             }
             else if (e.Arg.已装定额 == 323)
             {
-                if (_nav != null)
+                if (_navigation != null)
                 {
                     _currentRation = this.CurrentRation;
-                    _nav.CreateView2();
+                    _navigation.CreateView2();
                 }
 
             }

@@ -75,7 +75,7 @@ namespace RaldaZa.QD2013.装材汇总.装材汇总扩展.组件导航
         }
 
         /// <summary>
-        /// Only 311 (refresh the grid) and 323 (rebuild _nav) are handled. Every other code,
+        /// Only 311 (refresh the grid) and 323 (rebuild the view) are handled. Every other code,
         /// including 470, is ignored.
         /// </summary>
         private void OnInvokeDataHandler(object sender, RaldaZa.Framework.Core.EventArgs<RaldaZa.QD2013.QDCommon.InvokeDataObj> e)
@@ -89,9 +89,9 @@ namespace RaldaZa.QD2013.装材汇总.装材汇总扩展.组件导航
             }
             else if (e.Arg.已装定额 == 323)
             {
-                if (_nav != null)
+                if (_navigation != null)
                 {
-                    _nav.CreateView2();
+                    _navigation.CreateView2();
                 }
 
             }

@@ -69,7 +69,7 @@ namespace RaldaZa.QD2013.装材汇总.装材汇总扩展.装材导航
 
         /// <summary>
         /// Dispatches on 已装定额. 311 refreshes the grid, 470 forwards five 工料机 values to
-        /// CallParentMethods, and 323 rebuilds _nav. Other codes are ignored, and each branch does
+        /// CallParentMethods, and 323 rebuilds the view. Other codes are ignored, and each branch does
         /// nothing while its target is null.
         /// </summary>
         private void OnInvokeDataHandler(object sender, RaldaZa.Framework.Core.EventArgs<RaldaZa.QD2013.QDCommon.InvokeDataObj> e)
@@ -90,12 +90,12 @@ namespace RaldaZa.QD2013.装材汇总.装材汇总扩展.装材导航
             }
             else if (e.Arg.已装定额 == 323)
             {
-                if (_nav != null)
+                if (_navigation != null)
                 {
                     // FirstOrDefault yields null when no ZcHz value's catalog entry matches
                     // _currentRation. CreateView2 then runs with a null Current.
-                    _nav.Content.Current = this.StaticGC.ZcHz.Values.Where(c => this.StaticGC.Catalog[c.类别码.ToString()] == _currentRation).FirstOrDefault();
-                    _nav.CreateView2();
+                    _navigation.Content.Current = this.StaticGC.ZcHz.Values.Where(c => this.StaticGC.Catalog[c.类别码.ToString()] == _currentRation).FirstOrDefault();
+                    _navigation.CreateView2();
                 }
 
             }

@@ -80,7 +80,7 @@ namespace RaldaZa.QD2013.装材汇总.装材汇总扩展.补充装材导航
         }
 
         /// <summary>
-        /// 311 refreshes the grid, 470 forwards five 工料机 values, and 323 rebuilds _nav. Any other
+        /// 311 refreshes the grid, 470 forwards five 工料机 values, and 323 rebuilds the view. Any other
         /// code is ignored, and a null target skips its branch.
         /// </summary>
         private void OnInvokeDataHandler(object sender, RaldaZa.Framework.Core.EventArgs<RaldaZa.QD2013.QDCommon.InvokeDataObj> e)
@@ -103,12 +103,12 @@ namespace RaldaZa.QD2013.装材汇总.装材汇总扩展.补充装材导航
             }
             else if (e.Arg.已装定额 == 323)
             {
-                if (_nav != null)
+                if (_navigation != null)
                 {
                     // FirstOrDefault gives null when nothing matches _currentRation, and
                     // CreateView2 still runs with that null Current.
-                    _nav.Content.Current = this.StaticGC.Catalog.Values.Where(c => this.StaticGC.Catalog[c.类别码.ToString()] == _currentRation).FirstOrDefault();
-                    _nav.CreateView2();
+                    _navigation.Content.Current = this.StaticGC.Catalog.Values.Where(c => this.StaticGC.Catalog[c.类别码.ToString()] == _currentRation).FirstOrDefault();
+                    _navigation.CreateView2();
                 }
 
             }
