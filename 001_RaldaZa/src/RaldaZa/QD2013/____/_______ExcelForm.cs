@@ -136,21 +136,20 @@ namespace RaldaZa.QD2013.材料汇总
             int num = 0;
             foreach (TreeNode treenode2 in treenode.Nodes)
             {
+                int num2 = 0;
                 if (0 == treenode2.BackColor.ToArgb() && treenode2.Text.IndexOf("汇总行") == -1)
                 {
                     if (treenode2.Tag == null)
                     {
-                        num++;
+                        num2 = 1;
                     }
                     else if (Convert.ToInt32(treenode2.Tag.ToString()) == 0 || Convert.ToInt32(treenode2.Tag.ToString()) == 1)
                     {
-                        num++;
+                        num2 = 1;
                     }
                 }
-                // The running count is lifted to the deepest subtree's value and keeps counting
-                // from there. For example, 3 qualifying children whose first child has 5
-                // qualifying children gives max(1,5)=5, then 6, then 7, not 5.
-                num = Math.Max(num, this.GetNodeMaxCs(treenode2));
+                // The result is the deepest chain of qualifying nodes; siblings do not add to it.
+                num = Math.Max(num, num2 + this.GetNodeMaxCs(treenode2));
             }
             return num;
         }
