@@ -112,8 +112,8 @@ namespace RaldaZa.QD2013.清单定额导航.企业数据
                             detail.采用值 = info.采用值;
                             detail.其他值 = info.其他值;
                         }
-                        // This entry is forced to 采用值 1 after the calculation. ChangeQdYBH does
-                        // not apply the override.
+                        // This entry is forced to 采用值 1 after the calculation. ChangeQdYBH and
+                        // Notify apply the same override.
                         if (str2 == "7-3-1")
                         {
                             detail.采用值 = 1f;
@@ -181,6 +181,10 @@ namespace RaldaZa.QD2013.清单定额导航.企业数据
                             detail.带导值 = info.带导值;
                             detail.采用值 = info.采用值;
                             detail.其他值 = info.其他值;
+                        }
+                        if (str2 == "7-3-1")
+                        {
+                            detail.采用值 = 1f;
                         }
                         list3.Add(detail);
                     }
