@@ -288,11 +288,11 @@ namespace RaldaZa.QD2013.清单定额导航.我的本地工程数据
         {
             if (this.QdItem != null)
             {
-                // Steps back over visible rows until it reaches one whose parent row holds a bill
-                // item that is not TZF. At the top of the tree it stops with null and does
+                // Steps back over visible rows until it reaches one that holds a bill item that
+                // is not TZF. At the top of the tree it stops with null and does
                 // nothing.
                 TreeListNode focusedNode = this._view.Ray_List.FocusedNode.PrevVisibleNode;
-                while ((focusedNode != null) && !this.IsGoodQd(focusedNode.ParentNode.GetValue("内部ID") as XmItem))
+                while ((focusedNode != null) && !this.IsGoodQd(focusedNode.GetValue("内部ID") as XmItem))
                 {
                     focusedNode = focusedNode.PrevVisibleNode;
                 }
