@@ -47,7 +47,7 @@ namespace RaldaZa.QdParametric
                         if (item.Name == name)
                         {
                             // Matched parameters also get qdtz as their value. Unmatched ones are
-                            // recorded but left unresolved.
+                            // recorded and get the same value.
                             result[name] = context.Qdtz;
                             args.Result = context.Qdtz;
                             matched = true;
@@ -57,7 +57,10 @@ namespace RaldaZa.QdParametric
 
 
                     if (!matched)
+                    {
                         result[name] = context.Qdtz;
+                        args.Result = context.Qdtz;
+                    }
                 }
             };
 
