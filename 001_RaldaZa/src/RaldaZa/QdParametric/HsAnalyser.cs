@@ -31,12 +31,12 @@ namespace RaldaZa.QdParametric
             // step sees variables left by another.
             var items = new List<HsBase>();
 
-            items.AddRange(AnalyseThs(context).HsItems);
-            items.AddRange(AnalyseDjhs(context).HsItems);
+            items.AddRange(AnalyseThs(context).HsItems ?? Enumerable.Empty<HsBase>());
+            items.AddRange(AnalyseDjhs(context).HsItems ?? Enumerable.Empty<HsBase>());
 
             // 先替换主材，再处理新增主材
-            items.AddRange(AnalyseZc(context).HsItems);
-            items.AddRange(AnalyseAddDe(context).HsItems);
+            items.AddRange(AnalyseZc(context).HsItems ?? Enumerable.Empty<HsBase>());
+            items.AddRange(AnalyseAddDe(context).HsItems ?? Enumerable.Empty<HsBase>());
 
             return items;
         }
