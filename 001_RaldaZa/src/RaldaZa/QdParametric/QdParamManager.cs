@@ -309,7 +309,6 @@ namespace RaldaZa.QdParametric {
                 if (div.ToString() == "天") {
                     if (item.DWMC.Contains("厂家")) {
                     } else {
-                        dj = (RustValue.FromObjectString(item.GCLDWXS)*RustValue.FromString("8")).AsDouble();
                         exp = $"{item.GCLDWXS}*8*{div.ToString()}";
                     }
                 }
