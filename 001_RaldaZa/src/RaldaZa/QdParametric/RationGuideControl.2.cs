@@ -212,12 +212,14 @@ namespace RaldaZa.QdParametric
 
             foreach (var v in components)
             {
-                // The position comes from the unfiltered _components before the entry is removed.
-                // Each update adds one more deferred Where over the sequence.
+                // The position comes from the shown components, which match the items list, before
+                // the stored entry is replaced by the updated one.
                 var exist = this._components.FirstOrDefault(o => o.Id == v.Id);
-                var index = this._components.ToList().IndexOf(exist);
+                var index = this._components.Where(x => x.DataSource == "系统" || x.DataSource == "其他城市" || x.DataSource == "四川定额").ToList().IndexOf(exist);
                 if (exist != null)
-                    this._components = this._components.Where(o => o.Id != v.Id);
+                    this._components = this._components.Select(o => o.Id == v.Id ? v : o).ToList();
+                if (index < 0)
+                    continue;
 
                 var ob = new WorkContentItemModel
                 {
@@ -249,9 +251,9 @@ namespace RaldaZa.QdParametric
                 // Matched on the source ration's Id. The supplied item is inserted unchanged, with
                 // no new recommendation lookup.
                 var exist = this._components.FirstOrDefault(o => o.Id == v.SrcRation.Id);
-                var index = this._components.ToList().IndexOf(exist);
-                if (exist != null)
-                    this._components = this._components.Where(o => o.Id != v.SrcRation.Id);
+                var index = this._components.Where(x => x.DataSource == "系统" || x.DataSource == "其他城市" || x.DataSource == "四川定额").ToList().IndexOf(exist);
+                if (index < 0)
+                    continue;
 
                 this.__items.RemoveAt(index);
                 this.__items.Insert(index, v);

@@ -214,13 +214,13 @@ namespace RaldaZa.QdParametric
 
             foreach (var v in components)
             {
-                // The position is taken before the entry is filtered out of _components. Each
-                // update wraps _components in one more deferred Where, so a later update of the
-                // same Id finds nothing.
+                // The position is taken before the stored entry is replaced by the updated one.
                 var exist = this._components.FirstOrDefault(o => o.Id == v.Id);
                 var index = this._components.ToList().IndexOf(exist);
                 if (exist != null)
-                    this._components = this._components.Where(o => o.Id != v.Id);
+                    this._components = this._components.Select(o => o.Id == v.Id ? v : o).ToList();
+                if (index < 0)
+                    continue;
 
                 var ob = new WorkContentItemModel
                 {
@@ -253,8 +253,8 @@ namespace RaldaZa.QdParametric
                 // no call to GetRecommendItems.
                 var exist = this._components.FirstOrDefault(o => o.Id == v.SrcRation.Id);
                 var index = this._components.ToList().IndexOf(exist);
-                if (exist != null)
-                    this._components = this._components.Where(o => o.Id != v.SrcRation.Id);
+                if (index < 0)
+                    continue;
 
                 this.__items.RemoveAt(index);
                 this.__items.Insert(index, v);
