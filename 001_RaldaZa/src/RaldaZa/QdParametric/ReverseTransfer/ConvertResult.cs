@@ -19,19 +19,19 @@ namespace RaldaZa.QdParametric.ReverseTransfer
         {
             foreach (KeyValuePair<string, List<string>> word in words)
             {
-                // Only the first entry is compared, and both branches return.
+                // Each entry is compared until a matching key is found.
                 if (word.Key == type)
                 {
                     return word.Value.Select(r => r.Trim()).ToList();
                 }
-                else
-                {
-                    // A null type falls back to "PrptConf".
-                    return new List<string> { type != null ? type : "PrptConf" };
-                }
             }
             // An empty dictionary yields null.
-            return null;
+            if (words.Count == 0)
+            {
+                return null;
+            }
+            // A null type falls back to "PrptConf".
+            return new List<string> { type != null ? type : "PrptConf" };
         }
         /// <summary>
         /// 从父级窗口取得参数转换成规则表达式
@@ -42,7 +42,7 @@ namespace RaldaZa.QdParametric.ReverseTransfer
         public string GetReults(List<string> param, string type)
         {
             // Both branches overwrite the incoming type argument.
-            if (param.Where(s => s.Contains("单方")).ToString().Contains("单方"))
+            if (param.Any(s => s != null && s.Contains("单方")))
             { type = "PrptConfx"; }
             else{type = "PrptConf";}
      
