@@ -118,9 +118,8 @@ namespace RaldaZa.QdParametric
                     xxs = m.Groups[3].Value.ToInt();
                 }
                 int xs2 = 0;
-                // Each "10" adds 10 and each "/10" subtracts 10. Because "/10" also contains "10",
-                // a "/10" nets to 0.
-                var m2 = Regex.Matches(m.Groups[1].Value, @"10", RegexOptions.Compiled);
+                // Each "10" not preceded by "/" adds 10 and each "/10" subtracts 10.
+                var m2 = Regex.Matches(m.Groups[1].Value, @"(?<!/)10", RegexOptions.Compiled);
                 if (m2.Count > 0)
                 {
                     xs2 = m2.Count * 10;
