@@ -116,7 +116,7 @@ namespace RaldaZa.QdParametric
                 int hashCode = (_name != null ? _name.GetHashCode() : 0);
                 hashCode = (hashCode * 397) ^ (_selectedItem != null ? _selectedItem.GetHashCode() : 0);
                 hashCode = (hashCode * 397) ^ (_srcRation != null ? _srcRation.GetHashCode() : 0);
-                hashCode = (hashCode * 397) ^ (_recommendItems != null ? _recommendItems.GetHashCode() : 0);
+                hashCode = (hashCode * 397) ^ (_recommendItems != null ? _recommendItems.Aggregate(0, (h, item) => unchecked((h * 397) ^ (item != null ? item.GetHashCode() : 0))) : 0);
                 return hashCode;
             }
         }
