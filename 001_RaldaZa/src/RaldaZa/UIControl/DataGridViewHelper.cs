@@ -226,9 +226,9 @@ namespace RaldaZa.UIControl
                     dataGridViewColumn.Visible = xmlNode.Attributes["Visible"].Value.ToLower().Equals("true");
                     dataGridViewColumn.ReadOnly = xmlNode.Attributes["ReadOnly"].Value.ToLower().Equals("true");
                     dataGridViewColumn.Width = Utils.ToInt(xmlNode.Attributes["Width"].Value);
-                    // Count already includes earlier columns: the first XML column gets 1 + 1 = 2,
-                    // the second 2 + 2 = 4.
-                    dataGridViewColumn.DisplayIndex = num + this.Grid.Columns.Count;
+                    // The checkbox holds display index 0, so the first XML column gets 1, the
+                    // second 2.
+                    dataGridViewColumn.DisplayIndex = num;
                     this.Grid.Columns.Add(dataGridViewColumn);
                     num++;
                 }
