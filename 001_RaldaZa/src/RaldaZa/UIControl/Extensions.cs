@@ -283,14 +283,16 @@ namespace RaldaZa.UIControl
             if (tree.Nodes.Count != 0)  //如果仅删除第一二三四层可以用这个方法，如果要删除第多层则必须用循环
             {
                 tree.MoveFirst();
-                // The roots along the first-child chain are cleared here because LoopTree passes
-                // opreateRule only nodes reached as FirstNode, never a root itself.
+                // The roots are cleared here because LoopTree never passes a root itself to
+                // opreateRule.
                 while (tree.FocusedNode.HasChildren)
                 {
                     tree.FocusedNode.Tag2 = null;
                     tree.FocusedNode = tree.FocusedNode.FirstNode;
                 }
                 tree.FocusedNode.Tag2 = null;
+                foreach (TreeListNode root in tree.Nodes)
+                    root.Tag2 = null;
                 tree.LoopTree(p =>
                 {
                     p.Tag2 = null;
@@ -305,30 +307,15 @@ namespace RaldaZa.UIControl
         /// <param name="opreateRule"></param>
         public static void LoopTree(this TreeList tree, Action<TreeListNode> opreateRule)
         {
-            // Does nothing on an empty tree. Otherwise it moves focus while walking and resets it
-            // to the first root at the end.
+            // Does nothing on an empty tree. Otherwise it moves focus to the first root and
+            // resets it to the first root at the end.
             if (tree.Nodes.Count == 0)
                 return;
 
             tree.MoveFirst();
-            while (tree.FocusedNode.HasChildren)
-            {
-                opreateRule(tree.FocusedNode.FirstNode);
-                tree.FocusedNode = tree.FocusedNode.FirstNode;
-            }
-            // Starts from the deepest node reached by the first-child chain, then steps through
-            // PrevNode siblings and follows each one's first-child chain.
-            var data = tree.FocusedNode;
-            while (data != null)
-            {
-                tree.FocusedNode = data;
-                while (tree.FocusedNode.HasChildren)
-                {
-                    opreateRule(tree.FocusedNode.FirstNode);
-                    tree.FocusedNode = tree.FocusedNode.FirstNode;
-                }
-                data = data.PrevNode;
-            }
+            // Passes every node below each root, parents before their children.
+            foreach (TreeListNode root in tree.Nodes)
+                LoopChildNodes(root.Nodes, opreateRule);
 
             tree.FocusedNode = tree.Nodes[0];
         }
@@ -346,21 +333,18 @@ namespace RaldaZa.UIControl
             if (nd == null)
                 return;
 
-            while (nd.HasChildren)
+            LoopChildNodes(node.Nodes, opreateRule);
+        }
+
+        /// <summary>
+        /// 递归处理节点集合中的所有节点及其子节点
+        /// </summary>
+        private static void LoopChildNodes(TreeListNodes nodes, Action<TreeListNode> opreateRule)
+        {
+            foreach (TreeListNode child in nodes)
             {
-                opreateRule(nd.FirstNode);
-                nd = nd.FirstNode;
-            }
-            var data = nd;
-            while (data != null)
-            {
-                nd = data;
-                while (nd.HasChildren)
-                {
-                    opreateRule(nd.FirstNode);
-                    nd = nd.FirstNode;
-                }
-                data = data.PrevNode;
+                opreateRule(child);
+                LoopChildNodes(child.Nodes, opreateRule);
             }
         }
 
@@ -576,15 +560,16 @@ namespace RaldaZa.UIControl
         {
             // Index -1 arises only for a null sibling and maps to position 0. inpAfter shifts the
             // position one row down.
-            int rowIndex = treeList.ObtainNodeIndex(siblingNode);
+            int rowIndex = siblingNode == null ? -1 : treeList.GetNodeIndex(siblingNode);
             if (rowIndex == -1)
                 rowIndex = 0;
             if (pos == InsertNodePosition.inpAfter)
                 rowIndex++;
 
-            // The sibling node is passed as the second argument of Insert, together with the
-            // visible row index found above.
-            TreeListNode treeDataNode = treeList.Nodes.Insert(rowIndex, siblingNode);
+            // The new node is appended under the sibling's parent, then moved to the index found
+            // above.
+            TreeListNode treeDataNode = treeList.AppendNode(null, siblingNode == null ? null : siblingNode.ParentNode) as TreeListNode;
+            treeList.SetNodeIndex(treeDataNode, rowIndex);
             treeDataNode.Tag = nodeData;
             return treeDataNode;
         }
