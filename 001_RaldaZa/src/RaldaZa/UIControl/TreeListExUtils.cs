@@ -9,8 +9,8 @@ namespace RaldaZa.UIControl
     public static class TreeListExUtils
     {
         /// <summary>
-        /// Shared across the process. Entries are added per TreeList and never removed here, so
-        /// each grid keeps its helper for the process lifetime.
+        /// Shared across the process. Entries are added per TreeList and removed when that
+        /// TreeList is disposed, so each grid keeps its helper for its own lifetime.
         /// </summary>
         static IDictionary<TreeList, TreeListExHelper> _treeListDict = new Dictionary<TreeList, TreeListExHelper>();
 
@@ -23,7 +23,10 @@ namespace RaldaZa.UIControl
         {
             // Same body as FindOrCreate: both create the helper on first request.
             if (!_treeListDict.ContainsKey(treelist))
+            {
                 _treeListDict[treelist] = new TreeListExHelper(treelist);
+                treelist.Disposed += (s, e) => _treeListDict.Remove(treelist);
+            }
             return _treeListDict[treelist];
         }
 
@@ -35,7 +38,10 @@ namespace RaldaZa.UIControl
         public static TreeListExHelper FindOrCreate(TreeList treelist)
         {
             if (!_treeListDict.ContainsKey(treelist))
+            {
                 _treeListDict[treelist] = new TreeListExHelper(treelist);
+                treelist.Disposed += (s, e) => _treeListDict.Remove(treelist);
+            }
             return _treeListDict[treelist];
         }
     }
