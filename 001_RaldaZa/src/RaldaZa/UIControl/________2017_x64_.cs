@@ -525,7 +525,7 @@ namespace RaldaZa.UIControl
         /// <summary>
         /// 构造函数
         /// </summary>
-        public cxVirtualColorDictionary() { }
+        public cxVirtualColorDictionary() { this._CustomColors = new List<cxCustomColor>(); }
         /// <summary>
         /// 返回所有的颜色集合
         /// </summary>
