@@ -42,25 +42,23 @@ namespace RaldaZa.UIControl
         /// </summary>
         public virtual int RootNodesCount
         {
-            // Counts root siblings from the focused node back to the first one, so the focused
-            // root counts itself. The result is 0 when no node is focused.
+            // Counts root siblings from the focused node's root (or the first root when no node
+            // is focused) back to the first one, then forward to the last one.
             get
             {
                 int _root_count_ = 0;
-                TreeListNode _node_ = FocusedNode;
+                TreeListNode _start_ = FocusedNode != null ? FocusedNode.RootNode : Nodes.FirstNode;
+                TreeListNode _node_ = _start_;
                 while (_node_ != null)
                 {
-                    // A node counts only if it is its own root, meaning a top-level node; nested
-                    // focused nodes give 0 on this pass.
+                    // A node counts only if it is its own root, meaning a top-level node.
                     if (_node_.RootNode == _node_)
                         ++_root_count_;
                     _node_ = _node_.PrevNode;
                 }
-                _node_ = FocusedNode;
-                // The forward walk runs only when the backward walk found nothing, so roots after
-                // the focus are never added to a non-zero count. Example: focus on the 3rd of 5
-                // roots gives 3, not 5.
-                if (_root_count_ == 0)
+                _node_ = _start_ != null ? _start_.NextNode : null;
+                // The forward walk adds the roots after the starting root.
+                if (_node_ != null)
                 {
                     while (_node_ != null)
                     {
