@@ -1,5 +1,6 @@
 // Stand-in for RazorEngine (Razor.Parse, the isolated service and its configuration types): renders a template
 // with its model in-process through TemplateRenderer, which reads the subset of Razor syntax described there.
+// Razor's RazorTemplateEngine is here only to name Razor's assembly.
 using System;
 using System.Collections.Generic;
 using RazorEngine.Compilation.ReferenceResolver;
@@ -103,5 +104,26 @@ namespace RazorEngine.Compilation.ReferenceResolver
     public interface IReferenceResolver
     {
         IEnumerable<CompilerReference> GetReferences(TypeContext context, IEnumerable<CompilerReference> includeAssemblies = null);
+    }
+
+    /// <summary>Names every assembly loaded from a file in the current domain, then the included ones.</summary>
+    public class UseCurrentAssembliesReferenceResolver : IReferenceResolver
+    {
+        public IEnumerable<CompilerReference> GetReferences(TypeContext context, IEnumerable<CompilerReference> includeAssemblies = null)
+        {
+            foreach (var assembly in AppDomain.CurrentDomain.GetAssemblies())
+                if (!assembly.IsDynamic && !string.IsNullOrEmpty(assembly.Location))
+                    yield return CompilerReference.From(assembly.Location);
+            foreach (var reference in includeAssemblies ?? new CompilerReference[0])
+                yield return reference;
+        }
+    }
+}
+
+namespace System.Web.Razor
+{
+    /// <summary>Razor's template engine (Microsoft.AspNet.Razor), which RazorEngine parses templates with.</summary>
+    public class RazorTemplateEngine
+    {
     }
 }

@@ -11,6 +11,7 @@ using System.IO;
 using System.Reflection;
 using System.Security.Permissions;
 using System.Security;
+using System.Security.Policy;
 using System.Collections;
 using QB.Core;
 
@@ -45,7 +46,11 @@ namespace QB.Core.Common
             //获取应用程序域创建之前应用于当前应用程序域的证据
             var evidence = AppDomain.CurrentDomain.Evidence;
             //创建应用程序域
-            var domain = AppDomain.CreateDomain("SandBoxDomain", evidence, info, permissionSet);
+            // RazorEngine and its Razor parser are loaded with full trust, as the engine needs to
+            // compile templates inside the sandbox.
+            var domain = AppDomain.CreateDomain("SandBoxDomain", evidence, info, permissionSet,
+                typeof(IsolatedRazorEngineService).Assembly.Evidence.GetHostEvidence<StrongName>(),
+                typeof(System.Web.Razor.RazorTemplateEngine).Assembly.Evidence.GetHostEvidence<StrongName>());
 
             return domain;
         }
@@ -58,7 +63,7 @@ namespace QB.Core.Common
         {
             //在沙箱程序域中创建隔离的模板服务
             using (var service = IsolatedRazorEngineService.Create(new ReferenceResolverConfigCreator(),
-                () => SandboxCreator(SecurityManager.GetStandardSandbox(typeof(IsolatedRazorEngineService).Assembly.Evidence).Cast<IPermission>())))
+                () => SandboxCreator(SecurityManager.GetStandardSandbox(new Evidence(new EvidenceBase[] { new Zone(SecurityZone.Internet) }, null)).Cast<IPermission>())))
             {
                 //执行
                 act(service);
@@ -97,9 +102,9 @@ namespace QB.Core.Common
         {
             public IEnumerable<CompilerReference> GetReferences(TypeContext context, IEnumerable<CompilerReference> includeAssemblies = null)
             {
-                // Adds no references of its own. The compiler gets only the assemblies passed in,
-                // or none when that argument is null.
-                return includeAssemblies ?? Enumerable.Empty<CompilerReference>();
+                // Returns the assemblies loaded in the current domain together with the
+                // included assemblies, if any are given.
+                return new UseCurrentAssembliesReferenceResolver().GetReferences(context, includeAssemblies ?? Enumerable.Empty<CompilerReference>());
             }
         }
     }
