@@ -43,7 +43,8 @@ namespace QB.Core.Controllers
 			// BBMinor is the fixed text "3.6.0" here, not the document's Version.
 			this.AddAttribute(vGCZJZC, "BBMinor", "3.6.0");
 			// ZYXM is added before GCXX, so it comes first under the root.
-			this.DoExport_ZYXM(vGCZJZC, tempDocument);
+			if (tempDocument.ZYGCs.Count > 0)
+				this.DoExport_ZYXM(vGCZJZC, tempDocument);
 			XElement vGCXX = this.AddChildElement(vGCZJZC, "GCXX");
 			this.DoExport_GCXX(tempDocument, vGCXX);        //工程信息
 			if (tempDocument.ZYGCs.Count > 0)
