@@ -126,9 +126,12 @@ namespace QB.Infrastructure.Modules.Applications.Controllers
         {
             // Pending changes are committed before closing. In every case the field is cleared, so
             // FileName returns null afterwards.
-            if ((this._zipFile != null) && (this._zipFile.IsUpdating))
+            if (this._zipFile != null)
             {
-                this._zipFile.CommitUpdate();
+                if (this._zipFile.IsUpdating)
+                {
+                    this._zipFile.CommitUpdate();
+                }
                 this._zipFile.Close();
             }
             this._zipFile = null;
@@ -142,7 +145,7 @@ namespace QB.Infrastructure.Modules.Applications.Controllers
         {
             // 壓縮打包前先對壓縮包進行加密
             string encryptFileName = encrypt(fileName);
-            this.OpenZip(encryptFileName, "否");
+            this.OpenZip(fileName, "否");
 
             try
             {
@@ -178,12 +181,13 @@ namespace QB.Infrastructure.Modules.Applications.Controllers
             if (this._zipFile != null)
             {
                 string encryptFileName = encrypt(_zipFile.Name);
+                string sourceFileName = _zipFile.Name;
                 // The archive is closed before the copy so its open file handle does not block
                 // File.Copy.
                 _zipFile.Close();
                 try
                 {
-                    File.Copy(encryptFileName, fileName, true);
+                    File.Copy(sourceFileName, fileName, true);
                     // The copied path becomes the open project and is moved in the recent list.
                     this.OpenZip(fileName, "否");
                 }
