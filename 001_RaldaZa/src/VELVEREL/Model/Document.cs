@@ -312,7 +312,7 @@ namespace QB.Model
             get
             {
                 if (isCatSameDic == null)
-                    return new Dictionary<Document, SameDataClass>();
+                    isCatSameDic = new Dictionary<Document, SameDataClass>();
                 return isCatSameDic;
             }
             set
