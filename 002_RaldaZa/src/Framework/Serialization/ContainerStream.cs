@@ -67,10 +67,9 @@ namespace RaldaZa.Framework.Serialization
 
         public override bool CanWrite
         {
-            // Throws instead of returning false, so code that checks CanWrite before writing gets
-            // NotSupportedException, not a plain refusal.
+            // Returns false, so code that checks CanWrite before writing gets a plain refusal.
             [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-            get { throw new NotSupportedException(); }
+            get { return false; }
         }
 
         #endregion
