@@ -136,9 +136,14 @@ namespace RaldaZa.Tests
                     var catalogue = (TreeView)window.Controls.Find("treeView1", true).Single();
                     var items = (TreeList)window.Controls.Find("tlZcItems", true).Single();
                     Func<string[]> shown = () => items.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Select(n => (string)n.GetValue("BH")).OrderBy(b => b).ToArray();
+                    // The file shown as the window opens is loaded: its catalogue is there.
+                    Assert.Equal(new[] { "装材库" }, catalogue.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
                     files.SelectedIndex = files.FindStringExact("B变电装材");
                     Assert.Empty(shown());
                     files.SelectedIndex = files.FindStringExact("A线路装材");
+                    Assert.Equal(new[] { "ZC001", "ZC002" }, shown());
+                    // 刷新 reads the file again and lists each bundle once.
+                    catalogue.ContextMenuStrip.Items.Cast<ToolStripItem>().Single(i => i.Text == "刷新").PerformClick();
                     Assert.Equal(new[] { "ZC001", "ZC002" }, shown());
 
                     TreeNode wires = catalogue.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "导线");
@@ -265,6 +270,16 @@ namespace RaldaZa.Tests
                 "insert into Catalog values (1, 0, '导线', 'D', 0), (2, 0, '金具', 'J', 0), (3, 1, '钢芯铝绞线', 'D1', 0)",
                 "insert into ZcItem values (3, 'ZP001', 'LGJ-95导线', 'km', 'LGJ-95', 5200.0), (2, 'ZP002', '耐张线夹', '套', 'NLL-2', 85.0)"),
                 Path.Combine(library, "zc.db"));
+            // A second library with a single category.
+            string single = Path.Combine(RaldaZa.QD2013.QdViewShare.基础数据导航.Forms.FileUtils.GetExcelMatDir() + "\\dlzj", "单类装配");
+            if (Directory.Exists(single))
+                Directory.Delete(single, true);
+            Directory.CreateDirectory(single);
+            File.Move(RationDataEngineTests.NewDb(
+                "create table Catalog (CatalogID int, Parent int, MC text, BH text, Idx int)",
+                "create table ZcItem (CatalogId int, BH text, MC text, DW text, GG text, DZ double)",
+                "insert into Catalog values (1, 0, '绝缘子', 'X', 0)"),
+                Path.Combine(single, "zc.db"));
             try
             {
                 using (var window = new RaldaZa.QD2013.QdViewShare.基础数据导航.Forms.DlZjMaterialNavigationFrm())
@@ -273,6 +288,10 @@ namespace RaldaZa.Tests
                     window.OnInvokeDataHandler = (sender, e) => handed.Add(e.Arg.Data);
                     window.Init();
                     window.Show();
+                    var files = (ComboBox)window.Controls.Find("cmbFiles", true).Single();
+                    // Each library is listed by its folder (its whole path where the separator is not "\\").
+                    Action<string> pick = name => files.SelectedIndex = files.Items.Cast<object>().ToList().FindIndex(i => files.GetItemText(i).EndsWith(name));
+                    pick("线路装配");
 
                     var catalogue = (TreeView)window.Controls.Find("treeView1", true).Single();
                     var items = (TreeList)window.Controls.Find("tlZcItems", true).Single();
@@ -307,11 +326,16 @@ namespace RaldaZa.Tests
                     Assert.Equal("ZP001", picked.GetType().GetProperty("BH").GetValue(picked));
                     Assert.Equal(5200.0, picked.GetType().GetProperty("DZ").GetValue(picked));
                     Assert.True(edited);
+
+                    // The library with a single category shows it.
+                    pick("单类装配");
+                    Assert.Equal(new[] { "绝缘子(X)" }, catalogue.Nodes.Cast<TreeNode>().Select(n => n.Text).ToArray());
                 }
             }
             finally
             {
                 Directory.Delete(library, true);
+                Directory.Delete(single, true);
             }
         }
     }
