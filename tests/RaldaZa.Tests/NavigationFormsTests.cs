@@ -343,6 +343,19 @@ namespace RaldaZa.Tests
                 XmItem ration = wall.XmItems.Single(p => !p.Deleted);
                 Assert.Equal(new[] { "A4-2", "多孔砖墙", "m3" }, new[] { ration.BH, ration.MC, ration.DW });
                 Assert.Same(ration, bill.ActiveXmItem);
+
+                // A listed ration with machine lines (kind "C") is put there too.
+                bill.tlItems.FocusedNode = bill.tlItems.FindNodeByTag(wall);
+                using (var window = new RaldaZa.QD2013.QdViewShare.基础数据导航.Forms.DocumentSameRationNavigationFrm
+                {
+                    Workspace = workspace,
+                    DefaultDe = new XmItem { BH = "A4-1", MC = "混水砖墙", DW = "m3" },
+                    SameDeList = new System.Collections.Generic.List<XmItem> { new XmItem { BH = "A4-3", MC = "砌块墙", DW = "m3", Type = "C" } }
+                })
+                {
+                    window.DoAction();
+                }
+                Assert.Equal(new[] { "A4-2", "A4-3" }, wall.XmItems.Where(p => !p.Deleted).Select(p => p.BH).OrderBy(b => b));
             }
             finally
             {
