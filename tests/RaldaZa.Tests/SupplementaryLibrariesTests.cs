@@ -281,6 +281,13 @@ namespace RaldaZa.Tests
                 {
                     TreeView catalogs = Field<TreeView>(form, "tvMaterialCatalog");
                     Assert.Equal("钢材/型钢", catalogs.Nodes[0].Text + "/" + catalogs.Nodes[0].Nodes[0].Text);
+                    // Importing a catalog file (here one without catalogs) reads the tree again, each catalog once.
+                    string catalogFile = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "raldaza-catalog-" + Guid.NewGuid().ToString("N") + ".data");
+                    System.IO.File.WriteAllText(catalogFile, "[]");
+                    using (MainWindowTests.AnswerFileDialog(catalogFile))
+                        Field<DevExpress.XtraEditors.SimpleButton>(form, "simpleButton11").PerformClick();
+                    System.IO.File.Delete(catalogFile);
+                    Assert.Single(catalogs.Nodes.Cast<TreeNode>());
                     Field<DevExpress.XtraEditors.SimpleButton>(form, "simpleButton3").PerformClick();
                     var items = Field<RaldaZa.UIControl.cxTreeList>(form, "tlMaterial");
                     Assert.Equal("材料", ((RaldaZa.QD2013.Data.Core.Material.Model.CustomCLZC)items.GetDataItem(Assert.Single(items.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>()))).CLLB);
