@@ -137,6 +137,18 @@ namespace RaldaZa.Tests
                 Assert.Equal(0.25, de.HLItems[1].SL);
                 Assert.Equal(new object[] { "010101001001-3", 400.0 }, new object[] { corrected.BH, corrected.DJ });
                 Assert.Equal(230, de.DJ);
+
+                // A gap row (空缺行) the ration lacks is one more correction of it.
+                新定额勘误窗体.CloseInstance();
+                string path = Path.Combine(dir, "2024-01.xml");
+                XElement file = XElement.Load(path);
+                file.Element("计算规则").Element("专业").Add(new XElement("空缺行", new XAttribute("工料机节点", "0401032"), new XAttribute("查找子串", "砂子"), new XAttribute("新消耗量", 0.2)));
+                file.Save(path);
+                MainMenu.Click(Global.AppWorkspace, "定额勘误ToolStripMenuItem", box: DialogResult.OK);
+                Application.DoEvents();
+                results = (RaldaZa.UIControl.cxTreeList)新定额勘误窗体._Form.Controls.Find("tl检测结果", true).Single();
+                Assert.Equal(new[] { "定额[010101001001-定额]定额010101001001：勘误2处" },
+                    results.Nodes[0].Nodes.Cast<TreeListNode>().Select(n => n.GetDisplayText(results.Columns[4])));
             }
             finally
             {
