@@ -587,6 +587,7 @@ namespace RaldaZa.Tests
                     CheckedListBox list = Field<CheckedListBox>(form, "lstReports");
                     listed = list.Items.Cast<string>().Select(p => p.Substring(templates.Length + 1)).ToList();
                     list.SetItemChecked(list.Items.IndexOf(Path.Combine(templates, "输出报表")), true);
+                    list.SetItemChecked(list.Items.IndexOf(Path.Combine(templates, "造价文件", "工程.txt")), true);
                     Field<Button>(form, "btnOk").PerformClick();
                 });
                 Assert.Empty(shown);
@@ -595,6 +596,8 @@ namespace RaldaZa.Tests
                 string dated = Path.Combine(output, DateTime.Now.ToString("yyMMdd") + "V1");
                 Assert.Equal("封面", File.ReadAllText(Path.Combine(dated, "输出报表", "封面.txt")));
                 Assert.False(Directory.Exists(Path.Combine(dated, "造价文件")));
+                // A ticked file is copied as it is.
+                Assert.Equal("工程", File.ReadAllText(Path.Combine(dated, "工程.txt")));
             }
             finally
             {
