@@ -749,6 +749,9 @@ namespace RaldaZa.Tests
                 Assert.Same(unit, Find(workspace, "土建"));
                 Assert.Equal("030101001001", Find(workspace, "安装").XmItems.Cast<XmItem>().Single().BH);
                 Assert.Equal(steps, workspace.History.UndoStack.Count);
+                // A ticked catalog stays; the unticked one goes.
+                Assert.True(RunBatch(workspace, tree => tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == "土建").Checked = true, "批量删除目录"));
+                Assert.Equal(new[] { "土建", "空" }, single.GetCatalogs().Cast<GcCatalog>().Select(c => c.Name));
             }
             finally
             {
