@@ -287,6 +287,17 @@ namespace RaldaZa.Tests
                     var rows = form.tlItems.GetNodeList();
                     Assert.Equal(new object[] { "实心砖墙", "水泥" }, rows.Select(n => form.tlItems.GetDisplayText(n, form.tlItems.Columns["Element|MC"])).ToArray());
                     Assert.Same(rows[0], rows[1].ParentNode);
+                    // A click on the line's check box unticks it, a second click ticks it again.
+                    System.Action clickCheck = () =>
+                    {
+                        System.Drawing.Rectangle cell = form.tlItems.GetCellBounds(rows[1], form.tlItems.Columns["Checked"]);
+                        form.tlItems.GetType().GetMethod("OnMouseDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                            .Invoke(form.tlItems, new object[] { new MouseEventArgs(MouseButtons.Left, 1, cell.X + cell.Width / 2, cell.Y + cell.Height / 2, 0) });
+                    };
+                    clickCheck();
+                    Assert.Equal(false, rows[1].GetValue(form.tlItems.Columns["Checked"]));
+                    clickCheck();
+                    Assert.Equal(true, rows[1].GetValue(form.tlItems.Columns["Checked"]));
 
                     using (var timer = new Timer { Interval = 50 })
                     {
