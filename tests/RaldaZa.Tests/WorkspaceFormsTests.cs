@@ -117,6 +117,7 @@ namespace RaldaZa.Tests
                     + "<Xmyt Code='0101' Name='住宅' SJ='01'/><Xmyt Code='010101' Name='高层住宅' SJ='0101'/><Xmyt Code='0201' Name='办公' SJ='02'/></YJBA>");
                 string title = null, sheetName = null;
                 var uses = new System.Collections.Generic.List<string>();
+                var catalogs = new System.Collections.Generic.List<string>();
                 MainMenu.Invoke(app, "工程.指标分析", analysis =>
                 {
                     var sheet = (DevExpress.XtraSpreadsheet.SpreadsheetControl)analysis.Controls.Find("sheetCtl", true).Single();
@@ -125,6 +126,8 @@ namespace RaldaZa.Tests
                     {
                         dialog.InitData(workspace);
                         title = dialog.Text;
+                        catalogs.AddRange(WorkspaceCommandsTests.Field<RaldaZa.UIControl.cxTreeList>(dialog, "TzTreeList").Nodes
+                            .Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Select(n => (string)n.GetValue("name")));
                         System.Action<TreeNodeCollection, string> walk = null;
                         walk = (nodes, indent) =>
                         {
@@ -139,6 +142,7 @@ namespace RaldaZa.Tests
                     analysis.Close();
                 });
                 Assert.EndsWith("（土建指标）", title);
+                Assert.Equal(new[] { "住宅楼" }, catalogs);
                 Assert.Equal(new[] { "项目用途", " 01:居住建筑", "  0101:住宅", "   010101:高层住宅", " 02:公共建筑", "  0201:办公" }, uses);
             }
             finally
