@@ -690,7 +690,11 @@ namespace RaldaZa.Tests
             try
             {
                 XmItem first = ProjectCalculationTests.Item(unit, "010101001001", 10, 2, "人工", 0.5, 100.0, "材料", 0.25, 400.0);
-                ProjectCalculationTests.Item(unit, "010101002001", 4, 4, "人工", 1.0, 120.0);
+                XmItem second = ProjectCalculationTests.Item(unit, "010101002001", 4, 4, "人工", 1.0, 120.0);
+                first.Xh = "1";
+                second.Xh = "2";
+                first.XmItems[0].Xh = "1.1";
+                second.XmItems[0].Xh = "2.1";
                 workspace.ShowArea("分部分项");
                 var bill = (CalculateDetailView)workspace.ActiveExpansionView;
                 var shown = new System.Collections.Generic.List<string>();
@@ -706,6 +710,9 @@ namespace RaldaZa.Tests
                                 shown.Add(upload.Text);
                                 var rows = upload.Controls.OfType<RaldaZa.UIControl.cxTreeListPlus>().Single();
                                 shown.AddRange(rows.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Select(n => n.GetValue("BH") + "/" + n.Nodes.Count));
+                                // Ticking the catalog node of the first item ticks its row in the list.
+                                ((TreeView)upload.Controls.Find("tvCatalog", true).Single()).Nodes.Find("1", false).Single().Checked = true;
+                                shown.Add("row 1 ticked: " + rows.Nodes[0].Checked);
                                 rows.Nodes[0].SetValue("BQ", "砖混");
                                 rows.Nodes[1].SetValue("XZ", false);
                                 ToolStripItem press = upload.Controls.OfType<ToolStrip>().Single().Items.Cast<ToolStripItem>().Single(i => i.Text == "上传");
@@ -723,7 +730,7 @@ namespace RaldaZa.Tests
                     Assert.True(bill.InvokeAction("工程量.上传清单组价"));
                 }
 
-                Assert.Equal(new[] { "上传清单组价", "010101001001/1", "010101002001/1", "message" }, shown);
+                Assert.Equal(new[] { "上传清单组价", "010101001001/1", "010101002001/1", "row 1 ticked: True", "message" }, shown);
                 string kept = System.IO.File.ReadAllText(System.IO.Directory.GetFiles(store).Single());
                 var qdx = (Newtonsoft.Json.Linq.JObject)Newtonsoft.Json.Linq.JObject.Parse(kept)["Qdxs"].Single();
                 Assert.Equal("010101001001", (string)qdx["BH"]);
