@@ -359,6 +359,10 @@ namespace RaldaZa.Tests
                 Assert.Equal(5, rates.xmfl.Value);
                 Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
                 Assert.Equal(0, rates.xmfl.Value);
+                // 取费依据 set to the project rate is applied too.
+                ((NumericUpDown)form.Controls.Find("numericUpDown1", true).Single()).Value = 6;
+                ((NumericUpDown)form.Controls.Find("numericUpDown3", true).Single()).Value = 6;
+                Assert.Equal(6, rates.gclType.Value);
                 form.Close();
                 Assert.False(form.Visible);
             }
