@@ -667,6 +667,8 @@ namespace RaldaZa.Tests
             form.AfterAccept(rows => chosen.AddRange(rows));
 
             Assert.Equal(new[] { "二次搬运费", "暂列金额" }, chosen.Where(r => r.SELECTED).Select(r => r.XMMC).Distinct());
+            // Each detail tab gives its own row once.
+            Assert.Single(chosen, r => r.XMMC == "暂列金额");
         }
     }
 }
