@@ -1074,6 +1074,20 @@ namespace RaldaZa.Tests
             try
             {
                 form.Show();
+                // A ratio that is no whole number is refused with a message.
+                form.Controls.Find("edtBL", true).Single().Text = "";
+                using (var timer = new Timer { Interval = 50 })
+                {
+                    timer.Tick += (sender, e) =>
+                    {
+                        Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
+                        if (box != null)
+                            box.Controls.OfType<Button>().First().PerformClick();
+                    };
+                    timer.Start();
+                    ((Button)form.Controls.Find("btnSet", true).Single()).PerformClick();
+                }
+                Assert.Equal(0, pipe.sbbl);
                 form.Controls.Find("edtBL", true).Single().Text = "40";
                 ((RadioButton)form.Controls.Find("rbnJZJequalXXJ", true).Single()).Checked = true;
                 ((Button)form.Controls.Find("btnSet", true).Single()).PerformClick();
