@@ -453,6 +453,20 @@ namespace RaldaZa.Tests
                 Assert.Equal(steps + 1, workspace.History.UndoStack.Count);
                 Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
                 Assert.Equal(new[] { 1.0, 2.0 }, new[] { first.SL, second.SL });
+                // 加载 without choosing a 数据表 first lists the lists too, and 确定 sets the same counts.
+                DialogJobsTests.RunAnswered<UpdateZcForm>(() => WorkspaceRunnerTests.Run("装材汇总.更新装配数据", workspace), form =>
+                {
+                    try
+                    {
+                        ((Button)form.Controls.Find("button1", true).Single()).PerformClick();
+                        ((Button)form.Controls.Find("btnOk", true).Single()).PerformClick();
+                    }
+                    finally
+                    {
+                        form.Close();
+                    }
+                });
+                Assert.Equal(new[] { 3.0, 5.0 }, new[] { first.SL, second.SL });
             }
             finally
             {
