@@ -30,13 +30,15 @@ namespace RaldaZa.Tests
                 store.Insert("011101001001", "1101001", new Ration { MC = "水泥砂浆找平层", DW = "100m2", DJ = 1500 });
                 QdParamDb.Execute("INSERT INTO GclXs (Qdybh, Debh, Xs) VALUES ('010401003', '0401031', 0.1)");
                 QdParamDb.Execute("INSERT INTO ListingProperties (QdybhKey, QDBH, Name, Value, Exp) VALUES ('010401003', '010401003001', '砂浆强度', 'M5', '砂浆强度')");
+                QdParamDb.Execute("INSERT INTO ListingProperties (QdybhKey, QDBH, Name, Value, Exp) VALUES ('010401001', '010401001001', '基础类型', '条形', '基础深度')");
 
                 // The bill view shows the wall focused: the pane follows the active bill item.
                 var wall = new XmItem { BH = "010401003001", MC = "实心砖墙", DW = "m3", SL = 12, ContentFeatrues = "M5水泥砂浆" };
+                var footing = new XmItem { BH = "010401001001", MC = "砖基础", DW = "m3", SL = 5, ContentFeatrues = "条形" };
                 DocumentWorkspace workspace = null;
                 try
                 {
-                    BillQuantityCommandsTests.BillOf(out workspace, wall);
+                    var bill = BillQuantityCommandsTests.BillOf(out workspace, wall, footing);
                     var bar = WorkspaceFormsTests.Descendants((Control)workspace.ActiveExpansionView).OfType<NavigationBar>().Single(b => b.Text == "新清单指引");
                     var pane = (RaldaZa.QD2013.清单定额导航.新清单指引.NewQdzyForm)bar.Views.Single();
 
@@ -53,6 +55,10 @@ namespace RaldaZa.Tests
                     pane.GuideItems[1].SelectedItem = pane.GuideItems[1].RecommendItems.Single();
                     WorkspaceFormsTests.Descendants(pane).OfType<QdParamControl>().Single().Apply();
                     Assert.Equal(new[] { "0401035" }, wall.XmItems.Cast<XmItem>().Select(item => item.BH).ToArray());
+
+                    // A stored expression that reads a name the library holds no property of gets the feature text too.
+                    bill.tlItems.FocusedNode = bill.tlItems.FindNodeByTag(footing);
+                    Assert.Equal("基础深度:条形", boxes.Single(box => box.Name == "txtDeTz").Text);
                 }
                 finally
                 {
