@@ -746,23 +746,31 @@ namespace RaldaZa.Tests
                 CalculateDetailView bill;
                 WorkFeaturesFrm features = FeaturePage(workspace, CatalogCommandsTests.Find(workspace, "单位1"), out bill);
                 Focus(features, "墙厚");
-
-                using (var timer = new Timer { Interval = 50 })
+                Action<string> append = chosen =>
                 {
-                    timer.Tick += (sender, e) =>
+                    using (var timer = new Timer { Interval = 50 })
                     {
-                        var dialog = Application.OpenForms.OfType<UserWorkFeaturesAppend>().FirstOrDefault(f => f.Visible);
-                        if (dialog == null) return;
-                        timer.Stop();
-                        var list = (CheckedListBox)dialog.Controls.Find("lstFeatures", true).Single();
-                        list.SetItemChecked(list.Items.Cast<object>().ToList().FindIndex(entry => entry.ToString().StartsWith("墙厚")), true);
-                        ((Button)dialog.Controls.Find("btnOK", true).Single()).PerformClick();
-                    };
-                    timer.Start();
-                    Assert.True(features.InvokeAction("工作特征.批量追加"));
-                }
+                        timer.Tick += (sender, e) =>
+                        {
+                            var dialog = Application.OpenForms.OfType<UserWorkFeaturesAppend>().FirstOrDefault(f => f.Visible);
+                            if (dialog == null) return;
+                            timer.Stop();
+                            var list = (CheckedListBox)dialog.Controls.Find("lstFeatures", true).Single();
+                            list.SetItemChecked(list.Items.Cast<object>().ToList().FindIndex(entry => entry.ToString().StartsWith(chosen)), true);
+                            ((Button)dialog.Controls.Find("btnOK", true).Single()).PerformClick();
+                        };
+                        timer.Start();
+                        Assert.True(features.InvokeAction("工作特征.批量追加"));
+                    }
+                };
+                append("墙厚");
 
                 // The thickness is put after its type name in the data value's text, which then takes its data part once more.
+                Assert.Equal("厚度240数据值数据值厚度240数据值", dataValue.Text);
+                Assert.Equal("240", thickness.Text);
+
+                // With no data-value feature chosen there is nothing to insert: the texts stay.
+                append("厚度");
                 Assert.Equal("厚度240数据值数据值厚度240数据值", dataValue.Text);
                 Assert.Equal("240", thickness.Text);
             }
