@@ -201,6 +201,7 @@ namespace RaldaZa.Tests
                 tree.SetSelectNodes(true);
                 ClHzItem cement = view.ClHzList.Single(item => item.MC == "水泥");
                 cement.HelpCategory = "是";
+                cement.PPJ = "海螺";
 
                 Assert.True(view.InvokeAction((object)"材料汇总.设置主要材料"));
                 Assert.True(view.InvokeAction((object)"材料汇总.清空修改标记"));
@@ -228,6 +229,8 @@ namespace RaldaZa.Tests
                     Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
                 Assert.All(lines, line => Assert.False(line.IsMainMaterial));
                 Assert.All(view.ClHzList, item => Assert.False(item.IsMainMaterial));
+                // The brand the cement row had is back.
+                Assert.Equal("海螺", cement.PPJ);
 
                 // The saved project, opened again, shows cement as its main material on the page.
                 ProjectFileJobsTests.CloseView(app, workspace);
