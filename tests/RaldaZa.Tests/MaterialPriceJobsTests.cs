@@ -104,12 +104,17 @@ namespace RaldaZa.Tests
             {
                 item.KzJg = 120;
                 item.Jg = 132;
+                var sand = new ClHzItem { MC = "砂", Jj = 80, KzJg = 0, Jg = 88, Fxxs = 110 };
+                view.ClHzList.Add(sand);
 
                 Assert.NotNull(Run("材料汇总.基准价等于控制价", view, workspace));
 
                 Assert.Equal(120, item.Jj);
                 Assert.Equal(110, item.Fxxs);
                 Assert.Equal(((int)BsSign.Auto).ToString(), item.Sign);
+                // A control price of 0 is none: the sand keeps its base price and ratio.
+                Assert.Equal(80, sand.Jj);
+                Assert.Equal(110, sand.Fxxs);
             }
         }
 
