@@ -345,6 +345,15 @@ namespace RaldaZa.Tests
                 Assert.Equal(new[] { "分项工程", "第一个分项工程" }, unit.Catalogs.Select(c => c.Name));
                 Assert.Equal("4-8-3-0", unit.Catalogs[1].Bh);
                 Assert.Same(single, ((XmItemPlus)root.Nodes[0].Tag).XmItem.GcCatalog);
+
+                // Another kind chosen: its tree takes the place of the first kind's, with its own sub-item work.
+                TreeView levels = Find<TreeView>(form, "treeView1");
+                int roots = levels.Nodes.Count;
+                editor.SelectedItem = "输电线路工程";
+                TreeNode other = levels.Nodes.Cast<TreeNode>().Last();
+                Assert.Equal(roots, levels.Nodes.Count);
+                Assert.Equal("输电线路工程", ((Document)((XmItemPlus)other.Tag).XmItem.GcCatalog).Catalogs.Single().Name);
+                Assert.Single(other.Nodes[0].Nodes.Cast<TreeNode>());
             }
         }
     }
