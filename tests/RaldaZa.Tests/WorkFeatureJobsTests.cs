@@ -168,7 +168,7 @@ namespace RaldaZa.Tests
 
         /// <summary>
         /// A project made from the shipped template with one unit holding a bill item whose features
-        /// (name, value, type) come in as the first commit's text reader makes them (the value in Ms).
+        /// (name, value, type) come in as the program's text reader makes them (the value in Ms).
         /// </summary>
         private static DocumentWorkspace ProjectWithItem(string path, out XmItem item, params string[][] features)
         {

@@ -164,7 +164,7 @@ namespace RaldaZa.Tests
         [Fact]
         public void CommandThatChangesNoData_RunThroughTheRunner_LeavesTheProjectSavedAndNothingToUndo()
         {
-            // 费用项调整.定位 returns the first commit's NullHistoryMemento, its mark of a command that changes no data.
+            // 费用项调整.定位 returns NullHistoryMemento, the program's mark of a command that changes no data.
             using (DocumentWorkspace workspace = WorkspaceRunnerTests.NewWorkspace())
             {
                 workspace.Document.DirtyFlags.Dirty = false;
