@@ -207,9 +207,9 @@ namespace RaldaZa.QD2013.Model
     /// <summary>
     /// The line dragged from the analysis project onto the installation materials: its full name.
     /// </summary>
-    public class AL405Zc
+    public class ZcDraggedLine
     {
-        public AL405Zc(HLItem line)
+        public ZcDraggedLine(HLItem line)
         {
             Line = line;
         }

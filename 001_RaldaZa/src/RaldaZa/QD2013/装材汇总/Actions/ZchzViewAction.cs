@@ -701,16 +701,16 @@ namespace RaldaZa.QD2013.装材汇总.Actions
         /// The summary row's main-material line (dragged from the analysis project): null when the item
         /// has none.
         /// </summary>
-        protected AL405Zc 从分析工程拖动到装材汇总(TreeListNode node, XmItem zchzxm, ZpsClItem parent)
+        protected ZcDraggedLine 从分析工程拖动到装材汇总(TreeListNode node, XmItem zchzxm, ZpsClItem parent)
         {
             HLItem line = zchzxm.CurClItem;
-            return line == null ? null : new AL405Zc(line);
+            return line == null ? null : new ZcDraggedLine(line);
         }
 
         /// <summary>
         /// Writes the name, supply way, kind and amount into the line.
         /// </summary>
-        protected void SetQdjjByClItemInfoMonitor(AL405Zc zc, string mc, string gyfs, string lb, double hj)
+        protected void SetQdjjByClItemInfoMonitor(ZcDraggedLine zc, string mc, string gyfs, string lb, double hj)
         {
             zc.Line.MC = mc;
             zc.Line.LB = lb;

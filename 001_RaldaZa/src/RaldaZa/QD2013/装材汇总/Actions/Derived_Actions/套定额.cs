@@ -421,7 +421,7 @@ namespace RaldaZa.QD2013.装材汇总.Actions.Derived_Actions
                 isqdjjMsr = false;
 
             IMemento mt1 = null, mt2 = null;
-            AL405Zc zc =
+            ZcDraggedLine zc =
                 从分析工程拖动到装材汇总(Tree.focusedNode, zchzxm, 当前子目s[0].Parent as ZpsClItem);
             Common.Error.AssertNotNull(zc, "选定的分析子目不属于当前工程,可能是绑定项,请先限定分析范围再编辑!");
             if (isqdjjMsr)
