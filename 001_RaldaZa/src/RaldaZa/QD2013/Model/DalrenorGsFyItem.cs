@@ -1093,9 +1093,9 @@ namespace RaldaZa.QD2013.Model
         /// 计算所用的表头（合同信息与估算汇总），LoadResource 时记下
         /// </summary>
         [NonSerialized]
-        private toolive _resource;
+        private GsFyResource _resource;
 
-        public toolive Resource
+        public GsFyResource Resource
         {
             get { return _resource; }
         }
@@ -1103,7 +1103,7 @@ namespace RaldaZa.QD2013.Model
         /// <summary>
         /// 取计算所需的资源：记下表头；reload 时按专业的计算数据重取模板的顺序号、单位、层级与元数据（没有模板时不动）
         /// </summary>
-        public void LoadResource(bool reload, toolive refobj)
+        public void LoadResource(bool reload, GsFyResource refobj)
         {
             this._resource = refobj;
             if (reload == false || this._szyDataDic == null)

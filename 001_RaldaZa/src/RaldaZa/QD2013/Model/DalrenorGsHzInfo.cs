@@ -107,7 +107,7 @@ namespace RaldaZa.QD2013.Model
                     // When isQtf is true, only items with CalcType 1 reload their resources.
                     if (isQtf == true && p.CalcType != 1)
                     { return; }
-                    toolive refobj = new toolive();
+                    GsFyResource refobj = new GsFyResource();
                     refobj.FjHeader = hetonginfo;
                     refobj.Gshzheader = this;
                     p.LoadResource(true, refobj);

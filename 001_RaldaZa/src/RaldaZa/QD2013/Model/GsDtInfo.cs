@@ -59,7 +59,7 @@ namespace RaldaZa.QD2013.Model
     /// <summary>
     /// 费用项计算时所用的表头：合同信息（FjHeader）与估算汇总（Gshzheader）
     /// </summary>
-    public class toolive
+    public class GsFyResource
     {
         public HetongInfo FjHeader { get; set; }
 
