@@ -843,13 +843,13 @@ namespace RaldaZa.QD2013.Model
                 cal.Add("XZD,SSD", fyItem.GQJSCJJGZFJSS.ShieldingNull(), "工器具及家具购置费计算式");
                 cal.Init(true);
 
-                fyItem.AZGCF = (double)((double)CxUtils.ConvertToDecimaTwo(CxUtils.ConvertToDouble(cal.GetStrByKvId("安装工程费计算式值"))));
+                fyItem.AZGCF = (double)CxUtils.ConvertToDecimaTwo(CxUtils.ConvertToDouble(cal.GetStrByKvId("安装工程费计算式值")));
                 fyItem.AZGCFJSS = cal.GetStrByKvId("安装工程费计算式值");
 
-                fyItem.SBYQF = (double)((double)CxUtils.ConvertToDecimaTwo(CxUtils.ConvertToDouble(cal.GetStrByKvId("设备与器具购置费计算式值"))));
+                fyItem.SBYQF = (double)CxUtils.ConvertToDecimaTwo(CxUtils.ConvertToDouble(cal.GetStrByKvId("设备与器具购置费计算式值")));
                 fyItem.SBYQFJSS = cal.GetStrByKvId("设备与器具购置费计算式值");
 
-                fyItem.GQJSCJJGZF = (double)((double)CxUtils.ConvertToDecimaTwo(CxUtils.ConvertToDouble(cal.GetStrByKvId("工器具及家具购置费计算式值"))));
+                fyItem.GQJSCJJGZF = (double)CxUtils.ConvertToDecimaTwo(CxUtils.ConvertToDouble(cal.GetStrByKvId("工器具及家具购置费计算式值")));
                 fyItem.GQJSCJJGZFJSS = cal.GetStrByKvId("工器具及家具购置费计算式值");
 
                 // ZBSLJSS comes from the second expression list, not from the first one that uses
