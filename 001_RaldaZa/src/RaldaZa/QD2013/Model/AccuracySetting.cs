@@ -127,8 +127,7 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         public List<AccuracyGroup> GetAccuracyGroupByGroup(string groupName)
         {
-            var list = AccuracyGroups.Where(x => x.GroupName == groupName).ToList();
-            return list;
+            return AccuracyGroups.Where(x => x.GroupName == groupName).ToList();
         }
 
         /// <summary>

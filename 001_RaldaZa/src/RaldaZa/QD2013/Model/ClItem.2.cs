@@ -574,8 +574,7 @@ namespace RaldaZa.QD2013.Model
                         // the raw LB text.
                         HlHsLbFilter xhsLb = new HlHsLbFilter(this.Lb2);
                         string sm = this.MC + this.GG + this.DW + this.PP + xhsLb.ClType + this.ZFFLSL + this.FDJ;
-                        var result = Framework.Common.PathUtil.ShellPath(sm);
-                        return result;
+                        return Framework.Common.PathUtil.ShellPath(sm);
                     }
                 default:
                     // Default key is "BH;MC", taken from ToString.
@@ -588,8 +587,7 @@ namespace RaldaZa.QD2013.Model
         /// <returns></returns>
         public virtual string GetAllPropertyCombin()
         {
-            string hc = this.MC + this.GG + this.DW + this.PP;
-            return hc;
+            return this.MC + this.GG + this.DW + this.PP;
         }
         /// <summary>
         /// 获取用于判断是否为同一个类型材料的Key值

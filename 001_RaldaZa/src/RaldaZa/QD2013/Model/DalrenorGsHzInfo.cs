@@ -390,8 +390,7 @@ namespace RaldaZa.QD2013.Model
                     je_sum = From.Instance(je_sum).Plus().GetValue(val);
                 }
 
-                double zbsl = je_sum;
-                return zbsl;
+                return je_sum;
             }
         }
         /// <summary>

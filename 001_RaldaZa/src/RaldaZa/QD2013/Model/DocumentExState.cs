@@ -109,8 +109,7 @@ namespace RaldaZa.QD2013.Model
         public string GetValue(params string[] itemNames)
         {
             // The value of the first of the names that is cached.
-            var ss = itemNames.Select(name => this.GetValue(name)).FirstOrDefault(value => value != null);
-            return ss;
+            return itemNames.Select(name => this.GetValue(name)).FirstOrDefault(value => value != null);
         }
     }
 }

@@ -65,8 +65,7 @@ namespace RaldaZa.QD2013.Model
         {
             // The new memento keeps the element's present values of the same properties, so that
             // undoing it puts back what this undo changes.
-            var memento = new ElementPropsMemento2(Element, _propValues.Keys.ToDictionary(k => k, k => Element.GetPropertyValue(k)));
-            return memento;
+            return new ElementPropsMemento2(Element, _propValues.Keys.ToDictionary(k => k, k => Element.GetPropertyValue(k)));
         }
         #endregion
 

@@ -137,8 +137,7 @@ namespace RaldaZa.QD2013.Model
 
         public override string GetRealRation()
         {
-            var HmlZgrXz = base.GetRealRation();
-            return HmlZgrXz;
+            return base.GetRealRation();
         }
 
         /// <summary>

@@ -13,8 +13,7 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         public static FyItem FindFyItem(this IEnumerable<FyItem> fyItems, string code)
         {
-            var find = FindFyItemBy(fyItems, x => Convert.ToInt32(x.BH) == Convert.ToInt32(code), true);
-            return find;
+            return FindFyItemBy(fyItems, x => Convert.ToInt32(x.BH) == Convert.ToInt32(code), true);
         }
 
         public static DalrenorGsFyItem FindDalrenorGsFyItem(this IEnumerable<DalrenorGsFyItem> fyItems, string code)
@@ -72,13 +71,11 @@ namespace RaldaZa.QD2013.Model
                 var trimCode = code.Trim("监理费".ToCharArray());
                 findFunc = items =>
                 {
-                    var findFyItem = items.FirstOrDefault(x => x.MC.Contains(trimCode) && "监理费".Equals(x.Bz));
-                    return findFyItem;
+                    return items.FirstOrDefault(x => x.MC.Contains(trimCode) && "监理费".Equals(x.Bz));
                 };
             }
 
-            var find = findFunc(fyItems);
-            return find;
+            return findFunc(fyItems);
         }
 
         /// <summary>
@@ -92,8 +89,7 @@ namespace RaldaZa.QD2013.Model
 
         public static FyItem FindFyItemByMc(this IEnumerable<FyItem> fyItems, string code)
         {
-            var find = FindFyItemBy(fyItems, x => x.MC == code, true);
-            return find;
+            return FindFyItemBy(fyItems, x => x.MC == code, true);
         }
 
         /// <summary>

@@ -270,8 +270,7 @@ namespace RaldaZa.QD2013.Model
         {
             // The walk is recursive and includes this catalog, so it can return itself. It returns
             // null when no catalog matches DestDir.
-            var catalog = this.FindCatalog<GcCatalog>(elementType, p => p.ConstEquals(this.PropItems.DestDir), true);
-            return catalog;
+            return this.FindCatalog<GcCatalog>(elementType, p => p.ConstEquals(this.PropItems.DestDir), true);
         }
         /// <summary>
         /// 获取默认的
@@ -295,9 +294,7 @@ namespace RaldaZa.QD2013.Model
         /// <returns></returns>
         public FyTable GetFyDeTableByZMbid(string mbid)
         {
-            var item = this.FindMbsyx(mbid.ZMBID());
-            var result = item;
-            return result;
+            return this.FindMbsyx(mbid.ZMBID());
         }
         /// <summary>
         /// 根据mbid查到项目方案
@@ -306,9 +303,7 @@ namespace RaldaZa.QD2013.Model
         /// <returns></returns>
         public FyTable GetFyDeTableByMbId(string mbid)
         {
-            var item = this.FindMbsyx(mbid);
-            var result = item;
-            return result;
+            return this.FindMbsyx(mbid);
         }
         /// <summary>
         /// 获取自身的能匹配的费用标准

@@ -449,8 +449,7 @@ namespace RaldaZa.QD2013.Model {
         {
             // The item the line stands under; only a line under none is looked up by its position (segment, page,
             // index), which this model gives no line.
-            var xmItem = this.ReversalParent<XmItem>(false) ?? Context.ProjectDocData.GetXmItemKey(Segment, PageNumber, IndexNumber);
-            return xmItem;
+            return this.ReversalParent<XmItem>(false) ?? Context.ProjectDocData.GetXmItemKey(Segment, PageNumber, IndexNumber);
         }
 
         /// <summary>

@@ -1137,8 +1137,7 @@ namespace RaldaZa.QD2013.Model
             get
             {
                 var temp = ZC_SB_DJ;
-                var json = string.Format("{0}", temp);
-                return json;
+                return string.Format("{0}", temp);
             }
         }
 

@@ -132,8 +132,7 @@ namespace RaldaZa.QD2013.Model
         public Double GetJgHj()
         {
             // An empty list sums to 0.
-            Double sum = this.Sum(x => x.JgfJe);
-            return sum;
+            return this.Sum(x => x.JgfJe);
         }
 
         /// <summary>
@@ -141,8 +140,7 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         public Double GetSbHj()
         {
-            Double sum = this.Sum(x => x.SbfJe);
-            return sum;
+            return this.Sum(x => x.SbfJe);
         }
 
         /// <summary>
@@ -150,8 +148,7 @@ namespace RaldaZa.QD2013.Model
         /// </summary>
         public Double GetXcHj()
         {
-            Double sum = this.Sum(x => x.XcjsrgfJe);
-            return sum;
+            return this.Sum(x => x.XcjsrgfJe);
         }
 
         /// <summary>
@@ -161,8 +158,7 @@ namespace RaldaZa.QD2013.Model
         {
             // Only items whose Lbbm starts with 'S' count. A null or empty Lbbm adds 0, so Lbbm[0]
             // is never read on an empty string.
-            Double sum = this.Sum(x => !string.IsNullOrEmpty(x.Lbbm) && x.Lbbm[0] == 'S' ? x.JgfJe : 0);
-            return sum;
+            return this.Sum(x => !string.IsNullOrEmpty(x.Lbbm) && x.Lbbm[0] == 'S' ? x.JgfJe : 0);
         }
 
         /// <summary>
@@ -172,8 +168,7 @@ namespace RaldaZa.QD2013.Model
         {
             // 甲定 is the total minus the owner-supplied part. For example, JeTotal 1000 and JgfJe
             // 300 add 700.
-            Double sum = this.Sum(x => !string.IsNullOrEmpty(x.Lbbm) && x.Lbbm[0] == 'S' ? x.JeTotal - x.JgfJe : 0);
-            return sum;
+            return this.Sum(x => !string.IsNullOrEmpty(x.Lbbm) && x.Lbbm[0] == 'S' ? x.JeTotal - x.JgfJe : 0);
         }
 
         #endregion

@@ -70,8 +70,7 @@ namespace RaldaZa.QD2013.Model.Analyze
         /// </summary>
         public static AnalzeConfig GetDefaultGsFa(string fa = "")
         {
-            AnalzeConfig analzeConfig = new AnalzeConfig(string.IsNullOrEmpty(fa) ? Application.StartupPath + "\\AnalyzeCfg\\配置文件.xml" : fa);
-            return analzeConfig;
+            return new AnalzeConfig(string.IsNullOrEmpty(fa) ? Application.StartupPath + "\\AnalyzeCfg\\配置文件.xml" : fa);
         }
 
         /// <summary>
@@ -353,8 +352,7 @@ namespace RaldaZa.QD2013.Model.Analyze
         /// <returns></returns>
         public bool ElementInHintRange(string fxGs)
         {
-            bool isTip = IsKeyInHintRange(fxGs);
-            return isTip;
+            return IsKeyInHintRange(fxGs);
         }
 
         /// <summary>

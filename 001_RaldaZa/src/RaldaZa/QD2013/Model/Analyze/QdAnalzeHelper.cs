@@ -213,8 +213,7 @@ namespace RaldaZa.QD2013.Model.Analyze
         /// <returns></returns>
         public IEnumerable<QdAnalzeItem> GetAnalzeItems(string group, GcCatalog catalog = null)
         {
-            var items = this._finder.GetItemsByIdentifier(group);
-            return items;
+            return this._finder.GetItemsByIdentifier(group);
         }
 
         /// <summary>

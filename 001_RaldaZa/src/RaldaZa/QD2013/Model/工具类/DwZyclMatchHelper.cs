@@ -232,8 +232,7 @@ namespace RaldaZa.QD2013.Model.工具类
         /// <returns></returns>
         private string AttribAsString(XAttribute xAttribute)
         {
-            string result = xAttribute.Value.ToString();
-            return result;
+            return xAttribute.Value.ToString();
         }
 
         /// <summary>

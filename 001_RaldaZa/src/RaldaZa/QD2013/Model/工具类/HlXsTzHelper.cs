@@ -124,8 +124,7 @@ namespace RaldaZa.QD2013.Model.工具类
         public bool IsMatch(string bh)
         {
             ParseRanges();
-            var bhDefined = IsMatchBh(bh, _IncludeRanges);
-            return bhDefined;
+            return IsMatchBh(bh, _IncludeRanges);
         }
 
         /// <summary>
@@ -150,8 +149,7 @@ namespace RaldaZa.QD2013.Model.工具类
             {
                 return null;
             }
-            var tzjss = tzExp.Tzjss;
-            return tzjss;
+            return tzExp.Tzjss;
         }
     }
     class TzExp
@@ -260,8 +258,7 @@ namespace RaldaZa.QD2013.Model.工具类
         {
             // Codes are compared in string order, not numerically: range 1-3 also covers "10" and
             // "25", but not "4".
-            var inrange = MatchAll || (string.Compare(BeginBh, bh) <= 0 && (string.Compare(EndBh, bh) >= 0 || bh.StartsWith(EndBh + "-", StringComparison.Ordinal)));
-            return inrange;
+            return MatchAll || (string.Compare(BeginBh, bh) <= 0 && (string.Compare(EndBh, bh) >= 0 || bh.StartsWith(EndBh + "-", StringComparison.Ordinal)));
         }
     }
 }

@@ -133,8 +133,7 @@ namespace RaldaZa.QD2013.Model.工具类
             {
                 // This is a substring test. An empty gcLb gives IndexOf 0, so it matches any rule,
                 // and a blank GcLb accepts every gcLb.
-                bool matched = GcLb.IndexOf(gcLb) >= 0;
-                return matched;
+                return GcLb.IndexOf(gcLb) >= 0;
             }
             return true;
         }
@@ -180,8 +179,7 @@ namespace RaldaZa.QD2013.Model.工具类
         {
             // Codes are compared as strings, not numbers: with range 1-3, "10" and "25" fall
             // inside but "4" does not.
-            var inrange =  MatchAll || (string.Compare(BeginBh, bh) <= 0 && (string.Compare(EndBh, bh) >= 0 || bh.StartsWith(EndBh + "-", StringComparison.Ordinal)));
-            return inrange;
+            return MatchAll || (string.Compare(BeginBh, bh) <= 0 && (string.Compare(EndBh, bh) >= 0 || bh.StartsWith(EndBh + "-", StringComparison.Ordinal)));
         }
     }
 }

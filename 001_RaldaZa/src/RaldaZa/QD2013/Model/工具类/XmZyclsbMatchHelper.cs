@@ -256,8 +256,7 @@ namespace RaldaZa.QD2013.Model.工具类
         {
             var DW = XmZyClSbItem.DW;
             var BZBFB = XmZyClSbItem.BZBFB;
-            var slxfl = ",<费用数量 " + DW + " " + BZBFB + ">";
-            return slxfl;
+            return ",<费用数量 " + DW + " " + BZBFB + ">";
         }
         public string SourcePath { get; set; }
         public int DwIndex { get; set; }

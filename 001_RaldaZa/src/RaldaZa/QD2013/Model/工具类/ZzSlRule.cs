@@ -57,8 +57,7 @@ namespace RaldaZa.QD2013.Model.工具类
         public bool IsMatch(string bh)
         {
             ParseRanges();
-            var bhDefined = IsMatchBh(bh, _IncludeRanges);
-            return bhDefined;
+            return IsMatchBh(bh, _IncludeRanges);
         }
 
         /// <summary>

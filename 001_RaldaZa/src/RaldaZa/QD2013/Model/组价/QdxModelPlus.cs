@@ -34,8 +34,7 @@ namespace RaldaZa.QD2013.Model.组价
                 return null;
             // Selections 1 and 3 of the same Tag are joined in that order. Swapping them changes
             // the resulting string.
-            string rst = QumeView.SelectTag(1, qdxModel.Tag) + QumeView.SelectTag(3,qdxModel.Tag);
-            return rst;
+            return QumeView.SelectTag(1, qdxModel.Tag) + QumeView.SelectTag(3,qdxModel.Tag);
         }
         }
 

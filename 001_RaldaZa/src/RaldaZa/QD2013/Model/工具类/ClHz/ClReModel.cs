@@ -40,8 +40,7 @@ namespace RaldaZa.QD2013.Model.工具类.ClHz
         /// </summary>
         int GetDefaultOrder(ClHzItem hzItem)
         {
-            int order = CLConst.DEFAULT_ORDERBASE;
-            return order;
+            return CLConst.DEFAULT_ORDERBASE;
         }
         int CompareValue(double value1, double value2)
         {

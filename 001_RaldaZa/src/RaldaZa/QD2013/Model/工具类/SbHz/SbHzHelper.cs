@@ -253,8 +253,7 @@ namespace RaldaZa.QD2013.Model.工具类.SbHz
         /// <param name="aXHL"></param>
         public SbHzItem GenerateSbHzItem(HLItem aXHL)
         {
-            SbHzItem sbhz = new SbHzItem();
-            return sbhz;
+            return new SbHzItem();
         }
         /// <summary>
         /// 生成造价指标 
@@ -264,8 +263,7 @@ namespace RaldaZa.QD2013.Model.工具类.SbHz
         /// <param name="sbItem"></param>
         public SbHzItem GenerateSbHzItem(SbItem sbItem)
         {
-            SbHzItem sbhz = new SbHzItem();
-            return sbhz;
+            return new SbHzItem();
         }
         /// <summary>
         /// 生成指标在工程量输入中的构建指标的内涵
