@@ -1375,7 +1375,7 @@ namespace RaldaZa.QD2013.Model {
         {
             get
             {
-                return !GetHm().Contains(M.HM_QM);
+                return !GetHm().Contains(HmMarks.HM_QM);
             }
         }
 

@@ -82,7 +82,7 @@ namespace RaldaZa.QD2013.Model
     /// <summary>
     /// 换算标记 in a line's mark text (HLItem.GetHm).
     /// </summary>
-    public static class M
+    public static class HmMarks
     {
         /// <summary>
         /// 清单全码: the line takes no 降效 adjustment.
