@@ -159,8 +159,8 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
                 }
                 if (item.AdjustStatus == AdjustStatus.Applied)
                 {
-                    if ((ElementMatchType.SB == (ElementMatchType)item.ElementType) && (u.v55 != "++") &&
-                        (u.v55 != "--") && (item.SourceValue != 0.0))
+                    if ((ElementMatchType.SB == (ElementMatchType)item.ElementType) && (u.AdjustDirection != "++") &&
+                        (u.AdjustDirection != "--") && (item.SourceValue != 0.0))
                     {
                         item.ValueType = AdjustValueType.PercentFx;
                         item.AdjustValue =
@@ -168,11 +168,11 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
                                 1 + item.SourceValue / (item.TargetValue - (item.SourceValue * total) / sourceValue), 3,
                                 MidpointRounding.AwayFromZero);
                     }
-                    // With extra totals, vmu takes the counted total rounded to 0 places for
+                    // With extra totals, CountedTotal takes the counted total rounded to 0 places for
                     // BHSRGBFX, 4 for CJCS and 2 otherwise.
                     if (this._extraTotal != 0.0)
                     {
-                        item.vmu = Math.Round(_countedTotal,
+                        item.CountedTotal = Math.Round(_countedTotal,
                                               item.ElementType == ElementMatchType.BHSRGBFX ? 0 :
                                               item.ElementType == ElementMatchType.CJCS ? 4 : 2,
                                               MidpointRounding.AwayFromZero);
@@ -181,33 +181,33 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
                     {
                         // BHSRGBFX, CJCS and SXGF contribute 0, so they never raise the counted
                         // total.
-                        item.vmz = (item.ElementType == ElementMatchType.BHSRGBFX ||
+                        item.CountedShare = (item.ElementType == ElementMatchType.BHSRGBFX ||
                                     item.ElementType == ElementMatchType.CJCS || (
                                                                                            ElementMatchType
                                                                                                .SXGF) ==
-                                    item.ElementType) ? 0 : u.vmu;
-                        _countedTotal += item.vmz;
+                                    item.ElementType) ? 0 : u.CountedShare;
+                        _countedTotal += item.CountedShare;
                     }
                 }
                 else
                 {
-                    item.vmz = (item.ElementType == ElementMatchType.BHSRGBFX ||
+                    item.CountedShare = (item.ElementType == ElementMatchType.BHSRGBFX ||
                                 item.ElementType == ElementMatchType.CJCS || (
                                                                                        ElementMatchType.SXGF) ==
-                                item.ElementType) ? 0 : u.vmu;
-                    // Not-counted items carry vmz but stay out of the counted total.
+                                item.ElementType) ? 0 : u.CountedShare;
+                    // Not-counted items carry CountedShare but stay out of the counted total.
                     if (item.AdjustStatus != AdjustStatus.NotCounted)
-                        _countedTotal += item.vmz;
+                        _countedTotal += item.CountedShare;
                 }
                 // The ZJ bit is tested as a flag on ElementTypes. The GF/ZJF check runs after it,
                 // so "Z" overrides "D".
                 if ((ElementMatchType.ZJ & u.ElementTypes) == ElementMatchType.ZJ)
                 {
-                    item.vn0 = "D";
+                    item.CostFeeMark = "D";
                 }
                 if (u.ElementType == ElementMatchType.GF || u.ElementType == ElementMatchType.ZJF)
                 {
-                    item.vn0 = "Z";
+                    item.CostFeeMark = "Z";
                 }
                 item.DataObject = u;
                 Result.Add(item);
@@ -220,7 +220,7 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
             return result;
         }
         /// <summary>
-        /// The Where queries below are deferred. Each pass re-reads FilteredForHZ and vna, so flags
+        /// The Where queries below are deferred. Each pass re-reads FilteredForHZ and PredictedFlag, so flags
         /// set in earlier iterations change what later iterations see.
         /// </summary>
         public void GetPredictValue(IEnumerable<TargetValueAdjustItem> adjustClHzItems)
@@ -231,7 +231,7 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
                 (b => (b.AdjustStatus == AdjustStatus.Applied
                        && (ElementMatchType)b.ElementType == ElementMatchType.QBJ));
             //汇率
-            var table = adjustClHzItems.Where(b => b.AdjustStatus == AdjustStatus.NotCounted && b.vna == 1);
+            var table = adjustClHzItems.Where(b => b.AdjustStatus == AdjustStatus.NotCounted && b.PredictedFlag == 1);
             //报价构成工料机
             var bjgcItems = adjustClHzItems.Where
                 (b => b.AdjustStatus == AdjustStatus.Applied
@@ -254,7 +254,7 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
                 foreach (var u in relatedItems)
                 {
                     u.FilteredForHZ = true;
-                    u.vna = 1;
+                    u.PredictedFlag = 1;
                     u.ValueType = AdjustValueType.PercentCost;
                     // The rate is kv's AdjustValue scaled by BJGCJZCL.Min plus a random offset in
                     // thousandths drawn from the Min–Max span.
@@ -277,7 +277,7 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
                 if (kv.FilteredForHZ)
                     continue;
                 var rateItems =
-                    adjustClHzItems.Where(b => b.vna == 1 && b.QDBH != kv.QDBH && !b.FilteredForHZ).ToList();
+                    adjustClHzItems.Where(b => b.PredictedFlag == 1 && b.QDBH != kv.QDBH && !b.FilteredForHZ).ToList();
                 // cahze is the change already predicted on other QDBH items. A missing
                 // PredictValue counts as 0, so such an item contributes minus its SourceValue.
                 double cahze = 0;
@@ -296,7 +296,7 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
                         u.FilteredForHZ = true;
                         //汇总汇率预测值
                         //报价构成要求：工料机的报价不受控制范围的限制。
-                        u.AdjustValue = Math.Round(kv.PredictValue.GetValueOrDefault() * (1 + u.vna) / (kv.PredictValue.GetValueOrDefault() + cahze), 3, MidpointRounding.AwayFromZero);
+                        u.AdjustValue = Math.Round(kv.PredictValue.GetValueOrDefault() * (1 + u.PredictedFlag) / (kv.PredictValue.GetValueOrDefault() + cahze), 3, MidpointRounding.AwayFromZero);
                         GetPredictValue(u);
                     }
                 }
@@ -358,7 +358,7 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
 
             var range = this._targetValue.GetAdjustControlRange(_baseRate 
                 * double.Parse((this._targetValue as ProjectTargetValue)
-                .v320.ToString()), _targetValue.TotalAdjustZh, out records);
+                .ControlRangeRate.ToString()), _targetValue.TotalAdjustZh, out records);
 
             if (range != null)
             {
@@ -519,9 +519,9 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
                 }
             }
             DebugHelper.Err("预测值：" + adjustClHzItem.PredictValue.Value.ToString());
-            // vna = 1 marks the item as predicted. The list overload picks up such items as rate
+            // PredictedFlag = 1 marks the item as predicted. The list overload picks up such items as rate
             // items by this flag.
-            adjustClHzItem.vna = 1;
+            adjustClHzItem.PredictedFlag = 1;
         }
 
 

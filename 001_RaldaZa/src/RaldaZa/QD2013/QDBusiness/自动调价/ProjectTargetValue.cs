@@ -28,7 +28,7 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
         /// <summary>
         /// The rate the control range is figured with (1: the amount itself).
         /// </summary>
-        public double v320 { get; set; } = 1;
+        public double ControlRangeRate { get; set; } = 1;
 
         public TableCharCache TableCharCache { get; private set; }
     }

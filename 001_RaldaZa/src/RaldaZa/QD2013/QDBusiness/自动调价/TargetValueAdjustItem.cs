@@ -100,19 +100,19 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
         /// <summary>
         /// 1 once the item's prediction is made.
         /// </summary>
-        public int vna { get; set; }
+        public int PredictedFlag { get; set; }
 
         /// <summary>
         /// "D" for a cost item, "Z" for a fee item.
         /// </summary>
-        public string vn0 { get; set; }
+        public string CostFeeMark { get; set; }
 
         /// <summary>
         /// The item's share of the counted total, and the counted total it was rounded from.
         /// </summary>
-        public double vmz { get; set; }
+        public double CountedShare { get; set; }
 
-        public double vmu { get; set; }
+        public double CountedTotal { get; set; }
 
         /// <summary>
         /// Decimals of the predicted price and of the amount adjusted.

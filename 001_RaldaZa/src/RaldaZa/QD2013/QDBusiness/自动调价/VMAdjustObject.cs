@@ -213,7 +213,7 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
         /// <summary>
         /// The item's share of the counted total.
         /// </summary>
-        public double vmu
+        public double CountedShare
         {
             get { return HeJia; }
         }
@@ -221,7 +221,7 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
         /// <summary>
         /// "++" or "--" when the item's price is only raised or only lowered; none otherwise.
         /// </summary>
-        public string v55 { get; set; }
+        public string AdjustDirection { get; set; }
 
         public ElementMatchType ElementTypes
         {
