@@ -25,17 +25,17 @@ namespace RaldaZa.QD2013.DataCenter
         /// <summary>
         /// 用于保存清单专项项目文件中的内容条目
         /// </summary>
-        private QtxmXxTables tkf;
+        private QtxmXxTables qtxmXxTables;
 
         public QtxmXxTables QtxmXxTables
         {
             get
             {
-                return tkf;
+                return qtxmXxTables;
             }
             set
             {
-                tkf = value;
+                qtxmXxTables = value;
             }
         }
 

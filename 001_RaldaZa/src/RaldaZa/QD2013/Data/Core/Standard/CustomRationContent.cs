@@ -396,7 +396,7 @@ namespace RaldaZa.QD2013.Data.Core.Standard
             model.ID.Value=$"={model.ID.Value}";
             string update = base.ConstructEditSql(model);
             SqlList.Add(update);
-            string zf = ssm(rationId);
+            string zf = PercentScaleSetSql(rationId);
             SqlList.Add(GenergalUpdateRationJgInfoSql(rationId));
             SqlList.Add($"update {XConstContainer.RationContentZcTable} set {zf} where rc_id={contentid} and {XConstContainer.RATIONCONTENTZCLZT}={XConstContainer.ZT_YES}");
             return base.RunBatchSql();
@@ -409,7 +409,7 @@ namespace RaldaZa.QD2013.Data.Core.Standard
             SqlList.Add(GenergalUpdateRationContentJgInfoSql(GetZcContentId(model.ID.Value)[0]));
             return base.RunBatchSql();
         }
-        private string ssm(int id)
+        private string PercentScaleSetSql(int id)
         {
             string sql = $@"LYJJ=LYJJ*{id}/100,
 LYJJRMONEY=LYJJRMONEY*{id}/100,

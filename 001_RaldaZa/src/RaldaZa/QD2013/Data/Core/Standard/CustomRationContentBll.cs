@@ -45,7 +45,7 @@ namespace RaldaZa.QD2013.Data.Core.Standard
            
             foreach (DataRow row in ds.Tables[0].Rows)
             {
-                l.Add(ssn(row));
+                l.Add(DataRowToModel(row));
             }
 
             return l;
@@ -69,7 +69,7 @@ namespace RaldaZa.QD2013.Data.Core.Standard
 
             foreach (DataRow row in ds.Tables[0].Rows)
             {
-                l.Add(sso(row));
+                l.Add(DataRowToZcModel(row));
             }
 
             return l;
@@ -122,7 +122,7 @@ namespace RaldaZa.QD2013.Data.Core.Standard
         }
 
 
-        private BaseModel ssn(DataRow row)
+        private BaseModel DataRowToModel(DataRow row)
         {
             var model = new Model.CustomRationContent();
 
@@ -147,7 +147,7 @@ namespace RaldaZa.QD2013.Data.Core.Standard
             return model;
         }
 
-        private BaseModel sso(DataRow row)
+        private BaseModel DataRowToZcModel(DataRow row)
         {
             var model = new Model.CustomRationContent();
 
