@@ -128,20 +128,20 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
                 // matching. Site, structure, material and labour totals are kept but not counted.
                 if (!CheckAqwmsgfFl())
                 {
-                    if ((ElementMatchType)u.ElementType == ElementMatchType.QT
-                        || (ElementMatchType)u.ElementType == ElementMatchType.QD)
+                    if (u.ElementType == ElementMatchType.QT
+                        || u.ElementType == ElementMatchType.QD)
                     {
                         ed = AdjustStatus.DisMatch;
                     }
-                    if ((ElementMatchType)u.ElementType == ElementMatchType.SG
-                        || (ElementMatchType)u.ElementType == ElementMatchType.JGCS
-                            || (ElementMatchType)u.ElementType == ElementMatchType.CLFHJ
-                                || (ElementMatchType)u.ElementType == ElementMatchType.RGF
-                                || (ElementMatchType)u.ElementType == ElementMatchType.RGF2)
+                    if (u.ElementType == ElementMatchType.SG
+                        || u.ElementType == ElementMatchType.JGCS
+                            || u.ElementType == ElementMatchType.CLFHJ
+                                || u.ElementType == ElementMatchType.RGF
+                                || u.ElementType == ElementMatchType.RGF2)
                         ed = AdjustStatus.NotCounted;
                 }
                 // Equipment is never counted, whatever the fee check returns.
-                if ((ElementMatchType)u.ElementType == ElementMatchType.SB)
+                if (u.ElementType == ElementMatchType.SB)
                     ed = AdjustStatus.NotCounted;
                 double total = u.Total, sourceValue = u.SourceValue;
                 // Only items still unclassified run the selected rules. Pre-classified items keep
@@ -159,7 +159,7 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
                 }
                 if (item.AdjustStatus == AdjustStatus.Applied)
                 {
-                    if ((ElementMatchType.SB == (ElementMatchType)item.ElementType) && (u.AdjustDirection != "++") &&
+                    if ((ElementMatchType.SB == item.ElementType) && (u.AdjustDirection != "++") &&
                         (u.AdjustDirection != "--") && (item.SourceValue != 0.0))
                     {
                         item.ValueType = AdjustValueType.PercentFx;
@@ -229,13 +229,13 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
             //要预测的清标
             var qbjItems = adjustClHzItems.Where
                 (b => (b.AdjustStatus == AdjustStatus.Applied
-                       && (ElementMatchType)b.ElementType == ElementMatchType.QBJ));
+                       && b.ElementType == ElementMatchType.QBJ));
             //汇率
             var table = adjustClHzItems.Where(b => b.AdjustStatus == AdjustStatus.NotCounted && b.PredictedFlag == 1);
             //报价构成工料机
             var bjgcItems = adjustClHzItems.Where
                 (b => b.AdjustStatus == AdjustStatus.Applied
-                      && (ElementMatchType)b.ElementType == ElementMatchType.BJGC
+                      && b.ElementType == ElementMatchType.BJGC
                       && b.ValueType == AdjustValueType.PercentCost);
             var min = _config.BJGCJZCL.Min;
             var max = _config.BJGCJZCL.Max;
@@ -493,10 +493,10 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
                 if (Math.Abs(this.adjusteralready) < Math.Abs(adjustClHzItem.PredictValue.Value - adjustClHzItem.SourceValue + this.adjusteralready))
                 {
                     if (adjustClHzItem.PredictValue.Value - adjustClHzItem.SourceValue < 0)
-                        this.adjusteralready -= (double)Math.Round(adjustClHzItem.PredictValue.Value - adjustClHzItem.SourceValue, adjustClHzItem.AdjustDecimai, MidpointRounding.AwayFromZero);
+                        this.adjusteralready -= Math.Round(adjustClHzItem.PredictValue.Value - adjustClHzItem.SourceValue, adjustClHzItem.AdjustDecimai, MidpointRounding.AwayFromZero);
                     else
                     {
-                        this.adjusteralready = (double)Math.Round(adjustClHzItem.PredictValue.Value - adjustClHzItem.SourceValue + this.adjusteralready, 8, MidpointRounding.AwayFromZero);
+                        this.adjusteralready = Math.Round(adjustClHzItem.PredictValue.Value - adjustClHzItem.SourceValue + this.adjusteralready, 8, MidpointRounding.AwayFromZero);
                         if (this.adjusteralready == -6)
                             this.adjusteralready = 0;
                     }
@@ -508,10 +508,10 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
                 if (Math.Abs(this.adjusteralready) < Math.Abs(dictValue - adjustClHzItem.SourceValue + this.adjusteralready))
                 {
                     if (dictValue - adjustClHzItem.SourceValue < 0)
-                        this.adjusteralready -= (double)Math.Round(dictValue - adjustClHzItem.SourceValue, adjustClHzItem.AdjustDecimai, MidpointRounding.AwayFromZero);
+                        this.adjusteralready -= Math.Round(dictValue - adjustClHzItem.SourceValue, adjustClHzItem.AdjustDecimai, MidpointRounding.AwayFromZero);
                     else
                     {
-                        this.adjusteralready = (double)Math.Round(dictValue - adjustClHzItem.SourceValue + this.adjusteralready, 8, MidpointRounding.AwayFromZero);
+                        this.adjusteralready = Math.Round(dictValue - adjustClHzItem.SourceValue + this.adjusteralready, 8, MidpointRounding.AwayFromZero);
                         if (this.adjusteralready == -6)
                             this.adjusteralready = 0;
                     }
