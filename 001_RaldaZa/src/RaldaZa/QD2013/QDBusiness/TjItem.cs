@@ -3,39 +3,39 @@ namespace RaldaZa.QD2013.QDBusiness
     public class TjItem
     {
         #region 属性
-        string vas;
+        string _name;
         public string Name
         {
-            get { return vas; }
-            set { vas = value; }
+            get { return _name; }
+            set { _name = value; }
         }
-        string vat;
+        string _deBh;
         public string DeBh
         {
-            get { return vat; }
-            set { vat = value; }
+            get { return _deBh; }
+            set { _deBh = value; }
         }
-        bool vau;
+        bool _isNotHzx;
         public bool IsNotHzx
         {
-            get { return vau; }
-            set { vau = value; }
+            get { return _isNotHzx; }
+            set { _isNotHzx = value; }
         }
         /// <summary>
         /// ExecHs multiplies the labour quantity by this value. A value of 0 zeroes the quantity
         /// and 1 leaves it unchanged.
         /// </summary>
-        int vav;
+        int _hsType;
         public int HsType
         {
-            get { return vav; }
-            set { vav = value; }
+            get { return _hsType; }
+            set { _hsType = value; }
         }
-        string vaw;
+        string _exp;
         public string EXP
         {
-            get { return vaw; }
-            set { vaw = value; }
+            get { return _exp; }
+            set { _exp = value; }
         }
         #endregion
         public TjItem() { }

@@ -10,38 +10,38 @@ namespace RaldaZa.QD2013.QDBusiness
     public class TonHsTzGroup
     {
         #region 属性
-        string vax;
+        string _name;
         public string Name
         {
-            get { return vax; }
-            set { vax = value; }
+            get { return _name; }
+            set { _name = value; }
         }
-        string vay;
+        string _clBmfw;
         public string ClBmfw
         {
-            get { return vay; }
-            set { vay = value; }
+            get { return _clBmfw; }
+            set { _clBmfw = value; }
         }
-        string vaz;
+        string _deBmfw;
         public string DeBmfw
         {
-            get { return vaz; }
-            set { vaz = value; }
+            get { return _deBmfw; }
+            set { _deBmfw = value; }
         }
-        string vba;
+        string _excludeFw;
         public string ExcludeFw
         {
-            get { return vba; }
-            set { vba = value; }
+            get { return _excludeFw; }
+            set { _excludeFw = value; }
         }
         List<BmCodeMatchBaseItem> _matchs;
         List<BmCodeMatchBaseItem> _clmatchs;
         List<BmCodeMatchBaseItem> _excludeMatchs;
-        List<TonHsTzItem> vbb;
+        List<TonHsTzItem> _tonHsTzItems;
         public List<TonHsTzItem> TonHsTzItems
         {
-            get { return vbb; }
-            set { vbb = value; }
+            get { return _tonHsTzItems; }
+            set { _tonHsTzItems = value; }
         }
         #endregion
         public TonHsTzGroup() {}

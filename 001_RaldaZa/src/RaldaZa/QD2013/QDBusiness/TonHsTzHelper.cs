@@ -15,11 +15,11 @@ namespace RaldaZa.QD2013.QDBusiness
     {
         string _path;
         #region 属性
-        List<TonHsTzGroup> vaj = new List<TonHsTzGroup>();
+        List<TonHsTzGroup> _hsGroups = new List<TonHsTzGroup>();
         public List<TonHsTzGroup> HsGroups
         {
-            get { return vaj; }
-            private set { vaj = value; }
+            get { return _hsGroups; }
+            private set { _hsGroups = value; }
         }
         #endregion
 

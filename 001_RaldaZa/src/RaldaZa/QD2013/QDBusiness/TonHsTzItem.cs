@@ -11,47 +11,47 @@ namespace RaldaZa.QD2013.QDBusiness
     public class TonHsTzItem : TjItem
     {
         #region 属性
-        string vam;
+        string _group;
         public string Group
         {
-            get { return vam; }
-            set { vam = value; }
+            get { return _group; }
+            set { _group = value; }
         }
-        string van;
+        string _editType;
         public string EditType
         {
-            get { return van; }
-            set { van = value; }
+            get { return _editType; }
+            set { _editType = value; }
         }
-        bool vao;
+        bool _isExec;
         /// <summary>
         /// _IsExec and IsExec read and write the same field. ExecHs checks _IsExec, so setting
         /// either property enables the item.
         /// </summary>
         public bool _IsExec
         {
-            get { return vao; }
-            set { vao = value; }
+            get { return _isExec; }
+            set { _isExec = value; }
         }
         public bool IsExec
         {
             get { return _IsExec; }
             set { _IsExec = value; }
         }
-        TonHsTzGroup vap;
+        TonHsTzGroup _tonHstzGroup;
         public TonHsTzGroup TonHstzGroup
         {
             get
             {
-                return vap;
+                return _tonHstzGroup;
             }
-            set { vap = value; }
+            set { _tonHstzGroup = value; }
         }
-        List<TjItem> vaq;
+        List<TjItem> _tjItems;
         public List<TjItem> TjItems
         {
-            get { return vaq; }
-            set { vaq = value; }
+            get { return _tjItems; }
+            set { _tjItems = value; }
         }
         #endregion
         public TonHsTzItem() { }
