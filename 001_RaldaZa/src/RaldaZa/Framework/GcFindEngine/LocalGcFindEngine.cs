@@ -114,7 +114,7 @@ namespace RaldaZa.Framework.GcFindEngine
             // NullReferenceException follows.
             var group = GetZjFaGroup(bm);
             var faItem = group.Find(tzhash);
-            return tpb(faItem.DeHash);
+            return GetDeGroupByHash(faItem.DeHash);
         }
 
         /// <summary>
@@ -215,7 +215,7 @@ namespace RaldaZa.Framework.GcFindEngine
             var dekey = zjQdItem.DE_BH;
 
             //建立单价分组HashCache
-            DeGroup degroup = tpb(dehash);
+            DeGroup degroup = GetDeGroupByHash(dehash);
             TzGroup tzgroupitem = null;
             if (degroup != null && degroup.Items.Exists(p => p.key == zjQdItem.TZ_BH))
             {
@@ -228,7 +228,7 @@ namespace RaldaZa.Framework.GcFindEngine
                 degroup.Items.Add(tzgroupitem);
             }
 
-            // The group is stored under the hash of DE_BH, while tpb looked it up by dehash. Both
+            // The group is stored under the hash of DE_BH, while GetDeGroupByHash looked it up by dehash. Both
             // reach the same entry only when dehash equals that hash.
             if (GlobalSetting.JjGcCache.DeGroups.Exist(dekey) == false)
             {
@@ -264,7 +264,7 @@ namespace RaldaZa.Framework.GcFindEngine
         /// </summary>
         /// <param name="dehashkey"></param>
         /// <returns></returns>
-        private DeGroup tpb(int dehashkey)
+        private DeGroup GetDeGroupByHash(int dehashkey)
         {
             // Looks up the raw int key, with no string hashing.
             if (GlobalSetting.JjGcCache.DeGroups.Caches.ContainsKey(dehashkey))
