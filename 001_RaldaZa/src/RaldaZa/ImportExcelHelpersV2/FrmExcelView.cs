@@ -1408,7 +1408,7 @@ namespace RaldaZa.ImportExcelHelpersV2
                     autofilter.Columns[0].Clear();
                     autofilter.Columns[0].AddValueFilterItem(match);
                     autofilter.Apply();
-                    ActiveSheet.ScrollTo(Math.Max((int)listbox.SelectedIndex, 0), 0);
+                    ActiveSheet.ScrollTo(Math.Max(listbox.SelectedIndex, 0), 0);
                     ActiveSheet.SelectionFont.Color = Color.Green;
                 }
             }));

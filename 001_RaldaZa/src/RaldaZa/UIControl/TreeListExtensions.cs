@@ -27,7 +27,7 @@ namespace RaldaZa.UIControl
             TreeListColumn dc;
             for (int i = 0; i < treeList.Columns.Count; i++)
             {
-                dc = (TreeListColumn)treeList.Columns[i];
+                dc = treeList.Columns[i];
                 // Only editors whose Tag starts with one of the four exact first segments are
                 // disposed.
                 if (dc.ColumnEdit != null && dc.ColumnEdit.Tag != null)

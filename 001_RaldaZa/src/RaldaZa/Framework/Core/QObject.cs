@@ -247,7 +247,7 @@ namespace RaldaZa.Framework.Core
 
         public QObject ParentAsQObject()
         {
-            return ParentAs<QObject>() as QObject;
+            return ParentAs<QObject>();
         }
 
         public TAsType ParentAs<TAsType>() where TAsType : class
@@ -307,7 +307,7 @@ namespace RaldaZa.Framework.Core
             TParent pp;
             if (isSelf)
             {
-                obj = this as QObject;
+                obj = this;
                 pobj = this.ParentAsQObject();
             }
             else
@@ -348,7 +348,7 @@ namespace RaldaZa.Framework.Core
             QObject obj, pobj;
             if (isSelf)
             {
-                obj = this as QObject;
+                obj = this;
                 pobj = this.ParentAsQObject();
             }
             else
@@ -433,7 +433,7 @@ namespace RaldaZa.Framework.Core
         public int RemoveThis()
         {
             this.BeforeDelete();
-            return OwnerAsList().Remove(this as IIdentProvider);
+            return OwnerAsList().Remove(this);
         }
 
         public virtual void BeforeDelete()

@@ -128,7 +128,7 @@ namespace RaldaZa.Framework.GcFindEngine
             if (q != null)
             {
                 // Takes the first item of each DeGroup; First throws on a DeGroup with no items.
-                var q1 = q.Select(p => p.Items.First() as TzGroup);
+                var q1 = q.Select(p => p.Items.First());
 
                 // Duplicates by key are collapsed, keeping the first one met.
                 var q2 = from g in q1
@@ -219,7 +219,7 @@ namespace RaldaZa.Framework.GcFindEngine
             TzGroup tzgroupitem = null;
             if (degroup != null && degroup.Items.Exists(p => p.key == zjQdItem.TZ_BH))
             {
-                tzgroupitem = degroup.Items.First(p => p.key == zjQdItem.TZ_BH) as TzGroup;
+                tzgroupitem = degroup.Items.First(p => p.key == zjQdItem.TZ_BH);
             }
 
             if (tzgroupitem == null)

@@ -18,7 +18,7 @@ namespace RaldaZa.Framework.Serialization
             int num = this.ContainedStream.Read(buffer, offset, count);      //将数据从流缓存中读入到缓冲区
             // Integer percent of position over length, e.g. position 2500 of 10000 gives 25; a
             // stream that cannot seek always reports 0.
-            long num2 = (this.CanSeek && (this.Length > 1L)) ? ((100L * this.Position) / ((long)this.Length)) : 0L;    //可定位且长度大于1时，计算当前位置占总长度的百分比，否则为0
+            long num2 = (this.CanSeek && (this.Length > 1L)) ? ((100L * this.Position) / this.Length) : 0L;    //可定位且长度大于1时，计算当前位置占总长度的百分比，否则为0
             // Raised only when the percent changes, and _lastProgress starts at 0, so no event
             // fires while progress stays at 0.
             if (num2 != _lastProgress)                  //进度有变化

@@ -30,7 +30,7 @@ namespace RaldaZa.Framework.FileRecycle.Common
       for (var i = 0; i < fs.Length; i++)
       {
         crc32 = (crc32 >> 8) ^
-                (Crc32Table[(int)fs.ReadByte() ^ (crc32 & 0x000000ff)]);
+                (Crc32Table[fs.ReadByte() ^ (crc32 & 0x000000ff)]);
       }
       crc32 ^= 0xFFFFFFFF;
       fs.Close();
@@ -61,7 +61,7 @@ namespace RaldaZa.Framework.FileRecycle.Common
       for (int i = 0; i < fs.Length; i++)
       {
         FCRC32 = (FCRC32 >> 8) ^
-                 (Crc32Table[(int)fs.ReadByte() ^ (FCRC32 & 0x000000ff)]);
+                 (Crc32Table[fs.ReadByte() ^ (FCRC32 & 0x000000ff)]);
       }
       FCRC32 = FCRC32 ^ 0xFFFFFFFF;
       fs.Close();
