@@ -215,20 +215,17 @@ namespace RaldaZa.QdParametric {
         }
 
         public IEnumerable<ListingProperty> GetProperties(string qdybh) {
-            var s = this.listingProperties.GetProperties(qdybh);
-            return s;
+            return this.listingProperties.GetProperties(qdybh);
         }
 
         public IEnumerable<WorkContent> GetWorkContents(string qdybh) {
-            var s = this.workContents.GetWorkContents(qdybh);
-            return s;
+            return this.workContents.GetWorkContents(qdybh);
         }
         /// <summary>
         /// Null means no coefficient is stored for this pair.
         /// </summary>
         public double? GetGclXs(string qdybh, string debh) {
-            var s = this.gclXs.GetGclXs(qdybh, debh);
-            return s;
+            return this.gclXs.GetGclXs(qdybh, debh);
         }
 
         /// <summary>

@@ -80,8 +80,7 @@ namespace RaldaZa.QdParametric
             if (this.HsItems != null)
             {
                 var arry = this.HsItems.Where(x => x.DisplayType != HsDisplayType.不可见).ToList();
-                var dislpay = this.Ration.DisplayCode + "(" + string.Join(" ", arry) + ")";
-                return dislpay;
+                return this.Ration.DisplayCode + "(" + string.Join(" ", arry) + ")";
             }
             else return null;
         }

@@ -38,8 +38,7 @@ namespace RaldaZa.UIControl
         {
             get
             {
-                string ldstr = _XmlLayoutDoc.OuterXml;
-                return ldstr;
+                return _XmlLayoutDoc.OuterXml;
             }
             set
             {

@@ -889,8 +889,7 @@ namespace RaldaZa.UIControl
         #region Mouse messages
         public cxSplitterDirection CalculateSplitterDirection()
         {
-            cxSplitterDirection result = WinUtils.CalculateSplitterDirection(this);
-            return result;
+            return WinUtils.CalculateSplitterDirection(this);
         }
 
         /// <summary>

@@ -40,8 +40,7 @@ namespace RaldaZa.Framework.Extension {
         }
 
         public int GetColByFieldName(string name) {
-            int i = Name2Col(name);
-            return i;
+            return Name2Col(name);
         }
 
         public object this[string name] {

@@ -11,8 +11,7 @@ namespace RaldaZa.Framework.Extension
         /// </summary>
         public static TimeSpan TimeSpanByDateTime(DateTime bTime, DateTime eTime)
         {
-            TimeSpan ts = (eTime - bTime).Duration();
-            return ts;
+            return (eTime - bTime).Duration();
         }
 
       

@@ -269,8 +269,7 @@ namespace RaldaZa.Framework.GcFindEngine
             // Looks up the raw int key, with no string hashing.
             if (GlobalSetting.JjGcCache.DeGroups.Caches.ContainsKey(dehashkey))
             {
-                var degroup = GlobalSetting.JjGcCache.DeGroups.Caches[dehashkey];
-                return degroup;
+                return GlobalSetting.JjGcCache.DeGroups.Caches[dehashkey];
             }
             // The new group is not added to the cache; only a caller that adds it keeps it.
             return new DeGroup();

@@ -71,8 +71,7 @@ namespace RaldaZa.Framework.GcFindEngine
         public ZjFa Find(int tzhash)
         {
             // Returns the first match or null.
-            var find = this.Items.FirstOrDefault(p => p.QdTzHash == tzhash);
-            return find;
+            return this.Items.FirstOrDefault(p => p.QdTzHash == tzhash);
         }
 
         /// <summary>

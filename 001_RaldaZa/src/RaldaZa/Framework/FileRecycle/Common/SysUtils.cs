@@ -106,8 +106,7 @@ namespace RaldaZa.Framework.FileRecycle.Common
         public static DialogResult CxMsgQuestion(string message, string caption = "晨曦提示")
         {
             // The raw result is returned; callers compare it with DialogResult.Yes themselves.
-            var dialogResult = Show(null, message, caption, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
-            return dialogResult;
+            return Show(null, message, caption, MessageBoxButtons.YesNo, MessageBoxIcon.Question);
         }
 
         /// <summary>
