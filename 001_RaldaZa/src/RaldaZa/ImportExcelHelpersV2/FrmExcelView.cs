@@ -594,9 +594,7 @@ namespace RaldaZa.ImportExcelHelpersV2
                     }
                 }
             }
-            var flag = UseFaAndOption;
-            var flag2 = flag;
-            if (flag2)
+            if (UseFaAndOption)
             {
                 ExcelFaConfigHelper excelFaConfig;
                 try
