@@ -415,7 +415,7 @@ namespace RaldaZa.Tests
             File.WriteAllText(path, "no project");
             try
             {
-                // 工程台账 opens each chosen file this way (F1.Summary).
+                // 工程台账 opens each chosen file this way (ProjectLedgerDialog.Summary).
                 Assert.False(app.OpenFileInNewWorkspace(path));
             }
             finally

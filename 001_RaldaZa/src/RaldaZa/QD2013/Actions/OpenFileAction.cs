@@ -248,7 +248,7 @@ namespace RaldaZa.QD2013.Actions
             var 查询安装指导价 = QdContext.CommKeyParam.查询安装指导价;
             QdContext.CommKeyParam.查询安装指导价 = enDo.TryGet;
 
-            F1.Summary(appWorkspace, false, false);
+            ProjectLedgerDialog.Summary(appWorkspace, false, false);
             QdContext.CommKeyParam.查询安装指导价 = 查询安装指导价;
         }
     }
@@ -274,7 +274,7 @@ namespace RaldaZa.QD2013.Actions
             var 查询安装指导价 = QdContext.CommKeyParam.查询安装指导价;
             QdContext.CommKeyParam.查询安装指导价 = enDo.TryGet;
 
-            F1.Summary(appWorkspace, false, false, loadListlib: false);
+            ProjectLedgerDialog.Summary(appWorkspace, false, false, loadListlib: false);
             QdContext.CommKeyParam.查询安装指导价 = 查询安装指导价;
         }
     }

@@ -10,7 +10,7 @@ namespace RaldaZa.QD2013
     /// 工程台账: the project files whose saves the program has recorded and that are still on the
     /// disk, the latest first; the ones chosen open, each in a workspace of its own.
     /// </summary>
-    public static class F1
+    public static class ProjectLedgerDialog
     {
         /// <param name="appWorkspace">The main window, which opens the chosen files.</param>
         /// <param name="firstOption">Passed on by the ledger commands (false); no file says what it chooses.</param>
