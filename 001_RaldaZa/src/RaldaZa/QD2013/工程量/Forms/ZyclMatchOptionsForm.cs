@@ -12,7 +12,7 @@ namespace RaldaZa.QD2013.工程量.Forms
     /// Options dialog for replacement-material matching. Callers read the four properties after it
     /// closes.
     /// </summary>
-    public class frk : Form
+    public class ZyclMatchOptionsForm : Form
     {
         /// <summary>
         /// 替换材料时的是否保留定价
@@ -31,12 +31,12 @@ namespace RaldaZa.QD2013.工程量.Forms
         /// </summary>
         public bool SetDefaultMaterial { get { return ckbSetDefaultMaterial.Checked; } }
 
-        public frk()
+        public ZyclMatchOptionsForm()
         {
             InitializeComponent();
         }
 
-        public frk(ZyclMatchSetting setting,bool isSetDefaultMaterial)
+        public ZyclMatchOptionsForm(ZyclMatchSetting setting,bool isSetDefaultMaterial)
         {
             InitializeComponent();
             this.ckbKeepDjWhenReplace.Checked = setting.IsKeepDjWhenReplace;
@@ -93,7 +93,7 @@ namespace RaldaZa.QD2013.工程量.Forms
         private void InitializeComponent()
         {
             this.components = new System.ComponentModel.Container();
-            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(frk));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(ZyclMatchOptionsForm));
             this.ckbKeepDjWhenReplace = new System.Windows.Forms.CheckBox();
             this.ckbReplaceZc = new System.Windows.Forms.CheckBox();
             this.ckbShowUnmatchedFirst = new System.Windows.Forms.CheckBox();
@@ -154,7 +154,7 @@ namespace RaldaZa.QD2013.工程量.Forms
             this.ckbSetDefaultMaterial.Name = "ckbSetDefaultMaterial";
             this.ckbSetDefaultMaterial.UseVisualStyleBackColor = true;
             // 
-            // frk
+            // ZyclMatchOptionsForm
             // 
             this.AcceptButton = this.btnOK;
             resources.ApplyResources(this, "$this");
@@ -163,7 +163,7 @@ namespace RaldaZa.QD2013.工程量.Forms
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.FixedSingle;
             this.MaximizeBox = false;
             this.MinimizeBox = false;
-            this.Name = "frk";
+            this.Name = "ZyclMatchOptionsForm";
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
             flowLayoutPanel1.ResumeLayout(false);
