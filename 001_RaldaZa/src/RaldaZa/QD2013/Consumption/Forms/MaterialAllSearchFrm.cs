@@ -90,7 +90,7 @@ namespace RaldaZa.QD2013.Consumption.Forms
         {
             DataTable dt = WzXmlHelper.BllControllerSoap.Service.GetData("select ID, glh, glmc, _level, xxjtype, kcdiy, simpleSearch, fullSearch, propertiesData, objectType from MaterialInfo where xxjType != 'field' and objectType = 'material'");
 
-            var ss = dt.Rows.Cast<DataRow>().ToList().Select(a => new dfh<string, string>(a.Field<string>("glh") ?? "", a.Field<string>("glmc") ?? "")).ToList();
+            var ss = dt.Rows.Cast<DataRow>().ToList().Select(a => new ValuePair<string, string>(a.Field<string>("glh") ?? "", a.Field<string>("glmc") ?? "")).ToList();
             this.tlMaterial.Items = ss;
             this.treeListColumn1.FieldName = "bh";
             this.treeListColumn2.FieldName = "mc";

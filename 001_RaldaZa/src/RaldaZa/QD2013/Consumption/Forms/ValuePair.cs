@@ -3,9 +3,9 @@ namespace RaldaZa.QD2013.QDCommon
     /// <summary>
     /// A pair of values shown as one row (a library code and its name).
     /// </summary>
-    public class dfh<T1, T2>
+    public class ValuePair<T1, T2>
     {
-        public dfh(T1 item1, T2 item2)
+        public ValuePair(T1 item1, T2 item2)
         {
             Item1 = item1;
             Item2 = item2;
