@@ -222,7 +222,7 @@ namespace RaldaZa.QD2013.材料汇总
 
             int index = 0;
             _dataDir = new Dictionary<int, List<string>>();
-            _dataDir.Add(index, new List<string>(){loc.getValue("单位工程预算书", " Cost summary"),loc.getValue("材料表", " Material schedule")}); //"单位工程预算书 >> 材料表"
+            _dataDir.Add(index, new List<string>(){UiLanguage.getValue("单位工程预算书", " Cost summary"),UiLanguage.getValue("材料表", " Material schedule")}); //"单位工程预算书 >> 材料表"
             _tableHeardConfig = new Dictionary<int, Dictionary<string, int>>();
             _tableHeardConfig.Add(index, new Dictionary<string, int>());
             this._columnCount = 0;
@@ -237,33 +237,33 @@ namespace RaldaZa.QD2013.材料汇总
             // The delegate captures j but is called within the same iteration, so it always tests
             // the current cell.
             Func<string, bool> func = delegate(string x) { return row.Cells[j].ToString().Contains(x); };
-            if (func(loc.getValue("序号", "Serial No."))){
+            if (func(UiLanguage.getValue("序号", "Serial No."))){
                     _tableHeardConfig[index].Add(TreeListSetValueColumn.Xh.GetDescription(), j);
                     continue;
             }
-            if (func(loc.getValue("人材机", "Labor、Material、Machine")))
+            if (func(UiLanguage.getValue("人材机", "Labor、Material、Machine")))
             {
                     _tableHeardConfig[index].Add(TreeListSetValueColumn.Bm.GetDescription(), j);
                     continue;
             }
 
-            if (func(loc.getValue("预算编号", "Budget No.")))
+            if (func(UiLanguage.getValue("预算编号", "Budget No.")))
             {
                 _tableHeardConfig[index].Add(TreeListSetValueColumn.YsBzh.GetDescription(), j);
                 continue;
             }
 
-            if (func(loc.getValue("名称及规格", "Name and Specification")))
+            if (func(UiLanguage.getValue("名称及规格", "Name and Specification")))
             {
                     _tableHeardConfig[index].Add(TreeListSetValueColumn.Mcjgg.GetDescription(), j);
                     continue;
             }
-            if (func(loc.getValue("工料机数量", "QTY")))
+            if (func(UiLanguage.getValue("工料机数量", "QTY")))
             {
                     _tableHeardConfig[index].Add(TreeListSetValueColumn.Sl.GetDescription(), j);
                     continue;
             }
-            if (func(loc.getValue("市场价（市场安装价）", "Market price")))
+            if (func(UiLanguage.getValue("市场价（市场安装价）", "Market price")))
                     {
                 _tableHeardConfig[index].Add(TreeListSetValueColumn.Sjbj.GetDescription(), j);
                         continue;
@@ -273,7 +273,7 @@ namespace RaldaZa.QD2013.材料汇总
 
                 List<int> kList=_tableHeardConfig[index].Where(t => t.Value != -1).Select(t => t.Value).ToList();
                 if (!kList.Contains(-1) && kList.Count() == 6){
-                    _dataDir[index].Add(loc.getValue("单位工程明细表名称", "Detail1"));
+                    _dataDir[index].Add(UiLanguage.getValue("单位工程明细表名称", "Detail1"));
                     _dataDir[index].Add(row.GetCell((short)kList[0]).ToString());
                     break;
                 }
