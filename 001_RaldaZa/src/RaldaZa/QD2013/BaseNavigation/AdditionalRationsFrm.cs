@@ -334,7 +334,7 @@ namespace RaldaZa.QD2013.BaseNavigation
 			}
 			catch (System.Exception ex)
 			{
-				VI.Alert(ex.Message, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				PromptBox.Alert(ex.Message, MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			}
 		}
 

@@ -5,7 +5,7 @@ namespace RaldaZa.QD2013.BaseNavigation
     /// <summary>
     /// 界面提示
     /// </summary>
-    public static class VI
+    public static class PromptBox
     {
         public static DialogResult Alert(string text, MessageBoxButtons buttons, MessageBoxIcon icon)
         {
