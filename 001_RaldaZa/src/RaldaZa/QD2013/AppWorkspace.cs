@@ -2280,15 +2280,15 @@ namespace RaldaZa.QD2013
                     {
                         if (isvisiable)
                         {
-                            TC.SetvisiableExprData(gcCatalog.TypeInfo, currentDocument, false);
+                            TypeCatalog.SetvisiableExprData(gcCatalog.TypeInfo, currentDocument, false);
                             gcCatalog.OnSubTypeVisiExpRchanged(null, null);
                             // With isvisiable set, RecalcData is set to 3 and the document is
                             // recalculated before the Fxs2 values are applied. Without it, only
                             // the Fxs2 values are applied.
                             this.ActiveDocumentWorkspace.Document.DataPacket.RecalcData = 3;
-                            TC.CalcData(currentDocument);
+                            TypeCatalog.CalcData(currentDocument);
                         }
-                        TC.SetTypeFxs2Values(currentDocument);
+                        TypeCatalog.SetTypeFxs2Values(currentDocument);
                         break;
                     }
                 }

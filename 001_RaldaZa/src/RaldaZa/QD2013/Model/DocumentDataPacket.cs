@@ -13,7 +13,7 @@ namespace RaldaZa.QD2013.Model
         public int RecalcData { get; set; }
 
         /// <summary>
-        /// The project types whose data is hidden (TC.SetvisiableExprData).
+        /// The project types whose data is hidden (TypeCatalog.SetvisiableExprData).
         /// </summary>
         public HashSet<string> HiddenTypes
         {

@@ -6,7 +6,7 @@ namespace RaldaZa.QD2013.Main
     /// The type catalog (工程类型) of a document (AppWorkspace.SetBzzjState): which project types are
     /// shown, and the document's values after a change of them.
     /// </summary>
-    public static class TC
+    public static class TypeCatalog
     {
         /// <summary>
         /// Shows or hides the project type's data in the document (DataPacket.HiddenTypes).
