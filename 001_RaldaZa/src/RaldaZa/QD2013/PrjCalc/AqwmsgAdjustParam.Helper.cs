@@ -583,14 +583,14 @@ namespace RaldaZa.QD2013.PrjCalc
         }
 
         #region 替身组件  
-        internal static double tsm(GcCatalog dw)
+        internal static double UnitBase(GcCatalog dw)
         {
             return dw.HaveCalculate == true ? dw.HJ : dw.QDHJ;
         }
-        internal static double tsn(GcCatalog dw, double fl)
+        internal static double PercentOfUnitBase(GcCatalog dw, double fl)
         {
             // Percentage of the unit base. For example, 20000 at 2.5 gives 500.
-            return tsm(dw) * fl / 100;
+            return UnitBase(dw) * fl / 100;
         }    
         private double GetNewFlFx(FyItem aqwmsgf)
         {
@@ -611,13 +611,13 @@ namespace RaldaZa.QD2013.PrjCalc
             }
             return flnew;
         }
-        internal static void tso(GcCatalog cat, double fl)
+        internal static void SetAqfRate(GcCatalog cat, double fl)
         {
             // Max is used only to run the assignment on every fee item; its result is discarded.
             // An empty item list makes Max on doubles throw InvalidOperationException.
             cat.GetJxfyItems().Max(p => p.aqf.FL = fl);
         }
-        internal static void tsp(GcCatalog cat, double fl)
+        internal static void SetAqfVirtualRate(GcCatalog cat, double fl)
         {
             cat.GetJxfyItems().Max(p => p.aqf.VirtualValue4FL = fl);
         }
