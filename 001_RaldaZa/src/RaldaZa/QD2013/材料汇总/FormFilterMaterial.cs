@@ -260,7 +260,7 @@ namespace RaldaZa.QD2013.材料汇总
         /// <summary>
         /// Only a click that hits a row navigates, and ClHzList must be set. The first item with
         /// that row's CLBH is focused, then the filter windows are closed through
-        /// GlobalLocalization.
+        /// MaterialFilterWindows.
         /// </summary>
         private void treeListClHz_MouseDoubleClick(object sender, MouseEventArgs e)
         {
@@ -269,7 +269,7 @@ namespace RaldaZa.QD2013.材料汇总
             {
                 string bh = position.Node.GetValue("CLBH").ToString();
                 this.ClHzList.Where(x => x.CLBH == bh).DoWithFirst(x => this.FocusNodeAction(x));
-                GlobalLocalization.CloseAllFilterWindows();
+                MaterialFilterWindows.CloseAllFilterWindows();
             }
         }
         #endregion

@@ -93,7 +93,7 @@ namespace RaldaZa.QD2013.材料汇总
 
         private void 材料过滤条件_FormClosed(object sender, FormClosedEventArgs e)
         {
-            GlobalLocalization.CloseAllFilterWindows();
+            MaterialFilterWindows.CloseAllFilterWindows();
         }
 
         protected override void Dispose(bool disposing)

@@ -17,7 +17,7 @@ namespace RaldaZa.QD2013.材料汇总
     /// <summary>
     /// The material summary's filter windows taken together.
     /// </summary>
-    public static class GlobalLocalization
+    public static class MaterialFilterWindows
     {
         /// <summary>
         /// Closes every open filter window of the material summary (the filter-condition and the search-filter window,
