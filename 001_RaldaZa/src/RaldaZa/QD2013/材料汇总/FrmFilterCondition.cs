@@ -88,7 +88,7 @@ namespace RaldaZa.QD2013.材料汇总
         private bool Filter_Cl(Element item)
         {
             return List.Any(x => this.GetHashCode(x)
-                .Equals(item.GetExtPropValue(hl_i.clhzGroupKey)));
+                .Equals(item.GetExtPropValue(ClhzExtPropNames.clhzGroupKey)));
         }
 
         private void 材料过滤条件_FormClosed(object sender, FormClosedEventArgs e)

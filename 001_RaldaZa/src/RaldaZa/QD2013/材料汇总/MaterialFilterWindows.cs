@@ -6,7 +6,7 @@ namespace RaldaZa.QD2013.材料汇总
     /// <summary>
     /// The names under which a material-summary row keeps its values among an element's extension values.
     /// </summary>
-    public static class hl_i
+    public static class ClhzExtPropNames
     {
         /// <summary>
         /// The row's grouping key (its name, spec, unit, kind and brand joined), which 材料过滤条件窗体 matches.
