@@ -62,22 +62,19 @@ namespace RaldaZa.QD2013.DataProcess
         [MethodImpl(MethodImplOptions.NoInlining)]
         private BaseLibrary GetListingGuidLibrary()
         {
-            BaseLibrary res = DataEngine.GetOpenedLibraries().FirstOrDefault(p => p.LibraryType == LibraryTypeEnum.GCLGF && p.Specialty == _specialtyName);
-            return res;
+            return DataEngine.GetOpenedLibraries().FirstOrDefault(p => p.LibraryType == LibraryTypeEnum.GCLGF && p.Specialty == _specialtyName);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private BaseLibrary GetRationLibrary()
         {
-            BaseLibrary res = DataEngine.GetOpenedLibraries().FirstOrDefault(p => p.LibraryType == LibraryTypeEnum.ZC);
-            return res;
+            return DataEngine.GetOpenedLibraries().FirstOrDefault(p => p.LibraryType == LibraryTypeEnum.ZC);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private BaseLibrary GetMaterialLibrary()
         {
-            BaseLibrary res = DataEngine.GetOpenedLibraries().FirstOrDefault(p => p.LibraryType == LibraryTypeEnum.GCLZLJ);
-            return res;
+            return DataEngine.GetOpenedLibraries().FirstOrDefault(p => p.LibraryType == LibraryTypeEnum.GCLZLJ);
         }
 
         private static ListingDataEngine ListingEngine
@@ -288,15 +285,13 @@ namespace RaldaZa.QD2013.DataProcess
         [MethodImpl(MethodImplOptions.NoInlining)]
         private bool IsLibraryAvailable(BaseLibrary p)
         {
-            bool boo = p != null;
-            return boo;
+            return p != null;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         private bool IsSameSpecialty(BaseLibrary p)
         {
-            bool boo =  p.Specialty == _specialtyName;
-            return boo;
+            return p.Specialty == _specialtyName;
         }
 
         #region 清单导航窗体的数据（BillNavigationFrm）

@@ -76,8 +76,7 @@ namespace RaldaZa.QD2013.DataProcess
         [MethodImpl(MethodImplOptions.NoInlining)]
         public BaseLibrary GetCustomListLibrary()
         {
-            var res = DataEngine.GetOpenedLibraries().FirstOrDefault(p => p.LibraryType == LibraryTypeEnum.CGCQD);
-            return res;
+            return DataEngine.GetOpenedLibraries().FirstOrDefault(p => p.LibraryType == LibraryTypeEnum.CGCQD);
         }
 
         /// <summary>

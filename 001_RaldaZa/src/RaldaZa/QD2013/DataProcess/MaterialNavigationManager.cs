@@ -143,8 +143,7 @@ namespace RaldaZa.QD2013.DataProcess
         /// <returns></returns>
         public DataTable GetMaterialPartData(string clkmc, string bh)
         {
-            DataTable dt = MaterialEngine.GetMaterialPartData(clkmc, bh);
-            return dt;
+            return MaterialEngine.GetMaterialPartData(clkmc, bh);
         }
 
         public DataTable GetMaterialPartData(int clid)

@@ -267,8 +267,7 @@ namespace RaldaZa.QD2013.DataProcess
         {
             try
             {
-                DataTable dataTable = new DataTable();
-                return dataTable;
+                return new DataTable();
             }
             catch (Exception ex)
             {
@@ -1133,8 +1132,7 @@ namespace RaldaZa.QD2013.DataProcess
                 // Standard library only. There is no custom fallback, and parents are read from
                 // PARENT.
                 var rationData = RationEngine.GetRationDataByRangebh(rangebh);
-                var list = DataTable2RationData(rationData, this);
-                return list;
+                return DataTable2RationData(rationData, this);
             }
             catch (Exception ex)
             {
@@ -1260,8 +1258,7 @@ namespace RaldaZa.QD2013.DataProcess
             // pSpecialtyName is whatever the engine reports for this lookup. The rows are mapped
             // as standard data regardless.
             var ration = RationEngine.GetRationDataByBh(pRationBh, out pSpecialtyName);
-            var list = DataTable2RationData(ration, this);
-            return list;
+            return DataTable2RationData(ration, this);
         }
 
         /// <summary>
@@ -1535,8 +1532,7 @@ namespace RaldaZa.QD2013.DataProcess
         /// <returns></returns>
         public DataTable GetRationContentByDeId(string deid)
         {
-            DataTable dt = RationEngine.GetRationContentByDeId(deid);
-            return dt;
+            return RationEngine.GetRationContentByDeId(deid);
         }
 
         public List<RationData> GetYzgjItems(string bh, bool isFindOtherDb = false)

@@ -67,8 +67,7 @@ namespace RaldaZa.QD2013.Excel
         /// </summary>
         public List<T> GetOptionItemsByName<T>(string name)
         {
-            List<T> items = new List<T>();
-            return items;
+            return new List<T>();
 
         }
         public override void Load(XElement element)

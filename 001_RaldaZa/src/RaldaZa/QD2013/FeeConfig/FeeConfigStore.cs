@@ -401,8 +401,7 @@ namespace RaldaZa.QD2013.取费设置
 
         public object CreateElement()
         {
-            var list = new FyList(_store.Zhdj_Table);
-            return list;
+            return new FyList(_store.Zhdj_Table);
         }
     }
 

@@ -254,8 +254,7 @@ namespace RaldaZa.QD2013.PrjCalc
 
         public InfoItem Find(string name)
         {
-            InfoItem Result = FindItem(name);
-            return Result;
+            return FindItem(name);
         }
 
         /// <summary>

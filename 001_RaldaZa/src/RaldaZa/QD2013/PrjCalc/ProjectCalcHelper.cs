@@ -212,8 +212,7 @@ namespace RaldaZa.QD2013.PrjCalc
         public CalcedInfo GetGcCatalogCalcedInfos(GcCatalog catalog)
         {
             ProjectCalctor calc = new ProjectCalctor();
-            CalcedInfo calcedInfo = calc.GetGcCatalogCalcedInfos(catalog);
-            return calcedInfo;
+            return calc.GetGcCatalogCalcedInfos(catalog);
         }
 
         /// <summary>

@@ -1690,8 +1690,7 @@ namespace RaldaZa.QD2013.PrjCalc
         }
         public FyTable CaclZhdjFyTable(XmItem xmItem)
         {
-            FyTable zhDjCxTable = xmItem.ZhdjFy;
-            return zhDjCxTable;
+            return xmItem.ZhdjFy;
         }
         /// <summary>
         /// With a rule, the price is set only while PriceInfactType is "0". It is JZProvidePrice

@@ -38,8 +38,7 @@ namespace RaldaZa.QD2013.TemplateCenter
             // list. The result is then narrowed to the current BasicInfo.SpecialtyName.
             _allTemplate = new DbLibraryService().GetShareTemplateLibrary().Select(p => TemplateInfoItem.GenerateInfo(p)).ToList();
             var spcName = BasicInfo.SpecialtyName;
-            var lst = _allTemplate.Where(p => p.SpecialtyName == spcName).ToList();
-            return lst;
+            return _allTemplate.Where(p => p.SpecialtyName == spcName).ToList();
         }
 
 

@@ -228,8 +228,7 @@ namespace RaldaZa.QD2013.取费设置
 
             // Default items are skipped. The result is true when no reset changed a value,
             // including when there are no items.
-            var result = FlList.Where(p => !p.Value.IsDef).Select(p => p.Value.ResetDefFl(IsLockAqwmsgf)).ToList().All(d => !d);
-            return result;
+            return FlList.Where(p => !p.Value.IsDef).Select(p => p.Value.ResetDefFl(IsLockAqwmsgf)).ToList().All(d => !d);
         }
 
         public void DoApplyChange()

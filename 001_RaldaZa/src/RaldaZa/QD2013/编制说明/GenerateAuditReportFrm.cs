@@ -577,8 +577,7 @@ namespace RaldaZa.QD2013.编制说明
             {
                 return "";
             }
-            var gcgkJson = Newtonsoft.Json.JsonConvert.SerializeObject(new { source = new[] { gkXm } });
-            return gcgkJson;
+            return Newtonsoft.Json.JsonConvert.SerializeObject(new { source = new[] { gkXm } });
         }
 
         private Content GenerateGcJdListContent()

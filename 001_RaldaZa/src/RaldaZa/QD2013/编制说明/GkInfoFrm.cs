@@ -474,8 +474,7 @@ namespace RaldaZa.QD2013.编制说明
                 return item;
             }
                 );
-            GkXm gkxm = getNewGcxm(gcgkRootElement);
-            return gkxm;
+            return getNewGcxm(gcgkRootElement);
         }
 
         /// <summary>

@@ -148,8 +148,7 @@ namespace RaldaZa.QD2013.装材汇总
         {
             get
             {
-                List<ZpsClItem> ret = new List<ZpsClItem>();
-                return ret;
+                return new List<ZpsClItem>();
             }
         }
 

@@ -26,8 +26,7 @@ namespace RaldaZa.QD2013.清单定额导航.目录导航
         protected override IBaseDataNavigation GenerateNavigationView()
         {
             // A new view is created on every call, and this form keeps no reference to it.
-            RaldaZa.QD2013.BaseNavigation.IBaseDataNavigation navDisplayer = new RaldaZa.QD2013.QdViewShare.基础数据导航.Forms.CatalogNavigationFrm();
-            return navDisplayer;
+            return new RaldaZa.QD2013.QdViewShare.基础数据导航.Forms.CatalogNavigationFrm();
         }
         #endregion
         #region 窗体关闭事件

@@ -78,8 +78,7 @@ namespace RaldaZa.QD2013.装材汇总.Forms
                     zpsi.AddRange(mt);
 
                     work.DocumentModel.ZpsClList.ReplaceReuiredData(null, zpsi);
-                    HistoryMemento mm = new ZpsClListHistoryMemento(zpsi);
-                    return mm;
+                    return new ZpsClListHistoryMemento(zpsi);
                 }));
             }
             this.DialogResult = DialogResult.OK;

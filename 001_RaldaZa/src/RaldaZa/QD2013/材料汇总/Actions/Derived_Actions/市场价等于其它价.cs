@@ -90,8 +90,7 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
         protected virtual double GetNewJjValue(ClHzItem clHzItem)
         {
             // The default value is derived from tax and loss settings in the model parameters.
-            var value = ComTools.Cl_BuSsTax_With_Loss_By_XtModelParam(clHzItem, ws);
-            return value;
+            return ComTools.Cl_BuSsTax_With_Loss_By_XtModelParam(clHzItem, ws);
         }
 
         private bool IsReCalcShDjByZZSL
