@@ -71,8 +71,7 @@ namespace RaldaZa.QD2013.QdViewShare.Excel导入
                         case "单项工程":
                             StartGcCatalog = Workspace.Document.Catalogs.Find(p =>
                                 {
-                                    bool isName = p.Name == firstCatalogName;
-                                    return isName;
+                                    return p.Name == firstCatalogName;
                                 });
                             break;
                         default:

@@ -141,20 +141,17 @@ namespace RaldaZa.QD2013.QdViewShare.用户补充数据导航
         /// </summary>
         private int GetZjMaxSort()
         {
-            int maxSort = 1;
-            return maxSort;
+            return 1;
         }
 
         private int GetChildZjMaxId()
         {
-            int maxId = 1;
-            return maxId;
+            return 1;
         }
 
         private int GetChildZjMaxSort()
         {
-            int maxSort = 1;
-            return maxSort;
+            return 1;
         }
 
 
@@ -165,8 +162,7 @@ namespace RaldaZa.QD2013.QdViewShare.用户补充数据导航
 
         private int GetZjCatalogMaxId()
         {
-            int maxId = 1;
-            return maxId;
+            return 1;
         }
 
         /// <summary>

@@ -364,8 +364,7 @@ namespace RaldaZa.QD2013.WorkSpace.Controls
 
         public string GetSelectModulePath()
         {
-            var ret = this.SelectModule.FilePath;
-            return ret;
+            return this.SelectModule.FilePath;
         }
 
         /// <summary>

@@ -51,8 +51,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
             request.Headers.Add("x-token", token);
 
             WebResponse myResponse = request.GetResponse();
-            Stream back = myResponse.GetResponseStream();
-            return back;
+            return myResponse.GetResponseStream();
         }
     }
 }

@@ -230,8 +230,7 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
                             .Where(x => { return false; })//去掉文件
                             .ToList();
 
-                        var paths = dirs.Concat(files);
-                        return paths;
+                        return dirs.Concat(files);
                     }
                     else
                     {
@@ -256,8 +255,7 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
                             .Where(x => { return false; })//去掉文件
                             .ToList();
 
-                        var paths = dirs.Concat(files);
-                        return paths;
+                        return dirs.Concat(files);
                     }
                 };
                 // Combines the top-level folder list with the recursive listing of each

@@ -1158,8 +1158,7 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
 
         private static String GetInstallLocation()
         {
-            string location = GetInstallLocationFromRegistryKey();
-            return location;
+            return GetInstallLocationFromRegistryKey();
         }
 
         private static Boolean CheckExistingAndVer(String path)

@@ -367,8 +367,7 @@ namespace RaldaZa.QD2013.WorkSpace.业绩备案
             }
             // The first entry in GcPropList order whose Value is a candidate and whose list name
             // matches is returned.
-            var prop = GcPropList.Where(t => propvalues.Contains(t.Value) && t.ValueListName == p.ValueList).FirstOrDefault();
-            return prop;
+            return GcPropList.Where(t => propvalues.Contains(t.Value) && t.ValueListName == p.ValueList).FirstOrDefault();
         }
 
 
