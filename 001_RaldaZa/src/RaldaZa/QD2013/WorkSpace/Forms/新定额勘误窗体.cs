@@ -1031,7 +1031,7 @@ namespace RaldaZa.QD2013.WorkSpace.Forms
                 item.EditType = XmItemCellEditType.ComboBox;
                 item.Value = item.Name == "调整内容" ? "修改" : null;
             }
-            group.HldmSetVal2("修改", new Singel_S_Kff_List_XmKh_SerializeMunsiterButton_Dq { }.ToSeria(Newtonsoft.Json.Formatting.None), "修改文件", dekwFile.FileMc, "Ckkh", true, false);
+            group.HldmSetVal2("修改", new 修改文件起始记录 { }.ToSeria(Newtonsoft.Json.Formatting.None), "修改文件", dekwFile.FileMc, "Ckkh", true, false);
 
             var idx = dekwFile.Items.FindIndex(x => x is NewDekwItem && x.Type == DekwItmeEumn.XG);
             // With no XG item, or with the first XG item at position 0, the group is appended at

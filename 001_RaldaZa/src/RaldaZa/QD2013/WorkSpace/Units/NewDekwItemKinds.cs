@@ -106,7 +106,7 @@ namespace RaldaZa.QD2013.WorkSpace.Units
     /// <summary>
     /// 修改文件的起始记录
     /// </summary>
-    public class Singel_S_Kff_List_XmKh_SerializeMunsiterButton_Dq
+    public class 修改文件起始记录
     {
         public int 起始文件序号 { get; set; }
 
