@@ -85,7 +85,7 @@ namespace RaldaZa.QD2013.QdViewShare.基础数据导航.Forms
             foreach (var file in list)
             {
                 if (file.Exists == false) continue;
-                var item = new MyClass();
+                var item = new LibraryEntry();
                 item.Name = GetFileName(file.Name);
                 item.Path = file.FullName;
                 cmbFiles.Items.Add(item);
@@ -127,7 +127,7 @@ namespace RaldaZa.QD2013.QdViewShare.基础数据导航.Forms
 
             // FailIfMissing=false makes SQLite create an empty file for a missing path instead of
             // failing at open.
-            string conn = "Data Source=" + ((MyClass)cmbFiles.SelectedItem).Path + ";Pooling=true;FailIfMissing=false";
+            string conn = "Data Source=" + ((LibraryEntry)cmbFiles.SelectedItem).Path + ";Pooling=true;FailIfMissing=false";
             SQLiteHelper hepler = new SQLiteHelper(conn);
             string sql;
             sql = @"select Idx,Parent,ParentZjId,MatID,BH,MC,BZXS,DW,GG,DZ,SL,YSLX,WZSX,RY,QY,ZXS,LB from 绑材";
@@ -172,7 +172,7 @@ namespace RaldaZa.QD2013.QdViewShare.基础数据导航.Forms
         public void LoadCatalog()
         {
             _catalogList = new List<ZcCatalog>();
-            string conn = "Data Source=" + ((MyClass)cmbFiles.SelectedItem).Path + ";Pooling=true;FailIfMissing=false";
+            string conn = "Data Source=" + ((LibraryEntry)cmbFiles.SelectedItem).Path + ";Pooling=true;FailIfMissing=false";
             SQLiteHelper hepler = new SQLiteHelper(conn);
             string sql = @"select CatalogID,Parent,MC,BH,Idx from 台帐 order by Parent";
 
@@ -249,7 +249,7 @@ namespace RaldaZa.QD2013.QdViewShare.基础数据导航.Forms
         /// One combo entry. Name is the display text (DisplayMember) and Path the full file path
         /// used in the connection strings.
         /// </summary>
-        internal class MyClass
+        internal class LibraryEntry
         {
             private string _name;
             private string _path;
@@ -541,7 +541,7 @@ namespace RaldaZa.QD2013.QdViewShare.基础数据导航.Forms
             DataTable sheet = book.Tables[0];
             int catalogId = Convert.ToInt32(treeView1.SelectedNode.Name);
 
-            string conn = "Data Source=" + ((MyClass)cmbFiles.SelectedItem).Path + ";Pooling=true;FailIfMissing=false";
+            string conn = "Data Source=" + ((LibraryEntry)cmbFiles.SelectedItem).Path + ";Pooling=true;FailIfMissing=false";
             using (SQLiteConnection connection = new SQLiteConnection(conn))
             {
                 connection.Open();

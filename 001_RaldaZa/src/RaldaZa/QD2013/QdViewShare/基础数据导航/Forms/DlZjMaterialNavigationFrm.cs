@@ -42,7 +42,7 @@ namespace RaldaZa.QD2013.QdViewShare.基础数据导航.Forms
         /// Combo entry for one library folder. Name is what the combo displays, and Path is the
         /// full directory.
         /// </summary>
-        internal class MyClass
+        internal class LibraryEntry
         {
             public string Name { get;set;}
             public string Path { get; set; }
@@ -130,7 +130,7 @@ namespace RaldaZa.QD2013.QdViewShare.基础数据导航.Forms
 
             foreach (var item in fileList)
             {
-                cmbFiles.Items.Add(new MyClass{ Name = GetFileName(item),Path = item});
+                cmbFiles.Items.Add(new LibraryEntry{ Name = GetFileName(item),Path = item});
             }
             if (fileList.Length > 0)
                 cmbFiles.SelectedIndex = 0;
@@ -157,8 +157,8 @@ namespace RaldaZa.QD2013.QdViewShare.基础数据导航.Forms
             treeView1.Nodes.Clear();
             this.tlZcItems.Nodes.Clear();
             // Every backslash is doubled before the path is stored, so "D:\mat\dlzj\A" is saved as
-            // "D:\\mat\\dlzj\\A". The cast requires every combo item to be a MyClass.
-            string dbname = ((MyClass)cmbFiles.SelectedItem).Path.ToString().Replace("\\", "\\\\");
+            // "D:\\mat\\dlzj\\A". The cast requires every combo item to be a LibraryEntry.
+            string dbname = ((LibraryEntry)cmbFiles.SelectedItem).Path.ToString().Replace("\\", "\\\\");
             // The old library is closed first. The setting is then written, because the new
             // DbUtilsSqlite below is built from the DB_ZC_QD key.
             if (Db != null)
