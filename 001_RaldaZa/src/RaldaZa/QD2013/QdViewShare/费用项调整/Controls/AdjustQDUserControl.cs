@@ -439,7 +439,7 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.Controls
             // The ZYXM check editor is enabled only when ColumnZBQD is active; without ColumnZBQD
             // it is disabled.
             if (data.ColumnZBQD != null)
-                bNodeIsValid = (bool)data.ColumnZBQD.CheckActive;
+                bNodeIsValid = data.ColumnZBQD.CheckActive;
             if (e.Column == tlCompareQd.Columns[FcConstants.Column_ZYXM])
             {
 
