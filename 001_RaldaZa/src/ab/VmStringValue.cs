@@ -6,11 +6,11 @@ namespace ab
     /// <summary>
     /// Holds a string, possibly null.
     /// </summary>
-    public sealed class hdl : hdf
+    public sealed class VmStringValue : VmStackValue
     {
         private String _value;
 
-        public hdl(String value)
+        public VmStringValue(String value)
         {
             _value = value;
         }

@@ -5,11 +5,11 @@ namespace ab
     /// <summary>
     /// Holds a byte. Every conversion zero-extends, and 0 to 255 fits each target without change.
     /// </summary>
-    public sealed class hdq : hde
+    public sealed class VmByteValue : VmValue
     {
         private byte _value;
 
-        public hdq(Byte value)
+        public VmByteValue(Byte value)
         {
             _value = value;
         }
@@ -19,9 +19,9 @@ namespace ab
             return TypeCode.Byte;
         }
 
-        public override hde Clone()
+        public override VmValue Clone()
         {
-            hdq copy = new hdq(_value);
+            VmByteValue copy = new VmByteValue(_value);
             return copy;
         }
 
@@ -31,11 +31,11 @@ namespace ab
         }
 
         /// <summary>
-        /// Widened to Int32 before being wrapped in hdg.
+        /// Widened to Int32 before being wrapped in VmInt32Value.
         /// </summary>
-        public override hdf ToStack()
+        public override VmStackValue ToStack()
         {
-            return new hdg(ToInt32());
+            return new VmInt32Value(ToInt32());
         }
 
         public override Byte ToByte()

@@ -6,11 +6,11 @@ namespace ab
     /// <summary>
     /// Holds a ushort.
     /// </summary>
-    public sealed class hdn : hde
+    public sealed class VmUInt16Value : VmValue
     {
         private ushort _value;
 
-        public hdn(UInt16 value)
+        public VmUInt16Value(UInt16 value)
         {
             _value = value;
         }

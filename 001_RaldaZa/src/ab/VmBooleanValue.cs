@@ -3,16 +3,16 @@ using System.Reflection.Emit;
 
 namespace ab
 {
-    public sealed partial class hdo : hde
+    public sealed partial class VmBooleanValue : VmValue
     {
         /// <summary>
         /// Holds a bool.
         /// </summary>
         private bool _value;
 
-        public override hde Clone()
+        public override VmValue Clone()
         {
-            hdo copy = new hdo(_value);
+            VmBooleanValue copy = new VmBooleanValue(_value);
             return copy;
         }
 

@@ -7,11 +7,11 @@ namespace ab
     /// Holds a double for the interpreter. Unchecked conversions truncate toward zero (3.9 gives 3,
     /// -3.9 gives -3); Conv_ovf throws instead of wrapping.
     /// </summary>
-    public sealed class hdk : hdf
+    public sealed class VmDoubleValue : VmStackValue
     {
         private double _value;
 
-        public hdk(double value)
+        public VmDoubleValue(double value)
         {
             _value = value;
         }
@@ -21,9 +21,9 @@ namespace ab
             return TypeCode.Double;
         }
 
-        public override hde Clone()
+        public override VmValue Clone()
         {
-            return new hdk(_value);
+            return new VmDoubleValue(_value);
         }
 
         public override Object Value()

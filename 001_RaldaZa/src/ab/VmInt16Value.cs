@@ -6,11 +6,11 @@ namespace ab
     /// <summary>
     /// Holds a short.
     /// </summary>
-    public sealed class hdm : hde
+    public sealed class VmInt16Value : VmValue
     {
         private short _value;
 
-        public hdm(Int16 value)
+        public VmInt16Value(Int16 value)
         {
             _value = value;
         }
@@ -31,9 +31,9 @@ namespace ab
         /// <summary>
         /// Sign is kept when widening: -5 stays -5.
         /// </summary>
-        public override hdf ToStack()
+        public override VmStackValue ToStack()
         {
-            return new hdg(ToInt32());
+            return new VmInt32Value(ToInt32());
         }
 
         public override SByte ToSByte()

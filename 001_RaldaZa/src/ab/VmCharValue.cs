@@ -5,7 +5,7 @@ namespace ab
     /// <summary>
     /// Holds a char; widening results range 0 to 65535.
     /// </summary>
-    public sealed class hdp : hde
+    public sealed class VmCharValue : VmValue
     {
         private char _value;
 
