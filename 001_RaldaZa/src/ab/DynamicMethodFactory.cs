@@ -23,7 +23,7 @@ public DynamicMethodFactory()
 /// Visitor that replaces each token operand in copied IL with a token valid for dynamicILInfo,
 /// writing it right after the opcode.
 /// </summary>
-private class TestRunner : ILInstructionVisitor {
+private class TokenTranslator : ILInstructionVisitor {
 System.Reflection.Emit.DynamicILInfo dynamicILInfo;
 byte[] code;
 MethodBase methodAbstract;
@@ -38,8 +38,7 @@ public override void VisitInlineMethodInstruction(InlineMethodInstruction inline
     int num = inlineMethodInstruction.Token;
     DynamicILInfo dynamicILInfo = this.dynamicILInfo;
     MethodBase methodAbstract = this.methodAbstract;
-    DynamicMethodFactory.TestRunner testRunner = this;
-    Type genericTypeAbstract = testRunner.genericTypeAbstract;
+    Type genericTypeAbstract = this.genericTypeAbstract;
     int num2 = DynamicMethodFactory.TranslateToken(num, dynamicILInfo, methodAbstract, genericTypeAbstract);
     int val = num2;
     // The operand starts right after the opcode. For example, a one-byte call opcode at offset 10
