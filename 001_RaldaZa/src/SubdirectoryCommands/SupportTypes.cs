@@ -676,7 +676,7 @@ namespace StreamStates
 		internal object crcState;
 	}
 }
-namespace pyTyyeiIB65UKBdRZSG
+namespace FloatHolders
 {
 	internal class FloatHolder : global::ValueHolding.HolderBase<float>
 	{

@@ -2,7 +2,7 @@ using ListViewSorting;
 using RaldaZa.QD2013;
 using App.CatalogCommands;
 
-namespace PH5AeWxae27YkxA8AMc
+namespace SingleProjectCommands
 {
     /// <summary>
     /// 增加单项工程

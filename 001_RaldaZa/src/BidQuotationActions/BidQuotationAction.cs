@@ -11,7 +11,7 @@ using DevExpress.XtraSpreadsheet;
 using DevExpress.XtraTreeList.Nodes;
 using App.ProjectLedger;
 
-namespace nBKjt4IGBSw5OEVHCir
+namespace BidQuotationActions
 {
 	/// <summary>
 	/// 工程.投标报价

@@ -3,7 +3,7 @@ using Microsoft.Win32;
 using App.NativeBridge;
 using App.Registry;
 
-namespace bcCfK87fAQYT9SGJCwR
+namespace EnvironmentHelpers
 {
 	/// <summary>
 	/// Static helper with no state of its own in the shown declaration.
