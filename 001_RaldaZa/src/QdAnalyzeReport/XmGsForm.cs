@@ -481,7 +481,7 @@ namespace QdAnalyzeReport
         /// <summary>
         /// 设置过程锁,这里true右锁，进入前false开锁
         /// </summary>
-        private bool rki;
+        private bool _checkLock;
         /// <summary>
         /// 刷新数据过程锁
         /// </summary>
@@ -495,11 +495,11 @@ namespace QdAnalyzeReport
         void treeView1_BeforeCheck(object sender, TreeViewCancelEventArgs e)
         {
             // Setting Checked from code inside CheckNode or UncheckNode raises BeforeCheck and
-            // AfterCheck again. rki makes those nested calls return at once, and the finally block
+            // AfterCheck again. _checkLock makes those nested calls return at once, and the finally block
             // always clears it.
-            if (this.rki == true)
+            if (this._checkLock == true)
                 return;
-            this.rki = true;
+            this._checkLock = true;
             try
             {
                 // The close-up refresh is detached here and is attached again only in
@@ -529,15 +529,15 @@ namespace QdAnalyzeReport
             }
             finally
             {
-                this.rki = false;
+                this._checkLock = false;
             }
         }
 
         void treeView1_AfterCheck(object sender, TreeViewEventArgs e)
         {
-            if (this.rki == true)
+            if (this._checkLock == true)
                 return;
-            this.rki = true;
+            this._checkLock = true;
             try
             {
                 this.repositoryItemPopupContainerEdit1.CloseUp -= this.repositoryItemPopupContainerEdit1_CloseUp;
@@ -561,7 +561,7 @@ namespace QdAnalyzeReport
             }
             finally
             {
-                this.rki = false;
+                this._checkLock = false;
             }
         }
 
