@@ -507,7 +507,7 @@ namespace GcZjZbApp.计算
         /// <summary>
         /// Replaces the items of _curGkInfo with p. Nothing happens while _curGkInfo is null.
         /// </summary>
-        private void tlz(GcKeyValueList<GcEnvItem> p)
+        private void ReplaceCurGkItems(GcKeyValueList<GcEnvItem> p)
         {
             var envItem = this._curGkInfo;
             var flag = envItem == null;
