@@ -352,7 +352,7 @@ namespace QdAnalyze
             {
                 return;
             }
-            var color = GetColor(vm.SourceElement as Element);
+            var color = GetColor(vm.SourceElement);
             // Only the colour value is kept; the rule key is discarded.
             vm.TabelColorCode = color.FirstOrDefault().Value;
         }
@@ -460,7 +460,7 @@ namespace QdAnalyze
                 if (this.doc != null && _ZbXmhzList == null)
                 {
                     _ZbXmhzList = GsXmList.OrderBy(p => p.XmReport.ReportIndex).Select(item => (ZbViewModelItem)new ZbViewModelItem<Element>(GetColor(item.FeeGatherItem.FirstOrDefault())) { Sbmc = item.FeeGatherItem.FirstOrDefault().Name.Replace("其他项目费用: ", ""), ChildrenList = item.otherList, SourceElement = item.FeeGatherItem.FirstOrDefault() }).ToList();
-                    GsXmListWithDe.ToList().ForEach(p => p.FeeGatherItem.FirstOrDefault().ChildrenGcElements.ForEach(q => _ZbXmhzList.FirstOrDefault(o => o.SourceElement.Equals(p.FeeGatherItem.FirstOrDefault())).ChildrenList.Add(q as Element)));
+                    GsXmListWithDe.ToList().ForEach(p => p.FeeGatherItem.FirstOrDefault().ChildrenGcElements.ForEach(q => _ZbXmhzList.FirstOrDefault(o => o.SourceElement.Equals(p.FeeGatherItem.FirstOrDefault())).ChildrenList.Add(q)));
                     // OrderBy is stable, so rows with equal Sbbh keep their ReportIndex order.
                     _ZbXmhzList = _ZbXmhzList.OrderBy(p => p.Sbbh).ToList();
                 }
@@ -844,11 +844,11 @@ namespace QdAnalyze
                             {
                                 foreach (Fxgc fxgc in Fxgc.GetCsList(doc, null))
                                 {
-                                    if (ZbUtils.GetFxRgfSourceFxje(fxgc as Fxgc, providerList[catalog.GcBhWbs]).FirstOrDefault(p => p.Element.FeeType.Zhichengzhu == Feezhicheng.Rengongfei) != null)
+                                    if (ZbUtils.GetFxRgfSourceFxje(fxgc, providerList[catalog.GcBhWbs]).FirstOrDefault(p => p.Element.FeeType.Zhichengzhu == Feezhicheng.Rengongfei) != null)
                                     {
                                         var xs = num;
                                         var rgfgcstr = bzf.GcStr;
-                                        foreach (FeeValue item in (fxgc as Fxgc).GetElementBy(ElementType.FeeValueItem))
+                                        foreach (FeeValue item in fxgc.GetElementBy(ElementType.FeeValueItem))
                                         {
                                             if (item.FeeBase.BfireNo == true)
                                             {
@@ -859,7 +859,7 @@ namespace QdAnalyze
                                                 // returned for this item. The formula is evaluated
                                                 // with FeeBaseBh parsed as a double, so FeeBaseBh
                                                 // must parse as one.
-                                                db1[MappingFeeItem.企业管理费].Rates = AnalzeHelper.Eval(value, double.Parse(item.FeeBase.FeeBaseBh), item as Element);
+                                                db1[MappingFeeItem.企业管理费].Rates = AnalzeHelper.Eval(value, double.Parse(item.FeeBase.FeeBaseBh), item);
                                                 var db11 = db1;
                                                 if (item.FeeBase.FeeBaseBh == FeeBaseBH.Z)
                                                 {
@@ -926,7 +926,7 @@ namespace QdAnalyze
                             // the listed RSGH codes. The new sum below applies the same exclusion,
                             // so the ratio compares like with like.
                             if (p.Parent != null && (p.Code != "RSGH6" && p.Code != "RSGH8" && p.Code != "RSGH9" && p.Code != "RSGH10" && p.Code != "RSGH11" && p.Code != "RSGH12" && p.Code != "RSGH13"))
-                                oldConsume += AnalzeHelper.EvalEnv(p.Code, p.Parent as Element);
+                                oldConsume += AnalzeHelper.EvalEnv(p.Code, p.Parent);
                         });
                             // The consumption summed over the old MatFx is the divisor below.
                             // Returning on zero avoids dividing by it and leaves the coefficient
@@ -941,7 +941,7 @@ namespace QdAnalyze
                             valuelist.ForEach(p =>
                         {
                             if (p.Parent != null && (p.Code != "RSGH6" && p.Code != "RSGH8" && p.Code != "RSGH9" && p.Code != "RSGH10" && p.Code != "RSGH11" && p.Code != "RSGH12" && p.Code != "RSGH13"))
-                                newConsume += AnalzeHelper.EvalEnv(p.Code, p.Parent as Element);
+                                newConsume += AnalzeHelper.EvalEnv(p.Code, p.Parent);
                         });
                             // Ratio of new to old consumption; for example, old 200 and new 150
                             // give 0.75.

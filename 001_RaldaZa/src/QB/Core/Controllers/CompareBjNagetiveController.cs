@@ -142,7 +142,7 @@ namespace QB.Core.Controllers
             }
 
             AlternateQdBqDataModel dm1 = new AlternateQdBqDataModel(result);
-            ValueColumnDataModel valueColumnDataModel = (ValueColumnDataModel)dm1;
+            ValueColumnDataModel valueColumnDataModel = dm1;
             if (valueColumnDataModel.IsJe == 0)
             {
                 r.BidderPrice = result.Data.ToDecimal();

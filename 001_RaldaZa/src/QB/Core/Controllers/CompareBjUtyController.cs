@@ -29,7 +29,7 @@ namespace QB.Core.Controllers
         /// </summary>
         public override void Run()
         {
-            ComPareBjUtyViewModel _compareBjviewModel = this._viewModel as ComPareBjUtyViewModel;
+            ComPareBjUtyViewModel _compareBjviewModel = _viewModel;
             if (IsSelectedDatum == false)
             {
                 this.progressService.Error("警告！", () => this._viewModel.MessageBoxService.ShowMessage("您没有选择有效的比较标准", "警告"));
@@ -52,7 +52,7 @@ namespace QB.Core.Controllers
                 return;
             }
             this.Clear();
-            ((ComPareBjUtyViewModel)_viewModel).BatchRemove();
+            _viewModel.BatchRemove();
             _viewModel = null;
         }
 
@@ -64,7 +64,7 @@ namespace QB.Core.Controllers
                 return null;
             }
 
-            if (this.IsConversionSuccess || !((ComPareBjUtyViewModel)this._viewModel).IsCompareSuccess) return _viewModel;
+            if (this.IsConversionSuccess || !_viewModel.IsCompareSuccess) return _viewModel;
 
             // Rebuilds the results whenever Statistical changes on the view model.
             _initController.RegisterPropertyChanged(_viewModel, "Statistical", (_, __) => { GetResult(); });

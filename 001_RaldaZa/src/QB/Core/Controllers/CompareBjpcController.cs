@@ -29,7 +29,7 @@ namespace QB.Core.Controllers
         /// </summary>
         public override void Run()
         {
-            CompareBjpcViewModel _compareBjviewModel = (CompareBjpcViewModel)this._viewModel;
+            CompareBjpcViewModel _compareBjviewModel = _viewModel;
             // A comparison standard must be selected before running. The Statistical flag is sent
             // inverted.
             if (IsSelectedDatum == false)

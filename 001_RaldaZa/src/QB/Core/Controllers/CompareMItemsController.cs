@@ -164,12 +164,12 @@ namespace QB.Core.Controllers
 
             foreach (var i in treeviewModel.GetDataList())
             {
-                if (!(i as GridcellModel).IsSetting)
+                if (!i.IsSetting)
                 {
                     continue;
                 }
 
-                Mmitems mmitems = (Mmitems)((GridcellModel)i).DataSetting;
+                Mmitems mmitems = (Mmitems)i.DataSetting;
 
                 if (mmitems.Setting)
                 {
@@ -180,7 +180,7 @@ namespace QB.Core.Controllers
                         // 3 bidders and rowValue2 = 0, bidder2Value becomes "".
                         var value = (int)mmitems.GetType().GetProperty("rowValue" + (j + 1)).GetValue(mmitems, null);
                         var str = value == 0 ? "" : value.ToString();
-                        ((GridcellModel)i).GetType().GetProperty("bidder" + (j + 1) + "Value").SetValue(i, str, null);
+                        i.GetType().GetProperty("bidder" + (j + 1) + "Value").SetValue(i, str, null);
                     }
                 }
 
@@ -204,9 +204,9 @@ namespace QB.Core.Controllers
 
                 // Only rows with IsSetting start a group. Children are matched by ParentId == Id
                 // whatever their own IsSetting.
-                if (i != null && (i as GridcellModel).DataSetting is Mmitems && (i as GridcellModel).IsSetting == true)
+                if (i != null && i.DataSetting is Mmitems && i.IsSetting == true)
                 {
-                    var materails = (Mmitems)((GridcellModel)i).DataSetting;
+                    var materails = (Mmitems)i.DataSetting;
 
 
                     gridcellCollection.Add(CreateReportItem(i, doc, materails));
@@ -215,10 +215,10 @@ namespace QB.Core.Controllers
                     var rowCollection1 = treeviewModel.GetDataList();
                     foreach (var j in rowCollection1)
                     {
-                        if (j != null && j is GridcellModel && (j as GridcellModel).DataSetting is Mmitems &&
-                            ((Mmitems)((GridcellModel)j).DataSetting).ParentId == ((Mmitems)((GridcellModel)i).DataSetting).Id)
+                        if (j != null && j is GridcellModel && j.DataSetting is Mmitems &&
+                            ((Mmitems)j.DataSetting).ParentId == ((Mmitems)i.DataSetting).Id)
                         {
-                            var materailsitems = (Mmitems)((GridcellModel)j).DataSetting;
+                            var materailsitems = (Mmitems)j.DataSetting;
                             gridcellCollection.Add(CreateReportItem(j, doc, materailsitems));
                         }
                     }

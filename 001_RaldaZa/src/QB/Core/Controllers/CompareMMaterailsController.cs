@@ -169,12 +169,12 @@ namespace QB.Core.Controllers
             foreach (var i in treeviewModel.GetDataList())
             {
 
-                if (!(i as GridcellModel).IsSetting)
+                if (!i.IsSetting)
                 {
                     continue;
                 }
 
-                MMaterails mmitems = (MMaterails)((GridcellModel)i).DataSetting;
+                MMaterails mmitems = (MMaterails)i.DataSetting;
 
                 for (int j = 0; j < bidders.Count; j++)
                 {
@@ -183,7 +183,7 @@ namespace QB.Core.Controllers
                     // bidder1Value becomes "".
                     var value = (int)mmitems.GetType().GetProperty("rowValue" + (j + 1)).GetValue(mmitems, null);
                     var str = value == 0 ? "" : value.ToString();
-                    ((GridcellModel)i).GetType().GetProperty("bidder" + (j + 1) + "Value").SetValue(i, str, null);
+                    i.GetType().GetProperty("bidder" + (j + 1) + "Value").SetValue(i, str, null);
                 }
 
             }
@@ -205,19 +205,19 @@ namespace QB.Core.Controllers
             {
                 // Any row holding MMaterails starts a group. There is no IsSetting filter, so a
                 // child row is also listed as a group on its own.
-                if (i != null && (i as GridcellModel).DataSetting is MMaterails)
+                if (i != null && i.DataSetting is MMaterails)
                 {
-                    MMaterails materails = (MMaterails)((GridcellModel)i).DataSetting;
+                    MMaterails materails = (MMaterails)i.DataSetting;
                     gridcellCollection.Add(CreateReportItem(i, doc, materails));
 
                     //添加分部分项细目
                     var rowCollection1 = treeviewModel.GetDataList();
                     foreach (var j in rowCollection1)
                     {
-                        if (j != null && j is GridcellModel && (j as GridcellModel).DataSetting is MMaterails &&
-                            ((MMaterails)((GridcellModel)j).DataSetting).ParentId == ((MMaterails)((GridcellModel)i).DataSetting).Id)
+                        if (j != null && j is GridcellModel && j.DataSetting is MMaterails &&
+                            ((MMaterails)j.DataSetting).ParentId == ((MMaterails)i.DataSetting).Id)
                         {
-                            MMaterails materailsitems = (MMaterails)((GridcellModel)j).DataSetting;
+                            MMaterails materailsitems = (MMaterails)j.DataSetting;
                             gridcellCollection.Add(CreateReportItem(j, doc, materailsitems));
                         }
                     }

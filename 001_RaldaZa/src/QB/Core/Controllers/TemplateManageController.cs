@@ -178,7 +178,7 @@ namespace QB.Core.Controllers
                                         // the node found so far.
                                         if (catalog.DirChildren.Any(x => x.Name == path))
                                         {
-                                            pcatalog = catalog.DirChildren.Where(x => x.Name == path).FirstOrDefault() as TemPlateCatalogDateModel;
+                                            pcatalog = catalog.DirChildren.Where(x => x.Name == path).FirstOrDefault();
                                         }
                                         else
                                         {
@@ -192,7 +192,7 @@ namespace QB.Core.Controllers
                                     {
                                         if (pcatalog.DirChildren.Any(x => x.Name == path))
                                         {
-                                            pcatalog = pcatalog.DirChildren.Where(x => x.Name == path).FirstOrDefault() as TemPlateCatalogDateModel;
+                                            pcatalog = pcatalog.DirChildren.Where(x => x.Name == path).FirstOrDefault();
                                         }
                                         else
                                         {
@@ -268,7 +268,7 @@ namespace QB.Core.Controllers
                                     {
                                         if (catalog.DirChildren.Any(x => x.Name == path))
                                         {
-                                            pcatalog = catalog.DirChildren.Where(x => x.Name == path).FirstOrDefault() as TemPlateCatalogDateModel;
+                                            pcatalog = catalog.DirChildren.Where(x => x.Name == path).FirstOrDefault();
                                         }
                                         else
                                         {
@@ -282,7 +282,7 @@ namespace QB.Core.Controllers
                                     {
                                         if (pcatalog.DirChildren.Any(x => x.Name == path))
                                         {
-                                            pcatalog = pcatalog.DirChildren.Where(x => x.Name == path).FirstOrDefault() as TemPlateCatalogDateModel;
+                                            pcatalog = pcatalog.DirChildren.Where(x => x.Name == path).FirstOrDefault();
                                         }
                                         else
                                         {
@@ -552,7 +552,7 @@ namespace QB.Core.Controllers
                 // TypeSort is always 4, and the category is the selected node's name.
                 // InitFileHeadInfo gives the document entry its own new guid, which differs from
                 // catalog.TemPlateGuid.
-                InitFileHeadInfo(_XmlDoc, catalog.Name, 4, (templateCatalogViewModel.SelectedNode as TemPlateCatalogDateModel).Name);
+                InitFileHeadInfo(_XmlDoc, catalog.Name, 4, templateCatalogViewModel.SelectedNode.Name);
 
                 #region 增加计算程序模板目录
 
@@ -636,7 +636,7 @@ namespace QB.Core.Controllers
                             continue;
                         }
                         item.SelectedNode = templateCatalogViewModel.SelectedNode;
-                        (templateCatalogViewModel.SelectedNode as TemPlateCatalogDateModel).BigChildren.Add(item);
+                        templateCatalogViewModel.SelectedNode.BigChildren.Add(item);
                         if (this._XmlDoc == null)
                         {
                             return;
@@ -662,12 +662,12 @@ namespace QB.Core.Controllers
                         addElement.Add(templateNameAddElement);
                         addElement.Add(templateAddElement);
                         addElement.Add(typeSortElement);
-                        addElement.Add(new XElement("CategoryName", (templateCatalogViewModel.SelectedNode as TemPlateCatalogDateModel).Name));
+                        addElement.Add(new XElement("CategoryName", templateCatalogViewModel.SelectedNode.Name));
 
                         addElement.Add(new XElement("TemplatePath", item.TemplatePath));
 
                         //双击项目为大模板,在“新增大模板”时,往"大模板目录"添加
-                        string bigGuid = ((templateCatalogViewModel.SelectedNode as TemPlateCatalogDateModel).Parent as TemPlateCatalogDateModel).TemPlateGuid;
+                        string bigGuid = templateCatalogViewModel.SelectedNode.Parent.TemPlateGuid;
                         // Entries are appended under the BigTemplate child whose TemplateGuid
                         // equals the guid of the selected node's parent. The selected node must
                         // therefore have a parent.
@@ -707,7 +707,7 @@ namespace QB.Core.Controllers
                     DXMessageBoxHelper.ShowWarning("请选中大模板！");
                     return;
                 }
-                if (DXMessageBoxHelper.Show("确定删除" + (templateCatalogViewModel.SelectedNode as TemPlateCatalogDateModel).Name + "？", "提示", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
+                if (DXMessageBoxHelper.Show("确定删除" + templateCatalogViewModel.SelectedNode.Name + "？", "提示", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
                     if (this._XmlDoc == null)
                     {
@@ -718,21 +718,21 @@ namespace QB.Core.Controllers
                     {
                         return;
                     }
-                    string bigGuid = (templateCatalogViewModel.SelectedNode as TemPlateCatalogDateModel).TemPlateGuid;//被删掉的大模板guid
+                    string bigGuid = templateCatalogViewModel.SelectedNode.TemPlateGuid;//被删掉的大模板guid
                     //子目录被清空了，在这里备份下父项才能找回原有关系
-                    var parent = (templateCatalogViewModel.SelectedNode as TemPlateCatalogDateModel).Parent as TemPlateCatalogDateModel;
+                    var parent = templateCatalogViewModel.SelectedNode.Parent;
                     // Only direct children of BigTemplate are matched. If none matches, the node
                     // leaves the tree and nothing is saved.
                     var bigTemplate1 = t.Elements().Where(x => x.Element("TemplateGuid")?.Value == bigGuid).FirstOrDefault();
                     if (bigTemplate1 == null)
                     {
-                        parent.BigChildren.Remove(templateCatalogViewModel.SelectedNode as TemPlateCatalogDateModel);
-                        parent.DirChildren.Remove(templateCatalogViewModel.SelectedNode as TemPlateCatalogDateModel);
+                        parent.BigChildren.Remove(templateCatalogViewModel.SelectedNode);
+                        parent.DirChildren.Remove(templateCatalogViewModel.SelectedNode);
                         return;
                     }
                     bigTemplate1.Remove();
-                    parent.BigChildren.Remove(templateCatalogViewModel.SelectedNode as TemPlateCatalogDateModel);
-                    parent.DirChildren.Remove(templateCatalogViewModel.SelectedNode as TemPlateCatalogDateModel);
+                    parent.BigChildren.Remove(templateCatalogViewModel.SelectedNode);
+                    parent.DirChildren.Remove(templateCatalogViewModel.SelectedNode);
                     // Passing the parent makes SaveXML also remove the selected node from the
                     // parent's DirChildren once the file is written.
                     SaveXML(parent);
@@ -762,7 +762,7 @@ namespace QB.Core.Controllers
                 }
                 TemplateConfigMannageDialog TemplateConfigMannageDialog = new TemplateConfigMannageDialog();
                 TemplateConfigMannageDialog.SelectedNode = templateCatalogViewModel.SelectedNode;
-                TemplateConfigMannageDialog.DirName = (templateCatalogViewModel.SelectedNode as TemPlateCatalogDateModel).Name;
+                TemplateConfigMannageDialog.DirName = templateCatalogViewModel.SelectedNode.Name;
 
                 TemplateConfigMannageDialog.Owner = this.OwnerWindow as Window;
 
@@ -770,7 +770,7 @@ namespace QB.Core.Controllers
                 {
                     var catalog = TemplateConfigMannageDialog.Catalog;
                     catalog.SelectedNode = templateCatalogViewModel.SelectedNode;
-                    (templateCatalogViewModel.SelectedNode as TemPlateCatalogDateModel).Children.Add(catalog);
+                    templateCatalogViewModel.SelectedNode.Children.Add(catalog);
                     XElement templateAddElement = new XElement("TemplateGuid");
                     templateAddElement.Value = catalog.TemPlateGuid;
                     XElement typeSortElement = new XElement("TypeSort");
@@ -781,7 +781,7 @@ namespace QB.Core.Controllers
                     addElement.Add(templateNameAddElement);
                     addElement.Add(templateAddElement);
                     addElement.Add(typeSortElement);
-                    addElement.Add(new XElement("CategoryName", (templateCatalogViewModel.SelectedNode as TemPlateCatalogDateModel).Name));
+                    addElement.Add(new XElement("CategoryName", templateCatalogViewModel.SelectedNode.Name));
 
                     addElement.Add(new XElement("TemplatePath", catalog.TemplatePath));
 
@@ -814,9 +814,9 @@ namespace QB.Core.Controllers
                     DXMessageBoxHelper.ShowWarning("请选中项目节点！", "提示");
                     return;
                 }
-                if (DXMessageBoxHelper.Show("确定删除" + (templateCatalogViewModel.SelectedNode as TemPlateCatalogDateModel).Name + "？", "提示", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
+                if (DXMessageBoxHelper.Show("确定删除" + templateCatalogViewModel.SelectedNode.Name + "？", "提示", MessageBoxButton.YesNo) == MessageBoxResult.Yes)
                 {
-                    string otherGuid = (templateCatalogViewModel.SelectedNode as TemPlateCatalogDateModel).TemPlateGuid;
+                    string otherGuid = templateCatalogViewModel.SelectedNode.TemPlateGuid;
                     // The lookup goes by the selected node's guid against TemplateGuid under
                     // Files. If nothing matches, the tree is left unchanged and nothing is saved.
                     var v = this._XmlDoc.Element("TemplateMannage").Element("Files").Elements().Where(x => x.Element("TemplateGuid")?.Value == otherGuid).FirstOrDefault();
@@ -848,13 +848,13 @@ namespace QB.Core.Controllers
             big.SelectedNode.Name = big.Name;
 
             List<TemPlateCatalogDateModel> alls = new List<TemPlateCatalogDateModel>();
-            alls = (big.SelectedNode.Parent as TemPlateCatalogDateModel).DirChildren.ToList() as List<TemPlateCatalogDateModel>;
+            alls = big.SelectedNode.Parent.DirChildren.ToList();
 
             for (int i = 0; i < alls.Count; i++)
             {
                 if (alls[i] is TemPlateCatalogDateModel)
                 {
-                    string name = (alls[i] as TemPlateCatalogDateModel).Name;
+                    string name = alls[i].Name;
                     TreeItemModel treeItemModel = new TreeItemModel();
                     treeItemModel.Text = name;
                     alls[i].FormatFullName(treeItemModel);
@@ -897,7 +897,7 @@ namespace QB.Core.Controllers
                         // With a catalog given, the selected node is removed from that catalog's
                         // DirChildren and the NodeOwner update below is skipped.
                         var target = oldCatalog as TemPlateCatalogDateModel;
-                        target.DirChildren.Remove(templateCatalogViewModel.SelectedNode as TemPlateCatalogDateModel);
+                        target.DirChildren.Remove(templateCatalogViewModel.SelectedNode);
 
                         return;
                     }
@@ -1080,7 +1080,7 @@ namespace QB.Core.Controllers
                     {
                         if (templateCatalogViewModel.OldTreeView.Nodes.Any(x => x.Name == path))
                         {
-                            catalog = templateCatalogViewModel.OldTreeView.Nodes.Where(x => x.Name == path).FirstOrDefault() as TemPlateCatalogDateModel;
+                            catalog = templateCatalogViewModel.OldTreeView.Nodes.Where(x => x.Name == path).FirstOrDefault();
                         }
                         else
                         {
@@ -1094,7 +1094,7 @@ namespace QB.Core.Controllers
                     {
                         if (catalog.DirChildren.Any(x => x.Name == path))
                         {
-                            catalog = catalog.DirChildren.Where(x => x.Name == path).FirstOrDefault() as TemPlateCatalogDateModel;
+                            catalog = catalog.DirChildren.Where(x => x.Name == path).FirstOrDefault();
                         }
                         else
                         {
@@ -1178,7 +1178,7 @@ namespace QB.Core.Controllers
                     {
                         if (templateCatalogViewModel.NewTreeView.Nodes.Any(x => x.Name == path))
                         {
-                            catalog = templateCatalogViewModel.NewTreeView.Nodes.Where(x => x.Name == path).FirstOrDefault() as TemPlateCatalogDateModel;
+                            catalog = templateCatalogViewModel.NewTreeView.Nodes.Where(x => x.Name == path).FirstOrDefault();
                         }
                         else
                         {
@@ -1192,7 +1192,7 @@ namespace QB.Core.Controllers
                     {
                         if (catalog.DirChildren.Any(x => x.Name == path))
                         {
-                            catalog = catalog.DirChildren.Where(x => x.Name == path).FirstOrDefault() as TemPlateCatalogDateModel;
+                            catalog = catalog.DirChildren.Where(x => x.Name == path).FirstOrDefault();
                         }
                         else
                         {

@@ -162,7 +162,7 @@ namespace QB.Core.Controllers
 
 			foreach (var cl in SFBFXList)
 			{
-				this.DoExport_NZB_vZY(cl as IClItem, vZyclsb);
+				this.DoExport_NZB_vZY(cl, vZyclsb);
 				var l = new[] { cl }.Where(y => y.Items != null).SelectMany(x => x.Items);
 
 				foreach (IClItem sl in l)
@@ -189,7 +189,7 @@ namespace QB.Core.Controllers
 
 			foreach (var cl in SFBFXList)
 			{
-				this.DoExport_NZB_vZY(cl as IClItem, vZyclsb);
+				this.DoExport_NZB_vZY(cl, vZyclsb);
 				var l = new[] { cl }.Where(y => y.Items != null).SelectMany(x => x.Items);
 				foreach (IClItem sl in l)
 				{

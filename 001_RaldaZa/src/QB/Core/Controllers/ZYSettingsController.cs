@@ -629,7 +629,7 @@ namespace QB.Core.Controllers
 
             foreach (var cl in SjgclList)
             {
-                this.DoExport_JGCL(cl as JgclItem, vJgcl);
+                this.DoExport_JGCL(cl, vJgcl);
             }
         }
 

@@ -394,7 +394,7 @@ namespace QB.Core.Evaluations
                 return new NonCompeteFeeCompareDataModel[0];
             }
             CompareResult cr1 = new CompareResult(zbInvitation, tbInvitation, bidderResultCallback);
-            var catalog_tabs = zbInvitation.Catalogs.Where(p => p.Name == pathType.ToDescriptionOrString()) as IEnumerable<Catalog>;
+            var catalog_tabs = zbInvitation.Catalogs.Where(p => p.Name == pathType.ToDescriptionOrString());
 
             if (catalog_tabs == null)
             {
@@ -562,7 +562,7 @@ namespace QB.Core.Evaluations
             // section.
             var tbNonCompetes = number == 0 ? CompareFyzcTree(this.Xm, false, c.Name) : CompareFyzcTree(zbdoc.ParentDocument as Section, false, c.Name);
 
-            var tbNonCompete = tbNonCompetes.ElementAtOrDefault(i) as NonCompeteFeeCompareDataModel;
+            var tbNonCompete = tbNonCompetes.ElementAtOrDefault(i);
 
             if (tbNonCompete != null)
             {

@@ -38,12 +38,12 @@ namespace QB.Core.ViewModels
         /// </summary>
         public void ExpandAll()
         {
-            (this.View as ICompareAmountView).ExpandAll();
+            View.ExpandAll();
         }
 
         public void CollapseAll()
         {
-            (this.View as ICompareAmountView).CollapseAll();
+            View.CollapseAll();
 
         }
     

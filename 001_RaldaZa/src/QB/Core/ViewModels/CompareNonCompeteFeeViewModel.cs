@@ -148,7 +148,7 @@ namespace QB.Core.ViewModels
         /// </summary>
         public String ToHtml()
         {
-            String html = (this.View as ICompareNonCompeteFeeView).ExportHtml();
+            String html = View.ExportHtml();
             return html;
         }
     }

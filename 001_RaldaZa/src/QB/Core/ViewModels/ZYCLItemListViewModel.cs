@@ -366,12 +366,12 @@ namespace QB.Core.ViewModels
                     continue;
                 }
 
-                IClItem temp1 = p as IClItem;
+                IClItem temp1 = p;
                 // The method stops at the first library-matched item whose copies in AllClItems
                 // all pass the unit-code check. Items without a library match are skipped.
                 if (AllClItems.Where(k => k.XuHao == temp1.XuHao).All(k =>
                 {
-                    IClItem temp2 = k as IClItem;
+                    IClItem temp2 = k;
 
                     return ServiceLocator.Instance.Resolve<IJjFile>(ServiceNames.JjFile).IsCLLBByUnitCode(this.Document.InputUnitCode, temp2);
                 }))
@@ -603,7 +603,7 @@ namespace QB.Core.ViewModels
                 }
             }
 
-            var grFile = ServiceLocator.Instance.Resolve<IGrFile>(Enum.GetName(typeof(ServiceNames), ServiceNames.GrFile)) as IGrFile;
+            var grFile = ServiceLocator.Instance.Resolve<IGrFile>(Enum.GetName(typeof(ServiceNames), ServiceNames.GrFile));
             var grDt = grFile.GetDataTableByAns("select * from 工日单价表");
             GrModel rgModel = new GrModel();
 
@@ -1205,7 +1205,7 @@ namespace QB.Core.ViewModels
         /// <summary>Redraws the list's view.</summary>
         public void RefreshUI()
         {
-            ((IZYCLItemListView)View)?.RefreshData();
+            View?.RefreshData();
         }
 
         public void OnUIRefresh()

@@ -72,7 +72,7 @@ namespace QB.Model.FJ
                             LogHelper.Error("解析Xml文件失败--【" + dir.Name + "】Xml内容为空");
                             return null;
                         }
-                        return ParseDocument(file, IsZBOperation, reportController) as Document;
+                        return ParseDocument(file, IsZBOperation, reportController);
                     }
                     catch (Exception ex)
                     {
@@ -83,7 +83,7 @@ namespace QB.Model.FJ
                 else
                 {
                     var file = QB.Core.XMLSerializer.Default.Deserialize<GCZJWJ>(stream);
-                    return ParseDocument(file, IsZBOperation, reportController) as Document;
+                    return ParseDocument(file, IsZBOperation, reportController);
                 }
             }
             catch (Exception ex)

@@ -440,7 +440,7 @@ namespace QB.Presentation.Common
 
             // Without a parent row nothing is changed; a missing parent is treated as an error
             // state.
-            CDataRow tmpRow = this._parentselectData as CDataRow;
+            CDataRow tmpRow = _parentselectData;
 
             //发生错误!
             if (tmpRow == null)
@@ -487,7 +487,7 @@ namespace QB.Presentation.Common
                 }
                 else if (matchedselectdata != null && matchedselectdata.RefRow == null)
                 {
-                    ((tmpRow as CDataRow).RefRow as CDataRow).RefRow = matchedselectdata;
+                    tmpRow.RefRow.RefRow = matchedselectdata;
                     SelectData = null;
                 }
                 else

@@ -64,7 +64,7 @@ namespace 费用编辑.Actions.Derived_Actions
                         {
                             newFyItem = selectedItem.Insert();
                             newFyItem.SetPropValue("CJLX", "2");
-                            newFyItem.CloneFyList(selectedItem as FyItem);//人材机构成复制给新插入的费用
+                            newFyItem.CloneFyList(selectedItem);//人材机构成复制给新插入的费用
                         }
                     }
                     else//给出提示选择插入一级费用列表还是当前节点代表的费用的兄弟级费用；

@@ -32,7 +32,7 @@ namespace 费用编辑.Actions.Derived_Actions
                 var curFyItem = Doc.GetCurFyItem();
                 var list = new List<IMemento>();
 
-                var fyItem = (FyItem)curFyItem.Insert();
+                var fyItem = curFyItem.Insert();
                 fyItem.SubmitScope = "1";
                 AddActionExtand(fyItem, list);
                 return new RaldaZa.QD2013.HistoryMementos.ElementHistoryMementoGroup(ExecuteCmd,list);

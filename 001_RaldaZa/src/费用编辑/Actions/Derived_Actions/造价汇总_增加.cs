@@ -56,7 +56,7 @@ namespace 费用编辑.Actions.Derived_Actions
                     {
                         newFyItem = selectedItem.Insert();
                         newFyItem.SetPropValue("CJLX", "2");
-                        newFyItem.CloneFyList(selectedItem as FyItem);//人材机构成复制给新插入的费用
+                        newFyItem.CloneFyList(selectedItem);//人材机构成复制给新插入的费用
                         newFyItem.SortId = (fyCollection.Count + 1);
                     }
                 }

@@ -42,7 +42,7 @@ namespace 费用编辑.Actions.Derived_Actions
                 {
                     newFyItem = selectedFyItem.Insert();
                     newFyItem.SetPropValue("CJLX", "2");
-                    newFyItem.CloneFyList(selectedFyItem as FyItem);//人材机构成复制给新插入的费用
+                    newFyItem.CloneFyList(selectedFyItem);//人材机构成复制给新插入的费用
                     return Added(newFyItem);
                 }
             }
