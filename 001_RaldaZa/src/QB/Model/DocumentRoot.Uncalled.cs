@@ -1,7 +1,7 @@
 // Members of DocumentRoot that nothing calls yet, moved here unchanged from DocumentRoot.cs: Sync goes
 // through another catalog model (Catalog.All/Childs/Sync, Bidding.Name/CurData, Bidder.Coefficient) and
 // CheckVer through a Config.SystemVersion/MinFileVersion, none of which is written. This file joins the
-// build (grow-build) once they compile.
+// build once they compile.
 using System;
 using System.Collections.Generic;
 using System.Linq;

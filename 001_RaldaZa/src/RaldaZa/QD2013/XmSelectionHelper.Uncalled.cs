@@ -2,7 +2,7 @@
 // they copy catalogs and collect fee entries through another bill model (GcCatalog.Xms/Projects/Path/
 // Documents/CopyNewCatalog, XmItem.Siblings/ChangShuYongYuJus/ChangShuQiTas, Document.Contents, and the
 // selection half GetSelectXmItems/GetSelectItems), which exists nowhere here, and the selector's users
-// need only the rest. This file joins the build (grow-build) once they compile.
+// need only the rest. This file joins the build once they compile.
 using RaldaZa.QD2013.Model;
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,7 @@
 // Members of EvaluationResult that nothing calls yet, moved here unchanged from EvaluationResult.cs: they go
 // through another catalog and bidding model (Catalog.FirstFolderCode/CatalogTypeCode/CatalogSpecCode/ParamsPos/
 // Unit, BidderResult.Bidding, Bidding.Content/Spread), none of which is written. This file joins the build
-// (grow-build) once they compile.
+// once they compile.
 using System.Collections.Generic;
 using System.Linq;
 using QB.Model;

@@ -1,7 +1,7 @@
 // Members of XmItemLocationInfo that nothing calls, moved here unchanged from XmItemLocationInfo.cs: they
 // go through another bill-item model (XmItem.RabuttonContent/Code/FYJE/OrderNumber_New) and a correction
 // request (CorrectRequest, Correct, GetCorrectLocateUrl) that exist nowhere. This file joins the build
-// (grow-build) once they compile.
+// once they compile.
 using System;
 using QB.Model;
 

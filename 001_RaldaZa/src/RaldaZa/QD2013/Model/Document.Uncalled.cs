@@ -1,6 +1,6 @@
 // Members of Document that nothing calls yet, moved here unchanged from Document.cs and Document.ReadWrite.cs:
 // they go through classes and members that are not yet written, and the start needs Document. This
-// file joins the build (grow-build) once they compile; DocSaveLogInfo is named only by UpdateLogInfo.
+// file joins the build once they compile; DocSaveLogInfo is named only by UpdateLogInfo.
 using RaldaZa.Algorithms;
 using RaldaZa.Framework.Core;
 using RaldaZa.Framework.WinOwn;

@@ -1,6 +1,6 @@
 // Members of DocumentUtils that nothing calls yet, moved here unchanged from DocumentUtils.cs: they go
 // through classes and members that are not yet written, and the start needs DocumentUtils. This file
-// joins the build (grow-build) once they compile.
+// joins the build once they compile.
 using System;
 using System.IO;
 using System.Collections.Generic;
