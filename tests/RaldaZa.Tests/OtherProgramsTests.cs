@@ -649,7 +649,7 @@ namespace RaldaZa.Tests
         {
             string tender = WriteExchangeFile("tender", Item("010101001001", "平整场地", 120m, 5.5m));
             string bid = WriteExchangeFile("bid", Item("010101001001", "平整场地", 120m, 5.5m));
-            string sheet = WriteExchangeFile("sheet", Item("04010101", "水泥", 10m, 420.5m));
+            string sheet = WriteExchangeFile("sheet", Item("04010101", "水泥", 10m, 420.5m), Item("04010102", "中砂", 20m, 80m));
             try
             {
                 DocumentRoot root = new QB.Core.Controllers.EvaluationController(new ParseService()).Open(tender, new[] { bid });
@@ -661,8 +661,10 @@ namespace RaldaZa.Tests
                 evaluation.Run();
 
                 Assert.Equal(QB.Core.Controllers.ControllerStatus.None, evaluation.Status);
-                // One row: the bidder's 材料表 row, then the row's head cell.
-                var row = Assert.Single(((QB.Core.ViewModels.CompareBjNativeViewModel)evaluation.ViewModel).BjnativeReportResultResults);
+                // A row for each line of the bidder's 材料表: the line, then the row's head cell.
+                var rows = ((QB.Core.ViewModels.CompareBjNativeViewModel)evaluation.ViewModel).BjnativeReportResultResults.ToList();
+                Assert.Equal(2, rows.Count);
+                var row = rows[0];
                 Assert.Equal("420.50", row[0].CatalogValues.Single(v => v.CatalogUnit == "单价").CatalogValue);
                 Assert.Equal(new[] { "水泥", "北京本地评标" }, new[] { row[1].MC, row[1].Position });
                 Assert.IsType<QB.Core.Services.ReportBjNative>(Assert.Single(evaluation.ReportList));

@@ -596,8 +596,8 @@ namespace QB.Core.Evaluations
                     {
                         continue;
                     }
-                    // The key is the first checked bidder for every row, so with Add only one row
-                    // may reach this point per fill.
+                    // The key is the first checked bidder for every row, so each row's average
+                    // replaces the one before and the last row's stands.
                     var bidder = this.BidOpenResultList.First(x => x.BiddingCheck == true).Bidder;
                     // The last cell of the row is left out, and only cells whose 单价 value parses
                     // as a decimal count. A cell with no 单价 entry makes FirstOrDefault return
@@ -616,7 +616,7 @@ namespace QB.Core.Evaluations
                             decimal.Parse(x.CatalogValues.FirstOrDefault(
                                 p => p.CatalogUnit == "单价").CatalogValue)).Average();
 
-                    Resultdic.Add(bidder, decimals.ToInt());
+                    Resultdic[bidder] = decimals.ToInt();
                     break;
                 }
             }
