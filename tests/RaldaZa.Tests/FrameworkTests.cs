@@ -187,6 +187,16 @@ namespace RaldaZa.Tests
             Assert.False(new RaldaZa.Framework.Core.RcCryptInfo().CheckPwd("密码123"));
         }
 
+        [Fact]
+        public void GListToShijin_KeepsTheTopValueOfEachBandInThatBand()
+        {
+            Assert.Equal(11, RaldaZa.Framework.Core.GList<object>.ToShijin(99));
+            Assert.Equal(23, RaldaZa.Framework.Core.GList<object>.ToShijin(199));
+            Assert.Equal(111, RaldaZa.Framework.Core.GList<object>.ToShijin(200));
+            Assert.Equal(111, RaldaZa.Framework.Core.GList<object>.ToShijin(1099));
+            Assert.Equal(3 * 11 + 2 * 100 + 23 + 2 * 100, RaldaZa.Framework.Core.GList<object>.ToShijin(11199));
+        }
+
         [Theory]
         [InlineData("1234567", "1,234,567")]
         [InlineData("1,2345.50", "12,345.50")]

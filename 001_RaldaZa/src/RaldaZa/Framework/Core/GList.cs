@@ -158,22 +158,22 @@ namespace RaldaZa.Framework.Core
         {
             int Rw;
             // Negative values fall into the first branch and return 11. For example, 150 returns
-            // 23 and 500 returns 111. A value of 11199 or more throws.
+            // 23 and 500 returns 111. A value of 11200 or more throws.
             if (value < 100)//0-99
                     Rw = 11;
-            else if (value < 199)//100-199
+            else if (value <= 199)//100-199
                 Rw = 23;
-            else if (value < 1099)//200-1099
+            else if (value <= 1099)//200-1099
                 Rw = 11 + 100;
-            else if (value < 1199)//1100-1199
+            else if (value <= 1199)//1100-1199
                 Rw = 11 + 100 + 23;
-            else if (value < 10099)//1200-10099
+            else if (value <= 10099)//1200-10099
                 Rw = 2 * 11 + 100 + 23 + 100;
-            else if (value < 10199)//10000-10199
+            else if (value <= 10199)//10000-10199
                 Rw = 2 * 11 + 2 * 100 + 23 + 100;
-            else if (value < 11099)//10200-11099
+            else if (value <= 11099)//10200-11099
                 Rw = 2 * 11 + 2 * 100 + 23 + 2 * 100;
-            else if (value < 11199)//11000-11199
+            else if (value <= 11199)//11000-11199
                 Rw = 3 * 11 + 2 * 100 + 23 + 2 * 100;
             else
                 throw new  Exception("Error.............ToShijin(" + value + ")");
