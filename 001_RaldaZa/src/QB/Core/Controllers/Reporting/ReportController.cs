@@ -196,9 +196,9 @@ namespace QB.Core.Controllers.Reporting
 
             sb.Append("	</body>\r\n");
             sb.Append("</html>\r\n");
-            // The file is written in GB2312 and then opened with the system's default handler. The
-            // method always returns true, and exceptions propagate.
-            File.WriteAllText(fileName, sb.ToString(), Encoding.GetEncoding("gb2312"));
+            // The file is written in UTF-8, as its meta tag says, and then opened with the system's
+            // default handler. The method always returns true, and exceptions propagate.
+            File.WriteAllText(fileName, sb.ToString(), Encoding.UTF8);
             Process.Start(fileName);
 
             return true;
