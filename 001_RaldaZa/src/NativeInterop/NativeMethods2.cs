@@ -109,11 +109,10 @@ namespace NativeInterop
         [DllImport(@"user32.dll", EntryPoint = @"SetWindowLong", CharSet = CharSet.Auto)]
         public static extern IntPtr SetWindowLong(IntPtr p0, Int32 p1, Int32 p2);
         /// <summary>
-        /// Only the entry point is pointer-sized; the new value is still an Int32, so values above
-        /// 32 bits cannot be passed.
+        /// SetWindowLongPtr is exported only by 64-bit user32; the new value is pointer-sized.
         /// </summary>
         [DllImport(@"user32.dll", EntryPoint = @"SetWindowLongPtr", CharSet = CharSet.Auto)]
-        public static extern IntPtr SetWindowLongPtr(IntPtr p0, Int32 p1, Int32 p2);
+        public static extern IntPtr SetWindowLongPtr(IntPtr p0, Int32 p1, IntPtr p2);
         [DllImport(@"user32.dll", EntryPoint = @"ShowWindow")]
         public static extern Boolean ShowWindow(IntPtr p0, Int32 p1);
         [DllImport(@"user32.dll", EntryPoint = @"ValidateRect", CharSet = CharSet.Auto)]
