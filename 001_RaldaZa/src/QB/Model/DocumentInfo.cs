@@ -17,9 +17,9 @@ namespace QB.Model
 		/// <summary>
 		/// 文档解析的目标。
 		/// </summary>
+		[DataMember]
 		public string ParseTarget
 		{
-			// No DataMember is applied, so DataContractSerializer writes nothing for this class.
 			get;
 			set;
 		}
