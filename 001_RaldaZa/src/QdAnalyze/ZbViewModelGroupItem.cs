@@ -64,15 +64,15 @@ namespace QdAnalyze
         }
 
         /// <summary>
-        /// Totals over the group. DJ and SQDJ are summed too, so unit prices 10 and 15 show as 25.
+        /// Totals over the group. DJ and SQDJ are unit prices, read from the first element.
         /// </summary>
         public override double HJ => Elements.Aggregate(0D, (current, element) => current + element.HjAmount);
 
         public override double SL => Elements.Aggregate(0D, (current, element) => current + element.SL);
 
-        public override double DJ => Elements.Aggregate(0D, (current, element) => current + element.dj);
+        public override double DJ => Elements.First().dj;
 
-        public override double SQDJ => Elements.Aggregate(0D, (current, element) => current + element.SQDJ);
+        public override double SQDJ => Elements.First().SQDJ;
 
         public override string Path => _Path(Element);
 
