@@ -328,8 +328,8 @@ namespace RaldaZa.Framework.Core
         {
             if (addInfo != null)
                 info.AddInfoTypeName = addInfo.GetType().FullName;
-            // The data format below is built from the value after this call, so readers must match
-            // that same form of the name. This changes the caller's info object.
+            // The data format below is built from the value after this call, and readers decode the
+            // header's name before matching it. This changes the caller's info object.
             info.ElementTypeName = Base64Utils.Base64Encode(info.ElementTypeName);
             info.ElementTypeFullName = Base64Utils.Base64Encode(info.ElementTypeFullName);
             // The header clears the clipboard; data and extra data follow without clearing, so all
@@ -459,9 +459,11 @@ namespace RaldaZa.Framework.Core
                     return null;
                 }
 
+                // The copy stored the name Base64-encoded; the data format is built from that form.
                 string typeInfo = (clipType as MyClipTypeInfo).ElementTypeFullName;
+                string typeName = Base64Utils.Base64Decode(typeInfo);
 
-                if (isFunc(typeInfo))
+                if (isFunc(typeName))
                 {
                     object clip5 = GetDataFromClipboard(GetTypeOfFmt(typeInfo));
                     addInfo = GetAddInfoFromClipboard((clipType as MyClipTypeInfo).AddInfoTypeName);
@@ -473,7 +475,7 @@ namespace RaldaZa.Framework.Core
                     }
                     // The stored JSON string and the recorded type name are handed to DeCast2List
                     // to rebuild the elements.
-                    return (clip5 as string).DeCast2List(typeInfo);
+                    return (clip5 as string).DeCast2List(typeName);
                 }
                 else
                 {
