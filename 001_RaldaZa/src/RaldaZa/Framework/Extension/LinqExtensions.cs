@@ -24,12 +24,11 @@ namespace RaldaZa.Framework.Extension
                 for (var i = 0; i <= numRows - 1; i++)
                 {
                     dataItem = data.Cast<object>().ElementAt(i);
-                    // Row 0 goes only to GetCSVTitle, the last row to GetCSVDataELine, and the
-                    // rows between to GetCSVData. A single row writes only the title.
+                    // Row 0 writes GetCSVTitle before its data; the last row goes to
+                    // GetCSVDataELine, and the rows before it to GetCSVData.
                     if (isFirstRow)
                         str.Append(dataItem.GetCSVTitle());
-                    else
-                        str.Append(Interaction.IIf(i + 1 == numRows, dataItem.GetCSVDataELine(), dataItem.GetCSVData(false)));
+                    str.Append(Interaction.IIf(i + 1 == numRows, dataItem.GetCSVDataELine(), dataItem.GetCSVData(false)));
                     isFirstRow = false;
                 }
             }
@@ -49,8 +48,7 @@ namespace RaldaZa.Framework.Extension
                     dataItem = data.Cast<object>().ElementAt(i);
                     if (isFirstRow)
                         str.Append(dataItem.GetCSVTitle(delimiter));
-                    else
-                        str.Append(Interaction.IIf((i + 1 == numRows), dataItem.GetCSVDataELine(delimiter), dataItem.GetCSVData(delimiter, false)));
+                    str.Append(Interaction.IIf((i + 1 == numRows), dataItem.GetCSVDataELine(delimiter), dataItem.GetCSVData(delimiter, false)));
                     isFirstRow = false;
                 }
             }
@@ -69,8 +67,7 @@ namespace RaldaZa.Framework.Extension
                     var dataItem = data.Cast<object>().ElementAt(i);
                     if (isFirstRow)
                         str.Append(dataItem.GetCSVTitle(delimiter, nullvalue));
-                    else
-                        str.Append(Interaction.IIf(i + 1 == numRows, dataItem.GetCSVDataELine(delimiter, nullvalue), dataItem.GetCSVData(delimiter, nullvalue)));
+                    str.Append(Interaction.IIf(i + 1 == numRows, dataItem.GetCSVDataELine(delimiter, nullvalue), dataItem.GetCSVData(delimiter, nullvalue)));
                     isFirstRow = false;
                 }
             }
