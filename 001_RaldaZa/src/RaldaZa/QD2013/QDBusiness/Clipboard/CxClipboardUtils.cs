@@ -304,7 +304,8 @@ namespace RaldaZa.QD2013.QDBusiness.Clipboard
                 return null;
             }
             Type type = Type.GetType(typeName);
-            if (type == null)
+            // Only the add-info kinds a copy writes: the add-info classes beside this one, or their text.
+            if (type == null || (type != typeof(string) && type.Namespace != typeof(AddInfoBase).Namespace))
             {
                 return null;
             }
