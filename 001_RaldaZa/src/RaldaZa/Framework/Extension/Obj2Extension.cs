@@ -13,11 +13,16 @@ namespace RaldaZa.Framework.Extension
     public static class Obj2Extension
     {
         /// <summary>
-        /// Member lists per type, filled on first use by GetMembers and GetMembersEx and then
-        /// reused. The static constructor seeds primitive types and string with empty lists, so
-        /// reflection never visits their members.
+        /// Member lists per type, filled on first use by GetMembers and then reused. The static
+        /// constructor seeds primitive types and string with empty lists, so reflection never
+        /// visits their members.
         /// </summary>
         private static IDictionary<Type, List<MemberInfo>> _propDictionary;
+
+        /// <summary>
+        /// The same for GetMembersEx, whose lists differ from GetMembers', so each keeps its own.
+        /// </summary>
+        private static IDictionary<Type, List<MemberInfo>> _propDictionaryEx;
 
         /// <summary>
         /// 拷贝字段与属性信息
@@ -124,7 +129,7 @@ namespace RaldaZa.Framework.Extension
 
             // Reflection runs once per type. Later calls return the same cached list instance, so
             // callers must not modify it.
-            if (!_propDictionary.TryGetValue(typeValue, out lst))
+            if (!_propDictionaryEx.TryGetValue(typeValue, out lst))
             {
                 lst = new List<MemberInfo>();
                 {
@@ -142,7 +147,7 @@ namespace RaldaZa.Framework.Extension
                         lst.Add(x);
                     }
                 }
-                _propDictionary[typeValue] = lst;
+                _propDictionaryEx[typeValue] = lst;
             }
 
 
@@ -366,6 +371,7 @@ namespace RaldaZa.Framework.Extension
             _propDictionary[typeof(System.Decimal)] = new List<MemberInfo>();
             _propDictionary[typeof(System.Boolean)] = new List<MemberInfo>();
             _propDictionary[typeof(System.Char)] = new List<MemberInfo>();
+            _propDictionaryEx = new Dictionary<Type, List<MemberInfo>>(_propDictionary);
         }
 
         /// <summary>
