@@ -221,5 +221,23 @@ namespace RaldaZa.Tests
             Assert.True(reader.GetMergeFirstCell(3, 1, out firstRow, out firstCol, out rowSpan, out colSpan));
             Assert.Equal(new[] { 2, 0, 2, 2 }, new[] { firstRow, firstCol, rowSpan, colSpan });
         }
+
+        [Fact]
+        public void ConfigOptionComboBox_KeepsTheUsersChoice_WhateverItsDefaultWas()
+        {
+            var type = typeof(ExcelFaConfigHelper).Assembly.GetType("RaldaZa.ImportExcelHelpersV2.Control.ConfigOptionComboBox");
+            foreach (var defaultValue in new[] { "甲", null, "丙" })
+                using (var form = new System.Windows.Forms.Form())
+                {
+                    var box = (System.Windows.Forms.Control)Activator.CreateInstance(type, true);
+                    form.Controls.Add(box);
+                    form.Show();
+                    type.GetMethod("SetValue").Invoke(box, new object[] { "方式", new[] { "甲", "乙" } });
+                    type.GetMethod("SetDefaultValue").Invoke(box, new object[] { defaultValue });
+                    type.GetProperty("Inited").SetValue(box, true);
+                    ((System.Windows.Forms.ComboBox)type.GetField("cbbValue", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box)).SelectedIndex = 1;
+                    Assert.Equal("乙", type.GetProperty("ExcelFaConfig").GetValue(box));
+                }
+        }
     }
 }

@@ -64,11 +64,11 @@ namespace RaldaZa.ImportExcelHelpersV2.Control
             if (this.cbbValue.DataSource is string[] && ((string[])this.cbbValue.DataSource).Contains((string)defaultValue))
             {
                 this.cbbValue.SelectedItem = defaultValue;
-                // The handler is attached only after the default is selected, so setting the
-                // default is never recorded. Inited must be set from outside, since this class
-                // never sets it.
-                this.cbbValue.SelectedIndexChanged += cbbValue_SelectedIndexChanged;
             }
+            // The handler is attached only after the default is selected, so setting the
+            // default is never recorded. Inited must be set from outside, since this class
+            // never sets it.
+            this.cbbValue.SelectedIndexChanged += cbbValue_SelectedIndexChanged;
         }
 
         public string GetValue()
