@@ -47,7 +47,7 @@ namespace RaldaZa.Tests
             Assert.Equal("3", table.Ver);
             Assert.Equal(new[] { "RGF:人工", "RGF:人", "CLF:材料", "CLF:材", "CLF:主材", "CLF:主", "CLF:设备", "CLF:设", "CLF:半", "JXF:机械", "JXF:机" },
                 table.GetValidRules().Select(r => r.Bl + ":" + r.Nr).ToArray());
-            Assert.All(table.GetValidRules(), r => Assert.Equal("类别:hzje", r.HMatch + ":" + r.Hlx));
+            Assert.All(table.GetValidRules(), r => Assert.Equal("类别:hzje:True", r.HMatch + ":" + r.Hlx + ":" + r.NeedCalc));
             Assert.Equal(new[] { "ZJF:zjf:RGF+CLF+JXF", "HJ:hzje:ZJF" },
                 table.Dejslbb.Select(r => r.Bl + ":" + r.Hlx + ":" + r.Nr2).ToArray());
         }

@@ -87,13 +87,15 @@ namespace RaldaZa.QD2013.PrjCalc
             Nr = GetStr(element, "Nr");
             Bz = GetStr(element, "Bz");
             // The value is trimmed, so a whitespace-only formula counts as empty and sets
-            // NeedCalc. A non-empty formula leaves NeedCalc unchanged.
+            // NeedCalc. A non-empty formula needs calculation unless it says the fee is not
+            // charged (IsNeedCalcBds).
             _nr2 = element.Element("Gzgs").Value.Trim();
             if (_nr2.Length <= 0)
             {
                 NeedCalc = true;
                 return;
             }
+            NeedCalc = !IsNeedCalcBds(_nr2);
         }
 
         /// <summary>
