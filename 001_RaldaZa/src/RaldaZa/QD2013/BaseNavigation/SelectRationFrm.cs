@@ -759,7 +759,7 @@ namespace RaldaZa.QD2013.BaseNavigation
             // below TolfloatValue, which includes the -2 returned when a pattern does not match.
             var match = Regex.Match(clearStr,
                  @"(\s*换\s*[\-\s\r\n\(/（][*△×扩数]*\s*[一二三四五六七八九十]+\s*类\s*[^\-\)]*[\-\s\r\n\)/]换\s*)");
-            var match1 = Regex.Match(clearStr, @"(\s*换\s*\(\s*([^\(\)]*)[\)/]\[\/\()]*\s*换\s*(\s*))");
+            var match1 = Regex.Match(clearStr, @"(\s*换\s*\(\s*([^\(\)]*)[\)/]\[[\/\(]*\s*换\s*(\s*))");
             double num = this.GetSingleSpecialRate(match, match1, clearStr, mc, "[一二三四五六七八九十]类");
 
             if (num < ExcelCenterKey.TolfloatValue)
