@@ -177,7 +177,10 @@ namespace RaldaZa.QD2013.Consumption.Forms
                 }
             };
 
-            add(treeBase);
+            if (treeBase != null)
+            {
+                add(treeBase);
+            }
         }
 
         //绑定类型
@@ -262,7 +265,8 @@ namespace RaldaZa.QD2013.Consumption.Forms
                 }
             };
 
-            // With no "机械费" root, it starts from the first tagged leaf instead. expClick toggles
+            // With no "机械费" root, it starts from the first tagged leaf instead, and with no
+            // class node at all nothing is selected. expClick toggles
             // each node along the first-child path, which flips the state set by ExpandAll. It
             // then selects the leaf, which raises BeforeSelect and loads that leaf's materials.
             this.tvMaterialClass.ExpandAll();
@@ -270,7 +274,10 @@ namespace RaldaZa.QD2013.Consumption.Forms
             {
                 nd = getFirstNode(this.tvMaterialClass.Nodes);
             }
-            expClick(nd);
+            if (nd != null)
+            {
+                expClick(nd);
+            }
         }
 
         private void tvMaterialClass_AfterSelect(object sender, TreeViewEventArgs e)
