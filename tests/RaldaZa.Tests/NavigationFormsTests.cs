@@ -804,6 +804,12 @@ namespace RaldaZa.Tests
             RaldaZa.QD2013.QDCommon.InvokeDataObj handed = null;
             using (var window = new BillRationNavigationFrm { OnInvokeDataHandler = (s, e) => handed = e.Arg })
             {
+                // The bill the guide was opened for, with its chosen sub-listing and work.
+                var chosen = new XmItem { QdBh = "010101002", XmName = "挖一般土方", IsFocusItem = true };
+                var sub = new XmItem { QdBh = "010101002", XmName = "挖一般土方", DW = "m3", SL = 1, IsFocusItem = true };
+                sub.WorkContents.Add(new WorkContent(1, "m3", 0) { workName = "挖土" });
+                chosen.ChildItems.Add(sub);
+                window.XmList.Add(chosen);
                 window.Show();
                 window.Init();
 
@@ -824,6 +830,13 @@ namespace RaldaZa.Tests
                 Assert.Equal(new[] { "010101002", "挖一般土方", "m3" }, new[] { bill.qdBH, bill.qdName, bill.qdUnit });
                 WorkContent work = Assert.Single(bill.workContents);
                 Assert.Equal(new object[] { "人工挖土方", "m3", 1.0 }, new object[] { work.workName, work.workUnit, work.workNum });
+
+                // 确定 hands over the chosen bill once, however often its listing was focused.
+                listings.FocusedNode = null;
+                listings.FocusedNode = listings.Nodes[0];
+                ((DevExpress.XtraEditors.SimpleButton)window.Controls.Find("btnOK", true).Single()).PerformClick();
+                bill = Assert.Single(Assert.IsType<System.Collections.Generic.List<BillDetailData>>(handed.Data));
+                Assert.Equal("挖土", Assert.Single(bill.workContents).workName);
             }
         }
 

@@ -281,7 +281,8 @@ namespace RaldaZa.QD2013.BaseNavigation
 
         /// <summary>
         /// A null node clears the labels, the works grid and the ration grid. Otherwise the labels,
-        /// works and rations are reloaded for the focused listing.
+        /// works and rations are reloaded for the focused listing, and its item is selected in the
+        /// chosen list.
         /// </summary>
         private void tlListing_FocusedNodeChanged(object sender, FocusedNodeChangedEventArgs e)
         {
@@ -334,7 +335,7 @@ namespace RaldaZa.QD2013.BaseNavigation
                 XmItem xmItem = (from item in xmList
                                  where item.QdBh == e.Node.GetValue("QdBh").ToString()
                                  select item).FirstOrDefault<XmItem>();
-                xmList.Add(xmItem);
+                this.BandSeleteItems(xmItem);
 
                 LoadQdGljt();
             }
