@@ -269,6 +269,52 @@ namespace RaldaZa.Tests
             }
         }
 
+        /// <summary>
+        /// 确定 with the main catalog tree holding an unticked catalog that has sub-catalogs before a ticked one: the
+        /// ticked one still gets its 自动计算 choice and the form closes.
+        /// </summary>
+        [Fact]
+        public void AutoFeeCatalogsForm_OkSavesTheTickedCatalogsAfterAnUntickedParent_AndCloses()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            XmItem wall;
+            DocumentWorkspace workspace = ProjectPagesTests.ShownProjectWithWall(app, "分项1", out wall);
+            var section = CatalogCommandsTests.Find(workspace, "分项1");
+            if (section.Id == null)
+                section.Id = "section-1";
+            var setting = new RaldaZa.QD2013.Model.控制价.YhCsKzj { Bl = "ZDSGFZJF" };
+            section.YhCsKzjs.Add(setting);
+            var tree = new cxTreeList();
+            workspace.Controls.Add(new Panel { Name = RaldaZa.QD2013.MeasuresFee.Forms.WorkspaceLayout.MAIN_TREELIST_DOCKPANEL_ID, Controls = { tree } });
+            System.Type dataType = typeof(RaldaZa.QD2013.MeasuresFee.Forms.SetAutoFlCatalogsFrm).GetNestedType("NodeData", System.Reflection.BindingFlags.NonPublic);
+            System.Func<bool, object> tick = allow =>
+            {
+                object data = System.Activator.CreateInstance(dataType, true);
+                dataType.GetProperty("AllowAutoFl").SetValue(data, allow);
+                return data;
+            };
+            DevExpress.XtraTreeList.Nodes.TreeListNode unticked = tree.AppendNode(null, null);
+            unticked.SetValue("colAllowAutoFl", tick(false));
+            tree.AppendNode(null, unticked).SetValue("colAllowAutoFl", tick(false));
+            DevExpress.XtraTreeList.Nodes.TreeListNode ticked = tree.AppendNode(null, null);
+            ticked.SetValue("colAllowAutoFl", tick(true));
+            ticked.SetValue("GcCatalogid", section.Id);
+            try
+            {
+                using (var form = new RaldaZa.QD2013.MeasuresFee.Forms.SetAutoFlCatalogsFrm(workspace))
+                {
+                    form.Show();
+                    Find<Button>(form, "btnOK").PerformClick();
+                    Assert.True(form.IsDisposed || !form.Visible);
+                }
+                Assert.True(setting.ZDSGFZJF);
+            }
+            finally
+            {
+                ProjectFileJobsTests.CloseView(app, workspace);
+            }
+        }
+
         [Fact]
         public void StagnatedInputForm_ListsTheUnitsItemsWithTheirLines_SetFlagsTheLinesAndMarksTheProjectUnsaved()
         {

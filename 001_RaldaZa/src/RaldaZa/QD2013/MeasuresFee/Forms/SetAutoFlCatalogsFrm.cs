@@ -716,7 +716,7 @@ namespace RaldaZa.QD2013.MeasuresFee.Forms
                     else if (node.GetValue("colAllowAutoFl").Equals(false) && node.HasChildren)
                     {
                         dtlTreeCatalogDetails.CheckAll(false);
-                        return;
+                        continue;
                     }
                 }
 
