@@ -318,5 +318,14 @@ namespace RaldaZa.Tests
             Assert.Equal("(ZJRGF+CLF)*0.5+JXF", helper.GetNewJss("(RGF+CLF)*0.5+JXF", "GLD"));
             Assert.Equal("RGF+ZJJXF", helper.GetNewJss("RGF+JXF", null));
         }
+
+        [Fact]
+        public void PinYinHelper_GivesEachChineseCharactersInitial_AndKeepsOtherCharacters()
+        {
+            Assert.Equal("GJHNT", PinYinHelper.FirstLetterGo("钢筋混凝土"));
+            Assert.Equal("YZZ", PinYinHelper.FirstLetterGo("预制桩"));
+            Assert.Equal("SP砼（A）", PinYinHelper.FirstLetterGo("商品砼（A）"));
+            Assert.Equal("QKQ", PinYinHelper.QuanPinGo("砌块墙"));
+        }
     }
 }

@@ -18,7 +18,7 @@ namespace RaldaZa.QD2013.Data.Common.Utils
 
         /// <summary>
         /// Entries are read in pairs as half-open ranges [pyValue[k], pyValue[k+1]). The table must
-        /// stay ascending, and only entries 0 to 23 are ever read.
+        /// stay ascending. The last entry, 55290, only ends the Z range.
         /// </summary>
         private static readonly int[] pyValue = new int[]{ 
             45217,
@@ -29,11 +29,9 @@ namespace RaldaZa.QD2013.Data.Common.Utils
             47010,
             47297,
             47614,
-            47882,
-            48174,
-            48790,
-            49087,
-            49384,
+            48119,
+            49062,
+            49324,
             49896,
             50371,
             50614,
@@ -42,11 +40,11 @@ namespace RaldaZa.QD2013.Data.Common.Utils
             51387,
             51446,
             52218,
-            52218,
-            52698,
             52698,
             52980,
-            53689};
+            53689,
+            54481,
+            55290};
 
         /// <summary>
         /// pyName[k] is the letter for range k, so the two tables must stay aligned by index.
