@@ -127,9 +127,9 @@ namespace RaldaZa.QD2013.Data.Common.Utils
         public static string QuanPinGo(string hzString)
         {
             string retVal = "";
-            // Encoding.Default is the machine's ANSI code page, so the codes compared below depend
-            // on the system locale.
-            byte[] bytes1 = System.Text.Encoding.Default.GetBytes(hzString);
+            // The ranges below are GB2312 codes, so the text is encoded as GB2312 whatever the
+            // system locale.
+            byte[] bytes1 = System.Text.Encoding.GetEncoding("GB2312").GetBytes(hzString);
             int i;
             for (int j = 0; j < bytes1.Length; j++)
             {
