@@ -111,9 +111,8 @@ namespace RaldaZa.QD2013.Data.Common.Utils
                 else
                 {
                     // Only the first character of the QuanPinGo result is kept. If a character
-                    // matches no range the result is empty, and [0] throws
-                    // IndexOutOfRangeException.
-                    r += "" + QuanPinGo(str.Substring(j, 1))[0];
+                    // matches no range the result is empty, and the character itself is kept.
+                    r += "" + (QuanPinGo(str.Substring(j, 1)) + str.Substring(j, 1))[0];
                 }
             }
             return r;
