@@ -73,7 +73,12 @@ UPDATE XXJB
 
                         var carInfo = con.OgnlbObj(mydb => mydb.XXjMaterialData.Where(m => m.CLBH == clbh && m.JGM == jgm));
                         if (array != null)
-                            carInfo = con.OgnlbObj(mydb => mydb.XXjMaterialData.Where(m => m.CLBH == clbh && m.JGM == jgm && m.MC == array.GetValue(1).ToString()));
+                        {
+                            // The MC of the second array element (or the only one) must also match.
+                            var mcItem = array.Length > 0 ? array.GetValue(Math.Min(1, array.Length - 1)) : null;
+                            var mc = mcItem?.GetType().GetProperty("MC").GetValue(mcItem, null) + "";
+                            carInfo = con.OgnlbObj(mydb => mydb.XXjMaterialData.Where(m => m.CLBH == clbh && m.JGM == jgm && m.MC == mc));
+                        }
 
                         if (carInfo != null)
                         {
