@@ -1,3 +1,7 @@
+using System.Collections.Generic;
+using System.IO;
+using System.Xml.Linq;
+using RaldaZa.QD2013.Model;
 using RaldaZa.QD2013.Model.材料;
 using RaldaZa.QD2013.Model.工具类;
 using RaldaZa.QD2013.Model.工具类.ClHz;
@@ -49,6 +53,29 @@ namespace RaldaZa.Tests
             var item = new XmZyClSbItem { MC = " 钢 筋\u3000Φ10\t" };
             Assert.Equal("钢筋Φ10", item.TrimMC);
             Assert.Equal("", new XmZyClSbItem().TrimMC);
+        }
+
+        [Fact]
+        public void ZyclsbMatchHelperDocumentCheckAndInit_MatchesTheTablesNotYetMatched()
+        {
+            var resource = Path.GetTempFileName();
+            File.WriteAllText(resource, "<Root Ptype=\"建筑-土建\"><Cl BH=\"C2\" MC=\"水泥\"/></Root>");
+            var xDocument = XElement.Parse("<Doc><定额主材设备表 LB=\"a\"><主材设备表><ClItem RID=\"1\" MID=\"7\" BH=\"C1\" MC=\"钢筋\" SL=\"1\"/></主材设备表></定额主材设备表>"
+                + "<定额主材设备表 LB=\"b\"><Cl RID=\"2\" MID=\"7\" BH=\"C2\" MC=\"水泥\" GG=\"\" DW=\"t\" SL=\"2\" DJ=\"300\" HJ=\"600\" BBB=\"0\" AAA=\"0\"/></定额主材设备表></Doc>");
+            var table = (XElement)xDocument.LastNode;
+            table.SetAttributeValue("RESOURCE_PATH", resource);
+            var clSbList = ImportContext.ClSbList;
+            ImportContext.ClSbList = new List<XElement> { XElement.Parse("<Cl ID=\"7\"/>") };
+            try
+            {
+                Assert.True(ZyclsbMatchHelper.DocumentCheckAndInit(new Document(), xDocument));
+                Assert.Equal("C2", table.Element("主材设备表").Element("ClItem").Attribute("BH").Value);
+            }
+            finally
+            {
+                ImportContext.ClSbList = clSbList;
+                File.Delete(resource);
+            }
         }
     }
 }

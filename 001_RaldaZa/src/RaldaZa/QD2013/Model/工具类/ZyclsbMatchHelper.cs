@@ -30,6 +30,7 @@ namespace RaldaZa.QD2013.Model.工具类
         {
 
             var helper = new ZyclsbMatchHelper();
+            helper.LoadFromXElement(xDocument);
             if (helper.DwZyClSbItems.Count() == 0)//没有主材则不匹配
                 return false;
             //排除掉为旧数据的部分
