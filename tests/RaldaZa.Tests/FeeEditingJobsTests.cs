@@ -174,6 +174,36 @@ namespace RaldaZa.Tests
             Assert.Equal(new double[] { 100, 0, 100 }, table.FyItems.Select(f => f.HJ));
         }
 
+        [Fact]
+        public void QtxmXxMbResetFyTable_WithATemplateId_FillsWithoutShowingAnError()
+        {
+            var table = new FyTable();
+            table.FyItems = new FyList(table);
+            FyItem gclx = table.FyItems.Insert();
+            gclx.Name = RaldaZa.QD2013.Data.Resources.XmResources.Gclx;
+            gclx.BH = "00";
+            gclx.FyItems.Insert().Name = RaldaZa.QD2013.Data.Resources.XmResources.Dxjh;
+            var mb = new RaldaZa.QD2013.DataCenter.QtxmXxMb { QtxmXxTables = new RaldaZa.QD2013.DataCenter.QtxmXxTables { new RaldaZa.QD2013.DataCenter.QtxmXxTable { Bl = "10", QtxmXxFyTables = new RaldaZa.QD2013.DataCenter.QtxmXxFyTables() } } };
+            int boxes = 0;
+            bool filled;
+            using (var timer = new Timer { Interval = 50 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.GetType().Name == "MessageBoxForm").ToList())
+                    {
+                        boxes++;
+                        box.Close();
+                    }
+                };
+                timer.Start();
+                filled = mb.ResetFyTable(table, "10", null, null, "5");
+            }
+
+            Assert.Equal(0, boxes);
+            Assert.True(filled);
+        }
+
         /// <summary>
         /// Shows the fee view's tree in a window, puts the pointer over the given node (or below
         /// every node) and runs 费用编辑.删除, found by its name, on the view.

@@ -209,8 +209,8 @@ namespace RaldaZa.QD2013.DataCenter
                     );
             }
 
-            // temp1 counts template tables placed in the Dxjh path. temp2 counts added fees and
-            // gates Sfm and SyncAdd below.
+            // temp1 counts template tables placed in the Dxjh and mbid paths. temp2 counts added
+            // fees and gates Sfm and SyncAdd below.
             int temp1 = 0;
             int temp2 = 0;
 
@@ -307,6 +307,14 @@ namespace RaldaZa.QD2013.DataCenter
                                     n=67;
                                     break;
                             }
+
+                            temp1 += 1;
+
+                            // temp2 wraps here as in the Dxjh path.
+                            if (temp2 >= 11)
+                                temp2 -= 11;
+                            else
+                                temp2 += 1;
 
                             for (int i = m; i < o; i++)
                             {
