@@ -151,6 +151,13 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
+        public void Material_ControlPriceBase_ForTheUnitPriceIsItsCurrentPrice()
+        {
+            // A material stores no separate control-price base; the unit price base read 0.
+            Assert.Equal(450, new ClItem { SQDJ = 450 }.GetBaseKzjValue(AdjustValueType.Dj));
+        }
+
+        [Fact]
         public void ProjectFile_SavedAndOpened_KeepsItsFlagsAndAddsNoEmptyItems()
         {
             // Flags were written as "True"/"False", which the reader takes only as numbers: they came

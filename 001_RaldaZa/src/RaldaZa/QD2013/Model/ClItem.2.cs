@@ -898,9 +898,9 @@ namespace RaldaZa.QD2013.Model
             switch (type)
             {
                 case AdjustValueType.Dj:
-                    // For Dj the base comes from the stored control-price field, not the current
+                    // A material keeps no separate control-price base, so Dj reads the current
                     // SQDJ. Other types fall back to the current value after logging.
-                    return this._baseKzjDj;
+                    return this.GetValue(type);
                 default:
                     EmmClassLogger.logH.AddMethodInfo(string.Format("配置设置类型值的名称【{0}】未处理", type));
                     return this.GetValue(type);
