@@ -813,7 +813,7 @@ namespace RaldaZa.QD2013.Model
                 cal.DyGsFyItem = fyItem;
                 cal.Add("XB", fyItem.XB.ToString(), "系数(XB)");
                 cal.Add("ZJE", fyItem.ZJE.ToString(), "直接费(ZJE)");
-                cal.Add("XZD,SSD", fyItem.JCJSS, "计算式");
+                cal.Add("XZD,SSD", fyItem.JCJSS, "基础计算式");
                 cal.Init(true);
 
                 fyItem.JZGCFJSS = cal.GetStrByKvId("基础计算式值");
