@@ -158,6 +158,18 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
+        public void EstimateFee_WithoutRctgfy_TakesTheBaseOverTenThousandAsTheConstructionFee()
+        {
+            // No RCTGFY makes ZBSL 1 and ZJSS the unit text; the fee was figured from that text, and the
+            // base expression was filed under a name the fee never read, so it came to 0.
+            var fee = new DalrenorGsFyItem { Level = 1, DW = "万元", JCJSS = "50000" };
+            DalrenorGsFyItem.SetFyItemProp(fee, null, false);
+            Assert.Equal("万元", fee.ZJSS);
+            Assert.Equal("50000", fee.JZGCFJSS);
+            Assert.Equal(5, fee.JZGCF);
+        }
+
+        [Fact]
         public void ProjectFile_SavedAndOpened_KeepsItsFlagsAndAddsNoEmptyItems()
         {
             // Flags were written as "True"/"False", which the reader takes only as numbers: they came

@@ -817,9 +817,9 @@ namespace RaldaZa.QD2013.Model
                 cal.Init(true);
 
                 fyItem.JZGCFJSS = cal.GetStrByKvId("基础计算式值");
-                // The base expression value times ZJSS over 10000, for example 50000*2/10000 = 10.
+                // The base expression value times ZBSL over 10000, for example 50000*2/10000 = 10.
                 fyItem.JZGCF = (double)CxUtils.ConvertToDecimaTwo(CxUtils.ConvertToDouble(cal.GetStrByKvId("基础计算式值"))
-                                            *CxUtils.ConvertToDouble(fyItem.ZJSS)/10000);
+                                            *fyItem.ZBSL/10000);
 
                 // The JSS properties are read here as inputs and then overwritten below with the
                 // same string each amount is parsed from. That string becomes the input on the
