@@ -170,6 +170,21 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
+        public void BillItem_IsBjf_FindsALaterProvisionalLine()
+        {
+            // A 'D' line after a first ordinary one made the search find that same line again and again.
+            var item = new XmItem { BH = "010401003001" };
+            item.HLItems.Add(new HLItem { BH = "0401031", DEBH = "A1-1" });
+            item.HLItems.Add(new HLItem { BH = "D001", DEBH = "D1" });
+            var plain = new XmItem { BH = "010401003002" };
+            plain.HLItems.Add(new HLItem { BH = "0401031", DEBH = "A1-1" });
+            var answer = System.Threading.Tasks.Task.Run(() => item.IsBjf());
+            Assert.True(answer.Wait(10000));
+            Assert.True(answer.Result);
+            Assert.False(plain.IsBjf());
+        }
+
+        [Fact]
         public void ProjectFile_SavedAndOpened_KeepsItsFlagsAndAddsNoEmptyItems()
         {
             // Flags were written as "True"/"False", which the reader takes only as numbers: they came

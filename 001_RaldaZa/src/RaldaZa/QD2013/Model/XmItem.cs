@@ -2441,14 +2441,12 @@ namespace RaldaZa.QD2013.Model
             // An item with no HL items, or whose first HL item satisfies Is('D'), counts as a
             // provisional-sum item immediately.
             if (HLItems.Count() <= 0 || exec(HLItems.First())) { return true; }
-            Element element = this;
-            do
+            // Otherwise the first of the following elements that is a 'D' HL item or a non-catalog
+            // item answers: a 'D' HL item makes this a provisional-sum item.
+            Element element = FindNext(delegate (Element x)
             {
-                element = FindNext(delegate (Element x)
-                {
-                    return (x is XmItem && ((XmItem)x).IsCatalog() == false) || (x is HLItem && exec((HLItem)x));
-                });
-            } while (!(element == null || !(element is HLItem)));
+                return (x is XmItem && ((XmItem)x).IsCatalog() == false) || (x is HLItem && exec((HLItem)x));
+            });
             return element != null && element is HLItem;
         }
 
