@@ -1103,7 +1103,7 @@ namespace RaldaZa.QD2013.ProjectManager
                         }
                     }
 
-                    var srcDir = new DirectoryInfo(path);
+                    var srcDir = new DirectoryInfo(path1);
                     File.Delete(path);
                     foreach (var file in srcDir.GetFiles())
                     {
