@@ -841,6 +841,22 @@ namespace RaldaZa.Tests
         }
 
         /// <summary>
+        /// 组价库 greys out a control that already has children: the grey layer lies in front of them.
+        /// </summary>
+        [Fact]
+        public void CompositionLibrary_GreyLayerOverAControlWithChildren_LiesInFront()
+        {
+            using (var window = new RaldaZa.QD2013.QdViewShare.企业数据.组价库.XmCompositionFrm(WorkspaceRunnerTests.NewWorkspace()))
+            using (var panel = new Panel())
+            {
+                panel.Controls.Add(new Button());
+                typeof(RaldaZa.QD2013.QdViewShare.企业数据.组价库.XmCompositionFrm).GetMethod("ShowOpaqueLayer", BindingFlags.Instance | BindingFlags.NonPublic)
+                    .Invoke(window, new object[] { panel, 100, false });
+                Assert.Equal("OpaqueLayer", panel.Controls[0].Name);
+            }
+        }
+
+        /// <summary>
         /// 组价库 lists the project's bill items that hold rations as compositions (tagged by their 分项); focusing one
         /// shows the rations it gives the bill item being priced.
         /// </summary>

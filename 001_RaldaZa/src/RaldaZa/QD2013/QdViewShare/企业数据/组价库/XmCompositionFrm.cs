@@ -229,9 +229,9 @@ namespace RaldaZa.QD2013.QdViewShare.企业数据.组价库
 
             // This name is the marker the loop above searches for, so the two must stay the same.
             this.m_OpaqueLayer.Name = "OpaqueLayer";
-            this.m_OpaqueLayer.BringToFront();
 
             control.Controls.Add(this.m_OpaqueLayer);
+            this.m_OpaqueLayer.BringToFront();
         }
 
 
