@@ -192,6 +192,14 @@ namespace RaldaZa.Tests
             }
         }
 
+        [Fact]
+        public void CatalogNames_WithBracketsOrDots_AreComparedAsPlainText()
+        {
+            Assert.False(RaldaZa.QD2013.QdViewShare.费用项调整.Base.CompareMethods.EqualName("土方1", "土方(1)"));
+            Assert.False(RaldaZa.QD2013.QdViewShare.费用项调整.Base.CompareMethods.EqualName("墙体", "墙体("));
+            Assert.True(RaldaZa.QD2013.QdViewShare.费用项调整.Base.CompareMethods.EqualName("1.5层", "1.5"));
+        }
+
         /// <summary>
         /// A project with the wall, 工具.费用项调整 opened on it and, imported, a check file of the same project with the
         /// wall at 279 (its cement at 900).
