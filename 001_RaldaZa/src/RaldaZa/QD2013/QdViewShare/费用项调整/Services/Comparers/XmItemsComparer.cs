@@ -372,10 +372,11 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.Services.Comparers
                         new[] { options.XmItemIndexRow, options.XmItemPath, options.XmItemPage }.Concat(GetNegative(compareParams).Concat(ToChinese.GetSideNote(differences)))
                         : Enumerable.Empty<Difference>());
 
-                // There is one entry per depth, so a later item whose WBSCode has the same length
-                // replaces the earlier entry.
+                // There is one entry per depth; a later item whose WBSCode has the same length adds
+                // its differences to the earlier ones.
+                diffItemsWithDepth.TryGetValue(item.WBSCode.CharLength(), out var sameDepth);
                 diffItemsWithDepth[item.WBSCode.CharLength()] =
-                        new Diffs { DiffsCount = diffenum.Count(), DiffsEnum = diffenum };
+                        new Diffs { DiffsCount = (sameDepth?.DiffsCount ?? 0) + diffenum.Count(), DiffsEnum = (sameDepth?.DiffsEnum ?? Enumerable.Empty<Difference>()).Concat(diffenum) };
                 if (obj1.Count == 0 && diffItemsWithDepth.Count == 0)
                 {
                     parentNoDiff.Add(item.ID);
