@@ -83,14 +83,17 @@ namespace RaldaZa.QD2013.QdViewShare.基础数据导航.Forms
                 else if(category == XmElementType.Cons)
                     LoadDeData(filterRation);
                 // The check comes after the load, so a cancelled load has already added its
-                // results.
+                // results. The form is touched only on its own thread.
                 if (cancelToken.IsCancellationRequested)
                 {
-                    if (!Visible)
+                    BeginInvoke(new Action(() =>
                     {
-                        Visible = true;
-                        Hide();
-                    }
+                        if (!Visible)
+                        {
+                            Visible = true;
+                            Hide();
+                        }
+                    }));
                 }
                 Console.WriteLine("ExecuteTimeEnd" + DateTime.Now);
             },cancelToken);
