@@ -356,7 +356,7 @@ namespace RaldaZa.QD2013.QDBusiness
                             item.AddLink(item2);
                         }
                     }
-                    else if (item2.HMatch == HTotalMatch.hmFormula2)
+                    else if (item2.HMatch2 == HTotalMatch.hmFormula2)
                     {
                         ExpressEvaluator formala = DataCore.Instance.CalAnalyze(item2.Match2);
                         if (formala.varDic.Count > 0)
