@@ -406,5 +406,31 @@ namespace RaldaZa.Tests
             qd.DERANGE = "B1-*";
             Assert.True(qd.IsMatch("B1-2"));
         }
+
+        [Fact]
+        public void FileAdjustment_TickedAloneInItsMutualGroup_StaysTicked_AndAnotherTickedOneIsTurnedDown()
+        {
+            var document = new RaldaZa.QD2013.Model.Document();
+            var first = new WjtzXm { ID = "1", Name = "甲", MutualID = "M", IsExec = true, Document = document };
+            var second = new WjtzXm { ID = "2", Name = "乙", MutualID = "M", Document = document };
+            document.WjtzXms.Add(first);
+            document.WjtzXms.Add(second);
+            using (var timer = new System.Windows.Forms.Timer { Interval = 50 })
+            {
+                timer.Tick += (sender, e) =>
+                {
+                    var box = System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
+                    if (box != null)
+                        box.Controls.OfType<System.Windows.Forms.Button>().First().PerformClick();
+                };
+                timer.Start();
+                first.CheckExclusion(true);
+                Assert.True(first.IsExec);
+
+                second.IsExec = true;
+                second.CheckExclusion(true);
+            }
+            Assert.False(second.IsExec);
+        }
     }
 }

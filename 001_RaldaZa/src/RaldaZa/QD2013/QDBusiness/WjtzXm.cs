@@ -356,10 +356,10 @@ namespace RaldaZa.QD2013.QDBusiness
                 if (!String.IsNullOrWhiteSpace(this.MutualID))
                 {
                     // 一级互斥，如果对方已执行的话，则取消自己的执行
-                    var ExclusionWjtzXm = this.Document.WjtzXms.FirstOrDefault(x => x.MutualID == this.MutualID);
+                    var ExclusionWjtzXm = this.Document.WjtzXms.FirstOrDefault(x => x != this && x.IsExec && x.MutualID == this.MutualID);
                     // When both are executing, this file is unticked, and the return also skips
                     // rebuilding Document.Excludes and the condition items.
-                    if (this.IsExec && ExclusionWjtzXm.IsExec)
+                    if (this.IsExec && ExclusionWjtzXm != null)
                     {
                         MessageBoxEx.Show($"“{this.Name}”与“{ExclusionWjtzXm.Name}”互斥，请先取消选择“{ExclusionWjtzXm.Name}”", "友情提示");
                         this.IsExec = false;
@@ -387,8 +387,8 @@ namespace RaldaZa.QD2013.QDBusiness
                 if (!String.IsNullOrWhiteSpace(this.MutualID))
                 {
                     // 一级互斥，如果对方已执行的话，则取消自己的执行
-                    var ExclusionWjtzXm = this.Document.WjtzXms.FirstOrDefault(x => x.MutualID == this.MutualID);
-                    if (this.IsExec && ExclusionWjtzXm.IsExec)
+                    var ExclusionWjtzXm = this.Document.WjtzXms.FirstOrDefault(x => x != this && x.IsExec && x.MutualID == this.MutualID);
+                    if (this.IsExec && ExclusionWjtzXm != null)
                     {
                         MessageBoxEx.Show($"“{this.Name}”与“{ExclusionWjtzXm.Name}”互斥，请先取消选择“{ExclusionWjtzXm.Name}”", "友情提示");
                         this.IsExec = false;
