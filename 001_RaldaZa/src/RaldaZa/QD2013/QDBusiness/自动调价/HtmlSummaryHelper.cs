@@ -111,7 +111,8 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
         }
 
         /// <summary>
-        /// Five-column layout without the 机械 column. The chart boxes are wrapped in td colspan='5',
+        /// Five-column layout without the 机械 column: the first row stays empty, then the header
+        /// labels, the totals row and the counts row. The chart boxes are wrapped in td colspan='5',
         /// so pieBox and barBox must be table rows on that page.
         /// </summary>
         public void DrawResultTable_Compatible()
@@ -125,7 +126,7 @@ namespace RaldaZa.QD2013.QDBusiness.自动调价
                                                 "<tr valign='middle'><td width='195' bgcolor='#69C3FF' align='center'>{5}</td><td width='195' bgcolor='#69C3FF' align='center'>{6}</td><td width='195' bgcolor='#69C3FF' align='center'>{7}</td><td width='195' bgcolor='#69C3FF' align='center'>{8}</td><td width='195' bgcolor='#69C3FF' align='center'>{9}</td></tr>" +
                                                 "<tr><td bgcolor='#fff' align='center'>{10}</td><td bgcolor='#fff' align='center'>{11}</td><td bgcolor='#fff' align='center'>{12}</td><td bgcolor='#fff' align='center'>{13}</td><td bgcolor='#fff' align='center'>{14}</td></tr>" +
                                                 "<tr class='odd'><td bgcolor='#fff' align='center'>{15}</td><td bgcolor='#fff' align='center'>{16}</td><td bgcolor='#fff' align='center'>{17}</td><td bgcolor='#fff' align='center'>{18}</td><td bgcolor='#fff' align='center'>{19}</td></tr>"
-                                                , "项目", "清单", "定额", "人工", "材料", sumFees, _result.Qds.Count, _result.Nums, _result.RatioNum, _result.ClNum, sumFxFees, CountOfQd, CountOfDe, CountOfFx, CountOfCl);
+                                                , "", "", "", "", "", "项目", "清单", "定额", "人工", "材料", sumFees, _result.Qds.Count, _result.Nums, _result.RatioNum, _result.ClNum, sumFxFees, CountOfQd, CountOfDe, CountOfFx, CountOfCl);
 
             // 饼图
             HtmlElement tbPie = GetById("pieBox");
