@@ -245,7 +245,7 @@ namespace RaldaZa.QD2013.QDCommon
         public static List<InfoPrice> GetInfoPrices(string area,
             string filter, bool appendOldInfoPrice = true)
         {
-            // Source order: "jxtb" under the Xxj filter returns straight away. Otherwise the base
+            // Source order: "jxtb" under the Xxj filter, and the Ppj filter, return straight away. Otherwise the base
             // library is read first, then the personal library. Only when both give nothing are
             // the per-county folders and the opposite root searched.
             var county = SystemConfigure.Instance().DefaultCounty;
@@ -266,6 +266,7 @@ namespace RaldaZa.QD2013.QDCommon
                 {
                     return GetPpj(true);
                 }
+                return files;
             }
 
             var infoPrices = new List<InfoPrice>();
