@@ -355,6 +355,25 @@ namespace RaldaZa.Tests
         }
 
         /// <summary>
+        /// A material of ClitemType 1 whose source id a scheme number names: the number, ahead of the scheme's others,
+        /// takes the new price.
+        /// </summary>
+        [Fact]
+        public void UpdatePriceForm_ChangedDj_GivesTheSchemeNumberNamingTheMaterialTheNewPrice()
+        {
+            DocumentWorkspace workspace = WorkspaceRunnerTests.NewWorkspace();
+            var cement = new HLItem { BH = "0401031", MC = "水泥", DJ = 300, Da = 300, ClitemType = 1, RelaSourceId = 7 };
+            var numbers = workspace.Document.CurrentHcfa.DataProperty.注追计算数字;
+            numbers["水泥价"] = 7;
+            numbers["砂价"] = 60;
+            bool globalSetting = false;
+
+            Assert.True(RaldaZa.QD2013.QdViewShare.Common.UpdatePriceFrm.ChangedDj(cement, 320, workspace, ref globalSetting));
+
+            Assert.Equal(new[] { 320.0, 60 }, new[] { numbers["水泥价"], numbers["砂价"] });
+        }
+
+        /// <summary>
         /// 费用修改向导 (UnifyFyFrm; nothing opens it, opened directly) for the 取费 rows of the active catalog: it lists
         /// them checked, and OK in 使用指定费用项 mode leaves the catalog only the rows still checked.
         /// </summary>

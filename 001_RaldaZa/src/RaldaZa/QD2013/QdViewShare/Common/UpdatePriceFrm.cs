@@ -179,7 +179,7 @@ namespace RaldaZa.QD2013.QdViewShare.Common
                         }
                         else if (workspace != null)
                         {
-                            foreach (string str in document.CurrentHcfa.DataProperty.注追计算数字.Keys)
+                            foreach (string str in document.CurrentHcfa.DataProperty.注追计算数字.Keys.ToList())
                             {
                                 if (hlItem.RelaSourceId == document.CurrentHcfa.DataProperty.注追计算数字[str])
                                 {
