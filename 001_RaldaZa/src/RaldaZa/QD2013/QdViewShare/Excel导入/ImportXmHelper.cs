@@ -70,7 +70,7 @@ namespace RaldaZa.QD2013.QdViewShare.Excel导入
                 DraftingDocumentHelper.BeginEditRibbonStatus(GlobalDefine.NO_CATALOGS_工程);
                 CalcPrice.BeginEditStatus(GlobalDefine.CATALOG_TO_BE_INSPECTED);
 
-                XmsIntegralManager mgr = new XmsIntegralManager(_startGcCatalog.XmList.__QdDocument);
+                XmsIntegralManager mgr = new XmsIntegralManager(Workspace.Document);
                 mgr.InitAutoEvents();
                 // With a start catalog, measure and base-bill integrals are rebuilt under it alone
                 // and its cache is cleared. Without one, the whole document is recalculated by
@@ -94,7 +94,7 @@ namespace RaldaZa.QD2013.QdViewShare.Excel导入
                     DocChangeEventArgs.Type.MODIFIED_BASEBILL_FEE | DocChangeEventArgs.Type.NEW_GCL :
                     // 修改了工程量清单.
                     DocChangeEventArgs.Type.MODIFIED_FEE | DocChangeEventArgs.Type.NEW_GCL,
-                    StartGcCatalog.Table,
+                    StartGcCatalog?.Table,
                     StartGcCatalog));
 
                 DraftingDocumentHelper.EndEditRibbonStatus(GlobalDefine.NO_CATALOGS_工程);
@@ -284,7 +284,7 @@ namespace RaldaZa.QD2013.QdViewShare.Excel导入
             Document doc = Workspace.Document; doc.BeginLoad();
             bool result = ImportExcelUtils.Import(this, rows, type, wait, tempConfig);
             doc.EndLoad();
-            XmsIntegralManager mgr = new XmsIntegralManager(StartGcCatalog.XmList.__QdDocument);
+            XmsIntegralManager mgr = new XmsIntegralManager(doc);
             mgr.InitAutoEvents();
             if (StartGcCatalog != null)
             {
@@ -301,7 +301,7 @@ namespace RaldaZa.QD2013.QdViewShare.Excel导入
                 ListType == XmListType.BaseBillItemList ?
                 DocChangeEventArgs.Type.MODIFIED_BASEBILL_FEE | DocChangeEventArgs.Type.NEW_GCL :
                 DocChangeEventArgs.Type.MODIFIED_FEE | DocChangeEventArgs.Type.NEW_GCL,
-                StartGcCatalog.Table,
+                StartGcCatalog?.Table,
                 StartGcCatalog));
             return result;
         }
