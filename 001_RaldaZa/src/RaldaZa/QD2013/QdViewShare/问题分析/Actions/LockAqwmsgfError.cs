@@ -93,9 +93,9 @@ namespace RaldaZa.QD2013.QdViewShare.问题分析.Actions
                                if (decimal.TryParse( cag.Fl, out msgvalue))
                                {
                                    cag.Fl = (Convert.ToDouble(msgvalue) * 2.4).ToString();
+                                   // val ends up holding the last numeric detail's rate.
+                                   val= Convert.ToDouble(cag.Fl);
                                }
-                               // val ends up holding the last detail's rate.
-                               val= Convert.ToDouble(cag.Fl);
                        }
                        #endregion
                        
