@@ -632,6 +632,26 @@ namespace RaldaZa.Tests
             }
         }
         /// <summary>
+        /// 定额 (RationNavControl) search box: a part of a name typed in keeps the rations so named.
+        /// </summary>
+        [Fact]
+        public void RationList_SearchedByPartOfAName_KeepsTheRationsSoNamed()
+        {
+            NewSupplementaryRationLibrary();
+            using (var form = new Form())
+            using (var rations = new RaldaZa.QD2013.QdViewShare.基础数据导航.RationNavControl())
+            {
+                form.Controls.Add(rations);
+                form.Show();
+                rations.InitCustomRation();
+                var list = (TreeList)rations.Controls.Find("tlRation", true).Single();
+
+                ((TextBox)rations.Controls.Find("txtSearch", true).Single()).Text = "砌块";
+                Assert.Equal(new[] { "B1-2" }, list.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Select(n => Convert.ToString(n.GetValue("BH"))).ToArray());
+            }
+        }
+        }
+        /// <summary>
         /// 清单指引's step-through toolbar is for administrators and the group edition only: with no sign-in or licence
         /// confirmed it stays hidden while the pane shows.
         /// </summary>

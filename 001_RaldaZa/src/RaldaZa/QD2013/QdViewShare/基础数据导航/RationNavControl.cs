@@ -123,10 +123,11 @@ namespace RaldaZa.QD2013.QdViewShare.基础数据导航
             // taller.
             this.tlRation.ColumnPanelRowHeight += 3;
             // The placeholder table keeps a DataTable bound until a category is chosen, so
-            // searching and ReturnData have a table to work on.
+            // searching (by the name column MC) and ReturnData have a table to work on.
             DataTable dt = new DataTable();
             dt.Columns.Add("qdsj", typeof(string));
             dt.Columns.Add("rninfo", typeof(string));
+            dt.Columns.Add("MC", typeof(string));
             this.tlRation.DataSource = dt;
 
             this._inited = true;
@@ -652,7 +653,7 @@ namespace RaldaZa.QD2013.QdViewShare.基础数据导航
             {
                 // Quotes are doubled for RowFilter. For example, O'B becomes 'O''B' inside LIKE
                 // '%...%'.
-                filter = "qdmc like '%" + this.txtSearch.Text.Trim().Replace("'", "''") + "%'";
+                filter = "MC like '%" + this.txtSearch.Text.Trim().Replace("'", "''") + "%'";
                 this.panel1.Visible = false;
             }
             else
