@@ -650,6 +650,28 @@ namespace RaldaZa.Tests
                 Assert.Equal(new[] { "B1-2" }, list.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Select(n => Convert.ToString(n.GetValue("BH"))).ToArray());
             }
         }
+        /// <summary>
+        /// 定额 (RationNavControl) search box left empty: it shows its prompt and all the rations stay listed.
+        /// </summary>
+        [Fact]
+        public void RationList_SearchBoxLeftEmpty_ShowsThePromptAndAllTheRations()
+        {
+            NewSupplementaryRationLibrary();
+            using (var form = new Form())
+            using (var rations = new RaldaZa.QD2013.QdViewShare.基础数据导航.RationNavControl())
+            {
+                form.Controls.Add(rations);
+                form.Show();
+                rations.InitCustomRation();
+                var list = (TreeList)rations.Controls.Find("tlRation", true).Single();
+                var search = (TextBox)rations.Controls.Find("txtSearch", true).Single();
+
+                search.Text = "";
+                typeof(Control).GetMethod("OnLeave", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(search, new object[] { EventArgs.Empty });
+
+                Assert.StartsWith("输入关键字查找定额", search.Text);
+                Assert.Equal(3, list.Nodes.Count);
+            }
         }
         /// <summary>
         /// 清单指引's step-through toolbar is for administrators and the group edition only: with no sign-in or licence

@@ -648,6 +648,10 @@ namespace RaldaZa.QD2013.QdViewShare.基础数据导航
 
         private void txtSearch_TextChanged(object sender, EventArgs e)
         {
+            // The prompt the box shows when left empty is no keyword: the rows stay as the emptied
+            // box left them.
+            if (this.txtSearch.Text == "输入关键字查找定额,匹配方式：模糊匹配")
+                return;
             string filter = null;
             if (this.txtSearch.Text.Trim() != "")
             {
