@@ -358,5 +358,46 @@ namespace RaldaZa.Tests
             Assert.Empty(RationNavigationManager.RationEngine.GetCustomRationContentData());
             Assert.Empty(RationNavigationManager.RationEngine.GetCustomRationContentZcData());
         }
+
+        /// <summary>
+        /// 用户补充定额维护: a ration copied (复制) and pasted (插入粘贴) beside itself is stored a second time in its catalog,
+        /// with its content and main-material rows; a main material copied and pasted is stored again.
+        /// </summary>
+        [Fact]
+        public void UserRationsAndMaterials_CopiedAndPasted_AreStoredAgain()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            string custom = RationDataEngineTests.NewDb(
+                "create table CustomRation (ID integer primary key, Idx integer, BH text, MC text, DW text, RGF numeric, CLF numeric, JXF numeric, DJ numeric, ZHJ numeric, PYM text, RCID integer, Workid integer, Descr text, dwxs integer, jbdw text, BZ text, LB text, GZNR text)",
+                "create table CustomRationContent (ID integer primary key, RatID integer, MatBH text, Idx integer, ZC text, HL numeric, ClMc text, ClGg text, ClDw text, ClDj numeric, ClLb text, CLINFOBH text, CLHJ numeric, PP text)",
+                "create table CustomRationContentZc (ID integer primary key, RatID integer, MatBH text, Idx integer, ZC text, HL numeric, ClMc text, ClGg text, ClDw text, ClDj numeric, ClLb text, CLINFOBH text, CLHJ numeric, PP text, ParentId integer)",
+                "create table RationCatalog (ID integer, Idx integer, Name text, ParentID integer)",
+                "insert into RationCatalog values (1, 1, '自编砌筑', -1)",
+                "insert into RationCatalog values (2, 2, '自编土方', -1)",
+                "insert into CustomRation (ID, Idx, BH, MC, DW, DJ, RCID) values (1, 1, 'B2-1', '自编挖土', 'm3', 30, 2)",
+                "insert into CustomRationContent (ID, RatID, MatBH, ClMc, HL) values (1, 1, '00001', '综合工日', 0.5)",
+                "insert into CustomRationContentZc (ID, RatID, ParentId, MatBH, ClMc) values (1, 1, 1, '0401', '水泥')");
+            RationDataEngineTests.NewRationNavigation("", custom);
+
+            RunAnswered<CustomRationMangerFrm>(() => Field<ToolStripMenuItem>(app, "用户补充定额维护YToolStripMenuItem").PerformClick(), form =>
+            {
+                Field<TreeView>(form, "tvRationCatalog").SelectedNode = Field<TreeView>(form, "tvRationCatalog").Nodes[1];
+                var rations = Field<RaldaZa.UIControl.cxTreeList>(form, "tlRation");
+                rations.FocusedNode = rations.Nodes[0];
+                Field<ToolStripButton>(form, "btnCopy").PerformClick();
+                Field<ToolStripButton>(form, "btnInsertPaste").PerformClick();
+                // The focused ration's main material copied and pasted (粘贴) is stored again under it.
+                rations.FocusedNode = rations.Nodes[0];
+                var materials = Field<RaldaZa.UIControl.cxTreeList>(form, "tlMaterial");
+                materials.FocusedNode = materials.Nodes[0];
+                Field<ToolStripButton>(form, "btnCopyMaterial").PerformClick();
+                Field<ToolStripButton>(form, "btnPasteMaterial").PerformClick();
+            }, DialogResult.OK);
+
+            var stored = RationNavigationManager.RationEngine.GetCustomRationData().Cast<RaldaZa.QD2013.Data.Core.Standard.Model.CustomRation>().ToList();
+            Assert.Equal(new object[] { "B2-1", 2, "B2-1", 2 }, stored.SelectMany(r => new object[] { r.BH, r.RCID }));
+            Assert.Equal(new[] { "综合工日", "综合工日" }, RationNavigationManager.RationEngine.GetCustomRationContentData().Cast<RaldaZa.QD2013.Data.Core.Standard.Model.CustomRationContent>().Select(c => c.ClMc));
+            Assert.Equal(new[] { "水泥", "水泥", "水泥" }, RationNavigationManager.RationEngine.GetCustomRationContentZcData().Cast<RaldaZa.QD2013.Data.Core.Standard.Model.CustomRationContentZc>().Select(c => c.ClMc));
+        }
     }
 }

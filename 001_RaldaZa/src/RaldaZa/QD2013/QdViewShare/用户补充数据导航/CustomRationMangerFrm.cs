@@ -616,7 +616,7 @@ namespace RaldaZa.QD2013.QdViewShare.用户补充数据导航
             var copyText = DataExchangeHelper.Default.GetData<string>("runRationCopyItem");
             // The copy is shared through DataExchangeHelper as JSON under "runRationCopyItem", the
             // same key btnCopy_Click writes. An empty or missing value means nothing to paste.
-            var content = string.IsNullOrEmpty(copyText) ? new List<BaseModel>() : JsonConvert.DeserializeObject<List<BaseModel>>(copyText);
+            var content = string.IsNullOrEmpty(copyText) ? new List<CustomRation>() : JsonConvert.DeserializeObject<List<CustomRation>>(copyText);
             if (content.Count <= 0)
             {
                 MessageBox.Show(this, "未选择任何复制内容");
@@ -638,8 +638,6 @@ namespace RaldaZa.QD2013.QdViewShare.用户补充数据导航
             }
             var item = _deList[node.AbsoluteIndex];
             var ration = item as CustomRation;
-            // The foreach casts each element to CustomRation. An element of any other type throws
-            // InvalidCastException.
             foreach (CustomRation baseModel in content)
             {
                 // Every pasted ration takes its position fields from the focused row, so all
@@ -695,7 +693,7 @@ namespace RaldaZa.QD2013.QdViewShare.用户补充数据导航
         private void btnUpdatePaste_Click(object sender, EventArgs e)
         {
             var copyText = DataExchangeHelper.Default.GetData<string>("runRationCopyItem");
-            var content = string.IsNullOrEmpty(copyText) ? new List<BaseModel>() : JsonConvert.DeserializeObject<List<BaseModel>>(copyText);
+            var content = string.IsNullOrEmpty(copyText) ? new List<CustomRation>() : JsonConvert.DeserializeObject<List<CustomRation>>(copyText);
             if (content.Count <= 0)
             {
                 MessageBox.Show(this, "未选择任何复制内容");
@@ -928,7 +926,7 @@ namespace RaldaZa.QD2013.QdViewShare.用户补充数据导航
         private void btnPasteMaterial_Click(object sender, EventArgs e)
         {
             var copyText = DataExchangeHelper.Default.GetData<string>("runRationZcCopyItem");
-            var content = string.IsNullOrEmpty(copyText) ? new List<BaseModel>() : JsonConvert.DeserializeObject<List<BaseModel>>(copyText);
+            var content = string.IsNullOrEmpty(copyText) ? new List<CustomRationContentZc>() : JsonConvert.DeserializeObject<List<CustomRationContentZc>>(copyText);
             if (content.Count <= 0)
             {
                 MessageBox.Show(this, "未选择任何复制内容");
