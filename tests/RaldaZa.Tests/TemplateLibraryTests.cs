@@ -39,6 +39,8 @@ namespace RaldaZa.Tests
                 Assert.Equal(new[] { "建筑主模板" }, list.Select(t => t.Name));
                 Assert.Equal("一般计税", list[0].PayTaxMode);
                 Assert.Equal(road, TemplateDataUtils.GetTemplatePathById("B1"));
+                Assert.Equal("市政主模板", TemplateDataUtils.GetTemplateById("B1").Name);
+                Assert.Null(TemplateDataUtils.GetTemplateById("Z9"));
                 Assert.Equal("B1", TemplateDataUtils.GetMainTemplateItemId("招标计价", "市政工程"));
             }
             finally

@@ -116,9 +116,9 @@ namespace RaldaZa.QD2013.TemplateCenter
         /// <returns></returns>
         static public TemplateInfoItem GetTemplateById(string id)
         {
-            // The id must exist in the catalogue, because the copy constructor reads from the item
-            // that was found.
-            return new TemplateInfoItem(AllTemplate.FirstOrDefault(p => p.ID == id));
+            // A copy of the catalogue's item, or null when the catalogue holds no such id.
+            var item = AllTemplate.FirstOrDefault(p => p.ID == id);
+            return item == null ? null : new TemplateInfoItem(item);
         }
         //返回子模板
         static public List<TemplateInfoItem> GetSubTemplate(string fPath)
