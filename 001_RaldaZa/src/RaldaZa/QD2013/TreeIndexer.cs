@@ -8,9 +8,12 @@ namespace RaldaZa.QD2013
     public class TreeIndexer
     {
         int index = 0;
+        bool found = false;
         public int GetIndexAll(TreeNodeCollection node, TreeNode current)
         {
-            // Each node whose column-2 cell is '0' adds one, and reaching current adds one more.
+            // Each node up to current (current included) whose column-2 cell is '0' adds one, and
+            // reaching current adds one more; the walk stops there.
+            found = false;
             if ('0' == Framework.Static_G1.AnGetCellValue(current, 2))
             {
                 ++index;
@@ -18,6 +21,7 @@ namespace RaldaZa.QD2013
             foreach (TreeNode nd in node)
             {
                 GetIndex(nd, current);
+                if (found) break;
             }
             return index;
         }
@@ -28,10 +32,10 @@ namespace RaldaZa.QD2013
             {
                 ++index;
             }
-            // Returns from recursive calls are ignored. The walk goes on past current and skips
-            // only current's own children.
+            // Reaching current ends the walk: no node after it is counted.
             if (node == current)
             {
+                found = true;
                 ++index;
                 return index;
             }
@@ -40,6 +44,7 @@ namespace RaldaZa.QD2013
                 foreach (TreeNode nd in node.Nodes)
                 {
                     GetIndex(nd, current);
+                    if (found) break;
                 }
             }
             return index;
