@@ -44,7 +44,7 @@ namespace RaldaZa.Tests
                 Assert.Same(made, app.ActiveDocumentWorkspace);
                 Assert.Same(made, app.DataProvider.CurrentDocumentWorkspace);
                 using (MainWindowTests.AnswerFileDialog(path))
-                    MainMenu.Click(app, "miSave");
+                    MainMenu.Click(app, "miSave", form => { });
                 Assert.True(File.Exists(path));
                 Assert.Equal(Path.GetFileNameWithoutExtension(path), StatusText(app));
 
@@ -53,7 +53,7 @@ namespace RaldaZa.Tests
                 Assert.Empty(app.Cast<IDocumentWorkspace>());
 
                 using (MainWindowTests.AnswerFileDialog(path))
-                    MainMenu.Click(app, "miOpenProjectFile");
+                    MainMenu.Click(app, "miOpenProjectFile", form => { });
                 for (int i = 0; i < 100 && opened == null; i++)
                 {
                     Application.DoEvents();
@@ -194,7 +194,7 @@ namespace RaldaZa.Tests
             {
                 DocumentWorkspace made = MainMenu.NewProject(window);
                 using (MainWindowTests.AnswerFileDialog(path))
-                    MainMenu.Click(window, "miSave");
+                    MainMenu.Click(window, "miSave", form => { });
                 byte[] saved = File.ReadAllBytes(path);
                 made.Document.Name = "改过的工程";
                 made.Document.DirtyFlags.DocDataChanged = true;

@@ -604,7 +604,7 @@ namespace RaldaZa.Tests
             {
                 ProjectWindowJobsTests.TypedBill(bill, "010401003001", "实心砖墙", "12", "A4-1");
                 using (AnswerFileDialog(path))
-                    MainMenu.Click(app, "miSave");
+                    MainMenu.Click(app, "miSave", form => { });
                 byte[] saved = File.ReadAllBytes(path);
                 ProjectWindowJobsTests.TypedBill(bill, "010501001001", "垫层", "2", "A5-1");
 

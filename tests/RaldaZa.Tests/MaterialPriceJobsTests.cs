@@ -366,7 +366,7 @@ namespace RaldaZa.Tests
             string path = Path.Combine(Path.GetTempPath(), "raldaza-" + Guid.NewGuid().ToString("N") + FileExtension.Document_Ex);
             DocumentWorkspace made = MainMenu.NewProject(app);
             using (MainWindowTests.AnswerFileDialog(path))
-                MainMenu.Click(app, "miSave");
+                MainMenu.Click(app, "miSave", form => { });
             MainMenu.Click(app, "miClose");
             DocumentWorkspace workspace = MainMenu.OpenProject(app, path);
             try

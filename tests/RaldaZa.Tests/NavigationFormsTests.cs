@@ -612,10 +612,10 @@ namespace RaldaZa.Tests
         }
         /// <summary>
         /// 定额 (RationNavControl) on the user's supplementary rations: its list shows the rations of the supplementary
-        /// ration library, the categories tree folded away.
+        /// ration library, the categories tree folded away, and its search box filters them by name.
         /// </summary>
         [Fact]
-        public void RationList_OnSupplementaryRations_ListsTheLibrarysRations()
+        public void RationList_OnSupplementaryRations_ListsTheLibrarysRations_AndTheSearchBoxFiltersThemByName()
         {
             NewSupplementaryRationLibrary();
             using (var form = new Form())
@@ -629,46 +629,14 @@ namespace RaldaZa.Tests
                 Assert.Equal(new[] { "B1-1", "B1-2", "B2-1" },
                     list.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Select(n => Convert.ToString(n.GetValue("BH"))).OrderBy(b => b).ToArray());
                 Assert.True(((SplitContainer)rations.Controls.Find("splitContainer1", true).Single()).Panel1Collapsed);
-            }
-        }
-        /// <summary>
-        /// 定额 (RationNavControl) search box: a part of a name typed in keeps the rations so named.
-        /// </summary>
-        [Fact]
-        public void RationList_SearchedByPartOfAName_KeepsTheRationsSoNamed()
-        {
-            NewSupplementaryRationLibrary();
-            using (var form = new Form())
-            using (var rations = new RaldaZa.QD2013.QdViewShare.基础数据导航.RationNavControl())
-            {
-                form.Controls.Add(rations);
-                form.Show();
-                rations.InitCustomRation();
-                var list = (TreeList)rations.Controls.Find("tlRation", true).Single();
 
-                ((TextBox)rations.Controls.Find("txtSearch", true).Single()).Text = "砌块";
-                Assert.Equal(new[] { "B1-2" }, list.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Select(n => Convert.ToString(n.GetValue("BH"))).ToArray());
-            }
-        }
-        /// <summary>
-        /// 定额 (RationNavControl) search box left empty: it shows its prompt and all the rations stay listed.
-        /// </summary>
-        [Fact]
-        public void RationList_SearchBoxLeftEmpty_ShowsThePromptAndAllTheRations()
-        {
-            NewSupplementaryRationLibrary();
-            using (var form = new Form())
-            using (var rations = new RaldaZa.QD2013.QdViewShare.基础数据导航.RationNavControl())
-            {
-                form.Controls.Add(rations);
-                form.Show();
-                rations.InitCustomRation();
-                var list = (TreeList)rations.Controls.Find("tlRation", true).Single();
+                // A part of a name typed in keeps the rations so named; the box left empty shows its prompt, and all
+                // the rations are listed again.
                 var search = (TextBox)rations.Controls.Find("txtSearch", true).Single();
-
+                search.Text = "砌块";
+                Assert.Equal(new[] { "B1-2" }, list.Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Select(n => Convert.ToString(n.GetValue("BH"))).ToArray());
                 search.Text = "";
                 typeof(Control).GetMethod("OnLeave", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(search, new object[] { EventArgs.Empty });
-
                 Assert.StartsWith("输入关键字查找定额", search.Text);
                 Assert.Equal(3, list.Nodes.Count);
             }

@@ -103,7 +103,7 @@ namespace RaldaZa.Tests
             try
             {
                 using (MainWindowTests.AnswerFileDialog(path))
-                    MainMenu.Click(app, "miSave");
+                    MainMenu.Click(app, "miSave", form => { });
                 Assert.True(document.IsSqGc());
                 // No menu item names these commands; the command a bound item's click runs is run by name.
                 var states = new List<bool>();

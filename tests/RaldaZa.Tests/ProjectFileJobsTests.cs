@@ -91,7 +91,7 @@ namespace RaldaZa.Tests
             try
             {
                 using (MainWindowTests.AnswerFileDialog(path))
-                    MainMenu.Click(app, "miSave");
+                    MainMenu.Click(app, "miSave", form => { });
                 // No menu item or bound button names these commands: they run as a bound item's click runs them.
                 Assert.True(app.InvokeAction("工程.编制转控制价"));
                 Assert.True(document.IsKzjGc());

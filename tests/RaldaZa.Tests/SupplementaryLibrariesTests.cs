@@ -309,10 +309,12 @@ namespace RaldaZa.Tests
             }
         }
 
-        [Fact]
-        public void UserRations_MenuOpensTheForm_RationAddedToTheSelectedCatalogIsStored_DeletedAfterOkIsGoneWithItsContents()
+        /// <summary>
+        /// The user's supplementary ration library: catalogs 自编砌筑 and 自编土方, and in 自编土方 the ration B2-1 with one
+        /// content row (综合工日) and one main material (水泥).
+        /// </summary>
+        private static void NewUserRationLibrary()
         {
-            AppWorkspace app = ProjectFileJobsTests.ShownApp();
             string custom = RationDataEngineTests.NewDb(
                 "create table CustomRation (ID integer primary key, Idx integer, BH text, MC text, DW text, RGF numeric, CLF numeric, JXF numeric, DJ numeric, ZHJ numeric, PYM text, RCID integer, Workid integer, Descr text, dwxs integer, jbdw text, BZ text, LB text, GZNR text)",
                 "create table CustomRationContent (ID integer primary key, RatID integer, MatBH text, Idx integer, ZC text, HL numeric, ClMc text, ClGg text, ClDw text, ClDj numeric, ClLb text, CLINFOBH text, CLHJ numeric, PP text)",
@@ -324,6 +326,13 @@ namespace RaldaZa.Tests
                 "insert into CustomRationContent (ID, RatID, MatBH, ClMc, HL) values (1, 1, '00001', '综合工日', 0.5)",
                 "insert into CustomRationContentZc (ID, RatID, ParentId, MatBH, ClMc) values (1, 1, 1, '0401', '水泥')");
             RationDataEngineTests.NewRationNavigation("", custom);
+        }
+
+        [Fact]
+        public void UserRations_MenuOpensTheForm_RationAddedToTheSelectedCatalogIsStored_DeletedAfterOkIsGoneWithItsContents()
+        {
+            AppWorkspace app = ProjectFileJobsTests.ShownApp();
+            NewUserRationLibrary();
 
             List<string> shown = RunAnswered<CustomRationMangerFrm>(() => Field<ToolStripMenuItem>(app, "用户补充定额维护YToolStripMenuItem").PerformClick(), form =>
             {
@@ -367,17 +376,7 @@ namespace RaldaZa.Tests
         public void UserRationsAndMaterials_CopiedAndPasted_AreStoredAgain()
         {
             AppWorkspace app = ProjectFileJobsTests.ShownApp();
-            string custom = RationDataEngineTests.NewDb(
-                "create table CustomRation (ID integer primary key, Idx integer, BH text, MC text, DW text, RGF numeric, CLF numeric, JXF numeric, DJ numeric, ZHJ numeric, PYM text, RCID integer, Workid integer, Descr text, dwxs integer, jbdw text, BZ text, LB text, GZNR text)",
-                "create table CustomRationContent (ID integer primary key, RatID integer, MatBH text, Idx integer, ZC text, HL numeric, ClMc text, ClGg text, ClDw text, ClDj numeric, ClLb text, CLINFOBH text, CLHJ numeric, PP text)",
-                "create table CustomRationContentZc (ID integer primary key, RatID integer, MatBH text, Idx integer, ZC text, HL numeric, ClMc text, ClGg text, ClDw text, ClDj numeric, ClLb text, CLINFOBH text, CLHJ numeric, PP text, ParentId integer)",
-                "create table RationCatalog (ID integer, Idx integer, Name text, ParentID integer)",
-                "insert into RationCatalog values (1, 1, '自编砌筑', -1)",
-                "insert into RationCatalog values (2, 2, '自编土方', -1)",
-                "insert into CustomRation (ID, Idx, BH, MC, DW, DJ, RCID) values (1, 1, 'B2-1', '自编挖土', 'm3', 30, 2)",
-                "insert into CustomRationContent (ID, RatID, MatBH, ClMc, HL) values (1, 1, '00001', '综合工日', 0.5)",
-                "insert into CustomRationContentZc (ID, RatID, ParentId, MatBH, ClMc) values (1, 1, 1, '0401', '水泥')");
-            RationDataEngineTests.NewRationNavigation("", custom);
+            NewUserRationLibrary();
 
             RunAnswered<CustomRationMangerFrm>(() => Field<ToolStripMenuItem>(app, "用户补充定额维护YToolStripMenuItem").PerformClick(), form =>
             {
