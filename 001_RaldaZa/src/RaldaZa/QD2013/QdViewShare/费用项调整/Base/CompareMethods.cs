@@ -28,9 +28,8 @@ namespace RaldaZa.QD2013.QdViewShare.费用项调整.Base
             // Repeated because the removal can leave a name blank.
             if (name1.Trim() == "" || name2.Trim() == "") return true;
 
-            // name2 is matched as plain text anywhere in name1 (its metacharacters are escaped), so
-            // the test is not symmetric.
-            return name1 == name2 || System.Text.RegularExpressions.Regex.IsMatch(name1, System.Text.RegularExpressions.Regex.Escape(name2));
+            // name2 is matched as plain text anywhere in name1, so the test is not symmetric.
+            return name1 == name2 || name1.Contains(name2);
         }
 
         public static bool EqualNameAndPosition(GcCatalog gc1, GcCatalog gc2, bool allowTrim = true)
