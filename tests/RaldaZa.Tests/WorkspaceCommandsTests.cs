@@ -988,6 +988,8 @@ namespace RaldaZa.Tests
             string oldFolder = RaldaZa.QD2013.QDBusiness.工程历史数据查询.GcDataSearchPath.Default.GcFilesPath;
             DocumentWorkspace history = ProjectCalculationTests.NewProjectWithItems(out GcCatalog historyUnit);
             DocumentWorkspace workspace = null;
+            string ini = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "cache", "localcomposition.ini");
+            string iniBefore = File.Exists(ini) ? File.ReadAllText(ini) : null;
             try
             {
                 ProjectCalculationTests.Item(historyUnit, "010101001001", 10, 2, "人工", 0.5, 100.0, "材料", 0.25, 400.0);
@@ -1021,6 +1023,15 @@ namespace RaldaZa.Tests
 
                 Assert.True(WorkspaceRunnerTests.Run("工程.撤销", workspace));
                 Assert.Empty(wall.XmItems);
+
+                // Saved settings with a fixed range of a 专业 part price the same way.
+                File.WriteAllText(ini, "{\"ApplyRange\":{\"IsFixed\":true,\"SearchScopeGuides\":[{\"Tp\":\"专业\",\"TargetFx\":{\"Id\":0},\"Pth\":-1}]}}");
+                MainMenu.Click(app, "本地数据智能组价ToolStripMenuItem1", form =>
+                {
+                    Field<RadioButton>(form, "rbnWzjQd").Checked = true;
+                    Field<Button>(form, "btnStart").PerformClick();
+                });
+                Assert.Equal("010101001001-定额", Assert.Single(wall.XmItems.Cast<XmItem>()).BH);
             }
             finally
             {
@@ -1030,6 +1041,10 @@ namespace RaldaZa.Tests
                     ProjectFileJobsTests.CloseView(app, workspace);
                 if (Directory.Exists(folder))
                     Directory.Delete(folder, true);
+                if (iniBefore != null)
+                    File.WriteAllText(ini, iniBefore);
+                else if (File.Exists(ini))
+                    File.Delete(ini);
             }
         }
     

@@ -180,18 +180,18 @@ namespace RaldaZa.QD2013.WorkSpace.WorkSpaceAction
 
                 if (localCompositionParams.ApplyRange.IsFixed)
                 {
-                    // Each guide becomes a tuple of (fx id, path index, kind). 小节, 单位工程 and 工程
-                    // collect every bill item under the path, while 分项, 清单 and 返回 go through
-                    // GetItemsWithParent.
+                    // Each guide becomes a tuple of (fx id, path index, kind). 小节, 单位工程, 专业, 文件夹
+                    // and 工程 collect every bill item under the path, while 分项, 分部工程, 清单 and 返回 go
+                    // through GetItemsWithParent.
                     var _checkedFxs = localCompositionParams.ApplyRange.SearchScopeGuides.Select(y =>
                     {
-                        if (y.Tp == GCHelper.SearchScopeGuide.SearchType.分项)
+                        if (y.Tp == GCHelper.SearchScopeGuide.SearchType.分项 || y.Tp == GCHelper.SearchScopeGuide.SearchType.分部工程)
                             return Tuple.Create(y.TargetFx.Id, y.Pth, XmItemKind.Qingdan);
 
                         else if (y.Tp == GCHelper.SearchScopeGuide.SearchType.小节)
                             return Tuple.Create(y.TargetFx.Id, y.Pth, XmItemKind.Project);
 
-                        else if (y.Tp == GCHelper.SearchScopeGuide.SearchType.单位工程)
+                        else if (y.Tp == GCHelper.SearchScopeGuide.SearchType.单位工程 || y.Tp == GCHelper.SearchScopeGuide.SearchType.专业 || y.Tp == GCHelper.SearchScopeGuide.SearchType.文件夹)
                             return Tuple.Create(y.TargetFx.Id, y.Pth, XmItemKind.Project);
 
                         else if (y.Tp == GCHelper.SearchScopeGuide.SearchType.工程)
