@@ -75,11 +75,11 @@ namespace RaldaZa.Tests
     
 
         [Fact]
-        public void PerformanceFilingSignIn_AsksForTheUserName_AndIsRefusedWithoutTheService()
+        public void PerformanceFilingSignIn_AsksForTheUserName_KeepsTheTypedPassword_FillsTheRememberedOne_AndIsRefusedWithoutTheService()
         {
             ProjectFileJobsTests.ShownApp();
             var shown = new System.Collections.Generic.List<string>();
-            string passwordAfter = null;
+            string passwordAfter = null, typedKept = null, remembered = null;
             DialogResult result = DialogResult.None;
             using (var form = new RaldaZa.QD2013.WorkSpace.业绩备案.LoginForm())
             {
@@ -91,14 +91,20 @@ namespace RaldaZa.Tests
                     password.Text = "secret";
                     shown.AddRange(WorkspaceCommandsTests.RunAnswered(() => signIn.PerformClick(), f => { }));
                     user.Text = "company-user";
-                    password.Text = "secret";
+                    typedKept = password.Text;
                     shown.AddRange(WorkspaceCommandsTests.RunAnswered(() => signIn.PerformClick(), f => { }));
                     passwordAfter = password.Text;
+                    RaldaZa.Framework.Core.YJBA.LocalUserCache.Instance.CacheCloudUserPwd("kept-user", "kept-pw");
+                    user.Text = "kept-user";
+                    remembered = password.Text;
+                    RaldaZa.Framework.Core.YJBA.LocalUserCache.Instance.RemoveDefaultCloudUserPwd();
                     login.Close();
                 });
             }
             Assert.Equal(new[] { "业绩备案登录: 用户名不能为空！", "业绩备案登录: 用户名或密码输入错误！" }, shown);
+            Assert.Equal("secret", typedKept);
             Assert.Equal("", passwordAfter);
+            Assert.Equal("kept-pw", remembered);
             Assert.NotEqual(DialogResult.OK, result);
         }
 

@@ -77,6 +77,12 @@ namespace RaldaZa.Framework.Core.YJBA
         {
             return _userName ?? "";
         }
+
+        /// <summary>The remembered account's password ("" when none is).</summary>
+        public string GetDefaultCloudUserPwd()
+        {
+            return _password ?? "";
+        }
     }
 
     /// <summary>

@@ -182,8 +182,9 @@ namespace RaldaZa.QD2013.WorkSpace.业绩备案
 
         private void txt_userName_TextChanged(object sender, EventArgs e)
         {
-            // Any edit to the user name refills the password box from the local cache.
-            this.txt_password.Text = LocalUserCache.Instance.GetDefaultCloudUserName();
+            // Typing the remembered user name refills the password box from the local cache.
+            if (this.txt_userName.Text != "" && this.txt_userName.Text == LocalUserCache.Instance.GetDefaultCloudUserName())
+                this.txt_password.Text = LocalUserCache.Instance.GetDefaultCloudUserPwd();
         }
 
         /// <summary>
