@@ -128,6 +128,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
             var wd = new StyleBox(WorkSpace);
             lstQds.Items.Clear();
             var list = new List<XmItem>();
+            XmItem checkedItem = null;
             void Add(XmItem x)
             {
                 // Keeps an item if it has IsDzdw set or its ItemSetId is not filtered out.
@@ -177,7 +178,7 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
                     // 清单综合单价 row.
                     var itemParent = item.ParentXm != null && new[] { "分部分项", "清单综合单价" }.Contains(item.ParentXm.ItemType) ? item.ParentXm : item;
                     Add(itemParent);
-                    lstQds.FindAndStyle(x => x.Text == itemParent.ItemCode).Checked = true;
+                    checkedItem = itemParent;
                 }
             }
             else if (rbtCurQdItem.Checked)
@@ -207,7 +208,8 @@ namespace RaldaZa.QD2013.工程量.右键菜单窗体
             {
                 var item = new ListViewItem(new[] { "", xmItem.ItemCode, xmItem.ItemName })
                 {
-                    Tag = xmItem
+                    Tag = xmItem,
+                    Checked = xmItem == checkedItem
                 };
                 lstQds.Items.Add(item);
             }
