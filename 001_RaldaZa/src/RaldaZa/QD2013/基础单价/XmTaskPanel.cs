@@ -71,7 +71,7 @@ namespace RaldaZa.QD2013.基础单价
                     DoAddTaskActionItem(item);
                 });
 
-            // Disabled here; RefeshTaskItems turns it back on at its end.
+            // Disabled here; RefeshTaskItems turns it back on when its work has ended.
             btnRefesh.Enabled = false;
 
             RefeshTaskItems();
@@ -106,8 +106,7 @@ namespace RaldaZa.QD2013.基础单价
         int _refeshLock = 0;
         public void RefeshTaskItems()
         {
-            // The flag blocks re-entry only while this method body runs. It is reset before the
-            // started work finishes.
+            // The flag blocks re-entry until the started work has ended, however it ends.
             if (_refeshLock == 1) return;
             _refeshLock = 1;
 
@@ -136,12 +135,11 @@ namespace RaldaZa.QD2013.基础单价
                   null);
             };
             var objects = taskfactory.BuildTasks(_xmItem);
-            // Start returns at once. The lock is released and the button enabled while the work
-            // may still be running.
-            _xmItem.Document.Workspace.CallWork("完成工程任务", objects, taskfactory.OnAddTaskItem).Start();
-
-            _refeshLock = 0;
-            btnRefesh.Enabled = true;
+            // Start returns at once. The lock is released and the button enabled on the UI thread
+            // once the work has ended, after the rows it posted, whether it ran through or failed.
+            var work = _xmItem.Document.Workspace.CallWork("完成工程任务", objects, taskfactory.OnAddTaskItem);
+            work.ContinueWith(t => synchronizationContext.Post((o) => { _refeshLock = 0; btnRefesh.Enabled = true; }, null));
+            work.Start();
         }
 
         private void btnRefesh_Click(object sender, EventArgs e)
