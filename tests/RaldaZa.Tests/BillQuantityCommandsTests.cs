@@ -597,13 +597,15 @@ namespace RaldaZa.Tests
         }
 
         [Fact]
-        public void SortWindow_AnsweredByCode_SortsTheBillsOfTheCatalogAndTheCatalogsBelow_AndKeepsTheChoice()
+        public void SortWindow_AnsweredByCode_SortsTheBillsOfTheCatalogAndTheCatalogsBelow_TheirSubItemsByTheirOwnChoice_AndKeepsTheChoice()
         {
             Document document = TemplateProjectTests.NewProject();
             GcCatalog project = document.Add();
             GcCatalog unit = project.Add();
             foreach (string bh in new[] { "010101003001", "010101001001", "010101002001" })
                 unit.XmItems.Add(new XmItem { BH = bh, MC = "土方" + bh, IsQd = true }, false);
+            foreach (string bh in new[] { "A1-0002", "A1-0001" })
+                unit.XmItems[0].XmItems.Add(new XmItem { BH = bh }, false);
             string before = Global.OtherSetting["QDSortMethod"];
             try
             {
@@ -622,6 +624,8 @@ namespace RaldaZa.Tests
                 }
 
                 Assert.Equal(new[] { "010101001001", "010101002001", "010101003001" }, unit.XmItems.Select(x => x.BH).ToArray());
+                // The sub-items follow their own choice, left at input order.
+                Assert.Equal(new[] { "A1-0002", "A1-0001" }, unit.XmItems[2].XmItems.Select(x => x.BH).ToArray());
                 Assert.Equal("1", Global.OtherSetting["QDSortMethod"]);
             }
             finally

@@ -33,19 +33,19 @@ namespace RaldaZa.QD2013.基础单价.右键菜单窗体
             this.InitializeComponent();
         }
         /// <summary>
-        /// Sorting at every level follows the bill checkboxes. The sub-item checkboxes only decide
-        /// what is stored as DESortMethod.
+        /// The catalogs' bill lists follow the bill checkboxes, the sub-item lists under bills the
+        /// sub-item checkboxes; each pair is also stored (QDSortMethod, DESortMethod).
         /// </summary>
         private void button1_Click(object sender, EventArgs e)
         {
-            Action<XmList> funDeSort = null;
-            funDeSort = qdList =>
+            Action<XmList, bool> funDeSort = null;
+            funDeSort = (qdList, isDe) =>
             {
-                if (this.chkQdInputSort.Checked)
+                if (isDe ? this.chkDeInputSort.Checked : this.chkQdInputSort.Checked)
                 {
                     qdList.SortByInput();
                 }
-                else if (this.chkQdBhSort.Checked)
+                else if (isDe ? this.chkDeBhSort.Checked : this.chkQdBhSort.Checked)
                 {
                     qdList.SortByBh();
                 }
@@ -53,7 +53,7 @@ namespace RaldaZa.QD2013.基础单价.右键菜单窗体
                 // their parent list's sort.
                 foreach (var item in qdList.Where(x => x.IsQd))
                 {
-                    funDeSort(item.XmItems);
+                    funDeSort(item.XmItems, true);
                 }
             };
             if (this.ActiveCatalog != null)
@@ -63,7 +63,7 @@ namespace RaldaZa.QD2013.基础单价.右键菜单窗体
                     // Only the first item's Rationlist of each catalog is sorted. First throws
                     // when a catalog has no items.
                     var xmList = catalog.XmItems;
-                    funDeSort(xmList);
+                    funDeSort(xmList, false);
                 });
             }
             // Stored as "0" for input order and "1" for code. Init reads the same values back.
