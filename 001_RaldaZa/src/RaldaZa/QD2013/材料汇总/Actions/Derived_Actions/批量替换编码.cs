@@ -69,10 +69,10 @@ namespace RaldaZa.QD2013.材料汇总.Actions.Derived_Actions
 
             if (currentGCC != null)
             {
-                // The catalogue row is looked up by Xh first, then by code, name and spec. At this
-                // point hl.BH already holds the new code.
+                // The catalogue row is looked up by Xh first, then by the old code, name and spec
+                // (hl.BH already holds the new code).
                 var gclbH = currentGCC.GetGclbH(hl.Xh) ??
-                            currentGCC.FindItemInAll(p => p.BH == hl.BH && p.MC == hl.MC && p.GG == hl.GG);
+                            currentGCC.FindItemInAll(p => p.BH == old && p.MC == hl.MC && p.GG == hl.GG);
                 if (gclbH != null)
                 {
                     // The found row is replaced in the list of the unit keyed by Global.GetDwbh of
