@@ -614,5 +614,45 @@ namespace RaldaZa.Tests
                 ProjectFileJobsTests.CloseView(app, workspace);
             }
         }
+
+        /// <summary>
+        /// 选择询价文件 (SelectXxjFrm; nothing opens it, opened directly): choosing a county of the program's city that is not
+        /// the last of its city lists the workbook's inquiry files of that county.
+        /// </summary>
+        [Fact]
+        public void SelectInquiryFileForm_CountyNotLastOfItsCity_ListsItsInquiryFiles()
+        {
+            string city = RaldaZa.QD2013.计价依据.CommonValues.City;
+            var book = new NPOI.XSSF.UserModel.XSSFWorkbook();
+            book.CreateSheet("Sheet1");
+            NPOI.SS.UserModel.IName name = book.CreateName();
+            name.NameName = "询价稿_四川省成都市_锦江区安装";
+            name.RefersToFormula = "Sheet1!$A$1";
+            var stream = new System.IO.MemoryStream();
+            book.Write(stream);
+            RaldaZa.QD2013.计价依据.WorkspaceAgent.ViewDoc.LoadDocument(stream.ToArray(), DevExpress.Spreadsheet.DocumentFormat.Xlsx);
+            RaldaZa.QD2013.计价依据.CommonValues.City = "四川省/成都市";
+            try
+            {
+                using (var form = new RaldaZa.QD2013.计价依据.SelectXxjFrm())
+                {
+                    form.Show();
+                    var tree = (System.Windows.Forms.TreeView)form.Controls.Find("tvArea", true).Single();
+                    System.Windows.Forms.TreeNode cityNode = tree.Nodes.Add("四川省成都市");
+                    System.Windows.Forms.TreeNode county = cityNode.Nodes.Add("锦江区.xlsx");
+                    cityNode.Nodes.Add("青羊区.xlsx");
+                    tree.SelectedNode = county;
+                    var list = (System.Windows.Forms.ListBox)form.Controls.Find("lboxInfoPrice", true).Single();
+                    Assert.Equal(new[] { "询价稿_四川省成都市_锦江区安装" }, list.Items.Cast<object>().Select(i => i.ToString()));
+                }
+            }
+            finally
+            {
+                RaldaZa.QD2013.计价依据.CommonValues.City = city;
+                stream = new System.IO.MemoryStream();
+                new NPOI.XSSF.UserModel.XSSFWorkbook().Write(stream);
+                RaldaZa.QD2013.计价依据.WorkspaceAgent.ViewDoc.LoadDocument(stream.ToArray(), DevExpress.Spreadsheet.DocumentFormat.Xlsx);
+            }
+        }
     }
 }

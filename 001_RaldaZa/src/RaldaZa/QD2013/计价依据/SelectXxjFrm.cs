@@ -228,15 +228,9 @@ namespace RaldaZa.QD2013.计价依据
                 // The parent text must contain province and city joined without a separator.
                 if (parentText.Contains(provinceAndCity))
                 {
-                    // Only the last child of a parent loads files; selecting any other leaf does
-                    // nothing.
-                    if(node.Index==node.Parent.Nodes.Count-1)
-                    {
-                        //修改xls后缀，2020-4-28
-                        string county = ttext.Replace(".xlsx", "");
-                        LoadXxj(parentText, county);
-                    }
-                    
+                    //修改xls后缀，2020-4-28
+                    string county = ttext.Replace(".xlsx", "");
+                    LoadXxj(parentText, county);
                 }
             }
 
