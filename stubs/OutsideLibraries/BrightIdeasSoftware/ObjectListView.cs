@@ -85,9 +85,14 @@ namespace BrightIdeasSoftware
     }
 
     /// <summary>A ListView whose rows are model objects.</summary>
-    public class ObjectListView : ListView
+    public class ObjectListView : ListView, ISupportInitialize
     {
         private readonly List<object> _objects = new List<object>();
+
+        /// <summary>The designer brackets its settings with these; the list needs nothing done there.</summary>
+        public void BeginInit() { }
+
+        public void EndInit() { }
 
         public ObjectListView()
         {
