@@ -164,6 +164,30 @@ namespace RaldaZa.Tests
             }
         }
 
+        [Fact]
+        public void ShowRules_OnASelectedFeature_SetsItsRuleTipToItsType()
+        {
+            XmItem xmItem;
+            using (WorkFeaturesFrm view = ViewWithFirstFeatureSelected(out xmItem, new[] { "实心砖墙", XmTzItemType.项目名称.ToString() }))
+            {
+                Run("清单特征.显示规则", view);
+
+                Assert.Equal("项目名称", xmItem.XmTz.XmTzItems[0].Tips);
+            }
+        }
+
+        [Fact]
+        public void BatchReplaceTextWindow_AnUnclosedBracketTypedInAFindBox_FindsNothingInsteadOfThrowing()
+        {
+            using (var window = new 特征批量替换文本窗口())
+            {
+                TextBox[] boxes = window.Controls.OfType<TextBox>().ToArray();
+
+                Assert.Null(Record.Exception(() => boxes[2].Text = "(?<item>墙"));
+                Assert.Null(Record.Exception(() => boxes[3].Text = "[M5"));
+            }
+        }
+
         private static readonly string Template = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "SystemData", "DataCommon", "默认模式" + FileExtension.Document_Ex);
 
         /// <summary>

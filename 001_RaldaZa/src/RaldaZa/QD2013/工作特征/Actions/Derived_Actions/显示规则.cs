@@ -30,7 +30,7 @@ namespace RaldaZa.QD2013.工作特征.Actions.Derived_Actions
             {
                 return null;
             }
-            List<XmTzItemType> typeList = new List<XmTzItemType> { };
+            List<XmTzItemType> typeList = new List<XmTzItemType> { pro.TypeEnum };
             for (int i = 0; i < OperatingTreeList.Selection.Length; i++)
             {
                 TreeListNode nt = OperatingTreeList.Selection[i];
