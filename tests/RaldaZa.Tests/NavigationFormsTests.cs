@@ -22,6 +22,24 @@ namespace RaldaZa.Tests
     /// </summary>
     public class NavigationFormsTests
     {
+        /// <summary>
+        /// A fresh (shown, no workspace) tab form given two views: adding the first page selects it, and the page-change handler does not read its unset Tag.
+        /// </summary>
+        [Fact]
+        public void TabPageForm_AddPagesOnAFreshForm_SelectsTheLastTabsView()
+        {
+            using (var form = new RaldaZa.QD2013.清单定额导航.Base.TabPageForm { LastTabIdx = 1 })
+            {
+                var first = new BaseGclExpansionView { TopLevel = false };
+                var second = new BaseGclExpansionView { TopLevel = false };
+                form.Show();
+
+                form.AddPages(first, second);
+
+                Assert.Same(second, form.ActiveExpansionView);
+            }
+        }
+
         private static string[] Logs(GclHsInfoNavigationForm pane)
         {
             return pane.grdLogs.Rows.Cast<DataGridViewRow>().Where(r => !r.IsNewRow).Select(r => (string)r.Cells[0].Value).ToArray();

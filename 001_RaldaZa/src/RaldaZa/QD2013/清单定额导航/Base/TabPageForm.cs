@@ -41,6 +41,8 @@ namespace RaldaZa.QD2013.清单定额导航.Base
         /// </summary>
         public void AddPages(params BaseGclExpansionView[] views)
         {
+            // Adding the first page selects it before its Tag is set.
+            xtraTabControl.SelectedPageChanged -= XtraTabControl_SelectedPageChanged;
             expansionViews.AddRange(views);
             for (int i = 0; i < views.Length; i++)
             {
@@ -69,9 +71,9 @@ namespace RaldaZa.QD2013.清单定额导航.Base
 
 
 
-            // The handler is detached while LastTabIdx is selected, so the initial selection is
-            // not forwarded to the action manager. It is attached again right after.
-            xtraTabControl.SelectedPageChanged -= XtraTabControl_SelectedPageChanged;
+            // The handler is detached (at the top) while the pages are added and LastTabIdx is
+            // selected, so the initial selection is not forwarded to the action manager. It is
+            // attached again right after.
             SelectTab(LastTabIdx);  
             xtraTabControl.SelectedPageChanged += XtraTabControl_SelectedPageChanged;
         }
