@@ -16,6 +16,34 @@ namespace RaldaZa.Tests
     /// </summary>
     public class BillParameterTests
     {
+        /// <summary>
+        /// The ration pane at its designed size: 应用 and 批量 lie inside the bottom panel, clear of 上一个/下一个.
+        /// </summary>
+        [Fact]
+        public void GuidePaneButtons_AtTheDesignedSize_LieInsideTheBottomPanel_ClearOfTheNavigationButtons()
+        {
+            using (var form = new Form())
+            {
+                var pane = new QdParamControl();
+                form.Controls.Add(pane);
+                form.ClientSize = pane.Size;
+                form.Show();
+                Application.DoEvents();
+                Control panel = pane.Controls.Find("btnPrev", true).Single().Parent.Parent;
+                Func<string, System.Drawing.Rectangle> inPanel = name =>
+                {
+                    Control c = pane.Controls.Find(name, true).Single();
+                    return panel.RectangleToClient(c.RectangleToScreen(c.ClientRectangle));
+                };
+
+                foreach (string button in new[] { "btnApply", "btnBatch" })
+                {
+                    Assert.True(panel.ClientRectangle.Contains(inPanel(button)), button + " " + inPanel(button));
+                    Assert.False(inPanel(button).IntersectsWith(inPanel("flowLayoutPanel1")), button);
+                }
+            }
+        }
+
         [Fact]
         public void GuidePane_ShowsTheRationsTheLibraryRecommendsForTheBillItem()
         {

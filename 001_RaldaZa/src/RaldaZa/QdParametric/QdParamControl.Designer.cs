@@ -83,10 +83,10 @@ namespace RaldaZa.QdParametric
             this.panel1.Controls.Add(this.cbAutoNext);
             this.panel1.Controls.Add(this.flowLayoutPanel1);
             this.panel1.Dock = System.Windows.Forms.DockStyle.Bottom;
-            this.panel1.Location = new System.Drawing.Point(0, 449);
+            this.panel1.Location = new System.Drawing.Point(0, 377);
             this.panel1.Name = "panel1";
             this.panel1.Padding = new System.Windows.Forms.Padding(8, 5, 8, 5);
-            this.panel1.Size = new System.Drawing.Size(240, 128);
+            this.panel1.Size = new System.Drawing.Size(240, 200);
             this.panel1.TabIndex = 2;
             // 
             // panel3
@@ -137,7 +137,7 @@ namespace RaldaZa.QdParametric
             this.flowLayoutPanel2.Controls.Add(this.btnApply);
             this.flowLayoutPanel2.Controls.Add(this.btnBatch);
             this.flowLayoutPanel2.FlowDirection = System.Windows.Forms.FlowDirection.TopDown;
-            this.flowLayoutPanel2.Location = new System.Drawing.Point(13, 93);
+            this.flowLayoutPanel2.Location = new System.Drawing.Point(13, 55);
             this.flowLayoutPanel2.Name = "flowLayoutPanel2";
             this.flowLayoutPanel2.Size = new System.Drawing.Size(232, 72);
             this.flowLayoutPanel2.TabIndex = 17;
